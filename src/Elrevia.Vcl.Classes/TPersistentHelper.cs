@@ -1,0 +1,128 @@
+using System;
+using System.ComponentModel;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.Classes;
+
+namespace Elrevia.Vcl.Classes
+{
+
+	[CLSCompliant(false)]
+	[System.Runtime.InteropServices.ComVisible(false)]
+	public class TPersistentHelper : TObjectHelper, IPersistentHelper
+	{
+		IDesignerNotify IPersistentHelper.GetRootDesigner()
+		{
+			return TPersistentHelper.GetRootDesigner(this.FInstance as MarshalByRefObject);
+		}
+
+		string IPersistentHelper.GetNamePath()
+		{
+			return TPersistentHelper.GetNamePath(this.FInstance as MarshalByRefObject);
+		}
+
+		void IPersistentHelper.Assign(MarshalByRefObject Source)
+		{
+			TPersistentHelper.Assign(this.FInstance as MarshalByRefObject, Source);
+		}
+
+		MarshalByRefObject IPersistentHelper.GetOwner()
+		{
+			return TPersistentHelper.GetOwner(this.FInstance as MarshalByRefObject);
+		}
+
+		void IPersistentHelper.DefineProperties(TFiler Filer)
+		{
+			TPersistentHelper.DefineProperties(this.FInstance as MarshalByRefObject, Filer);
+		}
+
+		void IPersistentHelper.AssignTo(MarshalByRefObject Dest)
+		{
+			TPersistentHelper.AssignTo(this.FInstance as MarshalByRefObject, Dest);
+		}
+
+		internal static void AssignError(MarshalByRefObject Self, MarshalByRefObject Source)
+		{
+			string vm;
+			if (Source != null)
+			{
+				vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.ClassTypeOf(Source));
+			}
+			else
+			{
+				vm = "nil";
+			}
+			throw Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Elrevia.Delphi.System.EConvertError.MetaClass.Instance,
+				Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAssignError"),
+				new object[] {vm, TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.ClassTypeOf(Self))});
+		}
+
+		public static void AssignTo(MarshalByRefObject Self, MarshalByRefObject Dest)
+		{
+			TPersistentHelper.AssignError(Dest, Self);
+		}
+
+		public static void DefineProperties(MarshalByRefObject Self, TFiler Filer)
+		{
+		}
+
+		public static MarshalByRefObject GetOwner(MarshalByRefObject Self)
+		{
+			return null;
+		}
+
+		public static MarshalByRefObject Create(MarshalByRefObject Self)
+		{
+			return Self;
+		}
+
+		public static void Assign(MarshalByRefObject Self, MarshalByRefObject Source)
+		{
+			if (Source != null)
+			{
+				(Elrevia.Delphi.System.Unit.GetHelper(Source, typeof(TPersistentHelper)) as IPersistentHelper).AssignTo(Self);
+			}
+			else
+			{
+				TPersistentHelper.AssignError(Self, null);
+			}
+		}
+
+		public static string GetNamePath(MarshalByRefObject Self)
+		{
+			string vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.ClassTypeOf(Self));
+			MarshalByRefObject owner = (Elrevia.Delphi.System.Unit.GetHelper(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
+			if (owner != null)
+			{
+				string aa;
+				aa = (Elrevia.Delphi.System.Unit.GetHelper(owner, typeof(TPersistentHelper)) as IPersistentHelper).GetNamePath();
+				if (Elrevia.Delphi.System.Unit.CompareStrings(aa, "") != 0)
+				{
+					vm = aa + "." + vm;
+				}
+			}
+			return vm;
+		}
+
+		public static IDesignerNotify GetRootDesigner(MarshalByRefObject Self)
+		{
+			MarshalByRefObject vm;
+			vm = (Elrevia.Delphi.System.Unit.GetHelper(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
+			if (vm is Component && (TComponentHelper.get_ComponentState(vm as Component) & TComponentState.csDesigning) != 0)
+			{
+				return (Elrevia.Delphi.System.Unit.GetHelper(vm, typeof(TPersistentHelper)) as IPersistentHelper)
+						.GetRootDesigner();
+			}
+			else
+			{
+				return null;
+			}
+		}
+
+		internal void InstanceAssignError(MarshalByRefObject Source)
+		{
+			TPersistentHelper.AssignError(this.FInstance as MarshalByRefObject, Source);
+		}
+
+	}
+
+}

@@ -1,0 +1,51 @@
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+using Elrevia.Delphi;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl;
+using Elrevia.Vcl.ActnList;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Messages;
+using Elrevia.Vcl.Menus;
+using Elrevia.Vcl.StdCtrls;
+using Elrevia.Vcl.ComCtrls;
+using Elrevia.Vcl.Themes;
+using Elrevia.Vcl.Types;
+using Elrevia.Vcl.Windows;
+using Elrevia.Vcl.Controls;
+using Elrevia.Vcl.Dialogs;
+using Elrevia.Vcl.ExtCtrls;
+
+namespace Elrevia.Vcl.CommCtrl
+{
+	/// <summary>
+	/// Native Record
+	/// <para>
+	/// Delphi type name is _NMTBCUSTOMDRAW
+	/// </para>
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Pack=1)]
+	public struct _NMTBCUSTOMDRAW  // record
+	{
+		// Fields
+		public tagNMCUSTOMDRAWINFO nmcd;
+		public uint hbrMonoDither;
+		public uint hbrLines;
+		public uint hpenLines;
+		public uint clrText;
+		public uint clrMark;
+		public uint clrTextHighlight;
+		public uint clrBtnFace;
+		public uint clrBtnHighlight;
+		public uint clrHighlightHotTrack;
+		public TRect rcText;
+		public int nStringBkMode;
+		public int nHLStringBkMode;
+
+		// Methods
+		static _NMTBCUSTOMDRAW()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	} // end of struct _NMTBCUSTOMDRAW
+} // end of namespace Elrevia.Vcl.CommCtrl

@@ -1,0 +1,6 @@
+using Elrevia.Vcl.Messages;
+
+namespace Elrevia.Vcl.WinUtils
+{
+    public delegate void TWndMethod(ref TMessage Message);
+}

@@ -1,0 +1,91 @@
+namespace Elrevia.Vcl.Classes {
+
+using System.Runtime.InteropServices;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Delphi.System;
+
+public class EThread : System.Exception {
+
+	// -- PUBLIC STATIC METHODS --
+	public static System.Exception CreateFmt(mi Self, [In] string Msg, [In] params object[] Args) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Self, Msg, Args);
+
+	public static System.Exception CreateHelp(mi Self, [In] string Msg, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
+
+	public static System.Exception CreateFmtHelp(mi Self, [In] string Msg, [In] object[] Args, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
+
+
+
+	// -- PUBLIC INSTANCE METHODS --
+	public int HResult() => Elrevia.Vcl.SysUtils.ExceptionHelper.HResult(this);
+
+	public void Free() => TObjectHelper.Free(this);
+
+
+	// -- PUBLIC INSTANCE METHODS --
+	[return: TAliasType(typeof(TClass))]
+	public TClass ClassType() => TObjectHelper.ClassType(this);
+
+
+
+	// -- PUBLIC CLASS METHODS --
+	public static string ClassName(mi Self) => TObjectHelper.ClassName(Self);
+
+	public static bool ClassNameIs(mi Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+
+	[return: TAliasType(typeof(TClass))]
+	public static TClass ClassParent(mi Self) => TObjectHelper.ClassParent(Self);
+
+	public static System.Type ClassInfo(mi Self) => TObjectHelper.ClassInfo(Self);
+
+	public static bool InheritsFrom(mi Self, TClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+
+	public static System.Reflection.MemberInfo MethodAddress(mi Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+
+	public static string MethodName(mi Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+
+
+
+	// -- PUBLIC INSTANCE METHODS --
+	public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+
+	public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+
+
+	// -- PRIVATE CLASS METHODS --
+
+	//class constructor
+	static EThread() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+
+
+
+	// -- PUBLIC INSTANCE CONSTRUCTORS/DESTRUCTORS --
+	public EThread() {
+	}
+
+	public EThread(string message) : base(message) {
+	}
+
+	public EThread(string message, System.Exception innerException) : base(message, innerException) {
+	}
+
+
+	// -- PUBLIC INSTANCE METAINFO FOR CLASS ETHREAD --
+	[System.Runtime.InteropServices.ComVisible(false)]
+	[System.CLSCompliant(false)]
+	public class mi : TClass {
+
+		public static EThread.mi alj;
+
+		public mi() => FInstanceTypeHandle = typeof(EThread).TypeHandle;
+
+		//class constructor - lazy loading
+		static mi() {
+			alj = new EThread.mi();
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EThread).TypeHandle);
+		}
+		public virtual object __n44d8890f883820620ec58307() => new EThread();
+		public virtual object __n44d8890f883820620ec58307(string message) => new EThread(message);
+		public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) => new EThread(message, innerException);
+	}
+}
+}

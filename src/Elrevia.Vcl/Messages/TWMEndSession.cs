@@ -1,0 +1,53 @@
+namespace Elrevia.Vcl.Messages {
+
+using System.Runtime.InteropServices;
+using Elrevia.Delphi.System;
+
+public class TWMEndSession : TWMNoParams {
+
+	// -- PUBLIC INSTANCE PROPERTIES --
+	[System.ComponentModel.Browsable(false)]
+	public Elrevia.Delphi.System.LongBool EndSession { get => GetWParamBool(); [param: In]set => SetWParamBool(value); }
+
+
+
+	// -- PRIVATE CLASS METHODS --
+
+	//class constructor
+	static TWMEndSession() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+
+
+
+	// -- PUBLIC INSTANCE CONSTRUCTORS/DESTRUCTORS --
+	public TWMEndSession() {
+	}
+
+	public TWMEndSession(TMessage Message) : base(Message) {
+	}
+
+
+
+	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMENDSESSION --
+	[System.Runtime.InteropServices.ComVisible(false)]
+	[System.CLSCompliant(false)]
+	public class mh : TWMNoParams.ja {
+
+		public static TWMEndSession.mh ali;
+
+		public mh() {
+			FInstanceTypeHandle = typeof(TWMEndSession).TypeHandle;
+			FClassParent = TWMNoParams.ja.aib;
+		}
+
+		//class constructor - lazy loading
+		static mh() {
+			ali = new TWMEndSession.mh();
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMEndSession).TypeHandle);
+		}
+
+		public override object __n44d8890f883820620ec58307() => new TWMEndSession();
+
+		public override object __n44d8890f883820620ec58307(TMessage Message) => new TWMEndSession(Message);
+	}
+}
+}

@@ -1,0 +1,52 @@
+namespace Elrevia.Vcl.Messages {
+
+using System.Runtime.InteropServices;
+
+public class TWMMouse : TWMPosition {
+
+	// -- PUBLIC INSTANCE PROPERTIES --
+	[System.ComponentModel.Browsable(false)]
+	public int Keys { get => GetWParam(); [param: In]set => SetWParam(value); }
+
+
+
+	// -- PRIVATE CLASS METHODS --
+
+	//class constructor
+	static TWMMouse() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+
+
+
+	// -- PUBLIC INSTANCE CONSTRUCTORS/DESTRUCTORS --
+	public TWMMouse() {
+	}
+
+	public TWMMouse(TMessage Message) : base(Message) {
+	}
+
+
+
+	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMMOUSE --
+	[System.Runtime.InteropServices.ComVisible(false)]
+	[System.CLSCompliant(false)]
+	public class lz : TWMPosition.jd {
+
+		public static TWMMouse.lz ala;
+
+		public lz() {
+			FInstanceTypeHandle = typeof(TWMMouse).TypeHandle;
+			FClassParent = TWMPosition.jd.aie;
+		}
+
+		//class constructor - lazy loading
+		static lz() {
+			ala = new TWMMouse.lz();
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMMouse).TypeHandle);
+		}
+
+		public override object __n44d8890f883820620ec58307() => new TWMMouse();
+
+		public override object __n44d8890f883820620ec58307(TMessage Message) => new TWMMouse(Message);
+	}
+}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Types;
+namespace Elrevia.Vcl.Graphics
+{
+  public class TIconImage : TSharedImage
+  {
+    internal System.Drawing.Icon FIcon;
+    internal TCustomMemoryStream FMemoryImage;
+    internal Elrevia.Vcl.Types.TPoint FSize;
+    protected internal override void FreeHandle()
+    {
+      object Temp_Ref;
+
+      if (FIcon != null)
+      {
+        Temp_Ref = FIcon as object;
+        SysUtils.Unit.FreeAndNil(ref Temp_Ref);
+        FIcon = Temp_Ref as System.Drawing.Icon;
+      }
+    }
+    public override void Dispose()
+    {
+      if (!Disposed_)
+      {
+        FMemoryImage.Free();
+        if (FIcon != null)
+        {
+          TObjectHelper.Free(FIcon);
+        }
+        base.Dispose();
+        Disposed_ = true;
+      }
+    }
+    static TIconImage()
+    {
+      RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+    }
+    public TIconImage()
+    {
+    }
+    [CLSCompliant(false)]
+    [ComVisible(false)]
+    public class hp : TSharedImage.hb
+    {
+      public static TIconImage.hp agt;
+      public hp()
+      {
+        FInstanceTypeHandle = typeof(TIconImage).TypeHandle;
+        FClassParent = TSharedImage.hb.Instance;
+      }
+      static hp()
+      {
+        agt = new TIconImage.hp();
+        RuntimeHelpers.RunClassConstructor(typeof(TIconImage).TypeHandle);
+      }
+      public override object __n44d8890f883820620ec58307()
+      {
+        return new TIconImage();
+      }
+    }
+  }
+}

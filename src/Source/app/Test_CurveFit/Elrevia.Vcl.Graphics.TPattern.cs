@@ -1,0 +1,89 @@
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi.System;
+using System.Runtime.CompilerServices;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Types;
+namespace Elrevia.Vcl.Graphics
+{
+  internal class TPattern
+  {
+    public TPattern Next;
+    public TBitmap Bitmap;
+    public uint BkColorRef;
+    public uint FgColorRef;
+    public void Free()
+    {
+      TObjectHelper.Free(this);
+    }
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    public Elrevia.Delphi.System.e ClassType()
+    {
+      return TObjectHelper.ClassType(this);
+    }
+    public static string ClassName(TPattern.hr Self)
+    {
+      return TObjectHelper.ClassName(Self);
+    }
+    public static bool ClassNameIs(TPattern.hr Self, [In] string Name)
+    {
+      return TObjectHelper.ClassNameIs(Self, Name);
+    }
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    public static Elrevia.Delphi.System.e ClassParent(TPattern.hr Self)
+    {
+      return TObjectHelper.ClassParent(Self);
+    }
+    public static System.Type ClassInfo(TPattern.hr Self)
+    {
+      return TObjectHelper.ClassInfo(Self);
+    }
+    public static bool InheritsFrom(TPattern.hr Self, Elrevia.Delphi.System.e AClass)
+    {
+      return TObjectHelper.InheritsFrom(Self, AClass);
+    }
+    public static System.Reflection.MemberInfo MethodAddress(TPattern.hr Self, [In] string AName)
+    {
+      return TObjectHelper.MethodAddress(Self, AName);
+    }
+    public static string MethodName(TPattern.hr Self, System.Reflection.MemberInfo ACode)
+    {
+      return TObjectHelper.MethodName(Self, ACode);
+    }
+    public object FieldAddress([In] string AName)
+    {
+      return TObjectHelper.FieldAddress(this, AName);
+    }
+    public void Dispatch(ref object Message)
+    {
+      TObjectHelper.Dispatch(this, ref Message);
+    }
+    static TPattern()
+    {
+      RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+    }
+    public TPattern()
+    {
+    }
+    [ComVisible(false)]
+    [CLSCompliant(false)]
+    internal protected class hr : Elrevia.Delphi.System.e
+    {
+      public static TPattern.hr agv;
+      public hr()
+      {
+        FInstanceTypeHandle = typeof(TPattern).TypeHandle;
+      }
+      static hr()
+      {
+        agv = new TPattern.hr();
+        RuntimeHelpers.RunClassConstructor(typeof(TPattern).TypeHandle);
+      }
+      public virtual object __n44d8890f883820620ec58307()
+      {
+        return new TPattern();
+      }
+    }
+  }
+}

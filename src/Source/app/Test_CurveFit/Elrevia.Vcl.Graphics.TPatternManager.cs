@@ -1,0 +1,161 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using Elrevia.Delphi.System;
+using System.Runtime.CompilerServices;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Types;
+namespace Elrevia.Vcl.Graphics
+{
+  internal class TPatternManager
+  {
+    internal TPattern List;
+    internal TBitmap CreateBitmap(TColor BkColor, TColor FgColor)
+    {
+      int I;
+      int J;
+
+      TBitmap Result;
+
+      TCanvas TempCanvas;
+
+      Result = new TBitmap();
+      try
+      {
+        Result.Width = 8;
+        Result.Height = 8;
+        TempCanvas = Result.Canvas;
+        TempCanvas.Brush.Style = TBrushStyle.bsSolid;
+        TempCanvas.Brush.Color = BkColor;
+        TempCanvas.FillRect(Types.Unit.Rect(0, 0, Result.Width, Result.Height));
+        for (J = 0; J <= 8; J++)
+        {
+          for (I = 0; I <= 8; I++)
+          {
+            if (J % 2 == I % 2)
+            {
+              TempCanvas[I, J] = FgColor;
+            }
+          }
+        }
+        Result.Dormant();
+      }
+      catch (Exception E)
+      {
+        Elrevia.Delphi.System.Unit.ExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
+        Result.Free();
+        throw;
+      }
+      return Result;
+    }
+    public TPattern AllocPattern(uint BkColor, uint FgColor)
+    {
+      TPattern Result;
+
+      Lock();
+      try
+      {
+        Result = List;
+        while (Result != null && (Result.BkColorRef != BkColor || Result.FgColorRef != FgColor))
+        {
+          Result = Result.Next;
+        }
+        if (Result == null)
+        {
+          Result = new TPattern();
+          Result.Next = List;
+          Result.Bitmap = CreateBitmap((TColor)BkColor, (TColor)FgColor);
+          Result.BkColorRef = BkColor;
+          Result.FgColorRef = FgColor;
+          List = Result;
+        }
+      }
+      finally
+      {
+        Unlock();
+      }
+      return Result;
+    }
+    public void Lock()
+    {
+      Monitor.Enter((object)this);
+    }
+    public void Unlock()
+    {
+      Monitor.Exit((object)this);
+    }
+    public void Free()
+    {
+      TObjectHelper.Free(this);
+    }
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    public Elrevia.Delphi.System.e ClassType()
+    {
+      return TObjectHelper.ClassType(this);
+    }
+    public static string ClassName(TPatternManager.hq Self)
+    {
+      return TObjectHelper.ClassName(Self);
+    }
+    public static bool ClassNameIs(TPatternManager.hq Self, [In] string Name)
+    {
+      return TObjectHelper.ClassNameIs(Self, Name);
+    }
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    public static Elrevia.Delphi.System.e ClassParent(TPatternManager.hq Self)
+    {
+      return TObjectHelper.ClassParent(Self);
+    }
+    public static System.Type ClassInfo(TPatternManager.hq Self)
+    {
+      return TObjectHelper.ClassInfo(Self);
+    }
+    public static bool InheritsFrom(TPatternManager.hq Self, Elrevia.Delphi.System.e AClass)
+    {
+      return TObjectHelper.InheritsFrom(Self, AClass);
+    }
+    public static System.Reflection.MemberInfo MethodAddress(TPatternManager.hq Self, [In] string AName)
+    {
+      return TObjectHelper.MethodAddress(Self, AName);
+    }
+    public static string MethodName(TPatternManager.hq Self, System.Reflection.MemberInfo ACode)
+    {
+      return TObjectHelper.MethodName(Self, ACode);
+    }
+    public object FieldAddress([In] string AName)
+    {
+      return TObjectHelper.FieldAddress(this, AName);
+    }
+    public void Dispatch(ref object Message)
+    {
+      TObjectHelper.Dispatch(this, ref Message);
+    }
+    static TPatternManager()
+    {
+      RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+    }
+    public TPatternManager()
+    {
+    }
+    [ComVisible(false)]
+    [CLSCompliant(false)]
+    internal protected class hq : Elrevia.Delphi.System.e
+    {
+      public static TPatternManager.hq agu;
+      public hq()
+      {
+        FInstanceTypeHandle = typeof(TPatternManager).TypeHandle;
+      }
+      static hq()
+      {
+        agu = new TPatternManager.hq();
+        RuntimeHelpers.RunClassConstructor(typeof(TPatternManager).TypeHandle);
+      }
+      public virtual object __n44d8890f883820620ec58307()
+      {
+        return new TPatternManager();
+      }
+    }
+  }
+}

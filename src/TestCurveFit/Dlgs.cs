@@ -1,0 +1,14 @@
+namespace Elrevia.Vcl.Dlgs
+{
+  public class Unit
+  {
+    static Unit()
+    {
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
+      auh();
+    }
+    public static void auh()
+    {
+    }
+  }
+}

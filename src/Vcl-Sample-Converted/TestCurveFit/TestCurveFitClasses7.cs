@@ -1,0 +1,985 @@
+using Elrevia.Vcl.Graphics;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.Windows;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.ComponentModel;
+using System.Collections;
+using System.Threading;
+using System.Reflection;
+using System;
+
+namespace Elrevia.Vcl.Graphics
+{
+	public class TFont : TGraphicsObject
+	{
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class go : TGraphicsObject.gp
+		{
+			public static TFont.go aft;
+			
+			public go()
+			{
+				FInstanceTypeHandle = typeof(TFont).TypeHandle;
+				FClassParent = TGraphicsObject.gp.afu;
+			}
+			
+			static go()
+			{
+				aft = new TFont.go();
+				RuntimeHelpers.RunClassConstructor(typeof(TFont).TypeHandle);
+			}
+			
+			public override object __n44d8890f883820620ec58307()
+			{
+				return new TFont();
+			}
+		}
+		
+		internal TColor FColor;
+		internal int FPixelsPerInch;
+		internal IChangeNotifier FNotify;
+		internal TFontData GetFontData()
+		{
+			return ((TFontData)(FResource)).Clone();
+		}
+		
+		internal void SetFontData(TFontData FontData)
+		{
+			TResData resData = Unit.FontManager.EnterResource(FontData);
+			if (!Object.Equals(resData, FResource))
+			{
+				FResource = resData;
+				Changed();
+			}
+		}
+		
+		protected internal override void Changed()
+		{
+			base.Changed();
+			if (FNotify != null)
+				FNotify.Changed();
+		}
+		
+		[return: HFONT]
+		protected internal uint GetHandle()
+		{
+			TFontData fontData = (TFontData)(FResource);
+			tagLOGFONT logFont = new tagLOGFONT();
+			if (fontData.Handle == 0)
+			{
+				Unit.FontManager.Lock();
+				try
+				{
+					if (fontData.Handle == 0)
+					{
+						logFont.lfHeight = fontData.Height;
+						logFont.lfWidth = 0;
+						logFont.lfEscapement = fontData.Orientation;
+						logFont.lfOrientation = fontData.Orientation;
+						if ((fontData.Style & TFontStyles.fsBold) != 0)
+							logFont.lfWeight = 700;
+						else
+							logFont.lfWeight = 400;
+						logFont.lfItalic = (byte)((fontData.Style & TFontStyles.fsItalic) != 0 ? 1 : 0);
+						logFont.lfUnderline = (byte)((fontData.Style & TFontStyles.fsUnderline) != 0 ? 1 : 0);
+						logFont.lfStrikeOut = (byte)((fontData.Style & TFontStyles.fsStrikeOut) != 0 ? 1 : 0);
+						logFont.lfCharSet = (byte)fontData.Charset;
+						if (SysUtils.Unit.SameText(fontData.Name, "Default"))
+							logFont.lfFaceName = Unit.DefFontData.Name;
+						else
+							logFont.lfFaceName = fontData.Name;
+						logFont.lfQuality = 0;
+						if (logFont.lfOrientation != 0)
+							logFont.lfOutPrecision = 7;
+						else
+							logFont.lfOutPrecision = 0;
+						logFont.lfClipPrecision = 0;
+						switch (fontData.Pitch)
+						{
+							case TFontPitch.fpVariable:
+							logFont.lfPitchAndFamily = 2;
+							break;
+							case TFontPitch.fpFixed:
+							logFont.lfPitchAndFamily = 1;
+							break;
+							default:
+							logFont.lfPitchAndFamily = 0;
+							break;
+						}
+						fontData.FontHandle = Windows.Unit.CreateFontIndirect(ref logFont);
+					}
+				}
+				finally
+				{
+					Unit.FontManager.Unlock();
+				}
+			}
+			return (uint)fontData.Handle;
+		}
+		
+		protected internal int GetHeight()
+		{
+			return ((TFontData)(FResource)).Height;
+		}
+		
+		[return: TFontName]
+		protected internal string GetName()
+		{
+			return ((TFontData)(FResource)).Name;
+		}
+		
+		protected internal int GetOrientation()
+		{
+			return ((TFontData)(FResource)).Orientation;
+		}
+		
+		protected internal TFontPitch GetPitch()
+		{
+			return ((TFontData)(FResource)).Pitch;
+		}
+		
+		protected internal int GetSize()
+		{
+			return (-Windows.Unit.MulDiv(Height, 72, FPixelsPerInch));
+		}
+		
+		protected internal TFontStyles GetStyle()
+		{
+			return ((TFontData)(FResource)).Style;
+		}
+		
+		protected internal TFontCharset GetCharset()
+		{
+			return ((TFontData)(FResource)).Charset;
+		}
+		
+		protected internal void SetColor([In] TColor Value)
+		{
+			if (FColor != Value)
+			{
+				FColor = Value;
+				Changed();
+			}
+		}
+		
+		protected internal void SetHandle([In] [HFONT] uint Value)
+		{
+			if (Handle != Value)
+			{
+				TFontData fontData = Unit.GetHandleFontData(Value);
+				SetFontData(fontData);
+			}
+		}
+		
+		protected internal void SetHeight([In] int Value)
+		{
+			TFontData fontData = GetFontData();
+			fontData.Height = Value;
+			SetFontData(fontData);
+		}
+		
+		protected internal void SetOrientation([In] int Value)
+		{
+			TFontData fontData = GetFontData();
+			fontData.Orientation = Value;
+			SetFontData(fontData);
+		}
+		
+		protected internal void SetName([In] [TFontName] string Value)
+		{
+			if (Elrevia.Delphi.System.Unit.arf(Value, "") != 0)
+			{
+				TFontData fontData = GetFontData();
+				fontData.Name = Value;
+				SetFontData(fontData);
+			}
+		}
+		
+		protected internal void SetPitch([In] TFontPitch Value)
+		{
+			TFontData fontData = GetFontData();
+			fontData.Pitch = Value;
+			SetFontData(fontData);
+		}
+		
+		protected internal void SetSize([In] int Value)
+		{
+			Height = -Windows.Unit.MulDiv(Value, FPixelsPerInch, 72);
+		}
+		
+		protected internal void SetStyle([In] TFontStyles Value)
+		{
+			TFontData fontData = GetFontData();
+			fontData.Style = Value;
+			SetFontData(fontData);
+		}
+		
+		protected internal void SetCharset([In] TFontCharset Value)
+		{
+			TFontData fontData = GetFontData();
+			fontData.Charset = Value;
+			SetFontData(fontData);
+		}
+		
+		public TFont()
+		{
+			FResource = Unit.FontManager.EnterResource(Unit.DefFontData);
+			FColor = (TColor)(-16777208);
+			FPixelsPerInch = Unit.ScreenLogPixels;
+		}
+		
+		public override void Assign(System.MarshalByRefObject Source)
+		{
+			if (Source is TFont)
+			{
+				Lock();
+				try
+				{
+					TFont font = (TFont)(Source);
+					font.Lock();
+					try
+					{
+						SetFontData((TFontData)(font.FResource));
+						Color = font.Color;
+						if (PixelsPerInch != font.PixelsPerInch)
+							set_Size(font.get_Size());
+					}
+					finally
+					{
+						font.Unlock();
+					}
+				}
+				finally
+				{
+					Unlock();
+				}
+			}
+			else
+			{
+				base.Assign(Source);
+			}
+		}
+		
+		[Browsable(false)]
+		public IChangeNotifier FontAdapter
+		{
+			get
+			{
+				return FNotify;
+			}
+			set{ FNotify = value; }
+		}
+		
+		[Browsable(false)]
+		public uint Handle
+		{
+			[return: HFONT]
+			get{return GetHandle();}
+			[param: In]
+			[param: HFONT]
+			set{SetHandle(value);}
+		}
+		
+		[Browsable(false)]
+		public int PixelsPerInch
+		{
+			get{return FPixelsPerInch;}
+			set{FPixelsPerInch = value;}
+		}
+		
+		[Browsable(true)]
+		public TFontCharset Charset
+		{
+			get{return GetCharset();}
+			[param: In]
+			set{SetCharset(value);}
+		}
+		
+		[Browsable(true)]
+		public TColor Color
+		{
+			get{return FColor;}
+			[param: In]
+			set{SetColor(value);}
+		}
+		
+		[Browsable(true)]
+		public int Height
+		{
+			get{return GetHeight();}
+			[param: In]
+			set{SetHeight(value);}
+		}
+		
+		[Browsable(true)]
+		[TFontName]
+		public string Name
+		{
+			[return: TFontName]
+			get{return GetName();}
+			[param: In]
+			[param: TFontName]
+			set{SetName(value);}
+		}
+		
+		[Browsable(true)]
+		[DefaultValue(0)]
+		public int Orientation
+		{
+			get{return GetOrientation();}
+			[param: In]
+			set{SetOrientation(value);}
+		}
+		
+		[Browsable(true)]
+		[DefaultValue((short)0)]
+		public TFontPitch Pitch
+		{
+			get{return GetPitch();}
+			[param: In]
+			set{SetPitch(value);}
+		}
+		
+		[SpecialName]
+		public int get_Size()
+		{
+			return GetSize();
+		}
+		
+		[SpecialName]
+		public void set_Size([In] int Value)
+		{
+			SetSize(Value);
+		}
+		
+		public bool stored_Size()
+		{
+			return false;
+		}
+		
+		[Browsable(true)]
+		public TFontStyles Style
+		{
+			get{return GetStyle();}
+			[param: In]
+			set{SetStyle(value);}
+		}
+		
+		static TFont()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+	
+	public abstract class TResData : IDisposable
+	{
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class gq : e
+		{
+			public static TResData.gq afv;
+			
+			public gq()
+			{
+				FInstanceTypeHandle = typeof(TResData).TypeHandle;
+			}
+			
+			static gq()
+			{
+				afv = new TResData.gq();
+				RuntimeHelpers.RunClassConstructor(typeof(TResData).TypeHandle);
+			}
+			
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				return Activator.CreateInstance(typeof(TResData));
+			}
+		}
+		
+		protected internal bool Disposed_;
+		protected internal abstract int GetHandle();
+		
+		protected internal abstract void ClearHandle();
+		
+		public virtual void Dispose()
+		{
+			if (!Disposed_)
+			{
+				Windows.Unit.DeleteObject((uint)Handle);
+				GC.SuppressFinalize(this);
+				Disposed_ = true;
+			}
+		}
+		
+		public TResData Clone()
+		{
+			TResData copy = (TResData)(MemberwiseClone());
+			copy.ClearHandle();
+			return copy;
+		}
+		
+		[Browsable(false)]
+		public int Handle
+		{
+			get{return GetHandle();}
+		}
+		
+		public void Free() => TObjectHelper.Free(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public e ClassType() => TObjectHelper.ClassType(this);
+		public static string ClassName(TResData.gq Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TResData.gq Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public static e ClassParent(TResData.gq Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TResData.gq Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TResData.gq Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TResData.gq Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TResData.gq Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+		
+		static TResData()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Windows
+{
+	public class HGDIOBJ : TUniqueTypeModifier
+	{
+		public static Type GetImplType()
+		{
+			return typeof(uint);
+		}
+	}
+	
+	public class HFONT : TUniqueTypeModifier
+	{
+		public static Type GetImplType()
+		{
+			return typeof(uint);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Graphics
+{
+	public class TFontData : TResData
+	{
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class gr : TResData.gq
+		{
+			public static TFontData.gr afw;
+			
+			public gr()
+			{
+				FInstanceTypeHandle = typeof(TFontData).TypeHandle;
+				FClassParent = TResData.gq.afv;
+			}
+			
+			static gr()
+			{
+				afw = new TFontData.gr();
+				RuntimeHelpers.RunClassConstructor(typeof(TFontData).TypeHandle);
+			}
+			
+			public override object __n44d8890f883820620ec58307()
+			{
+				return new TFontData();
+			}
+		}
+		
+		public uint FontHandle;
+		public int Height;
+		public int Orientation;
+		public TFontPitch Pitch;
+		public TFontStyles Style;
+		public TFontCharset Charset;
+		public string Name;
+		protected internal override void ClearHandle()
+		{
+			FontHandle = 0;
+		}
+		
+		protected internal override int GetHandle()
+		{
+			return unchecked((int)(FontHandle));
+		}
+		
+		public TFontData Clone()
+		{
+			return (TFontData)(((TResData)this).Clone());
+		}
+		
+		public override int GetHashCode()
+		{
+			return Height ^ ((sbyte) ((byte)(Pitch))) << 1 ^ (byte)(Style) << 2 ^ (byte)(Charset) << 3 ^ Orientation << 4 ^ Name.GetHashCode();
+		}
+		
+		public override bool Equals(object Value)
+		{
+			if (Value is TFontData)
+			{
+				TFontData other = Value as TFontData;
+				int equal;
+				if (Height != other.Height || Style != other.Style || Charset != other.Charset || Elrevia.Delphi.System.Unit.arf(Name, other.Name) != 0 || Orientation != other.Orientation)
+					equal = 0;
+				else
+					equal = 1;
+				return equal != 0;
+			}
+			else
+			{
+				return false;
+			}
+		}
+		
+		static TFontData()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Graphics
+{
+	internal class TResourceManager
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		protected internal class gs : e
+		{
+			public static TResourceManager.gs afx;
+			
+			public gs()
+			{
+				FInstanceTypeHandle = typeof(TResourceManager).TypeHandle;
+			}
+			
+			static gs()
+			{
+				afx = new TResourceManager.gs();
+				RuntimeHelpers.RunClassConstructor(typeof(TResourceManager).TypeHandle);
+			}
+			
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				return new TResourceManager();
+			}
+		}
+		
+		public Elrevia.Vcl.Classes.TAtomicValues Resources;
+		
+		public TResourceManager()
+		{
+			Resources = new Elrevia.Vcl.Classes.TAtomicValues();
+		}
+		
+		public TResData EnterResource(TResData ResData)
+		{
+			Lock();
+			try
+			{
+				return (TResData)(Resources.GetAtomicValueOf(ResData));
+			}
+			finally
+			{
+				Unlock();
+			}
+		}
+		
+		public void Lock()
+		{
+			Monitor.Enter(this);
+		}
+		
+		public void Unlock()
+		{
+			Monitor.Exit(this);
+		}
+		
+		public void Free() => TObjectHelper.Free(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public e ClassType() => TObjectHelper.ClassType(this);
+		public static string ClassName(TResourceManager.gs Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TResourceManager.gs Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public static e ClassParent(TResourceManager.gs Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TResourceManager.gs Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TResourceManager.gs Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TResourceManager.gs Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TResourceManager.gs Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+		
+		static TResourceManager()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+
+	public class TGraphicsObject : MarshalByRefObject, ac
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public class gp : e
+		{
+			public static TGraphicsObject.gp afu;
+			
+			public gp()
+			{
+				FInstanceTypeHandle = typeof(TGraphicsObject).TypeHandle;
+			}
+			
+			static gp()
+			{
+				afu = new TGraphicsObject.gp();
+				RuntimeHelpers.RunClassConstructor(typeof(TGraphicsObject).TypeHandle);
+			}
+			
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				return new TGraphicsObject();
+			}
+		}
+		
+		internal Elrevia.Vcl.Classes.TNotifyEvent FOnChange;
+		internal TResData FResource;
+		internal object FOwnerLock;
+		protected internal virtual void Changed()
+		{
+			if (FOnChange != null)
+				FOnChange(this);
+		}
+		
+		protected internal void Lock()
+		{
+			if (FOwnerLock != null)
+				Monitor.Enter(FOwnerLock);
+		}
+		
+		protected internal void Unlock()
+		{
+			if (FOwnerLock != null)
+				Monitor.Exit(FOwnerLock);
+		}
+		
+		public bool HandleAllocated()
+		{
+			int allocated;
+			if (FResource == null || FResource.Handle == 0)
+				allocated = 0;
+			else
+				allocated = 1;
+			return allocated != 0;
+		}
+		
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public Elrevia.Vcl.Classes.TNotifyEvent get_OnChange()
+		{
+			return FOnChange;
+		}
+		
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public void set_OnChange(Elrevia.Vcl.Classes.TNotifyEvent Value)
+		{
+			FOnChange = Value;
+		}
+		
+		[Browsable(false)]
+		public event TNotifyEvent OnChange
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add{set_OnChange(value);}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				if (get_OnChange() == value)
+					set_OnChange(null);
+			}
+		}
+		
+		[Browsable(false)]
+		public object OwnerLock
+		{
+			get{return FOwnerLock;}
+			set{FOwnerLock = value;}
+		}
+		
+		protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
+		{
+			Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
+		}
+		
+		void ac.AssignTo(System.MarshalByRefObject Dest)
+		{
+			this.AssignTo(Dest);
+		}
+		
+		protected internal virtual void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		{
+			Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
+		}
+		
+		void ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		{
+			this.DefineProperties(Filer);
+		}
+		
+		protected internal virtual System.MarshalByRefObject GetOwner()
+		{
+			return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
+		}
+		System.MarshalByRefObject ac.GetOwner()
+		{
+			return this.GetOwner();
+		}
+		
+		public TGraphicsObject()
+		{
+			Elrevia.Vcl.Classes.TPersistentHelper.Create(this);
+		}
+		
+		public virtual void Assign(System.MarshalByRefObject Source)
+		{
+			Elrevia.Vcl.Classes.TPersistentHelper.Assign(this, Source);
+		}
+		
+		public virtual string GetNamePath()
+		{
+			return Elrevia.Vcl.Classes.TPersistentHelper.GetNamePath(this);
+		}
+		
+		public virtual Elrevia.Vcl.Classes.IDesignerNotify GetRootDesigner()
+		{
+			return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
+		}
+		
+		public void Free() => TObjectHelper.Free(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public e ClassType() => TObjectHelper.ClassType(this);
+		public static string ClassName(TGraphicsObject.gp Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TGraphicsObject.gp Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public static e ClassParent(TGraphicsObject.gp Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TGraphicsObject.gp Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TGraphicsObject.gp Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TGraphicsObject.gp Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TGraphicsObject.gp Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+		
+		static TGraphicsObject()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Classes
+{
+	public class TAtomicValues
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		public class gt : e
+		{
+			public static TAtomicValues.gt afy;
+			
+			public gt()
+			{
+				FInstanceTypeHandle = typeof(TAtomicValues).TypeHandle;
+			}
+			
+			static gt()
+			{
+				afy = new TAtomicValues.gt();
+				RuntimeHelpers.RunClassConstructor(typeof(TAtomicValues).TypeHandle);
+			}
+			
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				return new TAtomicValues();
+			}
+		}
+		
+		internal Hashtable Table;
+		
+		public TAtomicValues()
+		{
+			Table = new Hashtable();
+		}
+		
+		public object GetAtomicValueOf(object Value)
+		{
+			TValue current, previous;
+			object result = null;
+			Monitor.Enter(this);
+			try
+			{
+				TValue head, oldHead;
+				int hash = Value.GetHashCode();
+				previous = null;
+				current = (TValue)(Table[hash]);
+				head = current;
+				oldHead = current;
+				while (current != null)
+				{
+					if (!current.Ref.IsAlive)
+					{
+						if (previous == null)
+						{
+							head = current.Next;
+						}
+						else
+						{
+							previous.Next = current.Next;
+							current = previous;
+						}
+					}
+					else
+					{
+						result = current.Ref.Target;
+						if (result != null && result.Equals(Value))
+							break;
+					}
+					previous = current;
+					current = current.Next;
+				}
+				if (current == null)
+				{
+					result = Value;
+					current = new TValue();
+					current.Ref = new WeakReference(Value);
+					current.Next = head;
+					head = current;
+				}
+				if (!Object.Equals(head, oldHead))
+					Table[hash] = head;
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+			return result;
+		}
+		
+		public void Free() => TObjectHelper.Free(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public e ClassType() => TObjectHelper.ClassType(this);
+		public static string ClassName(TAtomicValues.gt Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TAtomicValues.gt Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public static e ClassParent(TAtomicValues.gt Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TAtomicValues.gt Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TAtomicValues.gt Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TAtomicValues.gt Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TAtomicValues.gt Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+		
+		static TAtomicValues()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+	
+	internal class TValue
+	{
+		[CLSCompliant(false)]
+		[ComVisible(false)]
+		protected internal class gu : e
+		{
+			public static TValue.gu afz;
+
+			public gu()
+			{
+				FInstanceTypeHandle = typeof(TValue).TypeHandle;
+			}
+
+			static gu()
+			{
+				afz = new TValue.gu();
+				RuntimeHelpers.RunClassConstructor(typeof(TValue).TypeHandle);
+			}
+
+			public virtual object __n44d8890f883820620ec58307()
+			{
+				return new TValue();
+			}
+		}
+		
+		public TValue Next;
+		public WeakReference Ref;
+		
+		public void Free() => TObjectHelper.Free(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public e ClassType() => TObjectHelper.ClassType(this);
+		public static string ClassName(TValue.gu Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TValue.gu Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		public static e ClassParent(TValue.gu Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TValue.gu Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TValue.gu Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TValue.gu Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TValue.gu Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
+		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+		
+		static TValue()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Windows
+{
+	[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Auto)]
+	public struct tagLOGFONT
+	{
+		public int lfHeight;
+		public int lfWidth;
+		public int lfEscapement;
+		public int lfOrientation;
+		public int lfWeight;
+		public byte lfItalic;
+		public byte lfUnderline;
+		public byte lfStrikeOut;
+		public byte lfCharSet;
+		public byte lfOutPrecision;
+		public byte lfClipPrecision;
+		public byte lfQuality;
+		public byte lfPitchAndFamily;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string lfFaceName;
+		static tagLOGFONT()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+		}
+	}
+}
+
+
+namespace Elrevia.Vcl.Graphics
+{
+	public class TFontName : TUniqueTypeModifier
+	{
+		public static Type GetImplType()
+		{
+			return typeof(string);
+		}
+	}
+}

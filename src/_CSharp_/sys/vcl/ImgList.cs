@@ -1,0 +1,40 @@
+using RTS = Elrevia.Delphi.System;
+using TObject = Elrevia.Vcl.Classes.TPersistent;
+using System;
+using Elrevia.Vcl.Graphics;
+
+namespace Elrevia.Vcl.ImgList {
+  public class TImageListHandle : TResHandleWrapper {
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    [CLSCompliant(false)]
+    public new class ir : TResHandleWrapper.he {
+      public new static ir aht;  // VMT for TImageListHandle 
+
+      public ir() {
+        FInstanceTypeHandle = typeof(TImageListHandle).TypeHandle;
+        FClassParent = TResHandleWrapper.he.agj;
+      }
+
+      static ir() {
+        aht = new TImageListHandle.ir();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TImageListHandle).TypeHandle);
+      }
+
+      public override Object __n44d8890f883820620ec58307() { return new TImageListHandle(); }
+    }
+    internal bool FShareImages;
+
+    [System.ComponentModel.BrowsableAttribute(false)]
+    public bool ShareImages {
+      get { return FShareImages; }
+      set { FShareImages = value; }
+    }
+
+    static TImageListHandle() {
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ImgList.Unit).TypeHandle);
+    }
+
+    public TImageListHandle() {
+    }
+  }
+}

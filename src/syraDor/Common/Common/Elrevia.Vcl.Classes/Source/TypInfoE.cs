@@ -1,0 +1,121 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.RTLConsts;
+using Elrevia.Vcl.TypInfo;
+
+namespace Elrevia.Vcl.TypInfo 
+{
+  public class EPropertyError : Exception
+  {
+    public static Exception CreateFmt(el Self, [In()] string Msg, [In()] params object[] Args)
+    {
+      return ExceptionHelper.CreateFmt(Self, Msg, Args);
+    }
+    
+    public static Exception CreateHelp(el Self, [In()] string Msg, int AHelpContext)
+    {
+      return ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
+    }
+    
+    public static Exception CreateFmtHelp(el Self, [In()] string Msg, [In()] object[] Args, int AHelpContext)
+    {
+      return ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
+    }
+
+    public int HResult()
+    {
+      return ExceptionHelper.HResult(this);
+    }
+    
+    [return: TAliasType(typeof(TClass))]
+    public Elrevia.Delphi.System.e ClassType()
+    {
+      return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+    }
+    
+    public static string ClassName(el Self)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
+    }
+    
+    public static bool ClassNameIs(el Self, [In()] string Name)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
+    }
+    
+    [return: TAliasType(typeof(TClass))]
+    public static Elrevia.Delphi.System.e ClassParent(el Self)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+    }
+    
+    public static Type ClassInfo(el Self)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
+    }
+    
+    public static bool InheritsFrom(el Self, Elrevia.Delphi.System.e AClass)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+    }
+    
+    public static MemberInfo MethodAddress(el Self, [In()] string AName)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
+    }
+    
+    public static string MethodName(el Self, MemberInfo ACode)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
+    }
+    
+    public object FieldAddress([In()] string AName)
+    {
+      return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+    }
+
+    public void Dispatch(ref object Message)
+    {
+      Elrevia.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
+    }    
+    
+    public void Free()
+    {
+      Elrevia.Delphi.System.TObjectHelper.Free(this);
+    }
+    
+    static EPropertyError()
+    {
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.TypInfo.Unit).TypeHandle);
+    }
+    public EPropertyError(): base()
+    {
+    }
+
+    public EPropertyError(System.String message): base(message)
+    {
+    }
+
+    public EPropertyError(System.String message, System.Exception innerException): base(message, innerException)
+    {
+    }
+
+    [ComVisible(false), CLSCompliant(false)]
+    public new class el : Elrevia.Delphi.System.e { 
+      public static new el adq; 
+      public el() : base() { FInstanceTypeHandle = typeof(EPropertyError).TypeHandle; }
+      static el() 
+      { 
+        adq=new el(); 
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EPropertyError).TypeHandle); 
+      }
+      public new virtual object __n44d8890f883820620ec58307() { return new EPropertyError(); }
+      public new virtual object __n44d8890f883820620ec58307(System.String message) { return new EPropertyError(message); }
+      public new virtual object __n44d8890f883820620ec58307(System.String message, System.Exception innerException) { return new EPropertyError(message, innerException); }
+    } 
+  }
+}

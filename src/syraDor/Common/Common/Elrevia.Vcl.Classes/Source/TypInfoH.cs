@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi.System;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.RTLConsts;
+using Elrevia.Vcl.TypInfo;
+
+
+
+namespace Elrevia.Delphi.System 
+{  
+  //parameter flag
+  public class TConstantParamAttribute : Attribute {
+    static TConstantParamAttribute()
+    {
+      global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
+    }
+    public TConstantParamAttribute()
+    {
+    }
+
+    [ComVisible(false), CLSCompliant(false)]
+    public new class ep : e { 
+      public static new ep adu; 
+      public ep() : base() { FInstanceTypeHandle = typeof(TConstantParamAttribute).TypeHandle; }
+      static ep() 
+      { 
+        adu=new ep(); 
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TConstantParamAttribute).TypeHandle); 
+      }
+      public new virtual object __n44d8890f883820620ec58307() { return new TConstantParamAttribute(); }
+    } 
+  }
+}

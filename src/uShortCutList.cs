@@ -1,0 +1,62 @@
+namespace Elrevia.Vcl.ActnList
+{
+    using System;
+    using System.ComponentModel;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using Elrevia.Vcl.Classes;
+    using Elrevia.Vcl.Menus;
+
+    public class TShortCutList : TStringList
+    {
+        public override int Add([In] string S)
+        {
+            int index = base.Add(S);
+            this.set_Objects(index, Elrevia.Vcl.Menus.Unit.TextToShortCut(S));
+            return index;
+        }
+
+        [ComVisible(false), CLSCompliant(false)]
+        public class mp : TStringList.jw
+        {
+            public static TShortCutList.mp alp;
+
+            public mp()
+            {
+                this.FInstanceTypeHandle = typeof(TShortCutList).TypeHandle;
+                this.FClassParent = TStringList.jw.aix;
+            }
+
+            static mp()
+            {
+                TShortCutList.mp.alp = new TShortCutList.mp();
+                RuntimeHelpers.RunClassConstructor(typeof(TShortCutList).TypeHandle);
+            }
+
+            #region Virtual Methods
+            public override object __n44d8890f883820620ec58307()
+            {
+                return new TShortCutList();
+            }
+            #endregion Virtual Methods
+        }
+
+        [Browsable(false), IndexerName("ShortCuts")]
+        public TShortCut this[int Index]
+        {
+            get
+            {
+                return this.GetShortCuts(Index);
+            }
+        }
+
+        static TShortCutList()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
+        }
+
+        public TShortCutList()
+        {
+        }
+    }
+}
