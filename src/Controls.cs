@@ -36,14 +36,14 @@ namespace Elrevia.Vcl.Controls {
 
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nc : TCustomImageList.iq
+    public class nc : TCustomImageList.TCustomImageListClass
     {
       public static TDragImageList.nc amc = new TDragImageList.nc();
 
       public nc()
       {
         FInstanceTypeHandle = typeof(TDragImageList).TypeHandle;
-        FClassParent = ImgList.TCustomImageList.iq.ahs;
+        FClassParent = ImgList.TCustomImageList.TCustomImageListClass.Static;
       }
 
       public override object __n44d8890f883820620ec58307(Component AOwner) {
@@ -293,14 +293,14 @@ namespace Elrevia.Vcl.Controls {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class ne : TCMObjectMsg.kc
+    public class ne : TCMObjectMsg.TCMObjectMsgClass
     {
       public static TCMDrag.ne ame = new TCMDrag.ne();
 
       public ne()
       {
         FInstanceTypeHandle = typeof(TCMDrag).TypeHandle;
-        FClassParent = TCMObjectMsg.kc.ajd;
+        FClassParent = TCMObjectMsg.TCMObjectMsgClass.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -379,14 +379,14 @@ namespace Elrevia.Vcl.Controls {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    protected internal class nf : TList.dl
+    protected internal class nf : TList.MetaTList
     {
       public static TSiteList.nf amf = new TSiteList.nf();
 
       public nf()
       {
         FInstanceTypeHandle = typeof(TSiteList).TypeHandle;
-        FClassParent = TList.dl.act;
+        FClassParent = TList.MetaTList.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {

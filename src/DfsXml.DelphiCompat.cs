@@ -317,7 +317,7 @@ namespace Elrevia.Vcl.Classes
 		protected internal void Put(int Index, object Item)
 		{
 			if (Index < 0 || Index >= Count)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
 			if (!object.Equals(Item, this.FList[Index]))
 			{
 				object OldItem1;
@@ -338,7 +338,7 @@ namespace Elrevia.Vcl.Classes
 		protected internal void SetCapacity(int NewCapacity)
 		{
 			if (NewCapacity < Count)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCapacityError"), NewCapacity);
+				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCapacityError"), NewCapacity);
 			this.FList.Capacity = NewCapacity;
 		}
 
@@ -347,7 +347,7 @@ namespace Elrevia.Vcl.Classes
 			int iLoop1;
 
 			if (NewCount < 0)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCountError"), NewCount);
+				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCountError"), NewCount);
 			int NewCapacity1 = this.FList.Count;
 			if (NewCount > NewCapacity1)
 			{
@@ -496,7 +496,7 @@ namespace Elrevia.Vcl.Classes
 			if (CurIndex != NewIndex)
 			{
 				if (NewIndex < 0 || NewIndex >= Count)
-					Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), NewIndex);
+					Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), NewIndex);
 				Item1 = Get(CurIndex);
 				this.FList.RemoveAt(CurIndex);
 				this.FList.Insert(NewIndex, Item1);
@@ -717,7 +717,7 @@ namespace Elrevia.Vcl.Classes
 			this.FGroups = new TList();
 			TRegGroup NewGroup1;
 
-			NewGroup1 = new TRegGroup(Elrevia.Delphi.System.Unit.aqn(typeof(MarshalByRefObject).TypeHandle));
+			NewGroup1 = new TRegGroup(Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof(MarshalByRefObject).TypeHandle));
 			this.FGroups.Add(NewGroup1);
 			NewGroup1.Active = true;
 		}
@@ -789,7 +789,7 @@ namespace Elrevia.Vcl.Classes
 				StartGroup(AGroupClass);
 				AGroup1 = FindGroup(AGroupClass);
 				if (AGroup1 == null)
-					throw EStreamError.CreateFmt(EFilerError.dr.acy, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SUnknownGroup"), new object[] { Elrevia.Delphi.System.TObjectHelper.ClassName(AGroupClass) });
+					throw EStreamError.CreateFmt(EFilerError.MetaEFilerError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SUnknownGroup"), new object[] { Elrevia.Delphi.System.TObjectHelper.ClassName(AGroupClass) });
 			}
 			AGroup1.AddClass(AClass);
 			for (iLoop1 = 0; iLoop1 < this.FGroups.Count; iLoop1++)

@@ -167,7 +167,7 @@ namespace Elrevia.Vcl.ComCtrls
 		
 		public static void CheckCommonControl(int CC)
 		{
-			if (!InitCommonControl(CC))   throw new Elrevia.Vcl.Classes.EComponentError(Elrevia.Delphi.System.Unit.LoadResourceString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInvalidComCtl32"));
+			if (!InitCommonControl(CC))   throw new Elrevia.Vcl.Classes.EComponentError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInvalidComCtl32"));
 		}
 		
 		public static int GetComCtlVersion()
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.ComCtrls
 			{
 				ComboBoxExStyles = new uint[]{2, 1, 3};
 			}
-			Elrevia.Delphi.System.Unit.AddFinalization(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.arz(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
 			Initialization();
 		}
 	}

@@ -649,7 +649,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Delphi.System.TObjectHelper.Free(this);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
 		public new Elrevia.Delphi.System.e ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);

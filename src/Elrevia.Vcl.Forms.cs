@@ -563,7 +563,7 @@ namespace Elrevia.Vcl.Forms
 		public virtual IDesignerNotify GetRootDesigner() {
 			return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public Elrevia.Delphi.System.e ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
@@ -573,7 +573,7 @@ namespace Elrevia.Vcl.Forms
 		public static bool ClassNameIs(ix Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(ix Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}
@@ -663,7 +663,7 @@ namespace Elrevia.Vcl.Controls
 			TObjectHelper.Free(this);
 		}
 
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public Elrevia.Delphi.System.e ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
@@ -673,7 +673,7 @@ namespace Elrevia.Vcl.Controls
 		public static bool ClassNameIs(iy Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(iy Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}

@@ -53,7 +53,7 @@ namespace Elrevia.Vcl.Printers
 		{
 			Elrevia.Delphi.System.TObjectHelper.Free(this);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
 		public new Elrevia.Delphi.System.e ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Printers
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Printers.EPrinter.ms Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);

@@ -50,9 +50,9 @@ namespace Elrevia.Vcl.TypInfo
       else
         s = Elrevia.Delphi.System.TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.TypeHandleToClass(ATypeInfo.TypeHandle));
       if (ATypeInfo.IsByRef && Elrevia.Vcl.StrUtils.Unit.EndsStr("&", s))
-        s = Elrevia.Delphi.System.Unit.ReadStr(s, 1, (s?.Length ?? 0) - 1);
+        s = Elrevia.Delphi.System.Unit.Copy(s, 1, (s?.Length ?? 0) - 1);
       if ((ATypeInfo.IsArray || ATypeInfo.IsByRef && ATypeInfo.HasElementType && ATypeInfo.GetElementType().IsArray) && Elrevia.Vcl.StrUtils.Unit.EndsStr("[]", s))
-        s = Elrevia.Delphi.System.Unit.ReadStr(s, 1, (s?.Length ?? 0) - 2);
+        s = Elrevia.Delphi.System.Unit.Copy(s, 1, (s?.Length ?? 0) - 2);
       return s;
     }
 
@@ -72,7 +72,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static void EnumerationNotFound([In] string AElement)
     {
-      if (Elrevia.Delphi.System.Unit.CompareStr(AElement, "") != 0)
+      if (Elrevia.Delphi.System.Unit.arf(AElement, "") != 0)
       {
         throw EPropertyError.CreateFmt(EEnumerationError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SUnknownEnumName"), new object[1]
         {
@@ -119,9 +119,9 @@ namespace Elrevia.Vcl.TypInfo
       catch (Exception ex)
       {
         object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-        Elrevia.Delphi.System.Unit.CurrentException = causingException;
+        Elrevia.Delphi.System.Unit.aqc = causingException;
         obj = (object) null;
-        Elrevia.Delphi.System.Unit.CurrentException = null;
+        Elrevia.Delphi.System.Unit.aqc = null;
       }
       if (obj == null)
         Elrevia.Vcl.TypInfo.Unit.EnumerationNotFound(Value);
@@ -168,7 +168,7 @@ namespace Elrevia.Vcl.TypInfo
         }
         if (length != 0)
         {
-          string AName = Elrevia.Delphi.System.Unit.ReadStr(ANames, num1, length);
+          string AName = Elrevia.Delphi.System.Unit.Copy(ANames, num1, length);
           object obj = Enum.Parse(ATypeInfo, AName);
           if (obj != null)
             num3 |= Convert.ToInt32(obj);
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static bool TypeInfoIndicatesRangedOrd(Type ATypeInfo)
     {
-      bool flag = Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TClass) Elrevia.Delphi.System.TSubrangeAttribute.Meta.Instance, out Attribute _);
+      bool flag = Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSubrangeAttribute.Meta.Instance, out Attribute _);
       if (flag)
       {
         FieldInfo field = ATypeInfo.GetField("MaxValue", BindingFlags.Static | BindingFlags.Public);
@@ -222,9 +222,9 @@ namespace Elrevia.Vcl.TypInfo
         catch (Exception ex)
         {
           object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-          Elrevia.Delphi.System.Unit.CurrentException = causingException;
+          Elrevia.Delphi.System.Unit.aqc = causingException;
           type = ATypeInfo;
-          Elrevia.Delphi.System.Unit.CurrentException = null;
+          Elrevia.Delphi.System.Unit.aqc = null;
         }
       }
       else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TypeHandleToClass(ATypeInfo.TypeHandle), Elrevia.Delphi.System.TAliasTypeBase.Meta.Instance))
@@ -236,9 +236,9 @@ namespace Elrevia.Vcl.TypInfo
         catch (Exception ex)
         {
           object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-          Elrevia.Delphi.System.Unit.CurrentException = causingException;
+          Elrevia.Delphi.System.Unit.aqc = causingException;
           type = ATypeInfo;
-          Elrevia.Delphi.System.Unit.CurrentException = null;
+          Elrevia.Delphi.System.Unit.aqc = null;
         }
       }
       else
@@ -257,12 +257,12 @@ namespace Elrevia.Vcl.TypInfo
       return ATypeInfo;
     }
 
-    public static MemberInfo GetPropInfo([TAliasType(typeof (TClass))] TClass AClass, [In] string APropName, [DefaultParameterValue(default (TTypeKinds))] TTypeKinds AKinds)
+    public static MemberInfo GetPropInfo([TAliasType(typeof (TClass))] e AClass, [In] string APropName, [DefaultParameterValue(default (TTypeKinds))] TTypeKinds AKinds)
     {
       return Elrevia.Vcl.TypInfo.Unit.GetPropInfo(Elrevia.Delphi.System.TObjectHelper.ClassInfo(AClass), APropName, AKinds);
     }
 
-    public static bool FindAttribute([In] MemberInfo APropInfo, [TAliasType(typeof (TClass))] TClass AAttributeClass, out Attribute AAttribute)
+    public static bool FindAttribute([In] MemberInfo APropInfo, [TAliasType(typeof (TClass))] e AAttributeClass, out Attribute AAttribute)
     {
       AAttribute = (Attribute) null;
       if (APropInfo != null)
@@ -285,7 +285,7 @@ namespace Elrevia.Vcl.TypInfo
       return AAttribute != null;
     }
 
-    public static bool FindAttribute([In] Type ATypeInfo, [TAliasType(typeof (TClass))] TClass AAttributeClass, out Attribute AAttribute)
+    public static bool FindAttribute([In] Type ATypeInfo, [TAliasType(typeof (TClass))] e AAttributeClass, out Attribute AAttribute)
     {
       AAttribute = (Attribute) null;
       if ((object) ATypeInfo != null)
@@ -328,7 +328,7 @@ namespace Elrevia.Vcl.TypInfo
       }
       catch (AmbiguousMatchException ex)
       {
-        Elrevia.Delphi.System.Unit.CurrentException = (object) ex;
+        Elrevia.Delphi.System.Unit.aqc = (object) ex;
         while (APropInfo == null && (object) ATypeInfo != null)
         {
           try
@@ -337,23 +337,23 @@ namespace Elrevia.Vcl.TypInfo
           }
           catch (AmbiguousMatchException ex1)
           {
-            Elrevia.Delphi.System.Unit.CurrentException = (object) ex1;
+            Elrevia.Delphi.System.Unit.aqc = (object) ex1;
             ATypeInfo = ATypeInfo.BaseType;
-            Elrevia.Delphi.System.Unit.CurrentException = null;
+            Elrevia.Delphi.System.Unit.aqc = null;
           }
           catch (Exception ex1)
           {
             object causingException = ex1 is RuntimeWrappedException ? (ex1 as RuntimeWrappedException).WrappedException : (object) ex1;
-            Elrevia.Delphi.System.Unit.CurrentException = causingException;
+            Elrevia.Delphi.System.Unit.aqc = causingException;
             throw;
           }
         }
-        Elrevia.Delphi.System.Unit.CurrentException = null;
+        Elrevia.Delphi.System.Unit.aqc = null;
       }
       catch (Exception ex)
       {
         object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-        Elrevia.Delphi.System.Unit.CurrentException = causingException;
+        Elrevia.Delphi.System.Unit.aqc = causingException;
         throw;
       }
       bool excluded = false;
@@ -642,12 +642,12 @@ namespace Elrevia.Vcl.TypInfo
     public static Type GetSetEnumType(Type ATypeInfo)
     {
       Attribute AAttribute;
-      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TClass) Elrevia.Delphi.System.TSetElementTypeAttribute.Meta.Instance, out AAttribute))
+      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSetElementTypeAttribute.Meta.Instance, out AAttribute))
         return (AAttribute as TSetElementTypeAttribute).ElementType;
       return (Type) null;
     }
 
-    public static object GetObjectProp(object AInstance, MemberInfo APropInfo, [DefaultParameterValue(null), TAliasType(typeof (TClass))] TClass MinClass)
+    public static object GetObjectProp(object AInstance, MemberInfo APropInfo, [DefaultParameterValue(null), TAliasType(typeof (TClass))] e MinClass)
     {
       object objProp = (APropInfo as PropertyInfo).GetGetMethod().Invoke(AInstance, (object[]) null);
       if (objProp != null && MinClass?.InstanceType().IsInstanceOfType(objProp) == false)
@@ -667,7 +667,7 @@ namespace Elrevia.Vcl.TypInfo
         }
         catch (TargetInvocationException ex)
         {
-          Elrevia.Delphi.System.Unit.CurrentException = (object) ex;
+          Elrevia.Delphi.System.Unit.aqc = (object) ex;
           TargetInvocationException invocationException = ex;
           throw invocationException.InnerException;
         }
@@ -675,9 +675,9 @@ namespace Elrevia.Vcl.TypInfo
       return flag;
     }
 
-    public static TClass GetObjectPropClass(MemberInfo APropInfo)
+    public static e GetObjectPropClass(MemberInfo APropInfo)
     {
-      TClass tclass = (TClass) null;
+      e tclass = (e) null;
       if (TPropInfoHelper.TypeInfo(APropInfo) != null)
         tclass = Elrevia.Delphi.System.Unit.TypeHandleToClass(TPropInfoHelper.TypeInfo(APropInfo).TypeHandle);
       return tclass;
@@ -918,10 +918,10 @@ namespace Elrevia.Vcl.TypInfo
             (object) APropInfo.Name
           });
         }
-        MethodInfo method = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOfObject(AInstance)).GetMethod("get_" + APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+        MethodInfo method = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetMethod("get_" + APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
         if (method == null)
         {
-          EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOfObject(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+          EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
           if (AEvent == null)
           {
             throw EPropertyError.CreateFmt(EMethodPropertyAccessError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
@@ -961,7 +961,7 @@ namespace Elrevia.Vcl.TypInfo
           (object) APropInfo.Name
         });
       }
-      EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.ClassOfObject(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+      EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
       if (AEvent != null)
       {
         AEvent.AddEventHandler(AInstance, delegate1);

@@ -29,7 +29,7 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(MetaTCursorInfo Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
@@ -122,7 +122,7 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -138,7 +138,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(MetaTCursorRec Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);

@@ -34,14 +34,14 @@ namespace Elrevia.Vcl.Dialogs
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		protected internal class mw : Elrevia.Vcl.Controls.TWinControl.hy
+		protected internal class mw : Elrevia.Vcl.Controls.TWinControl.MetaClass
 		{
 			public static readonly mw alw = new mw();
 
 			public mw() 
 			{
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.Dialogs.TRedirectorWindow).TypeHandle;
-				FClassParent = Elrevia.Vcl.Controls.TWinControl.hy.ahc;
+				FClassParent = Elrevia.Vcl.Controls.TWinControl.MetaClass.Instance;
 			}
 
 
@@ -71,7 +71,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		{
 			Elrevia.Vcl.Windows.Unit.KillTimer(this.FWindowHandle, 1);
 			if (this.FInterval != 0 && this.FEnabled && this.FOnTimer != null && Elrevia.Vcl.Windows.Unit.SetTimer(this.FWindowHandle, 1, this.FInterval, null) == 0) 
-				throw new Elrevia.Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SNoTimers"));
+				throw new Elrevia.Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SNoTimers"));
 		}
 
 
@@ -480,7 +480,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		public void Free() {Elrevia.Delphi.System.TObjectHelper.Free(this);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public Elrevia.Delphi.System.e ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -493,7 +493,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		public static System.Boolean ClassNameIs(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
@@ -593,7 +593,7 @@ namespace Elrevia.Vcl.ComCtrls
 		public void Free() {Elrevia.Delphi.System.TObjectHelper.Free(this);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType() 
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -606,7 +606,7 @@ namespace Elrevia.Vcl.ComCtrls
         public static System.Boolean ClassNameIs(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
@@ -727,7 +727,7 @@ namespace Elrevia.Vcl.Forms
 			if (!System.Object.Equals(this.ClassType(), Elrevia.Vcl.Forms.TFrame.nb.amb) && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesignInstance) == 0)
 			{
 				if (Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, Elrevia.Vcl.Forms.TFrame.nb.amb)) return;
-				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.jq.air, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.na)});
+				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.jq.air, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.na)});
 			}
 			
 			this.Width = 320;

@@ -668,7 +668,7 @@ namespace Elrevia.Vcl.Classes
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -684,7 +684,7 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(MetaTDataModule Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
@@ -792,7 +792,7 @@ namespace Elrevia.Vcl.Classes
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -808,7 +808,7 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(MetaEResNotFound Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);

@@ -185,7 +185,7 @@ namespace Elrevia.Vcl.Menus {
             for (I = 0; I < Count; I++)
             {
                 Text = DoGetMenuString(Menu, (UInt32)I, 1024);
-                Str = Elrevia.Delphi.System.Unit.BytesOf(Text);
+                Str = Elrevia.Delphi.System.Unit.aru(Text);
                 StrLen = (Str != null) ? (Str.Length) : (0);
                 if ((Pos + StrLen + 4) > Size)
                 {
@@ -1112,7 +1112,7 @@ namespace Elrevia.Vcl.Menus {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -1128,7 +1128,7 @@ namespace Elrevia.Vcl.Menus {
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Menus.TMenu.km Self)
         {
             return TObjectHelper.ClassParent(Self);

@@ -33,7 +33,7 @@ namespace Elrevia.Vcl.ActnList
         static TCustomActionList()
         {
             RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
-            Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TCustomActionList.TCustomActionListClass.Instance, TControl.hz.ahd);
+            Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TCustomActionList.TCustomActionListClass.Instance, TControl.TControlClass.Instance);
         }
 
         internal TContainedAction GetAction(int Index)

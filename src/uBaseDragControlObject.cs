@@ -60,14 +60,14 @@ namespace Elrevia.Vcl.Controls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class mk : TDragObject.ji
+        public class mk : TDragObject.MetaClass
         {
             public static TBaseDragControlObject.mk all;
 
             public mk()
             {
                 this.FInstanceTypeHandle = typeof(TBaseDragControlObject).TypeHandle;
-                this.FClassParent = TDragObject.ji.aij;
+                this.FClassParent = TDragObject.MetaClass.Singleton;
             }
 
             static mk()

@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Controls
     
         public Type GetOriginalType()
         {
-            return typeof(TWinControl.hy);
+            return typeof(TWinControl.MetaClass);
         }
     }
 }

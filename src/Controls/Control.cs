@@ -2178,7 +2178,7 @@ namespace Elrevia.Vcl.Controls
                 if ((vOwner != null) && ((TComponentHelper.get_ComponentState(vOwner) & TComponentState.csReading) != 0) && (vOwner is TWinControl))
                     Params.WndParent = (vOwner as TWinControl).Handle;
                 else
-                    throw EInvalidOperation.CreateFmt(EInvalidOperation.hf.agk, DelphiSystem.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object[] { this.Name });
+                    throw EInvalidOperation.CreateFmt(EInvalidOperation.hf.agk, DelphiSystem.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object[] { this.Name });
             }
             if ((Params.WndProc != null))
                 FDefWndProc = Params.WndProc;
@@ -2557,7 +2557,7 @@ namespace Elrevia.Vcl.Controls
             else
                 result = Windows.GetDC(Handle);
             if ((result == 0))
-                throw new EOutOfResources(DelphiSystem.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SWindowDCError"));
+                throw new EOutOfResources(DelphiSystem.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SWindowDCError"));
             WindowHandle = FHandle;
             return result;
         }
@@ -4469,14 +4469,14 @@ namespace Elrevia.Vcl.Controls
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaClass : TControl.hz
+        public class MetaClass : TControl.TControlClass
         {
             public static TWinControl.MetaClass Instance;
 
             public MetaClass()
             {
                 FInstanceTypeHandle = typeof(TWinControl).TypeHandle;
-                FClassParent = TControl.hz.ahd;
+                FClassParent = TControl.TControlClass.Instance;
             }
 
             static MetaClass()

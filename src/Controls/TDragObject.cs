@@ -310,7 +310,7 @@ namespace Elrevia.Vcl.Controls {
     }
     [
     return:
-    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     public Elrevia.Delphi.System.e ClassType
     () {
       return TObjectHelper.ClassType(this);
@@ -337,7 +337,7 @@ namespace Elrevia.Vcl.Controls {
 
     [
     return:
-    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     public static Elrevia.Delphi.System.e ClassParent
     (
     [

@@ -83,14 +83,14 @@ namespace Elrevia.Vcl.Controls {
         /// Provides creation functions for TGraphicControl.
         /// </summary>
         [ComVisible(false), CLSCompliantAttribute(false)]
-        public class lj : TControl.hz {
+        public class lj : TControl.TControlClass {
             
             public static TGraphicControl.lj akk = new TGraphicControl.lj();
             
             public lj() : 
                     base() {
                 this.FInstanceTypeHandle = typeof(TGraphicControl).TypeHandle;
-                this.FClassParent = TControl.hz.ahd;
+                this.FClassParent = TControl.TControlClass.Instance;
             }
             
             static lj() {

@@ -81,7 +81,7 @@ namespace Elrevia.Vcl.Controls
 			return ( Result );
 		}
 		[Elrevia.Delphi.System.TAliasType(typeof(TDockTreeClass))]
-		public static TDockTree.Meta DefaultDockTreeClass = TDockTree.Meta.Instance;
+		public static TDockTree.MetaTDockTree DefaultDockTreeClass = TDockTree.MetaTDockTree.Create;
 		public static readonly TFNWndProc InitProcDelegate = new TFNWndProc(InitWndProc);
 		public static readonly TFNWndProc WindowProcDelegate = new TFNWndProc(Elrevia.Vcl.Windows.Unit.DefWindowProc);
 		public static TWinControl FindControl([Elrevia.Vcl.Windows.HWND] uint Handle)
@@ -613,7 +613,7 @@ namespace Elrevia.Vcl.Controls
 					Control.DoStartDrag(ref DragObject);
 					if(DragControl == null)
 					{
-						Elrevia.Delphi.System.Unit.CurrentException = null;
+						Elrevia.Delphi.System.Unit.aqc = null;
 						return;
 					};
 					if(DragObject == null)
@@ -627,7 +627,7 @@ namespace Elrevia.Vcl.Controls
 					Control.DoStartDock(ref DragObject);
 					if(DragControl == null)
 					{
-						Elrevia.Delphi.System.Unit.CurrentException = null;
+						Elrevia.Delphi.System.Unit.aqc = null;
 						return;
 					};
 					if(DragObject == null)
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Controls
 			{
 				object E = Ex;
 				if(Ex is System.Runtime.CompilerServices.RuntimeWrappedException) E = ((System.Runtime.CompilerServices.RuntimeWrappedException)Ex).WrappedException;
-				Elrevia.Delphi.System.Unit.CurrentException = E;
+				Elrevia.Delphi.System.Unit.aqc = E;
 				DragControl = null;
 				throw;
 			};
@@ -854,7 +854,7 @@ namespace Elrevia.Vcl.Controls
 						try
 						{
 							Canvas.FreeHandle();
-							Elrevia.Delphi.System.Unit.CurrentException = null;
+							Elrevia.Delphi.System.Unit.aqc = null;
 							return;
 						}
 						finally
@@ -1178,11 +1178,11 @@ namespace Elrevia.Vcl.Controls
 			NewStyleControls = (ushort)(Elrevia.Vcl.Windows.Unit.GetVersion() & 0xff) >= 4;
 			InitControls();
 			NullDockSite = new TWinControl(null);
-			Elrevia.Vcl.Classes.Unit.StartClassGroup(TControl.Meta.Instance);
-			Elrevia.Vcl.Classes.Unit.ActivateClassGroup(TControl.Meta.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ImgList.TCustomImageList.Meta.Instance, TControl.Meta.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TContainedAction.Meta.Instance, TControl.Meta.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TCustomActionList.Meta.Instance, TControl.Meta.Instance);
+			Elrevia.Vcl.Classes.Unit.StartClassGroup(TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.ActivateClassGroup(TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ImgList.TCustomImageList.TCustomImageListClass.Static, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TContainedAction.Meta.Instance, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TCustomActionList.Meta.Instance, TControl.TControlClass.Instance);
 		}
 		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 		[System.Security.SuppressUnmanagedCodeSecurityAttribute]

@@ -424,7 +424,7 @@ namespace Elrevia.Vcl.Classes {
 			}
 		}
 		public void WriteChar(AnsiChar Value) => WriteString(Elrevia.Delphi.System.Unit.arq(Value));
-		public void WriteChar(char Value) => WriteString(Elrevia.Delphi.System.Unit.ars(Value));
+		public void WriteChar(char Value) => WriteString(Elrevia.Delphi.System.Unit.CharToStr(Value));
 		public void WriteDescendent(Component Root, Component AAncestor) {
 			FRootAncestor = AAncestor;
 			FAncestor = AAncestor;
@@ -503,7 +503,7 @@ namespace Elrevia.Vcl.Classes {
 		public void WriteVariant([Variant] object Value) {
 			int varType;
 			if (Variants.Unit.VarIsArray(Value)) {
-				throw new EWriteError(Elrevia.Delphi.System.Unit.aqd(typeof(global::Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SWriteError"));
+				throw new EWriteError(Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SWriteError"));
 			}
 			varType = Variants.Unit.VarType(Value) & 4095;
 			switch (varType) {
@@ -589,11 +589,11 @@ namespace Elrevia.Vcl.Classes {
 		public bool UseQualifiedNames { get => FUseQualifiedNames; set => FUseQualifiedNames = value; }
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class eh : TFiler.dv {
+		public class eh : TFiler.MetaClass {
 			public static TWriter.eh adm;
 			public eh() {
 				FInstanceTypeHandle = typeof(global::Elrevia.Vcl.Classes.TWriter).TypeHandle;
-				FClassParent = TFiler.dv.adc;
+				FClassParent = TFiler.MetaClass.Instance;
 			}
 			static eh() {
 				adm = new TWriter.eh();

@@ -156,7 +156,7 @@ namespace Elrevia.Vcl.ToolWin
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTToolWindow : TWinControl.hy
+		public class MetaTToolWindow : TWinControl.MetaClass
 		{
     		/// <summary>
     		/// Global Instance of TToolWindow.MetaTToolWindow
@@ -168,7 +168,7 @@ namespace Elrevia.Vcl.ToolWin
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TToolWindow).TypeHandle;
-				FClassParent = TWinControl.hy.ahc;
+				FClassParent = TWinControl.MetaClass.Instance;
 			}
 
 			///<summary>

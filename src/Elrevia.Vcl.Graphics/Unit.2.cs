@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Graphics
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Registry.Unit).TypeHandle);
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.StrUtils.Unit).TypeHandle);
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Consts.Unit).TypeHandle);
-            Elrevia.Delphi.System.Unit._AddExitProc(new global::Elrevia.Delphi.System._FinalizeHandler(global::Elrevia.Vcl.Graphics.Unit.Finalization));
+            Elrevia.Delphi.System.Unit.arz(new global::Elrevia.Delphi.System._FinalizeHandler(global::Elrevia.Vcl.Graphics.Unit.Finalization));
             global::Elrevia.Vcl.Graphics.Unit.Init();
         }
         
@@ -187,22 +187,22 @@ namespace Elrevia.Vcl.Graphics
         
         internal static void InvalidBitmap()
         {
-            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadCallString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidBitmap"));
+            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidBitmap"));
         }
         
         internal static void InvalidIcon()
         {
-            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadCallString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidIcon"));
+            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidIcon"));
         }
         
         internal static void InvalidMetafile()
         {
-            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadCallString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidMetafile"));
+            global::Elrevia.Vcl.Graphics.Unit.InvalidGraphic(global::Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidMetafile"));
         }
         
         internal static void OutOfResources()
         {
-            throw new  EOutOfResources(global::Elrevia.Delphi.System.Unit.LoadCallString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOutOfResources"));
+            throw new  EOutOfResources(global::Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOutOfResources"));
         }
         
         internal static void GDIError()
@@ -764,7 +764,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 Registry.Free();
             } 
-            if (global::Elrevia.Delphi.System.Unit.StringCompareLocale(S, "") != 0)
+            if (global::Elrevia.Delphi.System.Unit.arf(S, "") != 0)
             {
                 DefFontData.Name = S;
             }

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Graphics {
             }
         }
 
-        public void Add(ushort Fmt, [TAliasType(typeof(TGraphicClass))] TGraphic.MetaTGraphic AClass) {
+        public void Add(ushort Fmt, [TAliasType(typeof(TGraphicClass))] TGraphic.gm AClass) {
             int index = FClasses.Add(AClass);
             try {
                 FFormats.Add((int)Fmt);
@@ -51,16 +51,16 @@ namespace Elrevia.Vcl.Graphics {
         }
 
         [return: TAliasType(typeof(TGraphicClass))]
-        public TGraphic.MetaTGraphic FindFormat(ushort Fmt) {
+        public TGraphic.gm FindFormat(ushort Fmt) {
             for (int index = FFormats.Count - 1; index >= 0; index--) {
-                if ((int)FFormats[index] == Fmt) return FClasses[index] as TGraphic.MetaTGraphic;
+                if ((int)FFormats[index] == Fmt) return FClasses[index] as TGraphic.gm;
             }
             return null;
         }
 
-        public void Remove([TAliasType(typeof(TGraphicClass))] TGraphic.MetaTGraphic AClass) {
+        public void Remove([TAliasType(typeof(TGraphicClass))] TGraphic.gm AClass) {
             for (int index = FClasses.Count - 1; index >= 0; index--) {
-                if (TGraphic.InheritsFrom(FClasses[index] as TGraphic.MetaTGraphic, AClass)) {
+                if (TGraphic.InheritsFrom(FClasses[index] as TGraphic.gm, AClass)) {
                     FClasses.Delete(index);
                     FFormats.Delete(index);
                 }
@@ -439,12 +439,12 @@ namespace Elrevia.Vcl.Graphics {
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTMetafile: TGraphic.MetaTGraphic {
+        public class MetaTMetafile: TGraphic.gm {
             public static new MetaTMetafile Instance;
 
             public MetaTMetafile() {
                 FInstanceTypeHandle = typeof(TMetafile).TypeHandle;
-                FClassParent = TGraphic.MetaTGraphic.Instance;
+                FClassParent = TGraphic.gm.afr;
             }
 
             static MetaTMetafile() {

@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Themes
 
 		public Type GetOriginalType()
 		{
-			return typeof(TThemeServices.kk);
+			return typeof(TThemeServices.TThemeServicesMeta);
 		}
 	} // end of class TThemeServicesClass
 }  // end of namespace Elrevia.Vcl.Themes

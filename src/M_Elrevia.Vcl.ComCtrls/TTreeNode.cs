@@ -567,7 +567,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			HItem = Owner.AddItem(HItem, hAfter, Owner.CreateItem(this), AddMode);
 			Owner.FNodeHashTable.Add(HItem, this);
 			if (HItem == IntPtr.Zero) {
-				throw new EOutOfResources(Elrevia.Delphi.System.Unit.aqd(typeof(ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInsertError"));
+				throw new EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInsertError"));
 			}
 			for (int num = Count - 1; num >= 0; num--) {
 				this[num].InternalMove(this, null, HItem, TAddMode.taAddFirst);
@@ -586,18 +586,18 @@ namespace Elrevia.Vcl.ComCtrls {
 			Stream.ReadBuffer(ref size, 4);
 			if (size < 0 || size > Stream.Size - Stream.Position)
 			{
-				throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+				throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 			byte[] buffer = new byte[size > 0 ? size : 0];
 			Stream.ReadBuffer(buffer, size);
 			Info = (TNodeInfo)WinUtils.Unit.BytesToStructure(buffer, typeof(TNodeInfo));
 			if (Info.TextLen > size)
 			{
-				throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+				throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 			byte[] textBytes = new byte[Info.TextLen];
 			Array.Copy(buffer, size - Info.TextLen, textBytes, 0, Info.TextLen);
-			Text = Elrevia.Delphi.System.Unit.StringOf(textBytes);
+			Text = Elrevia.Delphi.System.Unit.arv(textBytes);
 			ImageIndex = Info.ImageIndex;
 			SelectedIndex = Info.SelectedIndex;
 			StateIndex = Info.StateIndex;
@@ -619,14 +619,14 @@ namespace Elrevia.Vcl.ComCtrls {
 			Stream.ReadBuffer(ref size, 4);
 			if (size < 0 || size > Stream.Size - Stream.Position)
 			{
-				throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+				throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 			byte[] buffer = new byte[size > 0 ? size : 0];
 			Stream.ReadBuffer(buffer, size);
 			Info = (TNodeInfo)WinUtils.Unit.BytesToStructure(buffer, typeof(TNodeInfo));
 			if ((Info.TextLen << 1) > size)
 			{
-				throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+				throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 			byte[] textBytes = new byte[Info.TextLen << 1];
 			Array.Copy(buffer, size - textBytes.Length, textBytes, 0, textBytes.Length);
@@ -830,7 +830,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			}
 			if (tTreeNode == null)
 			{
-				Unit.TreeViewError(SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[1] { Index }));
+				Unit.TreeViewError(SysUtils.Unit.Format(Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[1] { Index }));
 			}
 			return tTreeNode;
 		}

@@ -39,7 +39,7 @@ namespace CurveFit
             b = c;
         }
 
-        internal static void InterchangeRows(ref double[][] b, ref co a, ref cp d)
+        internal static void InterchangeRows(ref double[][] b, ref SvdMatrixData a, ref PivotPosition d)
         {
             if (d.irow != d.icol)
             {
@@ -54,13 +54,13 @@ namespace CurveFit
             }
         }
 
-        internal static void EliminatePivots(ref bool error, ref double[][] b, ref co a)
+        internal static void EliminatePivots(ref bool error, ref double[][] b, ref SvdMatrixData a)
         {
             error = false;
             a.nv = 1;
             int j, k, l, i;
             double d, r, s;
-            cp pivot = new cp();
+            PivotPosition pivot = new PivotPosition();
             for (l = 0; l <= a.ncol - 1; l++)
             {
                 a.w[l][0] = a.y[l];
@@ -126,7 +126,7 @@ namespace CurveFit
 
         internal static void GaussJordan(ref double[][] b, double[] y, ref double[] coef, int ncol, ref bool error)
         {
-            co a = new co();
+            SvdMatrixData a = new SvdMatrixData();
             a.ncol = ncol;
             a.y = y;
             double[][] aw = a.w;

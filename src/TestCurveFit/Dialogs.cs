@@ -23,10 +23,10 @@ namespace Elrevia.Vcl.Dialogs
     internal static readonly uint[] FindOptions = new uint[]
       {1, 8, 32768, 65536, 16384, 4, 2048, 1024, 4096, 16, 32, 2, 128};
     internal static string[] Captions = new string[]
-      {Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgWarning")
-      , Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgError"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgInformation")
-      , Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgConfirm"), 
+      {Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgWarning")
+      , Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgError"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgInformation")
+      , Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgConfirm"), 
       ""};
     internal static int[] IconIDs = new int[]
       {32515, 32513, 32516, 32514, -1};
@@ -34,17 +34,17 @@ namespace Elrevia.Vcl.Dialogs
       {"Yes", "No", "OK", "Cancel", "Abort", "Retry", "Ignore", "All", "NoToAll", 
       "YesToAll", "Help"};
     internal static string[] ButtonCaptions = new string[]
-      {Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgYes"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgNo"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgOK"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgCancel"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgAbort"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgRetry"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgIgnore"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgAll"), 
-      Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgNoToAll")
-      , Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgYesToAll")
-      , Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgHelp")};
+      {Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgYes"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgNo"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgOK"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgCancel"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgAbort"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgRetry"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgIgnore"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgAll"), 
+      Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgNoToAll")
+      , Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgYesToAll")
+      , Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMsgDlgHelp")};
     internal static int[] ModalResults = new int[]
       {6, 7, 1, 2, 3, 4, 5, 8, 9, 10, 0};
     internal static int[] ButtonWidths = new int[11];
@@ -100,9 +100,9 @@ namespace Elrevia.Vcl.Dialogs
     public static void aui()
     {
       InitGlobals();
-      Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.Controls.TControl.hz.ahd);
-      Elrevia.Vcl.Classes.Unit.ActivateClassGroup(Elrevia.Vcl.Controls.TControl.hz.ahd);
-      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.Dialogs.TCommonDialog.mu.alu, Elrevia.Vcl.Controls.TControl.hz.ahd);
+      Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
+      Elrevia.Vcl.Classes.Unit.ActivateClassGroup(Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
+      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.Dialogs.TCommonDialog.mu.alu, Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
     }
   }
 }

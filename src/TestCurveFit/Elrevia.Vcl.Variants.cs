@@ -208,7 +208,7 @@ public partial class VariantHelper : TClassHelperBase {
             {
                 long Val = checked((long) System.Math.Round(RoundVal));
                 if ((((ulong) (Val + 2147483648L)) > 4294967295UL))
-                    throw (Exception) (DelphiUnit.aqq());
+                    throw (Exception) (DelphiUnit.CreateOverflowError());
                 Result = ((int) (Val));
             }
             else
@@ -217,7 +217,7 @@ public partial class VariantHelper : TClassHelperBase {
                 {
                     long V = TDateTime.op_Round(TDateTime.Parse(AValue));
                     if ((((ulong) (V + 2147483648L)) > 4294967295UL))
-                        throw (Exception) (DelphiUnit.aqq());
+                        throw (Exception) (DelphiUnit.CreateOverflowError());
                     Result = ((int) (V));
                 }
                 catch (Exception RaisedException)
@@ -242,7 +242,7 @@ public partial class VariantHelper : TClassHelperBase {
             {
                 long Val = checked((long) System.Math.Round(RoundVal));
                 if ((((ulong) (Val)) > 4294967295UL))
-                    throw (Exception) (DelphiUnit.aqq());
+                    throw (Exception) (DelphiUnit.CreateOverflowError());
                 Result = ((uint) (Val));
             }
             else
@@ -251,7 +251,7 @@ public partial class VariantHelper : TClassHelperBase {
                 {
                     long V = TDateTime.op_Round(TDateTime.Parse(AValue));
                     if ((((ulong) (V)) > 4294967295UL))
-                        throw (Exception) (DelphiUnit.aqq());
+                        throw (Exception) (DelphiUnit.CreateOverflowError());
                     Result = ((uint) (V));
                 }
                 catch (Exception RaisedException)
@@ -262,7 +262,7 @@ public partial class VariantHelper : TClassHelperBase {
                         int Val = System.Math.Abs(BooleanAsInteger(
                                             SysUtilsUnit.StrToBool(AValue, true)));
                         if ((Val < 0))
-                            throw (Exception) (DelphiUnit.aqq());
+                            throw (Exception) (DelphiUnit.CreateOverflowError());
                         Result = ((uint) (Val));
                     }
                     DelphiUnit.aqc = null;
@@ -327,7 +327,7 @@ public partial class VariantHelper : TClassHelperBase {
                         long Val = System.Math.Abs(BooleanAsInteger(
                                                SysUtilsUnit.StrToBool(AValue, true)));
                         if ((((ulong) (Val)) > 9223372036854775807UL))
-                            throw (Exception) (DelphiUnit.aqq());
+                            throw (Exception) (DelphiUnit.CreateOverflowError());
                         Result = ((ulong) (Val));
                     }
                     DelphiUnit.aqc = null;

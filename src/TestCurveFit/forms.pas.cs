@@ -49,14 +49,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TMonitorEnumeratorClass : TClass
+        protected internal class TMonitorEnumeratorClass : e
         {
             public static TMonitorEnumerator.TMonitorEnumeratorClass Instance;
             public TMonitorEnumeratorClass()
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(TMonitorEnumerator.TMonitorEnumeratorClass Self)
+        public static e ClassParent(TMonitorEnumerator.TMonitorEnumeratorClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -101,7 +101,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TMonitorEnumerator.TMonitorEnumeratorClass Self, TClass AClass)
+        public static bool InheritsFrom(TMonitorEnumerator.TMonitorEnumeratorClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -147,7 +147,7 @@ namespace Elrevia.Vcl.Forms
         {
             int Result = 0;
             string FaceName = LogFont.lfFaceName;
-            if (FStrings.Count == 0 || Elrevia.Delphi.System.Unit.CompareStr(FStrings[FStrings.Count - 1], FaceName) != 0)
+            if (FStrings.Count == 0 || Elrevia.Delphi.System.Unit.arf(FStrings[FStrings.Count - 1], FaceName) != 0)
             {
                 FStrings.Add(FaceName);
             }
@@ -168,14 +168,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class TFontEnumeratorClass : TClass
+        protected internal class TFontEnumeratorClass : e
         {
             public static TFontEnumerator.TFontEnumeratorClass Instance;
             public TFontEnumeratorClass()
@@ -208,7 +208,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(TFontEnumerator.TFontEnumeratorClass Self)
+        public static e ClassParent(TFontEnumerator.TFontEnumeratorClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TFontEnumerator.TFontEnumeratorClass Self, TClass AClass)
+        public static bool InheritsFrom(TFontEnumerator.TFontEnumeratorClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -346,14 +346,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class TTopMostEnumInfoClass : TClass
+        protected internal class TTopMostEnumInfoClass : e
         {
             public static TTopMostEnumInfo.TTopMostEnumInfoClass Instance;
             public TTopMostEnumInfoClass()
@@ -386,7 +386,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(TTopMostEnumInfo.TTopMostEnumInfoClass Self)
+        public static e ClassParent(TTopMostEnumInfo.TTopMostEnumInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -398,7 +398,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TTopMostEnumInfo.TTopMostEnumInfoClass Self, TClass AClass)
+        public static bool InheritsFrom(TTopMostEnumInfo.TTopMostEnumInfoClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -464,14 +464,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TPopupOwnerEnumInfoClass : TClass
+        protected internal class TPopupOwnerEnumInfoClass : e
         {
             public static TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Instance;
             public TPopupOwnerEnumInfoClass()
@@ -504,7 +504,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self)
+        public static e ClassParent(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -516,7 +516,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self, TClass AClass)
+        public static bool InheritsFrom(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -740,14 +740,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TCheckTaskInfoClass : TClass
+        protected internal class TCheckTaskInfoClass : e
         {
             public static TCheckTaskInfo.TCheckTaskInfoClass Instance;
             public TCheckTaskInfoClass()
@@ -780,7 +780,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(TCheckTaskInfo.TCheckTaskInfoClass Self)
+        public static e ClassParent(TCheckTaskInfo.TCheckTaskInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -792,7 +792,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TCheckTaskInfo.TCheckTaskInfoClass Self, TClass AClass)
+        public static bool InheritsFrom(TCheckTaskInfo.TCheckTaskInfoClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -867,14 +867,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class THintDoneEventClass : TClass
+        protected internal class THintDoneEventClass : e
         {
             public static THintDoneEvent.THintDoneEventClass Instance;
             public THintDoneEventClass()
@@ -907,7 +907,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static TClass ClassParent(THintDoneEvent.THintDoneEventClass Self)
+        public static e ClassParent(THintDoneEvent.THintDoneEventClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -919,7 +919,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(THintDoneEvent.THintDoneEventClass Self, TClass AClass)
+        public static bool InheritsFrom(THintDoneEvent.THintDoneEventClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }

@@ -123,7 +123,7 @@ namespace Elrevia.Vcl.Registry
 			uint dwDataType = 0;
 			if (Windows.Unit.RegQueryValueEx(CurrentKey, Name, IntPtr.Zero, out dwDataType, Buffer, ref BufSize) != 0)
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegGetDataFailed"), new object[] { Name });
+				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegGetDataFailed"), new object[] { Name });
 			}
 			Result = (int)BufSize;
 			RegData = Registry.Unit.DataTypeToRegData((int)dwDataType);
@@ -151,7 +151,7 @@ namespace Elrevia.Vcl.Registry
 			int dwType = Registry.Unit.RegDataToDataType(RegData);
 			if (Windows.Unit.RegSetValueEx(CurrentKey, Name, 0, (uint)dwType, Buffer, (uint)BufSize) != 0)
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegSetDataFailed"), new object[] { Name });
+				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegSetDataFailed"), new object[] { Name });
 			}
 		}
 
@@ -219,7 +219,7 @@ namespace Elrevia.Vcl.Registry
 			}
 			else
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.aqd(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegCreateFailed"), new object[] { Key });
+				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegCreateFailed"), new object[] { Key });
 			}
 			return Result;
 		}

@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.ComCtrls
 		public TIconOptions(TCustomListView AOwner)
 		{
 			Elrevia.Vcl.Classes.TPersistentHelper.Create(this);
-			if ((object)AOwner == null) throw new System.Exception(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInvalidOwner"));
+			if ((object)AOwner == null) throw new System.Exception(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInvalidOwner"));
 			FListView = AOwner;
 			Arrangement = TIconArrangement.iaTop;
 			AutoArrange = false;

@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.ComCtrls
 			Value.Left = LAutoL - LDeltaX;
 		}
 
-		private static bool IsClass(TClass ClassType, string Name)
+		private static bool IsClass(e ClassType, string Name)
 		{
 			while (ClassType != null)
 			{

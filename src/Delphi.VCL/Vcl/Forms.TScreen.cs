@@ -1560,7 +1560,7 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
@@ -1576,7 +1576,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(TScreen.MetaTScreen Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);

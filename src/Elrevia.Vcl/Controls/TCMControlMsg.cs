@@ -36,13 +36,13 @@ public class TCMControlMsg : TCMObjectMsg {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TCMCONTROLMSG --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class lx : TCMObjectMsg.kc {
+	public class lx : TCMObjectMsg.TCMObjectMsgClass {
 
 		public static TCMControlMsg.lx aky;
 
 		public lx() {
 			FInstanceTypeHandle = typeof(TCMControlMsg).TypeHandle;
-			FClassParent = TCMObjectMsg.kc.ajd;
+			FClassParent = TCMObjectMsg.TCMObjectMsgClass.Instance;
 		}
 
 		//class constructor - lazy loading

@@ -41,13 +41,13 @@ public class TCMMouseWheel : Elrevia.Vcl.Messages.TWMPosition {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TCMMOUSEWHEEL --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class ma : Elrevia.Vcl.Messages.TWMPosition.jd {
+	public class ma : Elrevia.Vcl.Messages.TWMPosition.TMetaclass {
 
 		public static TCMMouseWheel.ma alb;
 
 		public ma() {
 			FInstanceTypeHandle = typeof(TCMMouseWheel).TypeHandle;
-			FClassParent = Elrevia.Vcl.Messages.TWMPosition.jd.aie;
+			FClassParent = Elrevia.Vcl.Messages.TWMPosition.TMetaclass.__o__TWMPosition;
 		}
 
 		//class constructor - lazy loading

@@ -377,13 +377,13 @@ namespace Elrevia.Vcl.Forms {
         
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class iw : Elrevia.Vcl.Controls.TWinControl.hy {
+        public class iw : Elrevia.Vcl.Controls.TWinControl.MetaClass {
             
             public static TScrollingWinControl.iw ahx;
             
             public iw() {
                 FInstanceTypeHandle = typeof(TScrollingWinControl).TypeHandle;
-                FClassParent = Elrevia.Vcl.Controls.TWinControl.hy.ahc;
+                FClassParent = Elrevia.Vcl.Controls.TWinControl.MetaClass.Instance;
             }
             
             static iw() {

@@ -190,7 +190,7 @@ namespace Elrevia.Vcl.Graphics
             fixed (global::Elrevia.Vcl.Windows.tagBITMAP* LargeBitmap = &FImage.FDIB.dsBm)
             {
                 if ((Row < 0) || (Row >= LargeBitmap->bmHeight))
-                    Elrevia.Vcl.Graphics.Unit.InvalidOperation(Elrevia.Delphi.System.Unit.aqd(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SScanLine"));
+                    Elrevia.Vcl.Graphics.Unit.InvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SScanLine"));
                 DIBNeeded();
                 Elrevia.Vcl.Windows.Unit.GdiFlush();
                 Row = LargeBitmap->bmHeight - Row - 1;
@@ -926,7 +926,7 @@ namespace Elrevia.Vcl.Graphics
             global::Elrevia.Vcl.Windows.tagDIBSECTION LDIB_4 = default;
             LDIB_4.__Initialize__();
             if (AFormat != 2 || AData == 0)
-                Elrevia.Vcl.Graphics.Unit.InvalidGraphic(Elrevia.Delphi.System.Unit.aqd(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SUnknownClipboardFormat"));
+                Elrevia.Vcl.Graphics.Unit.InvalidGraphic(Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SUnknownClipboardFormat"));
             FreeContext();
             Elrevia.Vcl.Windows.Unit.GetObject((uint)AData, Marshal.SizeOf(LDIB_4.GetType()), out LDIB_4);
             if (LDIB_4.dsBm.bmBits == global::System.IntPtr.Zero)

@@ -29,13 +29,13 @@ public class TWMMouse : TWMPosition {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMMOUSE --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class lz : TWMPosition.jd {
+	public class lz : TWMPosition.TMetaclass {
 
 		public static TWMMouse.lz ala;
 
 		public lz() {
 			FInstanceTypeHandle = typeof(TWMMouse).TypeHandle;
-			FClassParent = TWMPosition.jd.aie;
+			FClassParent = TWMPosition.TMetaclass.__o__TWMPosition;
 		}
 
 		//class constructor - lazy loading

@@ -395,14 +395,14 @@ namespace Elrevia.Vcl.SysUtils {
           if (p == len || S[p + 1 - 1] != QuoteChar)
           {
             // Single quote mark: this is the terminator.
-            dest.Append(D.ark(S, mark, p - mark));
+            dest.Append(D.Copy(S, mark, p - mark));
             finished = true;
           }
           else
           {
             // Doubled quote mark: keep one of them.
             p = p + 1;
-            dest.Append(D.ark(S, mark, p - mark));
+            dest.Append(D.Copy(S, mark, p - mark));
             mark = p + 1;
           }
         }
@@ -629,7 +629,7 @@ namespace Elrevia.Vcl.SysUtils {
         Result.Append(Str, 0, I - 1);
         Result.Append(NewPattern);
 
-        Str = D.ark(Str, I + (OldPattern != null ? OldPattern.Length : 0), Int32.MaxValue);
+        Str = D.Copy(Str, I + (OldPattern != null ? OldPattern.Length : 0), Int32.MaxValue);
 
         if ((Flags & TReplaceFlags.rfReplaceAll) == default(TReplaceFlags))
         {
@@ -637,7 +637,7 @@ namespace Elrevia.Vcl.SysUtils {
           break;
         }
 
-        SFilled = D.ark(SFilled, I + (OldPatternMapped != null ? OldPatternMapped.Length : 0), Int32.MaxValue);
+        SFilled = D.Copy(SFilled, I + (OldPatternMapped != null ? OldPatternMapped.Length : 0), Int32.MaxValue);
       }
 
       return Result.ToString();
@@ -657,7 +657,7 @@ namespace Elrevia.Vcl.SysUtils {
         }
         Unit.TrueBoolStrs = NewStrs;
         Unit.TrueBoolStrs[0] = "True";
-        Unit.TrueBoolStrs[1] = D.ars("True"[0]);
+        Unit.TrueBoolStrs[1] = D.CharToStr("True"[0]);
       }
 
       if ((Unit.FalseBoolStrs != null ? Unit.FalseBoolStrs.Length : 0) == 0)
@@ -672,7 +672,7 @@ namespace Elrevia.Vcl.SysUtils {
         }
         Unit.FalseBoolStrs = NewStrs;
         Unit.FalseBoolStrs[0] = "False";
-        Unit.FalseBoolStrs[1] = D.ars("False"[0]);
+        Unit.FalseBoolStrs[1] = D.CharToStr("False"[0]);
       }
     }
 
@@ -687,7 +687,7 @@ namespace Elrevia.Vcl.SysUtils {
       bool Result;
       if (!TryStrToBool(S, out Result, StrOnlyTest))
       {
-        ConvertErrorFmt(D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SInvalidBoolean"), new object[] { S });
+        ConvertErrorFmt(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SInvalidBoolean"), new object[] { S });
       }
 
       return Result;
@@ -819,7 +819,7 @@ namespace Elrevia.Vcl.SysUtils {
 
     internal static void RaiseInvalidFormat()
     {
-      throw new FormatException(D.aqd(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidFormatString"));
+      throw new FormatException(D.LoadResString(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidFormatString"));
     }
 
     /// <summary>
@@ -1578,7 +1578,7 @@ namespace Elrevia.Vcl.SysUtils {
                   I += 3;
                 }
                 else
-                  I = AddStringToFormat(Result, I, D.ars(c));
+                  I = AddStringToFormat(Result, I, D.CharToStr(c));
 
                 // A 12-hour clock is in use: turn the preceding hour specifiers into 'h'.
                 if (HourIndex != -1)
@@ -1604,13 +1604,13 @@ namespace Elrevia.Vcl.SysUtils {
                 break;
               case '"':
               case '\'':
-                I = AddStringToFormat(Result, I, D.ars(c));
+                I = AddStringToFormat(Result, I, D.CharToStr(c));
                 j = 0;
                 while (((I + j <= N) && (Format[(I + j) - 1] != c))) j++;
                 Result.Append(Format, I - 1, j);
                 I = I + j;
                 if (I <= N) {
-                  I = AddStringToFormat(Result, I, D.ars(c));
+                  I = AddStringToFormat(Result, I, D.CharToStr(c));
                 }
                 break;
               case 'Z':
@@ -1639,7 +1639,7 @@ namespace Elrevia.Vcl.SysUtils {
                 break;
               // Everything else is taken literally.
               default:
-                I = AddStringToFormat(Result, I, D.ars(c));
+                I = AddStringToFormat(Result, I, D.CharToStr(c));
                 break;
             }
           } while (I <= N); }
@@ -1751,7 +1751,7 @@ namespace Elrevia.Vcl.SysUtils {
                   I++;
                   break;
                 default:
-                  I = AddStringToFormat(Result, I, D.ars(c));
+                  I = AddStringToFormat(Result, I, D.CharToStr(c));
                   break;
               }
             }
@@ -1764,7 +1764,7 @@ namespace Elrevia.Vcl.SysUtils {
                 case '\'':
                   I = AddStringToFormat(Result, I, "'");
                   while (I <= N && Format[I - 1] != '\'')
-                    I = AddStringToFormat(Result, I, D.ars(Format[I - 1]));
+                    I = AddStringToFormat(Result, I, D.CharToStr(Format[I - 1]));
                   if (I <= N)
                   {
                     I = AddStringToFormat(Result, I, "'");
@@ -1773,13 +1773,13 @@ namespace Elrevia.Vcl.SysUtils {
                 case '\\':
                   if (I < N)
                   {
-                    Result.Append(Unit.QuotedStr(D.ars(Format[I + 1 - 1])));
+                    Result.Append(Unit.QuotedStr(D.CharToStr(Format[I + 1 - 1])));
                     I += 2;
                   }
                   else I = AddStringToFormat(Result, I, "\\");
                   break;
                 default:
-                  I = AddStringToFormat(Result, I, D.ars(c));
+                  I = AddStringToFormat(Result, I, D.CharToStr(c));
                   break;
               }
           } while (I <= N);}
@@ -1876,8 +1876,8 @@ namespace Elrevia.Vcl.SysUtils {
       EOSError E;
 
       LastError = (int)(Elrevia.Vcl.Windows.Unit.GetLastError());
-      if (LastError != 0) E = EOSError.CreateFmt(EOSError.dj.acr, D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SOSError"), new object[] { LastError, SysErrorMessage(LastError) }) as EOSError;
-      else E = new EOSError(D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SUnkOSError"));
+      if (LastError != 0) E = EOSError.CreateFmt(EOSError.dj.acr, D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SOSError"), new object[] { LastError, SysErrorMessage(LastError) }) as EOSError;
+      else E = new EOSError(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SUnkOSError"));
       E.ErrorCode = (uint)(LastError);
       throw E;
     }
@@ -1928,11 +1928,11 @@ namespace Elrevia.Vcl.SysUtils {
           Msg = Format("%s\r\n%s", new object[] {Msg, Base.Message});
           E = Base;
         }
-        return Format(D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SException"), new object[] {Msg, E.StackTrace});
+        return Format(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SException"), new object[] {Msg, E.StackTrace});
       }
       else
       {
-        return Format(D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SNonstandardException"), new object[] { AExceptObject.ToString() });
+        return Format(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SNonstandardException"), new object[] { AExceptObject.ToString() });
       }
     }
 
@@ -1954,7 +1954,7 @@ namespace Elrevia.Vcl.SysUtils {
         D.aqk();
       } else
         // MB_TASKMODAL | MB_ICONSTOP
-        Elrevia.Vcl.Windows.Unit.MessageBox(0u, Msg, D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SExceptTitle"), 8208u);
+        Elrevia.Vcl.Windows.Unit.MessageBox(0u, Msg, D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SExceptTitle"), 8208u);
     }
 
     /// <summary>
@@ -2193,7 +2193,7 @@ namespace Elrevia.Vcl.SysUtils {
     public static void CheckThreadingModel(System.Threading.ApartmentState Model)
     {
       if (Thread.CurrentThread.ApartmentState != Model) {
-        throw new Exception(Format(D.aqd(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SThreadingModel"), new object[] { Model }));
+        throw new Exception(Format(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SThreadingModel"), new object[] { Model }));
       }
     }
 

@@ -22,7 +22,7 @@ namespace Elrevia.Vcl.Themes
 	public class Unit
 	{
 		[TAliasType(typeof(TThemeServicesClass))]
-		public static TThemeServices.kk ThemeServicesClass;
+		public static TThemeServices.TThemeServicesMeta ThemeServicesClass;
 		
 		internal static readonly String Copyright;
 		
@@ -30,7 +30,7 @@ namespace Elrevia.Vcl.Themes
 		
 		static Unit()
 		{
-			ThemeServicesClass = TThemeServices.kk.ajl;
+			ThemeServicesClass = TThemeServices.TThemeServicesMeta.Instance;
 			Copyright = "Theme manager © 2001-2003 Sam Example";
 			
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Delphi.System.Unit).TypeHandle);

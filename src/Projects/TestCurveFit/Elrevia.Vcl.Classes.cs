@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.Classes
 
 			if (site.FComponents == null)
 				TList.Error(TList.ClassOf.Instance, 
-					Elrevia.Delphi.System.Unit.LoadResourceString(
+					Elrevia.Delphi.System.Unit.LoadResString(
 						typeof(Elrevia.Vcl.RTLConsts.Unit), 
 						"Elrevia.Vcl.RTLConsts:SListIndexError"), 
 					Index);
@@ -274,15 +274,15 @@ namespace Elrevia.Vcl.Classes
 				DesignInfoAncestor = GetSiteObject(Ancestor).FDesignInfo;  
 
 			Filer.DefineProperty("Left", 
-				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetHelperInstance(
+				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).ReadLeft), 
-				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetHelperInstance(
+				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).WriteLeft), 
 				(DesignInfo & 0xFFFF) != (DesignInfoAncestor & 0xFFFF) );  
 			Filer.DefineProperty("Top", 
-				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetHelperInstance(
+				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).ReadTop), 
-				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetHelperInstance(
+				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).WriteTop), 
 				(int)((uint)DesignInfo >> 16) != DesignInfoAncestor << 16 );
 		}
@@ -333,7 +333,7 @@ namespace Elrevia.Vcl.Classes
 			if (get_FFreeNotifies(Self) != null)
 			  while(get_FFreeNotifies(Self) != null && 
 				get_FFreeNotifies(Self).Count > 0)
-				(Elrevia.Delphi.System.Unit.GetClassHelper(
+				(Elrevia.Delphi.System.Unit.aql(
 					get_FFreeNotifies(Self)[get_FFreeNotifies(Self).Count - 1] as 
 					Component, typeof(TComponentHelper)) as IVclComponent).Notification(
 						Self, TOperation.opRemove);
@@ -367,7 +367,7 @@ namespace Elrevia.Vcl.Classes
 				{ 
 					do 
 					{ 
-						(Elrevia.Delphi.System.Unit.GetClassHelper(
+						(Elrevia.Delphi.System.Unit.aql(
 							site.FComponents[AIndex] as Component, 
 							typeof(TComponentHelper)) as IVclComponent).Notification(
 								AComponent, Operation); 
@@ -470,22 +470,22 @@ namespace Elrevia.Vcl.Classes
 		public static void SetName([In] 
 			Component Self, [In, TComponentName] string NewName) 
 		{
-			if (Elrevia.Delphi.System.Unit.StringCompare(get_Name(Self), NewName) != 0) 
+			if (Elrevia.Delphi.System.Unit.arf(get_Name(Self), NewName) != 0) 
 			{ 
-				if (Elrevia.Delphi.System.Unit.StringCompare(NewName, "") != 0 && 
+				if (Elrevia.Delphi.System.Unit.arf(NewName, "") != 0 && 
 					!Elrevia.Vcl.SysUtils.Unit.IsValidIdent(NewName, false)) 
 				throw EComponentError.CreateFmt( 
 					EComponentError.ClassOf.Instance, 
-					Elrevia.Delphi.System.Unit.LoadResourceString(
+					Elrevia.Delphi.System.Unit.LoadResString(
 						typeof(Elrevia.Vcl.RTLConsts.Unit), 
 						"Elrevia.Vcl.RTLConsts:SInvalidName"), 
 					new object[] { NewName });
 				if (get_Owner(Self) != null)
-					(Elrevia.Delphi.System.Unit.GetClassHelper(
+					(Elrevia.Delphi.System.Unit.aql(
 						get_Owner(Self), typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 						Self, get_Name(Self), NewName); 
 				else
-					(Elrevia.Delphi.System.Unit.GetClassHelper(
+					(Elrevia.Delphi.System.Unit.aql(
 						Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 						null, get_Name(Self), NewName); 
 				SetReference(Self, false); 
@@ -523,7 +523,7 @@ namespace Elrevia.Vcl.Classes
 			get_FComponentState(Self) & ~TComponentState.csUpdating);
 
 		public static void UpdateRegistry([In] 
-			TClassRef Self,
+			e Self,
 			[In] bool Register, 
 			[In] string ClassID, [In] string ProgID) 
 		{
@@ -544,7 +544,7 @@ namespace Elrevia.Vcl.Classes
 			{
 				throw EComponentError.CreateFmt( 
 					EComponentError.ClassOf.Instance, 
-					Elrevia.Delphi.System.Unit.LoadResourceString(
+					Elrevia.Delphi.System.Unit.LoadResString(
 						typeof(Elrevia.Vcl.RTLConsts.Unit), 
 						"Elrevia.Vcl.RTLConsts:SDuplicateName"), 
 					new object[] { NewName });
@@ -553,7 +553,7 @@ namespace Elrevia.Vcl.Classes
 			if ((get_ComponentState(Self) & 
 				TComponentState.csDesigning) != 0 &&
 				get_Owner(Self) != null) 
-				(Elrevia.Delphi.System.Unit.GetClassHelper(
+				(Elrevia.Delphi.System.Unit.aql(
 					get_Owner(Self), typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 					AComponent, CurName, NewName);
 		}
@@ -564,7 +564,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		public static void ValidateContainer(
 			[In] Component Self, [In] Component AComponent) => 
-		   (Elrevia.Delphi.System.Unit.GetClassHelper(
+		   (Elrevia.Delphi.System.Unit.aql(
 			   AComponent, typeof(TComponentHelper)) as IVclComponent).ValidateInsert(Self);
 
 		/// <summary>
@@ -597,7 +597,7 @@ namespace Elrevia.Vcl.Classes
 			if (AOwner != null) 
 				InsertComponent(AOwner, Self); 
 
-			Self.Disposed += ((TComponentHelper)Elrevia.Delphi.System.Unit.GetHelperInstance(
+			Self.Disposed += ((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 				Self, typeof(TComponentHelper))).HandleDisposed; 
 
 			return Self;
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Classes
 			Component Self, [In] string AName)
 		{
 			Component LResult;
-			if (Elrevia.Delphi.System.Unit.StringCompare(AName, "") != 0) 
+			if (Elrevia.Delphi.System.Unit.arf(AName, "") != 0) 
 			{ 
 				int Count, I;
 				TComponentSite LSite = GetSiteObject(Self);
@@ -724,9 +724,9 @@ namespace Elrevia.Vcl.Classes
 		public static void InsertComponent([In] 
 			Component Self, [In] Component AComponent)
 		{
-			(Elrevia.Delphi.System.Unit.GetClassHelper(
+			(Elrevia.Delphi.System.Unit.aql(
 				AComponent, typeof(TComponentHelper)) as IVclComponent).ValidateContainer(Self);
-			(Elrevia.Delphi.System.Unit.GetClassHelper(
+			(Elrevia.Delphi.System.Unit.aql(
 				Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 				AComponent, "", get_Name(AComponent));
 			Insert(Self, AComponent); 
@@ -735,17 +735,17 @@ namespace Elrevia.Vcl.Classes
 			if ((get_ComponentState(Self) & TComponentState.csDesigning) != 0)
 				SetDesigning(AComponent, true, true);
 
-			(Elrevia.Delphi.System.Unit.GetClassHelper(
+			(Elrevia.Delphi.System.Unit.aql(
 				Self, typeof(TComponentHelper)) as IVclComponent).Notification( 
 				AComponent, TOperation.opInsert ); 
 		}
 
 		public static void RemoveComponent([In] Component Self, [In] Component AComponent)
 		{
-			(Elrevia.Delphi.System.Unit.GetClassHelper(
+			(Elrevia.Delphi.System.Unit.aql(
 				Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename( 
 				AComponent, get_Name(AComponent), "" ); 
-			(Elrevia.Delphi.System.Unit.GetClassHelper(
+			(Elrevia.Delphi.System.Unit.aql(
 				Self, typeof(TComponentHelper)) as IVclComponent).Notification( 
 				AComponent, TOperation.opRemove ); 
 			SetReference(AComponent, false ); 
@@ -801,7 +801,7 @@ namespace Elrevia.Vcl.Classes
 
 		public static void SetComponentParent([In] 
 			Component Instance, [In] Component Parent) => 
-		   (Elrevia.Delphi.System.Unit.GetClassHelper(
+		   (Elrevia.Delphi.System.Unit.aql(
 			   Instance, typeof(TComponentHelper)) as IVclComponent).SetParentComponent( Parent );
 		#endregion
 
@@ -880,9 +880,9 @@ namespace Elrevia.Vcl.Classes
 
 		#region Factory members
 
-		public static Component CreateComponent([In] TClassRef Self, [In] Component AOwner) {
+		public static Component CreateComponent([In] e Self, [In] Component AOwner) {
 
-			if (object.Equals(Self, Elrevia.Delphi.System.Unit.ClassOfHandle(
+			if (object.Equals(Self, Elrevia.Delphi.System.Unit.TypeHandleToClass(
 				typeof(Component).TypeHandle))) 
 				return Create(new Component(), AOwner);
 			else

@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.Classes {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType() {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -77,7 +77,7 @@ namespace Elrevia.Vcl.Classes {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(du Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }

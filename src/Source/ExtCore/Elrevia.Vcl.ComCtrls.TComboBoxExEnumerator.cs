@@ -58,7 +58,7 @@ namespace Elrevia.Vcl.ComCtrls {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public Elrevia.Delphi.System.e ClassType() {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -71,7 +71,7 @@ namespace Elrevia.Vcl.ComCtrls {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
         public static Elrevia.Delphi.System.e ClassParent(qi Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }

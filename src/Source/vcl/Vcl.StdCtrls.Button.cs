@@ -774,12 +774,12 @@ namespace Elrevia.Vcl.StdCtrls {
         static TButtonControl() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.Unit).TypeHandle);
 
         [ComVisible(false), CLSCompliant(false)]
-        public class MetaTButtonControl : Elrevia.Vcl.Controls.TWinControl.hy {
+        public class MetaTButtonControl : Elrevia.Vcl.Controls.TWinControl.MetaClass {
             public static MetaTButtonControl Instance;
 
             public MetaTButtonControl() {
                 FInstanceTypeHandle = typeof(TButtonControl).TypeHandle;
-                FClassParent = Elrevia.Vcl.Controls.TWinControl.hy.ahc;
+                FClassParent = Elrevia.Vcl.Controls.TWinControl.MetaClass.Instance;
             }
 
             static MetaTButtonControl() {

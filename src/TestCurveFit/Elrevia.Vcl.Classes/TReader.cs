@@ -37,13 +37,13 @@ namespace Elrevia.Vcl.Classes
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ec : TFiler.dv
+		public class ec : TFiler.MetaClass
 		{
 			public static ec adh;
 			public ec()
 			{
 				this.FInstanceTypeHandle = typeof(TReader).TypeHandle;
-				base.FClassParent = TFiler.dv.adc;
+				base.FClassParent = TFiler.MetaClass.Instance;
 			}
 
             static ec()
@@ -86,7 +86,7 @@ namespace Elrevia.Vcl.Classes
 				}
 				else
 				{
-					Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNoConstructorFound"));
+					Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SNoConstructorFound"));
 					Result = null;
 				}
 			}
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl.Classes
 				if ((FBuffer == null ? 0 : FBuffer.Length) < NumBytes)
 				{
 					if (NumBytes > AvailableBytes())
-						throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+						throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 					byte[] OldBuffer = FBuffer;
 					FBuffer = new byte[NumBytes < 0 ? 0 : NumBytes];
 					if (NumBytes > 0 && OldBuffer != null)
@@ -139,7 +139,7 @@ namespace Elrevia.Vcl.Classes
 					ReadBuffer(FBufCount);
 				}
 				if (FBufCount - FBufPos < NumBytes)
-					throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+					throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 		}
 		private long AvailableBytes()
@@ -170,7 +170,7 @@ namespace Elrevia.Vcl.Classes
 				if (ClassNameMatches(AClassName, fieldVar.FieldType.Name))
 				{
 					if (typeof(MarshalByRefObject).IsAssignableFrom(fieldVar.FieldType))
-						return Elrevia.Delphi.System.Unit.aqn(fieldVar.FieldType.TypeHandle);
+						return Elrevia.Delphi.System.Unit.TypeHandleToClass(fieldVar.FieldType.TypeHandle);
 					else
 						return null;
 				}
@@ -190,7 +190,7 @@ namespace Elrevia.Vcl.Classes
 				Array.Copy(FBuffer, FBufCount - Keeping, FBuffer, 0, Keeping);
 			FBufCount = FStream.Read(ref FBuffer, Keeping, (FBuffer == null ? 0 : FBuffer.Length) - Keeping);
 			if (FBufCount == 0)
-				throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+				throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			FBufCount += Keeping;
 			FBufPos = 0;
 		}
@@ -223,7 +223,7 @@ namespace Elrevia.Vcl.Classes
 				Result = GetFieldClass(FLookupRoot, ClassName);
 			if (FOnFindComponentClass != null)
 				FOnFindComponentClass.Invoke(this, ClassName, ref Result);
-			if (Result == null || !TObjectHelper.InheritsFrom(Result, Elrevia.Delphi.System.Unit.aqn(typeof(Component).TypeHandle)))
+			if (Result == null || !TObjectHelper.InheritsFrom(Result, Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof(Component).TypeHandle)))
 				Unit.ClassNotFound(ClassName);
 			return Result;
 		}
@@ -255,7 +255,7 @@ namespace Elrevia.Vcl.Classes
 				if (FOnAncestorNotFound != null)
 					FOnAncestorNotFound(this, SName, ComponentClass, ref Result);
 				if (Result == null)
-					throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAncestorNotFound"), new Object[] { SName });
+					throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAncestorNotFound"), new Object[] { SName });
 			}
 			return Result;
 		}
@@ -341,7 +341,7 @@ namespace Elrevia.Vcl.Classes
 						{
 							Dot++;
 						};
-						FPropName = Elrevia.Delphi.System.Unit.ark(Locals.PropPath, Pos, Dot - Pos);
+						FPropName = Elrevia.Delphi.System.Unit.Copy(Locals.PropPath, Pos, Dot - Pos);
 						if (Dot > Len)
 						{
 							break;
@@ -399,7 +399,7 @@ namespace Elrevia.Vcl.Classes
 			Locals.Instance = Instance;
 			if (!Elrevia.Vcl.TypInfo.Unit.CanWrite(Locals.PropInfo))
 				if (TTypeInfoHelper.Kind(TPropInfoHelper.PropType(Locals.PropInfo)) != TTypeKind.tkClass || !(Elrevia.Vcl.TypInfo.Unit.GetObjectProp(Locals.Instance, Locals.PropInfo, null) is Component) || (TComponentHelper.get_ComponentStyle(Elrevia.Vcl.TypInfo.Unit.GetObjectProp(Locals.Instance, Locals.PropInfo, null) as Component) & TComponentStyle.csSubComponent) == 0)
-					Unit.ReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadOnlyProperty"));
+					Unit.ReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadOnlyProperty"));
 			Type PropType = TPropInfoHelper.PropType(Locals.PropInfo);
 			switch (TTypeInfoHelper.Kind(PropType))
 			{
@@ -732,7 +732,7 @@ namespace Elrevia.Vcl.Classes
 				{
 					Read(ref I, 4);
 					if (I < 0 || I > AvailableBytes())
-						throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+						throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 					Stream.SetSize(I);
 					byte[] tmpM = Stream.Memory;
 					Read(ref tmpM, I);
@@ -1476,7 +1476,7 @@ namespace Elrevia.Vcl.Classes
 			int Buffer = default(int);
 			Read(ref Buffer, 4);
 			if (Buffer != 809914452)
-				Unit.ReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidImage"));
+				Unit.ReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidImage"));
 		}
 		/// <summary>
 		/// <para>Called by method properties and <c>ReadData</c> to return a short string value</para>
@@ -1541,7 +1541,7 @@ namespace Elrevia.Vcl.Classes
 					case TValueType.vaWString:
 						Read(ref Len, 4);
 						if (Len < 0 || Len > (int.MaxValue >> 1))
-							throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+							throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 						EnsureAtLeast(Len << 1);
 						BufStr = new System.Text.StringBuilder();
 						{
@@ -1638,7 +1638,7 @@ namespace Elrevia.Vcl.Classes
 					Result = ReadDouble();
 					break;
 				default:
-					throw new EReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
+					throw new EReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SReadError"));
 			}
 			return Result;
 		}
@@ -2272,12 +2272,12 @@ namespace Elrevia.Vcl.Classes
 				InstanceName = TComponentHelper.get_Name(a.AInstance as Component);
 			if (Elrevia.Delphi.System.Unit.arf(InstanceName, "") == 0)
 				InstanceName = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(a.AInstance));
-			throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SPropertyException"), new Object[] { InstanceName, Elrevia.Vcl.TypInfo.Unit.DotSep, a.PropPath, E.Message });
+			throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SPropertyException"), new Object[] { InstanceName, Elrevia.Vcl.TypInfo.Unit.DotSep, a.PropPath, E.Message });
 		}
 		private static void InvalidPropertyPath(TReader Self)
 		{
 			Self.SkipValue();
-			Unit.ReadError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyPath"));
+			Unit.ReadError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyPath"));
 		}
 		private static void SetIntegerFromIdent(MarshalByRefObject Instance, MemberInfo PropInfo, [In] String Ident)
 		{

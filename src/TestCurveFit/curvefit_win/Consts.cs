@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Delphi.Helpers;
 using Elrevia.Delphi.SysUtils;
 using Elrevia.Vcl.Consts;

@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Delphi.Helpers;
 using Elrevia.Delphi.SysUtils;
 using Elrevia.Vcl.Registry;
@@ -38,7 +38,7 @@ namespace Elrevia.Vcl.Registry
 
         internal static void ReadError([In] string Name)
         {
-            throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), new object[] { Name });
+            throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), new object[] { Name });
         }
 
         internal static bool IsRelative([In] string Value)

@@ -429,11 +429,11 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public e ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TResData.gq Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TResData.gq Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static e ClassParent(TResData.gq Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TResData.gq Self) => TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TResData.gq Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
@@ -609,11 +609,11 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public e ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TResourceManager.gs Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TResourceManager.gs Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static e ClassParent(TResourceManager.gs Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TResourceManager.gs Self) => TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TResourceManager.gs Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
@@ -766,11 +766,11 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public e ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TGraphicsObject.gp Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TGraphicsObject.gp Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static e ClassParent(TGraphicsObject.gp Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TGraphicsObject.gp Self) => TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TGraphicsObject.gp Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
@@ -876,11 +876,11 @@ namespace Elrevia.Vcl.Classes
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public e ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TAtomicValues.gt Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TAtomicValues.gt Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static e ClassParent(TAtomicValues.gt Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TAtomicValues.gt Self) => TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TAtomicValues.gt Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
@@ -924,11 +924,11 @@ namespace Elrevia.Vcl.Classes
 		public WeakReference Ref;
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public e ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TValue.gu Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TValue.gu Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static e ClassParent(TValue.gu Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TValue.gu Self) => TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TValue.gu Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);

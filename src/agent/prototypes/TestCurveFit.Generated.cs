@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.Classes
         #region Internal methods
         internal void Error()
         {
-            throw new EBitsError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBitsIndexError"));
+            throw new EBitsError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SBitsIndexError"));
         }
         
         internal void SetSize(int Value)
@@ -900,14 +900,14 @@ namespace Elrevia.Vcl.Menus
         /// </summary>
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        public class MetaTPopupList : Elrevia.Vcl.Classes.TList.dl
+        public class MetaTPopupList : Elrevia.Vcl.Classes.TList.MetaTList
         {
             public static TPopupList.MetaTPopupList Instance;
             public MetaTPopupList()
             {
                 #region Instance initializer
                 FInstanceTypeHandle = typeof(Elrevia.Vcl.Menus.TPopupList).TypeHandle;
-                FClassParent = Elrevia.Vcl.Classes.TList.dl.act;
+                FClassParent = Elrevia.Vcl.Classes.TList.MetaTList.Instance;
                 #endregion
             }
             

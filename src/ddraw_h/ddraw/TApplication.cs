@@ -765,7 +765,7 @@ namespace Elrevia.Vcl.Forms {
 		public void CreateForm([Elrevia.Delphi.System.TAliasType(typeof(Vcl.Classes.TComponentClass))] Elrevia.Delphi.System.e InstanceClass, ref object? Reference) {
 			Component? Instance;
 			Instance = null;
-			if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Controls.TControl.hz.ahd)) Instance = ((InstanceClass as object as Vcl.Controls.TControl.hz)!).__n44d8890f883820620ec58307(this) as Vcl.Controls.TControl; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Classes.TDataModule.jp.aiq)) Instance = ((InstanceClass as object as Vcl.Classes.TDataModule.jp)!).__n44d8890f883820620ec58307(this) as Vcl.Classes.TDataModule; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, TCustomFrame.na.ama)) Instance = ((InstanceClass as object as TCustomFrame.na)!).__n44d8890f883820620ec58307(this) as TCustomFrame;
+			if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Controls.TControl.TControlClass.Instance)) Instance = ((InstanceClass as object as Vcl.Controls.TControl.TControlClass)!).__n44d8890f883820620ec58307(this) as Vcl.Controls.TControl; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Classes.TDataModule.MetaTDataModule.Instance)) Instance = ((InstanceClass as object as Vcl.Classes.TDataModule.MetaTDataModule)!).__n44d8890f883820620ec58307(this) as Vcl.Classes.TDataModule; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, TCustomFrame.na.ama)) Instance = ((InstanceClass as object as TCustomFrame.na)!).__n44d8890f883820620ec58307(this) as TCustomFrame;
 			Reference = Instance as object;
 			if ((FMainForm == null) && (Instance is TForm)) {
 				(Instance as TForm)!.HandleNeeded(); FMainForm = Instance as TForm;
@@ -785,7 +785,7 @@ namespace Elrevia.Vcl.Forms {
 				TempClass.lpszClassName = "TApplication";
 				if ((int)Vcl.Windows.Unit.GetClassInfo(Vcl.WinUtils.Unit.HInstance(), TempClass.lpszClassName, out Foo) == 0) {
 					TempClass.hInstance = Vcl.WinUtils.Unit.HInstance();
-					if (Vcl.Windows.Unit.RegisterClass(ref TempClass) == 0) throw new Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.aqd(typeof(Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SWindowClass"));
+					if (Vcl.Windows.Unit.RegisterClass(ref TempClass) == 0) throw new Vcl.Classes.EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SWindowClass"));
 				}
 				FResources!.FHandle = Vcl.Windows.Unit.CreateWindow(TempClass.lpszClassName, FTitle, 2227830784u/*WS_POPUP | WS_CLIPSIBLINGS | WS_CAPTION | WS_SYSMENU | WS_MINIMIZEBOX*/, Vcl.MultiMon.Unit.GetSystemMetrics(0/*SM_CXSCREEN*/) / 2, Vcl.MultiMon.Unit.GetSystemMetrics(1/*SM_CYSCREEN*/) / 2, 0, 0, 0, 0, Vcl.WinUtils.Unit.HInstance(), IntPtr.Zero);
 				FTitle = String.Empty;
@@ -1630,11 +1630,11 @@ namespace Elrevia.Vcl.Forms {
 		public virtual void Assign(MarshalByRefObject? Source) => Vcl.Classes.TPersistentHelper.Assign(this, Source);
 		public virtual Vcl.Classes.IDesignerNotify? GetRootDesigner() => Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
 		public void Free() => Elrevia.Delphi.System.TObjectHelper.Free(this);
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public Elrevia.Delphi.System.e ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		public static string ClassName(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TApplication.ClassRef Self, string Name) => Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		public static bool InheritsFrom(TApplication.ClassRef Self, Elrevia.Delphi.System.e? AClass) => Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);

@@ -30,13 +30,13 @@ namespace Elrevia.Vcl.ComCtrls
 		#region TCustomComboBoxEx.pz
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class pz : TCustomCombo.qa
+		public class pz : TCustomCombo.MetaClass
 		{
             public static TCustomComboBoxEx.pz aou;
 			public pz()
 			{
 				FInstanceTypeHandle = typeof(TCustomComboBoxEx).TypeHandle;
-				FClassParent = TCustomCombo.qa.aov;
+				FClassParent = TCustomCombo.MetaClass.Instance;
 			}
 
 			public override System.Object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -122,7 +122,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 			Result = "";
 			if (FStyle <= TComboBoxExStyle.csExSimple) 
-				Result = Elrevia.Delphi.System.Unit.ark(Text, GetSelStart() + 1, GetSelLength());
+				Result = Elrevia.Delphi.System.Unit.Copy(Text, GetSelStart() + 1, GetSelLength());
 
 			return Result;
 		}

@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.Classes
 		public e GetClassRef()
 		{
 			if (((object)FClassRef == null))
-				FClassRef = Elrevia.Delphi.System.Unit.aqn(Type.GetType(FQualifiedName, false).TypeHandle);
+				FClassRef = Elrevia.Delphi.System.Unit.TypeHandleToClass(Type.GetType(FQualifiedName, false).TypeHandle);
 			return FClassRef;
 		}
 		#endregion
@@ -77,7 +77,7 @@ namespace Elrevia.Vcl.Classes
 		public void SetClassRef([TAliasTypeAttribute(typeof(TPersistentClass))] e Value)
 		{
 			if ((((object)Value != null) && ((object)FClassRef != null)))
-				throw (EStreamError.CreateFmt(EFilerError.MetaEFilerError.Instance, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), TObjectHelper.ClassName(Value)));
+				throw (EStreamError.CreateFmt(EFilerError.MetaEFilerError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), TObjectHelper.ClassName(Value)));
 			FClassRef = Value;
 		}
 		#endregion

@@ -185,7 +185,7 @@ namespace Elrevia.Vcl.Menus {
 				if (stop1 >= index1) do
 					{
 						if (index1 < Position) {
-							if (this[index1].GroupIndex > Value) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SGroupIndexTooLow"));
+							if (this[index1].GroupIndex > Value) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SGroupIndexTooLow"));
 						}
 						else if (this[index1].GroupIndex < Value) this[index1].FGroupIndex = Value;
 					} while (index1++ != stop1);
@@ -313,7 +313,7 @@ namespace Elrevia.Vcl.Menus {
 							if (index4 >= 0) do {
 								var Item = AlreadyDid.LDoing.get_Strings(index4);
 								for (int i = 1; i <= (Item?.Length ?? 0); i++) {
-									var Temp = Elrevia.Vcl.SysUtils.Unit.UpperCase(Elrevia.Delphi.System.Unit.ark(Item, i, 1));
+									var Temp = Elrevia.Vcl.SysUtils.Unit.UpperCase(Elrevia.Delphi.System.Unit.Copy(Item, i, 1));
 									if (ReserveHotkey(ref AlreadyDid, Temp)) {
 										if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast) AddHotkey(ref Item, Temp, i);
 										else Elrevia.Delphi.System.Unit.aro("&", ref Item, i);
@@ -348,7 +348,7 @@ namespace Elrevia.Vcl.Menus {
 					if (stop6 >= index6) do {
 						var Item = AlreadyDid.LBest.get_Strings(index6);
 						if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0 && Elrevia.Delphi.System.Unit.arf(AlreadyDid.LBestAvailable, "") != 0 && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0) {
-							AddHotkey(ref Item, Elrevia.Delphi.System.Unit.ark(AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1), 0);
+							AddHotkey(ref Item, Elrevia.Delphi.System.Unit.Copy(AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1), 0);
 							Elrevia.Delphi.System.Unit.arl(ref AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1);
 						}
 						(AlreadyDid.LBest.get_Objects(index6) as TMenuItem).FCaption = Item;
@@ -542,7 +542,7 @@ namespace Elrevia.Vcl.Menus {
 			if (FHandle.Value == 0) {
 				if (TComponentHelper.get_Owner(this) is TPopupMenu) FHandle.Value = Elrevia.Vcl.Windows.Unit.CreatePopupMenu();
 				else FHandle.Value = Elrevia.Vcl.Windows.Unit.CreateMenu();
-				if (FHandle.Value == 0) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOutOfResources"));
+				if (FHandle.Value == 0) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SOutOfResources"));
 				PopulateMenu();
 			}
 			return FHandle.Value;
@@ -554,7 +554,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		protected internal TMenuItem GetItem(int Index) {
-			if (FItems == null) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuIndexError"));
+			if (FItems == null) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuIndexError"));
 			return FItems[Index] as TMenuItem;
 		}
 
@@ -577,7 +577,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		protected internal int InsertNewLine(bool ABefore, TMenuItem AItem) {
-			if (!Equals(AItem.Parent, this)) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuNotFound"));
+			if (!Equals(AItem.Parent, this)) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuNotFound"));
 			int Index;
 			if (ABefore)
 				if (AItem.MenuIndex > 0 && this[AItem.MenuIndex - 1].IsLine()) {
@@ -829,7 +829,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		public void Insert(int Index, TMenuItem Item) {
-			if (Item.FParent != null) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuReinserted"));
+			if (Item.FParent != null) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuReinserted"));
 			if (FItems == null) FItems = new TList();
 			if (Index - 1 >= 0 && Index - 1 < FItems.Count && Item.GroupIndex < (FItems[Index - 1] as TMenuItem).GroupIndex)
 				Item.GroupIndex = (FItems[Index - 1] as TMenuItem).GroupIndex;
@@ -842,7 +842,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		public void Delete(int Index) {
-			if (Index < 0 || FItems == null || Index >= GetCount()) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuIndexError"));
+			if (Index < 0 || FItems == null || Index >= GetCount()) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuIndexError"));
 			var Item = FItems[Index] as TMenuItem;
 			FItems.Delete(Index);
 			Item.FParent = null;
@@ -960,7 +960,7 @@ namespace Elrevia.Vcl.Menus {
 
 		public void Remove(TMenuItem Item) {
 			var i = IndexOf(Item);
-			if (i == -1) Unit.Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuNotFound"));
+			if (i == -1) Unit.Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMenuNotFound"));
 			Delete(i);
 		}
 
@@ -1302,14 +1302,14 @@ namespace Elrevia.Vcl.Menus {
 
 		public void Free() => Elrevia.Delphi.System.TObjectHelper.Free(this);
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public Elrevia.Delphi.System.e ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 
 		public static string ClassName(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(TMenuItem.MetaClass Self, [In] string Name) => Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 		public static Elrevia.Delphi.System.e ClassParent(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 
 		public static Type ClassInfo(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);

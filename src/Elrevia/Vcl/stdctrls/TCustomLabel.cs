@@ -248,7 +248,7 @@ namespace Elrevia.Vcl.StdCtrls
 							J = (Text == null ? 0 : Text.Length);
 
 						--J;
-						Text = Elrevia.Delphi.System.Unit.ark(Text, 1, J);
+						Text = Elrevia.Delphi.System.Unit.Copy(Text, 1, J);
 						EndEllipsis = Text + "...";
 					}
 					while(Elrevia.Delphi.System.Unit.arf(Text, "") != 0);

@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.ImgList
   #region Pad
   [System.ComponentModel.Design.Serialization.RootDesignerSerializerAttribute("", "", false)]
   public class TCustomImageList
-    : Component, IDisposable, Elrevia.Vcl.Classes.IComponentOverrides, Elrevia.Vcl.Classes.IPersistentOverrides
+    : Component, IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
   {
     #region Variables
 
@@ -564,7 +564,7 @@ namespace Elrevia.Vcl.ImgList
       }
       else Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
     }
-    void Elrevia.Vcl.Classes.IPersistentOverrides.AssignTo(MarshalByRefObject Dest)
+    void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
     {
       this.AssignTo(Dest);
     }
@@ -589,7 +589,7 @@ namespace Elrevia.Vcl.ImgList
       Elrevia.Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);
       Filer.DefineBinaryProperty("Bitmap", new TStreamProc(ReadData), new TStreamProc(WriteData), DoWrite(this, Filer));
     }
-    void Elrevia.Vcl.Classes.IPersistentOverrides.DefineProperties(TFiler Filer)
+    void Elrevia.Vcl.Classes.ac.DefineProperties(TFiler Filer)
     {
       this.DefineProperties(Filer);
     }
@@ -1299,7 +1299,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.SetName(this, NewName);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.SetName(string NewName)
+    void Elrevia.Vcl.Classes.q.SetName(string NewName)
     {
       this.SetName(NewName);
     }
@@ -1345,7 +1345,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.GetChildren(TGetChildProc Proc, Component Root)
+    void Elrevia.Vcl.Classes.q.GetChildren(TGetChildProc Proc, Component Root)
     {
       this.GetChildren(Proc, Root);
     }
@@ -1354,7 +1354,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetChildOwner(this);
     }
-    Component Elrevia.Vcl.Classes.IComponentOverrides.GetChildOwner()
+    Component Elrevia.Vcl.Classes.q.GetChildOwner()
     {
       return this.GetChildOwner();
     }
@@ -1363,7 +1363,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetChildParent(this);
     }
-    Component Elrevia.Vcl.Classes.IComponentOverrides.GetChildParent()
+    Component Elrevia.Vcl.Classes.q.GetChildParent()
     {
       return this.GetChildParent();
     }
@@ -1372,7 +1372,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetOwner(this);
     }
-    MarshalByRefObject Elrevia.Vcl.Classes.IPersistentOverrides.GetOwner()
+    MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
     {
       return this.GetOwner();
     }
@@ -1391,7 +1391,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Loaded(this);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.Loaded()
+    void Elrevia.Vcl.Classes.q.Loaded()
     {
       this.Loaded();
     }
@@ -1400,7 +1400,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.Notification(Component AComponent, TOperation Operation)
+    void Elrevia.Vcl.Classes.q.Notification(Component AComponent, TOperation Operation)
     {
       this.Notification(AComponent, Operation);
     }
@@ -1409,7 +1409,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.PaletteCreated(this);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.PaletteCreated()
+    void Elrevia.Vcl.Classes.q.PaletteCreated()
     {
       this.PaletteCreated();
     }
@@ -1418,7 +1418,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ReadState(this, Reader);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.ReadState(TReader Reader)
+    void Elrevia.Vcl.Classes.q.ReadState(TReader Reader)
     {
       this.ReadState(Reader);
     }
@@ -1447,7 +1447,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.SetChildOrder(Component Child, int Order)
+    void Elrevia.Vcl.Classes.q.SetChildOrder(Component Child, int Order)
     {
       this.SetChildOrder(Child, Order);
     }
@@ -1456,7 +1456,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Updating(this);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.Updating()
+    void Elrevia.Vcl.Classes.q.Updating()
     {
       this.Updating();
     }
@@ -1465,7 +1465,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Updated(this);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.Updated()
+    void Elrevia.Vcl.Classes.q.Updated()
     {
       this.Updated();
     }
@@ -1474,7 +1474,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.ValidateRename(Component AComponent, string CurName, string NewName)
+    void Elrevia.Vcl.Classes.q.ValidateRename(Component AComponent, string CurName, string NewName)
     {
       this.ValidateRename(AComponent, CurName, NewName);
     }
@@ -1483,7 +1483,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.ValidateContainer(Component AComponent)
+    void Elrevia.Vcl.Classes.q.ValidateContainer(Component AComponent)
     {
       this.ValidateContainer(AComponent);
     }
@@ -1492,7 +1492,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.ValidateInsert(Component AComponent)
+    void Elrevia.Vcl.Classes.q.ValidateInsert(Component AComponent)
     {
       this.ValidateInsert(AComponent);
     }
@@ -1501,7 +1501,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.WriteState(this, Writer);
     }
-    void Elrevia.Vcl.Classes.IComponentOverrides.WriteState(TWriter Writer)
+    void Elrevia.Vcl.Classes.q.WriteState(TWriter Writer)
     {
       this.WriteState(Writer);
     }
@@ -1608,8 +1608,8 @@ namespace Elrevia.Vcl.ImgList
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public Elrevia.Delphi.System.TMetaClass ClassType()
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
+    public Elrevia.Delphi.System.e ClassType()
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
@@ -1624,8 +1624,8 @@ namespace Elrevia.Vcl.ImgList
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(TCustomImageListClass Self)
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
+    public static Elrevia.Delphi.System.e ClassParent(TCustomImageListClass Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
@@ -1635,7 +1635,7 @@ namespace Elrevia.Vcl.ImgList
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
 
-    public static bool InheritsFrom(TCustomImageListClass Self, Elrevia.Delphi.System.TMetaClass AClass)
+    public static bool InheritsFrom(TCustomImageListClass Self, Elrevia.Delphi.System.e AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -1682,7 +1682,7 @@ namespace Elrevia.Vcl.ImgList
     #region Interface
     [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class TCustomImageListClass
-      : Elrevia.Delphi.System.TMetaClass
+      : Elrevia.Delphi.System.e
     {
       public static TCustomImageListClass Static;
 

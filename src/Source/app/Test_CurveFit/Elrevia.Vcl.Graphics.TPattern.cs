@@ -17,7 +17,7 @@ namespace Elrevia.Vcl.Graphics
     {
       TObjectHelper.Free(this);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
     public Elrevia.Delphi.System.e ClassType()
     {
       return TObjectHelper.ClassType(this);
@@ -30,7 +30,7 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
     public static Elrevia.Delphi.System.e ClassParent(TPattern.hr Self)
     {
       return TObjectHelper.ClassParent(Self);

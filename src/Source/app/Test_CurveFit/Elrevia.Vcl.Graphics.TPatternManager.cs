@@ -43,7 +43,7 @@ namespace Elrevia.Vcl.Graphics
       }
       catch (Exception E)
       {
-        Elrevia.Delphi.System.Unit.ExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
+        Elrevia.Delphi.System.Unit.aqc = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
         Result.Free();
         throw;
       }
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Graphics
     {
       TObjectHelper.Free(this);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
     public Elrevia.Delphi.System.e ClassType()
     {
       return TObjectHelper.ClassType(this);
@@ -102,7 +102,7 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
     public static Elrevia.Delphi.System.e ClassParent(TPatternManager.hq Self)
     {
       return TObjectHelper.ClassParent(Self);

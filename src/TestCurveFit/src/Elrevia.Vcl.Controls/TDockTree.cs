@@ -1438,7 +1438,7 @@ namespace Elrevia.Vcl.Controls
 
 		[return:
              TAliasType(typeof (TClass))]
-		public TClass ClassType()
+		public e ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -1461,7 +1461,7 @@ namespace Elrevia.Vcl.Controls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTDockTree : TClass
+		public class MetaTDockTree : e
 		{
 			public static MetaTDockTree Create = new MetaTDockTree();
 
@@ -1488,7 +1488,7 @@ namespace Elrevia.Vcl.Controls
 
 		[return:
              TAliasType(typeof (TClass))]
-		public static TClass ClassParent(MetaTDockTree Self)
+		public static e ClassParent(MetaTDockTree Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -1504,7 +1504,7 @@ namespace Elrevia.Vcl.Controls
 		/// <summary>
 		///   Checks class hierarchy
 		/// </summary>
-		public static bool InheritsFrom(MetaTDockTree Self, TClass AClass)
+		public static bool InheritsFrom(MetaTDockTree Self, e AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -1592,7 +1592,7 @@ namespace Elrevia.Vcl.Controls
 			{
 				byte[] CtlName = new byte[NameLength];
 				A.Stream.Read(ref CtlName, NameLength);
-				ControlName = Elrevia.Delphi.System.Unit.StringOf(CtlName);
+				ControlName = Elrevia.Delphi.System.Unit.arv(CtlName);
 			}
 		}
 
@@ -1642,7 +1642,7 @@ namespace Elrevia.Vcl.Controls
 		private static void StoreHiddenControl([In] ref SaveParams A, string ControlName)
 		{
 			int NameLength;
-			byte[] CtlName = Elrevia.Delphi.System.Unit.BytesOf(ControlName);
+			byte[] CtlName = Elrevia.Delphi.System.Unit.aru(ControlName);
 			NameLength = CtlName != null ? CtlName.Length : 0;
 			A.Stream.Write(NameLength, 4);
 			if (NameLength > 0)

@@ -193,11 +193,11 @@ TStreamOwnership Ownership) {
     }
 
     public void Free() { RTS.TObjectHelper.Free(this); }
-    [return: RTS.TAliasType(typeof(RTS.TClass))]
+    [return: RTS.TAliasType(typeof(RTS.e))]
     public RTS.e ClassType() { return RTS.TObjectHelper.ClassType(this); }
     public static String ClassName(it Self) { return RTS.TObjectHelper.ClassName(Self); }
     public static bool ClassNameIs(it Self, [System.Runtime.InteropServices.In] String Name) { return RTS.TObjectHelper.ClassNameIs(Self, Name); }
-    [return: RTS.TAliasType(typeof(RTS.TClass))]
+    [return: RTS.TAliasType(typeof(RTS.e))]
     public static RTS.e ClassParent(it Self) { return RTS.TObjectHelper.ClassParent(Self); }
     public static Type ClassInfo(it Self) { return RTS.TObjectHelper.ClassInfo(Self); }
     public static bool InheritsFrom(it Self, RTS.e AClass) { return RTS.TObjectHelper.InheritsFrom(Self, AClass); }

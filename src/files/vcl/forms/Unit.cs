@@ -660,7 +660,7 @@ namespace Elrevia.Vcl.Forms
 			this.FInCMParentBiDiModeChanged = false;
 			this.FPixelsPerInch = Unit.Screen.PixelsPerInch;
 			this.FPrintScale = TPrintScale.poProportional;
-			this.FloatingDockSiteClass = this.ClassType() as TWinControl.hy;
+			this.FloatingDockSiteClass = this.ClassType() as TWinControl.MetaClass;
 			this.FAlphaBlendValue = 255;
 			this.FTransparentColorValue = TColor.clBlack;
 			this.Visible = false;
@@ -972,7 +972,7 @@ namespace Elrevia.Vcl.Forms
 			if (!this.FActive)
 			{
 				if (!this.Visible || !this.Enabled)
-					throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCannotFocus"));
+					throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCannotFocus"));
 				this.SetWindowFocus();
 			}
 		}
@@ -1688,7 +1688,7 @@ namespace Elrevia.Vcl.Forms
 			{
 				if (Control != null && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0))
 					if (Object.Equals(Control, this) || !Object.Equals(Unit.GetParentForm(Control, true), this) || ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0) && !Control.CanFocus())
-						throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCannotFocus"));
+						throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SCannotFocus"));
 				this.FActiveControl = Control;
 				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
 				{
@@ -1792,7 +1792,7 @@ namespace Elrevia.Vcl.Forms
 				for (int I = 0, Count = Unit.Screen.FormCount; I < Count; I++)
 				{
 					if (Object.Equals(Unit.Screen.get_Forms(I).Menu, Value) && !Object.Equals(Unit.Screen.get_Forms(I), this))
-						throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDuplicateMenus"), new object[] { Value.Name });
+						throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDuplicateMenus"), new object[] { Value.Name });
 				}
 			}
 			if (this.FMenu != null)
@@ -4227,7 +4227,7 @@ namespace Elrevia.Vcl.Forms
 		protected internal override void VisibleChanging()
 		{
 			if (this.get_FormStyle() == TFormStyle.fsMDIChild && this.Visible)
-				throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMDIChildNotVisible"));
+				throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMDIChildNotVisible"));
 		}
 
 		protected internal override void WndProc(ref TMessage Message)

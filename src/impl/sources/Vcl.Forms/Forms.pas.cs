@@ -336,7 +336,7 @@ public class Unit {
     }
     
     public static bool IsAccel(ushort VK, [In] string Str) {
-        return Elrevia.Vcl.SysUtils.Unit.CompareText(Elrevia.Delphi.System.Unit.ars((char)VK), Elrevia.Vcl.Menus.Unit.GetHotkey(Str)) == 0;
+        return Elrevia.Vcl.SysUtils.Unit.CompareText(Elrevia.Delphi.System.Unit.CharToStr((char)VK), Elrevia.Vcl.Menus.Unit.GetHotkey(Str)) == 0;
     }
     
     public static TCustomForm GetParentForm(Elrevia.Vcl.Controls.TControl Control, [DefaultParameterValue(true)] bool TopForm) {
@@ -353,7 +353,7 @@ public class Unit {
         TCustomForm Result = null;
         Result = GetParentForm(Control, TopForm);
         if (Result == null) {
-            throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object [] {Control.Name});
+            throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object [] {Control.Name});
         }
         return Result;
     }

@@ -637,7 +637,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		TObjectHelper.Free(this);
 	}
-	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 	public Elrevia.Delphi.System.e ClassType()
 	{
 		return TObjectHelper.ClassType(this);
@@ -650,7 +650,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		return TObjectHelper.ClassNameIs(Self, Name);
 	}
-	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
 	public static Elrevia.Delphi.System.e ClassParent(pf Self)
 	{
 		return TObjectHelper.ClassParent(Self);

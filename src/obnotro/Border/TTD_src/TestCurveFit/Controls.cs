@@ -18,7 +18,7 @@ namespace Elrevia.Vcl.Controls
 {
 	[ToolboxItem(false), RootDesignerSerializer("", "", false)]
 	public partial class TControl : System.ComponentModel.Component, IControl, IDisposable,
-		Elrevia.Vcl.Classes.IComponentHelperVirtuals, Elrevia.Vcl.Classes.IPersistentHelperVirtuals
+		Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
 	{
         #region Converted Fields
         
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Controls
         internal int FUndockHeight; 
         internal int FLRDockWidth; 
         internal int FTBDockHeight; 
-        internal TWinControl.TWinControlClass FFloatingDockSiteClass; 
+        internal TWinControl.MetaClass FFloatingDockSiteClass; 
         internal TCanResizeEvent FOnCanResize; 
         internal TConstrainedResizeEvent FOnConstrainedResize; 
         internal TMouseEvent FOnMouseDown; 
@@ -95,7 +95,7 @@ namespace Elrevia.Vcl.Controls
         #region Nested Types
 
         [CLSCompliant(false), ComVisible(false)]
-        public class TControlClass : TClass
+        public class TControlClass : e
         {
             public static readonly TControlClass Instance = new TControlClass();
 			
@@ -219,7 +219,7 @@ namespace Elrevia.Vcl.Controls
             TWinControl Result = null;
             
             if (((FloatingDockSiteClass != null) 
-                && !(object.Equals(FloatingDockSiteClass, ClassType() as TWinControl.TWinControlClass)))) 
+                && !(object.Equals(FloatingDockSiteClass, ClassType() as TWinControl.MetaClass)))) 
             {
                 Result = FloatingDockSiteClass.Create(Elrevia.Vcl.Forms.Unit.Application) as TWinControl;
                 Result.Top = Bounds.Top;
@@ -1571,7 +1571,7 @@ namespace Elrevia.Vcl.Controls
 
         public virtual void SetText(string Value)
         {
-            if (Elrevia.Delphi.System.Unit.WStrCmp(GetText(), Value) != 0)
+            if (Elrevia.Delphi.System.Unit.arf(GetText(), Value) != 0)
             {
                 FText = Value;
                 Perform(Elrevia.Vcl.Messages.TMessages.CM_TEXTCHANGED, 0, 0);
@@ -1615,8 +1615,8 @@ namespace Elrevia.Vcl.Controls
             if (Sender is TCustomAction)
             {
                 NewAction = Sender as TCustomAction;
-                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.WStrCmp(Caption, "") == 0)
-                    || (Elrevia.Delphi.System.Unit.WStrCmp(Caption, Name) == 0))
+                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.arf(Caption, "") == 0)
+                    || (Elrevia.Delphi.System.Unit.arf(Caption, Name) == 0))
                 {
                     Caption = NewAction.Caption;
                 }
@@ -1626,7 +1626,7 @@ namespace Elrevia.Vcl.Controls
                     Enabled = NewAction.Enabled;
                 }
 
-                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.WStrCmp(Hint, "") == 0))
+                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.arf(Hint, "") == 0))
                 {
                     Hint = NewAction.Hint;
                 }
@@ -1670,7 +1670,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void IPersistentHelperVirtuals.AssignTo(MarshalByRefObject Dest)
+        void ac.AssignTo(MarshalByRefObject Dest)
         {
             AssignTo(Dest);
         }
@@ -1874,7 +1874,7 @@ namespace Elrevia.Vcl.Controls
             Filer.DefineProperty("IsControl", new TReaderProc(ReadIsControl), new TWriterProc(WriteIsControl), DoWriteIsControl(Filer));
         }
 
-        void IPersistentHelperVirtuals.DefineProperties(TFiler Filer)
+        void ac.DefineProperties(TFiler Filer)
         {
             DefineProperties(Filer);
         }
@@ -2199,7 +2199,7 @@ namespace Elrevia.Vcl.Controls
             return Result;
         }
 
-        protected internal virtual TWinControl.TWinControlClass GetFloatingDockSiteClass()
+        protected internal virtual TWinControl.MetaClass GetFloatingDockSiteClass()
         {
             return FFloatingDockSiteClass;
         }
@@ -2240,7 +2240,7 @@ namespace Elrevia.Vcl.Controls
             UpdateAnchorRules();
         }
 
-        void IComponentHelperVirtuals.Loaded()
+        void q.Loaded()
         {
             Loaded();
         }
@@ -2289,7 +2289,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void IComponentHelperVirtuals.Notification(Component AComponent, TOperation Operation)
+        void q.Notification(Component AComponent, TOperation Operation)
         {
             Notification(AComponent, Operation);
         }
@@ -2343,7 +2343,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void IComponentHelperVirtuals.ReadState(TReader Reader)
+        void q.ReadState(TReader Reader)
         {
             ReadState(Reader);
         }
@@ -2434,7 +2434,7 @@ namespace Elrevia.Vcl.Controls
 
             if (((ControlStyle & TControlStyle.csSetCaption) == 0)
                 || ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0)
-                || (Elrevia.Delphi.System.Unit.WStrCmp(Name, Text) != 0)
+                || (Elrevia.Delphi.System.Unit.arf(Name, Text) != 0)
                 || ((TComponentHelper.get_Owner(this) != null) && (TComponentHelper.get_Owner(this) is TControl)
                 && ((TComponentHelper.get_ComponentState(TComponentHelper.get_Owner(this) as TControl) & TComponentState.csLoading) != 0)))
             {
@@ -2452,7 +2452,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void IComponentHelperVirtuals.SetName(string Value)
+        void q.SetName(string Value)
         {
             SetName(Value);
         }
@@ -3906,7 +3906,7 @@ namespace Elrevia.Vcl.Controls
 		}
 		
 		[Browsable(false)]
-		public TWinControl.TWinControlClass FloatingDockSiteClass
+		public TWinControl.MetaClass FloatingDockSiteClass
 		{
 			get { return GetFloatingDockSiteClass(); }
 			set { FFloatingDockSiteClass = value; }
@@ -4130,7 +4130,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.GetChildren(this, Proc, Root);
         }
 
-        void IComponentHelperVirtuals.GetChildren(TGetChildProc Proc, Component Root)
+        void q.GetChildren(TGetChildProc Proc, Component Root)
         {
             GetChildren(Proc, Root);
         }
@@ -4140,7 +4140,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetChildOwner(this);
         }
 
-        Component IComponentHelperVirtuals.GetChildOwner()
+        Component q.GetChildOwner()
         {
             return GetChildOwner();
         }
@@ -4150,7 +4150,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetChildParent(this);
         }
 
-        Component IComponentHelperVirtuals.GetChildParent()
+        Component q.GetChildParent()
         {
             return GetChildParent();
         }
@@ -4160,7 +4160,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject IPersistentHelperVirtuals.GetOwner()
+        MarshalByRefObject ac.GetOwner()
         {
             return GetOwner();
         }
@@ -4180,7 +4180,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.PaletteCreated(this);
         }
 
-        void IComponentHelperVirtuals.PaletteCreated()
+        void q.PaletteCreated()
         {
             PaletteCreated();
         }
@@ -4210,7 +4210,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.SetChildOrder(this, Child, Order);
         }
 
-        void IComponentHelperVirtuals.SetChildOrder(Component Child, int Order)
+        void q.SetChildOrder(Component Child, int Order)
         {
             SetChildOrder(Child, Order);
         }
@@ -4220,7 +4220,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.Updating(this);
         }
 
-        void IComponentHelperVirtuals.Updating()
+        void q.Updating()
         {
             Updating();
         }
@@ -4230,7 +4230,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.Updated(this);
         }
 
-        void IComponentHelperVirtuals.Updated()
+        void q.Updated()
         {
             Updated();
         }
@@ -4240,7 +4240,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
 
-        void IComponentHelperVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
+        void q.ValidateRename(Component AComponent, string CurName, string NewName)
         {
             ValidateRename(AComponent, CurName, NewName);
         }
@@ -4250,7 +4250,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateContainer(this, AComponent);
         }
 
-        void IComponentHelperVirtuals.ValidateContainer(Component AComponent)
+        void q.ValidateContainer(Component AComponent)
         {
             ValidateContainer(AComponent);
         }
@@ -4260,7 +4260,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateInsert(this, AComponent);
         }
 
-        void IComponentHelperVirtuals.ValidateInsert(Component AComponent)
+        void q.ValidateInsert(Component AComponent)
         {
             ValidateInsert(AComponent);
         }
@@ -4270,7 +4270,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.WriteState(this, Writer);
         }
 
-        void IComponentHelperVirtuals.WriteState(TWriter Writer)
+        void q.WriteState(TWriter Writer)
         {
             WriteState(Writer);
         }
@@ -4365,7 +4365,7 @@ namespace Elrevia.Vcl.Controls
             TObjectHelper.Free(this);
         }
 
-        public TClass ClassType()
+        public e ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -4380,7 +4380,7 @@ namespace Elrevia.Vcl.Controls
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        public static TClass ClassParent(TControlClass Self)
+        public static e ClassParent(TControlClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -4390,7 +4390,7 @@ namespace Elrevia.Vcl.Controls
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(TControlClass Self, TClass AClass)
+        public static bool InheritsFrom(TControlClass Self, e AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }

@@ -1,5 +1,5 @@
 using Elrevia.Delphi;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Delphi.System;

@@ -1,7 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Themes;

@@ -1,7 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Themes;
@@ -51,7 +51,7 @@ namespace Elrevia.Vcl.StdCtrls {
       int Item = Elrevia.Vcl.Windows.Unit.SendMessage(this.ComboBox.Handle, 336, Index, (int)0);
       if (-1 == Item)
       {
-        Error(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+        Error(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
       }
       if (0 != Item)
       {

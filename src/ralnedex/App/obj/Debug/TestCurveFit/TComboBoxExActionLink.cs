@@ -1,7 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Themes;
@@ -21,14 +21,14 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qj: Elrevia.Vcl.ListActns.TListActionLink.pq {
+    new public class qj: Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink {
       static qj() {
         qj.ape = new Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.qj();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboBoxExActionLink).TypeHandle);
       }
       public qj(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboBoxExActionLink).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.ListActns.TListActionLink.pq.aon;
+        this.FClassParent = Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink.Instance;
       }
       public static Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.qj ape;
       public override object __n44d8890f883820620ec58307(object AClient) {

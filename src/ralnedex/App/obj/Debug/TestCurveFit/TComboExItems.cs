@@ -1,7 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.ImgList;
@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.ComCtrls {
     public void Free() {
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     public Elrevia.Delphi.System.e ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
@@ -65,7 +65,7 @@ namespace Elrevia.Vcl.ComCtrls {
     new public static bool ClassNameIs(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     new public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
@@ -97,14 +97,14 @@ namespace Elrevia.Vcl.ComCtrls {
   public class TComboExItems: Elrevia.Vcl.ListActns.TListControlItems {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qg: Elrevia.Vcl.ListActns.TListControlItems.pw {
+    new public class qg: Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems {
       static qg() {
         qg.apb = new Elrevia.Vcl.ComCtrls.TComboExItems.qg();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExItems).TypeHandle);
       }
       public qg(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboExItems).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.ListActns.TListControlItems.pw.aor;
+        this.FClassParent = Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems.Instance;
       }
       public static Elrevia.Vcl.ComCtrls.TComboExItems.qg apb;
       public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.fy ItemClass) {
@@ -288,14 +288,14 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qh: Elrevia.Vcl.ListActns.TListControlItem.px {
+    new public class qh: Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem {
       static qh() {
         qh.apc = new Elrevia.Vcl.ComCtrls.TComboExItem.qh();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExItem).TypeHandle);
       }
       public qh(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboExItem).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.ListActns.TListControlItem.px.aos;
+        this.FClassParent = Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem.Instance;
       }
       public static Elrevia.Vcl.ComCtrls.TComboExItem.qh apc;
       public override object __n44d8890f883820620ec58307(Elrevia.Vcl.Classes.TCollection Collection) {

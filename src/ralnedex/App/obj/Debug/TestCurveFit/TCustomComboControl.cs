@@ -1,7 +1,7 @@
 using System;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Types;
+using Elrevia.Vcl.Types;
 using Elrevia.Vcl;
 using Elrevia.Vcl.CommCtrl;
 using Elrevia.Vcl.Themes;
@@ -35,7 +35,7 @@ namespace Elrevia.Vcl.StdCtrls {
     public void Free() {
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     public Elrevia.Delphi.System.e ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.StdCtrls {
     new public static bool ClassNameIs(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TClass))]
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
     new public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }

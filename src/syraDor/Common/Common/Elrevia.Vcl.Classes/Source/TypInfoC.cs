@@ -25,11 +25,11 @@ namespace Elrevia.Vcl.TypInfo
 
     internal void InvalidTypeInfoError()
     {
-      throw new EPropertyTypeInfoError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidTypeInfoType"));
+      throw new EPropertyTypeInfoError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidTypeInfoType"));
     }
     internal void InvalidIndexError(int Index)
     {      
-      throw EPropertyError.CreateFmt(EPropertyTypeInfoIndexError.em.adr, Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[] { Index });    
+      throw EPropertyError.CreateFmt(EPropertyTypeInfoIndexError.em.adr, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[] { Index });    
     }
     public TTypeData(Type ATypeInfo)
     {
@@ -140,7 +140,7 @@ namespace Elrevia.Vcl.TypInfo
       switch (FTypeKind)
       {
         case TTypeKind.tkClass:
-          return Elrevia.Delphi.System.Unit.aqn(FTypeInfo.TypeHandle);
+          return Elrevia.Delphi.System.Unit.TypeHandleToClass(FTypeInfo.TypeHandle);
         default:
           InvalidTypeInfoError();
           break;

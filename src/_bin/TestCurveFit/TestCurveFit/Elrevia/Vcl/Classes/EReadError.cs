@@ -9,11 +9,11 @@ namespace Elrevia.Vcl.Classes {
         }
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class EReadErrorMeta : EFilerError.dr {
+        public class EReadErrorMeta : EFilerError.MetaEFilerError {
             public static EReadError.EReadErrorMeta Instance;
             public EReadErrorMeta() {
                 FInstanceTypeHandle = typeof(EReadError).TypeHandle;
-                FClassParent = EFilerError.dr.acy;
+                FClassParent = EFilerError.MetaEFilerError.Instance;
             }
             static EReadErrorMeta() {
                 EReadError.EReadErrorMeta.Instance = new EReadErrorMeta();

@@ -9,11 +9,11 @@ namespace Elrevia.Vcl.Classes {
         }
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public class EWriteErrorMeta : EFilerError.dr {
+        public class EWriteErrorMeta : EFilerError.MetaEFilerError {
             public static EWriteError.EWriteErrorMeta Instance;
             public EWriteErrorMeta() {
                 FInstanceTypeHandle = typeof(EWriteError).TypeHandle;
-                FClassParent = EFilerError.dr.acy;
+                FClassParent = EFilerError.MetaEFilerError.Instance;
             }
             static EWriteErrorMeta() {
                 EWriteError.EWriteErrorMeta.Instance = new EWriteErrorMeta();

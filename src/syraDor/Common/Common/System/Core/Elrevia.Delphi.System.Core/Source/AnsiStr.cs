@@ -74,7 +74,7 @@ namespace Elrevia.Delphi.System {
         return (int)Elrevia.Delphi.System.Unit.are(Data, ((AnsiString)AValue).Data);
       else
         {
-        Elrevia.Delphi.System.Unit.InvalidCastError(Elrevia.Delphi.System.Unit.aqd(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidCastString"));
+        Elrevia.Delphi.System.Unit.InvalidCastError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidCastString"));
         return 0;
         }
     }

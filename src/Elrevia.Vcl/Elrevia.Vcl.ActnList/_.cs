@@ -23,14 +23,14 @@ namespace Elrevia.Vcl.ActnList
 
     public delegate void TEnumActionProc(string Category,
         [TAliasType(typeof(TBasicActionClass))]
-        TBasicAction.ee ActionClass, object Info);
+        TBasicAction.MetaTBasicAction ActionClass, object Info);
 
-    public delegate void TUnRegisterActionsProc(TBasicAction.ee[] AClasses);
+    public delegate void TUnRegisterActionsProc(TBasicAction.MetaTBasicAction[] AClasses);
     public delegate void TEnumRegisteredActionsProc(TEnumActionProc Proc,
         object Info);
     public delegate TBasicAction TCreateActionProc(Component AOwner,
         [TAliasType(typeof(TBasicActionClass))]
-        TBasicAction.ee ActionClass);
-    public delegate void TRegisterActionsProc(string CategoryName, TBasicAction.ee[] AClasses,
+        TBasicAction.MetaTBasicAction ActionClass);
+    public delegate void TRegisterActionsProc(string CategoryName, TBasicAction.MetaTBasicAction[] AClasses,
         [TAliasType(typeof(TComponentClass))] e Resource);
 }
