@@ -159,7 +159,7 @@ namespace Elrevia.Vcl.Controls {
 
     public void HideDragImage()
     {
-      if (HandleAllocated()) CommCtrl.Unit.ImageList_DragShowNolock(false);
+      if (HandleAllocated()) CommCtrl.Unit.ImageList_DragShowNolock((LongBool)0);
     }
 
     public Boolean SetDragImage(Int32 Index, Int32 HotSpotX, Int32 HotSpotY) {
@@ -179,7 +179,7 @@ namespace Elrevia.Vcl.Controls {
 
     public void ShowDragImage()
     {
-      if (HandleAllocated()) CommCtrl.Unit.ImageList_DragShowNolock(true);
+      if (HandleAllocated()) CommCtrl.Unit.ImageList_DragShowNolock((LongBool)(-1));
     } 
 
     #endregion
@@ -389,7 +389,7 @@ namespace Elrevia.Vcl.Controls {
         FClassParent = TList.MetaTList.Instance;
       }
 
-      public override object __n44d8890f883820620ec58307() {
+      public virtual object __n44d8890f883820620ec58307() {
         return new TSiteList();
       }
     }
@@ -501,7 +501,7 @@ namespace Elrevia.Vcl.Controls {
     public LongBool IsBeforeTargetWindow([Windows.HWND] uint Window, Int32 Data)
     {
       LongBool result;
-      if (Window == TargetWnd) result = false;
+      if (Window == TargetWnd) result = (LongBool)0;
       else {
         if (CurrentWnd == 0) {
           TRect R = default;
@@ -509,15 +509,15 @@ namespace Elrevia.Vcl.Controls {
           if (Types.Unit.PtInRect(R, MousePos)) CurrentWnd = Window;
         }
         if (Window == CurrentWnd) {
-          result = false;
+          result = (LongBool)0;
           Found = true;
         }
         else if (Window == ClientWnd) {
-          result = true;
+          result = (LongBool)(-1);
           CurrentWnd = 0;
         }
         else
-          result = true;
+          result = (LongBool)(-1);
       }
       return result;
     }

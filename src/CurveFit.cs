@@ -421,11 +421,38 @@ namespace TestCurveFitForm
 		{
 		}
 		
-		public TFormMain(System.ComponentModel.Component AOwner, [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [global::System.Runtime.InteropServices.DefaultParameterValue(Elrevia.Vcl.Forms.TFormBorderStyle.bsNone), global::System.Runtime.InteropServices.In()] Elrevia.Vcl.Forms.TFormBorderStyle a) : 
+		public TFormMain(System.ComponentModel.Component AOwner, [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [global::System.Runtime.InteropServices.DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone), global::System.Runtime.InteropServices.In()] Elrevia.Vcl.Forms.TBorderStyle a) : 
 				base(AOwner, Dummy, a)
 		{
 		}
 		
+		[ComVisible(false), CLSCompliant(false)]
+		public class op : Elrevia.Vcl.Forms.TForm.iu
+		{
+			public static TFormMain.op ano;
+			
+			public op()
+			{
+				FInstanceTypeHandle = typeof(TFormMain).TypeHandle;
+				FClassParent = Elrevia.Vcl.Forms.TForm.iu.ahv;
+			}
+			
+			static op()
+			{
+				ano = new TFormMain.op();
+				RuntimeHelpers.RunClassConstructor(typeof(TFormMain).TypeHandle);
+			}
+			
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			{
+				return new TFormMain(AOwner);
+			}
+			
+			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone)] Elrevia.Vcl.Forms.TBorderStyle a)
+			{
+				return new TFormMain(AOwner, Dummy, a);
+			}
+		}
 	}
 }
 
@@ -956,5 +983,27 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 		}
 		
+		[ComVisible(false), CLSCompliant(false)]
+		public class MetaTUpDown : TCustomUpDown.MetaTCustomUpDown
+		{
+			public static TUpDown.MetaTUpDown Instance;
+			
+			public MetaTUpDown()
+			{
+				FInstanceTypeHandle = typeof(TUpDown).TypeHandle;
+				FClassParent = TCustomUpDown.MetaTCustomUpDown.Instance;
+			}
+			
+			static MetaTUpDown()
+			{
+				Instance = new TUpDown.MetaTUpDown();
+				RuntimeHelpers.RunClassConstructor(typeof(TUpDown).TypeHandle);
+			}
+			
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			{
+				return new TUpDown(AOwner);
+			}
+		}
 	}
 }

@@ -433,7 +433,7 @@ namespace Elrevia.Vcl.Classes
 
 		public static void Error(MetaTList Self, [In] string Msg, int Data)
 		{
-			throw EListError.CreateFmt(EListError.dm.acu, Msg, new object[] { Data });
+			throw EListError.CreateFmt(EListError.MetaEListError.Instance, Msg, new object[] { Data });
 		}
 
 		public void Exchange(int Index1, int Index2)
@@ -707,7 +707,7 @@ namespace Elrevia.Vcl.Classes
 			for (int iLoop1 = 0; iLoop1 <= this.FGroups.Count - 1; iLoop1++)
 			{
 				TRegGroup Group1=this.FGroups[iLoop1] as TRegGroup;
-				Result1 = TRegGroup.BestGroup(TRegGroup.dp.acw, Group1, Result1, AClass);
+				Result1 = TRegGroup.BestGroup(TRegGroup.MetaTRegGroup.Instance, Group1, Result1, AClass);
 			}
 			return Result1;
 		}
@@ -768,7 +768,7 @@ namespace Elrevia.Vcl.Classes
 			Elrevia.Delphi.System.e Result1 = null;
 			FoundGroup1 = FindGroup(AClass);
 			if (FoundGroup1 != null)
-				Result1 = Elrevia.Delphi.System.Unit.aqo(FoundGroup1.FGroupClasses[0]);
+				Result1 = FoundGroup1.FGroupClasses[0] as Elrevia.Delphi.System.e;
 			return Result1;
 		}
 
@@ -800,7 +800,7 @@ namespace Elrevia.Vcl.Classes
 					froms1=entryArray0;
 					entryArray0 = new TRegClassEntry[Group1.FClassList.Count];
 					if (froms1!=null)
-						Array.Copy(froms1,entryArray0,Math.Min(froms1.Length,Group1.FClassList.Count));
+						Array.Copy(froms1,entryArray0,System.Math.Min(froms1.Length,Group1.FClassList.Count));
 					Group1.FClassList.Values.CopyTo(entryArray0, 0);
 					for (jLoop2 = entryArray0.Length - 1; jLoop2 >= 0; jLoop2--)
 						if (entryArray0[jLoop2].ClassRefValid())

@@ -409,13 +409,13 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			{
 				TConversionFormat val = new TConversionFormat();
-				val.ConversionClass = TConversion.MetaClass.Instance;
+				val.ConversionClass = TConversion.TConversionMeta.Instance;
 				val.Extension = "rtf";
 				RTFConversionFormat = val;
 			}
 			{
 				TConversionFormat val = new TConversionFormat();
-				val.ConversionClass = TConversion.MetaClass.Instance;
+				val.ConversionClass = TConversion.TConversionMeta.Instance;
 				val.Extension = "txt";
 				TextConversionFormat = val;
 			}

@@ -37,7 +37,7 @@ namespace Elrevia.Vcl.Forms
 		static TControlScrollBar() {
 			RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 		}
-		private static void ProcessHorz([In]TControlScrollBar Self, [In, Out]ref aq Frame, TControl Control) {
+		private static void ProcessHorz([In]TControlScrollBar Self, [In, Out]ref ScrollRangeState Frame, TControl Control) {
 			if (Control.Visible)
 				switch (Control.Align) {
 					case TAlign.alNone:
@@ -51,7 +51,7 @@ namespace Elrevia.Vcl.Forms
 						break;
 				}
 		}
-		private static void ProcessVert([In]TControlScrollBar Self, [In, Out]ref aq Frame, TControl Control) {
+		private static void ProcessVert([In]TControlScrollBar Self, [In, Out]ref ScrollRangeState Frame, TControl Control) {
 			if (Control.Visible)
 				switch (Control.Align) {
 					case TAlign.alNone:
@@ -72,7 +72,7 @@ namespace Elrevia.Vcl.Forms
 				StyleFlag = 2097152;
 			return (Elrevia.Vcl.Windows.Unit.GetWindowLong(Self.FControl.Handle, -16) & StyleFlag) != 0;
 		}
-		private static int Adjustment([In]TControlScrollBar Self, [In]ref ar Frame, ushort Code, ushort Metric) {
+		private static int Adjustment([In]TControlScrollBar Self, [In]ref ScrollBarState Frame, ushort Code, ushort Metric) {
 			int Adjust;
 			Adjust = 0;
 			if (!Frame.ControlSB)
@@ -140,7 +140,7 @@ namespace Elrevia.Vcl.Forms
 		internal void CalcAutoRange() {
 			if (FControl.FAutoScroll)
 				if (FControl.AutoScrollEnabled()) {
-					aq Frame = default(aq);
+					ScrollRangeState Frame = default(ScrollRangeState);
 					Frame.NewRange = 0;
 					Frame.AlignMargin = 0;
 					int Last;
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl.Forms
 		}
 
 		internal int ControlSize([In]bool ControlSB, [In]bool AssumeSB) {
-			ar Frame = new ar();
+			ScrollBarState Frame = new ScrollBarState();
 			Frame.AssumeSB = AssumeSB;
 			Frame.ControlSB = ControlSB;
 			Frame.BorderAdjust = ((Elrevia.Vcl.Windows.Unit.GetWindowLong(FControl.Handle, -16) & 8650752) != 0 ? 1 : 0);
@@ -334,7 +334,7 @@ namespace Elrevia.Vcl.Forms
 					}
 				}
 				if (Elrevia.Vcl.Windows.Unit.GetScrollPos(FControl.Handle, Code) != FPosition)
-					Elrevia.Vcl.Windows.Unit.SetScrollPos(FControl.Handle, Code, FPosition, true);
+					Elrevia.Vcl.Windows.Unit.SetScrollPos(FControl.Handle, Code, FPosition, (Elrevia.Delphi.System.LongBool)(-1));
 			}
 		}
 
@@ -407,7 +407,7 @@ namespace Elrevia.Vcl.Forms
 				Info.nPos = FPosition;
 				Info.nTrackPos = FPosition;
 				FUpdateNeeded = false;
-				Elrevia.Vcl.Windows.Unit.SetScrollInfo(FControl.Handle, Code, ref Info, true);
+				Elrevia.Vcl.Windows.Unit.SetScrollInfo(FControl.Handle, Code, ref Info, (Elrevia.Delphi.System.LongBool)(-1));
 			}
 			SetPosition(FPosition);
 			FPageIncrement = (TScrollBarInc)(ushort)(ControlSize(true, false) * 9 / 10);

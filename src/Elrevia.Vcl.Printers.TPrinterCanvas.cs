@@ -22,7 +22,7 @@ namespace Elrevia.Vcl.Printers
 				alt = new Elrevia.Vcl.Printers.TPrinterCanvas.mt();
 				RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Printers.TPrinterCanvas).TypeHandle);
 			}
-			public override object __n44d8890f883820620ec58307(Elrevia.Vcl.Printers.TPrinter APrinter)
+			public virtual object __n44d8890f883820620ec58307(Elrevia.Vcl.Printers.TPrinter APrinter)
 			{
 				return new Elrevia.Vcl.Printers.TPrinterCanvas(APrinter);
 			}

@@ -16,7 +16,7 @@ using System.Reflection;
 
 namespace Elrevia.Vcl.Printers
 {
-	public class TPrinter : IDisposable
+	public partial class TPrinter : IDisposable
 	{
 		internal TCanvas FCanvas;
 

@@ -7,6 +7,7 @@ namespace Elrevia.Vcl.StrUtils
     public enum TSoundexLength : uint
     {
         MinValue = 1u,
+        lgFourChars = 4u,
         MaxValue = 2147483647u
     }
 }

@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static void PropertyNotRightType([In] string AName)
     {
-      throw EPropertyError.CreateFmt(EPropertyConvertError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+      throw EPropertyError.CreateFmt(EPropertyConvertError.eo.adt, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
       {
         (object) AName
       });
@@ -642,9 +642,9 @@ namespace Elrevia.Vcl.TypInfo
     public static Type GetSetEnumType(Type ATypeInfo)
     {
       Attribute AAttribute;
-      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSetElementTypeAttribute.Meta.Instance, out AAttribute))
+      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSetElementTypeAttribute.ei.adn, out AAttribute))
         return (AAttribute as TSetElementTypeAttribute).ElementType;
-      return (Type) null;
+      return Elrevia.Vcl.TypInfo.Unit.TypeInfoIndicatesFlags(ATypeInfo) ? ATypeInfo : (Type) null;
     }
 
     public static object GetObjectProp(object AInstance, MemberInfo APropInfo, [DefaultParameterValue(null), TAliasType(typeof (TClass))] e MinClass)
@@ -913,7 +913,7 @@ namespace Elrevia.Vcl.TypInfo
       {
         if (!(APropInfo is EventInfo))
         {
-          throw EPropertyError.CreateFmt(EMethodPropertyError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+          throw EPropertyError.CreateFmt(EMethodPropertyError.eq.adv, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
           {
             (object) APropInfo.Name
           });
@@ -924,7 +924,7 @@ namespace Elrevia.Vcl.TypInfo
           EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
           if (AEvent == null)
           {
-            throw EPropertyError.CreateFmt(EMethodPropertyAccessError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
+            throw EPropertyError.CreateFmt(EMethodPropertyAccessError.MetaEMethodPropertyAccessError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
             {
               (object) APropInfo.Name
             });
@@ -946,7 +946,7 @@ namespace Elrevia.Vcl.TypInfo
         return;
       if (!(APropInfo is EventInfo))
       {
-        throw EPropertyError.CreateFmt(EMethodPropertyError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+        throw EPropertyError.CreateFmt(EMethodPropertyError.eq.adv, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
         {
           (object) APropInfo.Name
         });
@@ -968,7 +968,7 @@ namespace Elrevia.Vcl.TypInfo
       }
       else
       {
-        throw EPropertyError.CreateFmt(EMethodPropertyAccessError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
+        throw EPropertyError.CreateFmt(EMethodPropertyAccessError.MetaEMethodPropertyAccessError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
         {
           (object) APropInfo.Name
         });

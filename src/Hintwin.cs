@@ -12,7 +12,7 @@ using Elrevia.Vcl.Controls;
 
 namespace Elrevia.Vcl.Controls
 {
-	public class THintWindow: TCustomControl
+	public partial class THintWindow: TCustomControl
 	{
 		internal bool FActivating;
 		internal uint FLastActive;
@@ -236,7 +236,7 @@ namespace Elrevia.Vcl.Controls
 					}
 				}
 				ParentWindow = Forms.Unit.Application.Handle;
-				Elrevia.Vcl.Windows.Unit.ShowWindow(Handle, (uint)Elrevia.Vcl.Windows.Unit.SW_SHOWNOACTIVATE);
+				Elrevia.Vcl.Windows.Unit.ShowWindow(Handle, (int)Elrevia.Vcl.Windows.Unit.SW_SHOWNOACTIVATE);
 				Invalidate();
 			}
 			finally

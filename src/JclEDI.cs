@@ -727,7 +727,7 @@ namespace Elrevia.Vcl.Forms
 			if (!System.Object.Equals(this.ClassType(), Elrevia.Vcl.Forms.TFrame.nb.amb) && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesignInstance) == 0)
 			{
 				if (Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, Elrevia.Vcl.Forms.TFrame.nb.amb)) return;
-				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.jq.air, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.na)});
+				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.na)});
 			}
 			
 			this.Width = 320;

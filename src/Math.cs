@@ -100,6 +100,32 @@ namespace Elrevia.Vcl.Math
             {
                 return System.Math.Max(A, B);
             }
+            [return: Extended]
+            public static double Abs([In, Extended] double X)
+            {
+                return System.Math.Abs(X);
+            }
+
+            [return: Extended]
+            public static double Log10([In, Extended] double X)
+            {
+                return System.Math.Log10(X);
+            }
+
+            /// <summary>X rounded to the nearest whole number, halves to the even one (as Delphi's Round).</summary>
+            [return: Extended]
+            public static double Round([In, Extended] double X)
+            {
+                return System.Math.Round(X, System.MidpointRounding.ToEven);
+            }
+
+            /// <summary>The IEEE remainder of X / Y: X - Y * (X / Y rounded to the nearest whole number, halves to even).</summary>
+            [return: Extended]
+            public static double IEEERemainder([In, Extended] double X, [In, Extended] double Y)
+            {
+                return System.Math.IEEERemainder(X, Y);
+            }
+
             public static void asf()
             {
             }

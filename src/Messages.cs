@@ -13,9 +13,10 @@ namespace Elrevia.Vcl.Messages
     using Elrevia.Delphi.System;
     using Elrevia.Vcl.Windows;
 
-        public class Unit
+        public partial class Unit
         {
             [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "SendMessage", SetLastError = false, ThrowOnUnmappableChar = false)] [SuppressUnmanagedCodeSecurity] internal extern static int SendMessage([HWND] uint hWnd, uint Msg, int wParam, int lParam);
+            [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "SendMessage", SetLastError = false, ThrowOnUnmappableChar = false)] [SuppressUnmanagedCodeSecurity] internal extern static int SendMessage([HWND] uint hWnd, uint Msg, int wParam, IntPtr lParam);
 
             static Unit()
             {
@@ -46,7 +47,7 @@ namespace Elrevia.Vcl.Messages
                 buffer = Marshal.StringToHGlobalAuto(lParam);
                 try
                 {
-                    result = Elrevia.Vcl.Messages.Unit.SendMessage(hWnd, Msg, wParam, buffer.ToInt32());
+                    result = Elrevia.Vcl.Messages.Unit.SendMessage(hWnd, Msg, wParam, buffer);
                 }
                 finally
                 {
@@ -65,7 +66,7 @@ namespace Elrevia.Vcl.Messages
                 try
                 {
                     Marshal.WriteInt16(buffer, 0, (short)BufferSize);
-                    result = Elrevia.Vcl.Messages.Unit.SendMessage(hWnd, Msg, wParam, buffer.ToInt32());
+                    result = Elrevia.Vcl.Messages.Unit.SendMessage(hWnd, Msg, wParam, buffer);
                     if (ResultIsLen)
                         BufferSize = result;
                     lParam = Marshal.PtrToStringAuto(buffer, BufferSize);
@@ -87,7 +88,7 @@ namespace Elrevia.Vcl.Messages
                 try
                 {
                     Marshal.StructureToPtr(LParam, buffer, false);
-                    result = Elrevia.Vcl.Messages.Unit.SendMessage(Handle, Msg, WParam, buffer.ToInt32());
+                    result = Elrevia.Vcl.Messages.Unit.SendMessage(Handle, Msg, WParam, buffer);
                 }
                 finally
                 {
@@ -110,7 +111,7 @@ namespace Elrevia.Vcl.Messages
                 {
                     if (InitFromLParam)
                         Marshal.StructureToPtr(LParam, buffer, false);
-                    result = Elrevia.Vcl.Messages.Unit.SendMessage(Handle, Msg, WParam, buffer.ToInt32());
+                    result = Elrevia.Vcl.Messages.Unit.SendMessage(Handle, Msg, WParam, buffer);
                     LParam = Marshal.PtrToStructure(buffer, LParam.GetType());
                 }
                 finally

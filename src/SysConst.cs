@@ -36,6 +36,8 @@ namespace Elrevia.Vcl.SysConst
             [TResourceKeyString] public const string SThreadingModel = "Elrevia.Vcl.SysConst:SThreadingModel";
             [TResourceKeyString] public const string SNonstandardException = "Elrevia.Vcl.SysConst:SNonstandardException";
             [TResourceKeyString] public const string SInvalidTypeConversion = "Elrevia.Vcl.SysConst:SInvalidTypeConversion";
+            [TResourceKeyString] public const string SInvalidFormat = "Elrevia.Vcl.SysConst:SInvalidFormat";
+            [TResourceKeyString] public const string SArgumentMissing = "Elrevia.Vcl.SysConst:SArgumentMissing";
 
             static Unit()
             {

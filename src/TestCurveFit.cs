@@ -36,29 +36,29 @@ namespace Elrevia.Vcl.Variants {
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 						Elrevia.Delphi.System.Unit.aqc = exc;
-						result = VariantHelper.op_Int32Equal(ALeft, ARight);
+						result = !VariantHelper.EqualAsInt32(ALeft, ARight);
 						Elrevia.Delphi.System.Unit.aqc = null;
 					}
 				}
 				break;
 				case TSimpleType.stI32: {
-					result = VariantHelper.op_Int32Equal(ALeft, ARight);
+					result = !VariantHelper.EqualAsInt32(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stU32: {
-					result = VariantHelper.op_UInt32Equal(ALeft, ARight);
+					result = !VariantHelper.EqualAsUInt32(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stI64: {
-					result = VariantHelper.op_Int64Equal(ALeft, ARight);
+					result = !VariantHelper.EqualAsInt64(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stU64: {
-					result = VariantHelper.op_UInt64Equal(ALeft, ARight);
+					result = !VariantHelper.EqualAsUInt64(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stDec: {
-					result = VariantHelper.op_DecimalEqual(ALeft, ARight);
+					result = !VariantHelper.EqualAsDecimal(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stDtm: {
@@ -67,14 +67,14 @@ namespace Elrevia.Vcl.Variants {
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 						Elrevia.Delphi.System.Unit.aqc = exc;
-						result = VariantHelper.op_DoubleEqual(ALeft, ARight);
+						result = !VariantHelper.EqualAsDouble(ALeft, ARight);
 						Elrevia.Delphi.System.Unit.aqc = null;
 					}
 				}
 				break;
 				case TSimpleType.stDbl:
 				case TSimpleType.stStr: {
-					result = VariantHelper.op_DoubleEqual(ALeft, ARight);
+					result = !VariantHelper.EqualAsDouble(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stObj: {
@@ -83,7 +83,7 @@ namespace Elrevia.Vcl.Variants {
 						result = relationship != TVariantRelationship.vrEqual;
 					} else if (VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[]{"op_Inequality"}, out result) == false) {
 						try {
-							result = VariantHelper.op_DoubleEqual(ALeft, ARight);
+							result = !VariantHelper.EqualAsDouble(ALeft, ARight);
 						} catch (System.Exception ex) {
 							object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 							Elrevia.Delphi.System.Unit.aqc = exc;
@@ -420,29 +420,29 @@ namespace Elrevia.Vcl.Variants {
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 						Elrevia.Delphi.System.Unit.aqc = exc;
-						result = VariantHelper.op_Int32GreaterThanOrEqual(ALeft, ARight);
+						result = VariantHelper.GreaterOrEqualAsInt32(ALeft, ARight);
 						Elrevia.Delphi.System.Unit.aqc = null;
 					}
 				}
 				break;
 				case TSimpleType.stI32: {
-					result = VariantHelper.op_Int32GreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsInt32(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stU32: {
-					result = VariantHelper.op_UInt32GreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsUInt32(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stI64: {
-					result = VariantHelper.op_Int64GreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsInt64(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stU64: {
-					result = VariantHelper.op_UInt64GreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsUInt64(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stDec: {
-					result = VariantHelper.op_DecimalGreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsDecimal(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stDtm: {
@@ -451,14 +451,14 @@ namespace Elrevia.Vcl.Variants {
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 						Elrevia.Delphi.System.Unit.aqc = exc;
-						result = VariantHelper.op_DoubleGreaterThanOrEqual(ALeft, ARight);
+						result = VariantHelper.GreaterOrEqualAsDouble(ALeft, ARight);
 						Elrevia.Delphi.System.Unit.aqc = null;
 					}
 				}
 				break;
 				case TSimpleType.stDbl:
 				case TSimpleType.stStr: {
-					result = VariantHelper.op_DoubleGreaterThanOrEqual(ALeft, ARight);
+					result = VariantHelper.GreaterOrEqualAsDouble(ALeft, ARight);
 				}
 				break;
 				case TSimpleType.stObj: {
@@ -474,7 +474,7 @@ namespace Elrevia.Vcl.Variants {
 						}
 					} else if (VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[]{"op_GreaterThanOrEqual"}, out result) == false) {
 						try {
-							result = VariantHelper.op_DoubleGreaterThanOrEqual(ALeft, ARight);
+							result = VariantHelper.GreaterOrEqualAsDouble(ALeft, ARight);
 						} catch (System.Exception ex) {
 							object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
 							Elrevia.Delphi.System.Unit.aqc = exc;
@@ -623,7 +623,7 @@ namespace Elrevia.Vcl.Variants {
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		[return: Variant]
-		public static object op_Implicit([System.Runtime.InteropServices.In, Elrevia.Delphi.System.Extended] double AValue) {
+		public static object op_ImplicitFromExtended([System.Runtime.InteropServices.In, Elrevia.Delphi.System.Extended] double AValue) {
 			object result = AValue;
 			return result;
 		}
@@ -643,141 +643,141 @@ namespace Elrevia.Vcl.Variants {
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static System.DBNull op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static System.DBNull op_ImplicitToDBNull([System.Runtime.InteropServices.In, Variant] object AValue) {
 			System.DBNull result = VariantHelper.ToDBNull(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static short op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static short op_ImplicitToInt16([System.Runtime.InteropServices.In, Variant] object AValue) {
 			short result = VariantHelper.ToInt16(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static int op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static int op_ImplicitToInt32([System.Runtime.InteropServices.In, Variant] object AValue) {
 			int result = VariantHelper.ToInt32(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static float op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static float op_ImplicitToSingle([System.Runtime.InteropServices.In, Variant] object AValue) {
 			float result = VariantHelper.ToSingle(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static double op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static double op_ImplicitToDouble([System.Runtime.InteropServices.In, Variant] object AValue) {
 			double result = VariantHelper.ToDouble(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static System.DateTime op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static System.DateTime op_ImplicitToDateTime([System.Runtime.InteropServices.In, Variant] object AValue) {
 			System.DateTime result = VariantHelper.ToDateTime(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static string op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static string op_ImplicitToString([System.Runtime.InteropServices.In, Variant] object AValue) {
 			string result = VariantHelper.ToString(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static bool op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static bool op_ImplicitToBoolean([System.Runtime.InteropServices.In, Variant] object AValue) {
 			bool result = VariantHelper.ToBoolean(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static decimal op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static decimal op_ImplicitToDecimal([System.Runtime.InteropServices.In, Variant] object AValue) {
 			decimal result = VariantHelper.ToDecimal(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static sbyte op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static sbyte op_ImplicitToSByte([System.Runtime.InteropServices.In, Variant] object AValue) {
 			sbyte result = VariantHelper.ToSByte(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static byte op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static byte op_ImplicitToByte([System.Runtime.InteropServices.In, Variant] object AValue) {
 			byte result = VariantHelper.ToByte(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static ushort op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static ushort op_ImplicitToUInt16([System.Runtime.InteropServices.In, Variant] object AValue) {
 			ushort result = VariantHelper.ToUInt16(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static uint op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static uint op_ImplicitToUInt32([System.Runtime.InteropServices.In, Variant] object AValue) {
 			uint result = VariantHelper.ToUInt32(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static long op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static long op_ImplicitToInt64([System.Runtime.InteropServices.In, Variant] object AValue) {
 			long result = VariantHelper.ToInt64(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static ulong op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static ulong op_ImplicitToUInt64([System.Runtime.InteropServices.In, Variant] object AValue) {
 			ulong result = VariantHelper.ToUInt64(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static char op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static char op_ImplicitToChar([System.Runtime.InteropServices.In, Variant] object AValue) {
 			char result = VariantHelper.ToChar(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static Elrevia.Delphi.System.Currency op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static Elrevia.Delphi.System.Currency op_ImplicitToCurrency([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.Currency result = VariantHelper.ToCurrency(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static Elrevia.Delphi.System.TDateTime op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static Elrevia.Delphi.System.TDateTime op_ImplicitToTDateTime([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.TDateTime result = VariantHelper.ToTDateTime(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
 		[return: Elrevia.Delphi.System.Extended]
-		public static double op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static double op_ImplicitToExtended([System.Runtime.InteropServices.In, Variant] object AValue) {
 			double result = VariantHelper.ToDouble(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static byte[] op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static byte[] op_ImplicitToBytes([System.Runtime.InteropServices.In, Variant] object AValue) {
 			byte[] result = VariantHelper.ToBytes(AValue);
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static Elrevia.Delphi.System.AnsiString op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static Elrevia.Delphi.System.AnsiString op_ImplicitToAnsiString([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.AnsiString result;
 			(result.Data) = Elrevia.Delphi.System.Unit.aru(VariantHelper.ToString(AValue));
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static Elrevia.Delphi.System.WordBool op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static Elrevia.Delphi.System.WordBool op_ImplicitToWordBool([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.WordBool result = (Elrevia.Delphi.System.WordBool) (short) (-(VariantHelper.ToBoolean(AValue) == false ? 0 : 1));
 			return result;
 		}
 		
 		[System.Runtime.CompilerServices.SpecialName]
-		public static Elrevia.Delphi.System.LongBool op_Implicit([System.Runtime.InteropServices.In, Variant] object AValue) {
+		public static Elrevia.Delphi.System.LongBool op_ImplicitToLongBool([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.LongBool result = (Elrevia.Delphi.System.LongBool) (-(VariantHelper.ToBoolean(AValue) == false ? 0 : 1));
 			return result;
 		}

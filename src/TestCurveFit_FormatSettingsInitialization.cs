@@ -15,13 +15,9 @@ using Elrevia.Vcl.Dialogs;
 using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.StdCtrls;
 using Elrevia.Vcl.ExtCtrls;
-using Elrevia.Vcl.Buttons;
-using Elrevia.Vcl.CustomizeDlg;
 using Elrevia.Vcl.Consts;
-using Elrevia.Vcl.Db;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Variants;
-using Elrevia.Vcl.Grids;
 using Elrevia.Vcl.ActnList;
 
 namespace Elrevia.Vcl.Classes

@@ -3,8 +3,6 @@ namespace Elrevia.Vcl.Variants {
     using Elrevia.Vcl.SysUtils;
     using System.Runtime.InteropServices;
 
-    [ComVisible(false)]
-    [System.CLSCompliantAttribute(false)]
     public partial class VariantHelper : TClassHelperBase {
         private const int VarEmpty = 0;
         private const int VarNull = 1;

@@ -9,6 +9,8 @@ namespace Elrevia.Vcl.Menus {
     using Elrevia.Vcl.ImgList;
     using Object = System.Object;
     using String = System.String;
+    using CalcResult = Elrevia.Vcl.Menus.MenuChangeReason;
+    using IsShortCutRec = Elrevia.Vcl.Menus.ShortCutState;
 
     [RootDesignerSerializerAttribute("", "", false)]
     public partial class TMenu : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
@@ -752,15 +754,11 @@ namespace Elrevia.Vcl.Menus {
             set { SetAutoLineReduction(value); }
         }
 
-        [SpecialName]
-        public Elrevia.Vcl.Classes.TBiDiMode get_BiDiMode()
+        [Browsable(true)]
+        public Elrevia.Vcl.Classes.TBiDiMode BiDiMode
         {
-            return FBiDiMode;
-        }
-        [SpecialName]
-        public void set_BiDiMode(Elrevia.Vcl.Classes.TBiDiMode Value)
-        {
-            SetBiDiMode(Value);
+            get { return FBiDiMode; }
+            set { SetBiDiMode(value); }
         }
         public Boolean stored_BiDiMode()
         {

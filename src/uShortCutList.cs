@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.ActnList
     using Elrevia.Vcl.Classes;
     using Elrevia.Vcl.Menus;
 
-    public class TShortCutList : TStringList
+    public partial class TShortCutList : TStringList
     {
         public override int Add([In] string S)
         {

@@ -3,11 +3,6 @@ namespace Elrevia.Vcl.ActnList
 	using System.Runtime.CompilerServices;
 
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.Compare;
-	using Elrevia.Delphi.Copy;
-	using Elrevia.Delphi.Helpers;
-	using Elrevia.Delphi.Literals;
-	using Elrevia.Delphi.Str;
 
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Classes;
@@ -25,10 +20,10 @@ namespace Elrevia.Vcl.ActnList
 	using Elrevia.Vcl.Consts;
 	public class Unit
 	{
-		public static readonly al RegisterActionsProc = null;
-		public static readonly am UnRegisterActionsProc = null;
-		public static readonly an EnumRegisteredActionsProc = null;
-		public static readonly ao CreateActionProc = null;
+		public static readonly TRegisterActionsProc RegisterActionsProc = null;
+		public static readonly TUnRegisterActionsProc UnRegisterActionsProc = null;
+		public static readonly TEnumRegisteredActionsProc EnumRegisteredActionsProc = null;
+		public static readonly TCreateActionProc CreateActionProc = null;
 		static Unit()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);

@@ -434,7 +434,7 @@ namespace Elrevia.Vcl.Controls
         {
             TRect rc = this.BoundsRect;
             Windows.InflateRect(ref rc, 1, 1);
-            Windows.InvalidateRect(Parent.WindowHandle, ref rc, true);
+            Windows.InvalidateRect(Parent.WindowHandle, ref rc, (LongBool)(-1));
         }
 
         internal void InvokeHelp()
@@ -674,10 +674,10 @@ namespace Elrevia.Vcl.Controls
                 FTabStop = Value;
                 if (this.HandleAllocated())
                 {
-                    Flag = (Windows.GetWindowLong(this.WindowHandle, GWL_STYLE) & ~WS_TABSTOP);
+                    Flag = (Windows.GetWindowLong(this.WindowHandle, Unit.GWL_STYLE) & ~WS_TABSTOP);
                     if (Value)
                         Flag = (Flag | WS_TABSTOP);
-                    Windows.SetWindowLong(this.WindowHandle, GWL_STYLE, Flag);
+                    Windows.SetWindowLong(this.WindowHandle, Unit.GWL_STYLE, Flag);
                 }
 
                 Perform(CM_TABSTOPCHANGED, 0, 0);
@@ -1312,7 +1312,7 @@ namespace Elrevia.Vcl.Controls
                             k = (k + (System.Int32)(System.UInt32)(BevelWidth));
                         if ((BevelOuter != TBevelCut.bvNone))
                             k = (k + (System.Int32)(System.UInt32)(BevelWidth));
-                        lStyle = Windows.GetWindowLong(Handle, GWL_STYLE);
+                        lStyle = Windows.GetWindowLong(Handle, Unit.GWL_STYLE);
                         if (((BevelEdges & TBevelEdges.beLeft) != 0))
                             rw.Left = rw.Left - k;
                         if (((BevelEdges & TBevelEdges.beTop) != 0))
@@ -1487,7 +1487,7 @@ namespace Elrevia.Vcl.Controls
             if (((!Enabled && (Parent != null))))
                 RemoveFocus(false);
             if (((HandleAllocated() && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0))))
-                Windows.EnableWindow(WindowHandle, Enabled);
+                Windows.EnableWindow(WindowHandle, (LongBool)(Enabled ? -1 : 0));
         }
 
         [MessageMethod(CM_COLORCHANGED)]
@@ -1783,7 +1783,7 @@ namespace Elrevia.Vcl.Controls
                 Parent.Perform(CM_INVALIDATE, 1, 0);
             if ((Message.WParam == 0))
             {
-                Windows.InvalidateRect(WindowHandle, System.IntPtr.Zero, !(((ControlStyle & TControlStyle.csOpaque) != 0)));
+                Windows.InvalidateRect(WindowHandle, System.IntPtr.Zero, (LongBool)(((ControlStyle & TControlStyle.csOpaque) != 0) ? 0 : -1));
                 if ((Themes.ThemeServices().ThemesEnabled))
                     for (I = 0; (I <= (ControlCount - 1)); I++)
                         if ((((get_Controls(I).ControlStyle & TControlStyle.csParentBackground) != 0)))
@@ -2086,7 +2086,7 @@ namespace Elrevia.Vcl.Controls
         {
             IDockManager result = default(IDockManager);
             if (((FDockManager == null) && DockSite && UseDockManager))
-                result = (Unit.DefaultDockTreeClass.__n44d8890f883820620ec58307(this) as TDockTree) as IDockManager;
+                result = (Unit.DefaultDockTreeClass.Create_(this) as TDockTree) as IDockManager;
             else
                 result = FDockManager;
             if ((!DoubleBuffered && result != null))
@@ -2111,7 +2111,7 @@ namespace Elrevia.Vcl.Controls
         protected internal virtual void CreateParams(ref TCreateParams Params)
         {
             Params.Caption = FText;
-            Params.Style = (WS_CHILD | WS_CLIPSIBLINGS);
+            Params.Style = (Unit.WS_CHILD | WS_CLIPSIBLINGS);
             AddBiDiModeExStyle(ref Params.ExStyle);
             if ((ControlStyle & TControlStyle.csAcceptsControls) != 0)
             {
@@ -2137,7 +2137,7 @@ namespace Elrevia.Vcl.Controls
             Params.WindowClass.hbrBackground = 0;
             Params.WindowClass.hInstance = WinUtils.HInstance();
             Params.WndProc = Unit.WindowProcDelegate;
-            Params.WinClassName = TControl.ClassName(DelphiSystem.aqo(this) as MetaClass);
+            Params.WinClassName = TObjectHelper.ClassName(DelphiSystem.aqo(this));
         }
 
         void IWinControl.CreateParams(ref TCreateParams Params)
@@ -2172,13 +2172,13 @@ namespace Elrevia.Vcl.Controls
             TCreateParams Params = default(TCreateParams);
             TWndClassInfo TempClass = default(TWndClassInfo);
             CreateParams(ref Params);
-            if ((Params.WndParent == 0) && ((Params.Style & WS_CHILD) != 0))
+            if ((Params.WndParent == 0) && ((Params.Style & Unit.WS_CHILD) != 0))
             {
                 System.ComponentModel.Component vOwner = TComponentHelper.get_Owner(this);
                 if ((vOwner != null) && ((TComponentHelper.get_ComponentState(vOwner) & TComponentState.csReading) != 0) && (vOwner is TWinControl))
                     Params.WndParent = (vOwner as TWinControl).Handle;
                 else
-                    throw EInvalidOperation.CreateFmt(EInvalidOperation.hf.agk, DelphiSystem.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object[] { this.Name });
+                    throw EInvalidOperation.CreateFmt(EInvalidOperation.EInvalidOperationClass.Instance, DelphiSystem.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object[] { this.Name });
             }
             if ((Params.WndProc != null))
                 FDefWndProc = Params.WndProc;
@@ -2198,8 +2198,8 @@ namespace Elrevia.Vcl.Controls
             CreateWindowHandle(Params);
             if ((WindowHandle == 0))
                 SysUtils.RaiseLastWin32Error();
-            if (((Windows.GetWindowLong(WindowHandle, GWL_STYLE) & WS_CHILD) != 0) && (Windows.GetWindowLong(WindowHandle, GWL_ID) == 0))
-                Windows.SetWindowLong(WindowHandle, GWL_ID, ((System.Int32)(WindowHandle)));
+            if (((Windows.GetWindowLong(WindowHandle, Unit.GWL_STYLE) & Unit.WS_CHILD) != 0) && (Windows.GetWindowLong(WindowHandle, Unit.GWL_ID) == 0))
+                Windows.SetWindowLong(WindowHandle, Unit.GWL_ID, ((System.Int32)(WindowHandle)));
             FText = null;
             UpdateBounds();
             Perform(WM_SETFONT, (System.Int32)FFont.Handle, 1);
@@ -2956,7 +2956,7 @@ namespace Elrevia.Vcl.Controls
             }
             else
                 Windows.GetWindowRect(WindowHandle, out NewBounds);
-            if ((Windows.GetWindowLong(WindowHandle, GWL_STYLE) & WS_CHILD) != 0)
+            if ((Windows.GetWindowLong(WindowHandle, Unit.GWL_STYLE) & Unit.WS_CHILD) != 0)
             {
                 lParent = ((System.UInt32)(Windows.GetWindowLong(WindowHandle, GWL_HWNDPARENT)));
                 if (lParent != 0)
@@ -3940,7 +3940,7 @@ namespace Elrevia.Vcl.Controls
                 BorderFlags = EDGE_SUNKEN;
                 EdgeFlags = (BF_RECT | BF_ADJUST);
             }
-            else if (((Windows.GetWindowLong(Handle, GWL_STYLE) & WS_BORDER) != 0))
+            else if (((Windows.GetWindowLong(Handle, Unit.GWL_STYLE) & WS_BORDER) != 0))
             {
                 BorderFlags = BDR_OUTER;
                 EdgeFlags = (BF_RECT | BF_ADJUST | BF_MONO);

@@ -186,7 +186,7 @@ namespace Elrevia.Vcl.Controls {
       Elrevia.Vcl.Controls.TCursor Result;
       if (Accepted)
         Result = Elrevia.Vcl.Controls.TCursor.crDrag; else
-        Result = Elrevia.Vcl.Controls.TCursor.crNoDrag;
+        Result = Elrevia.Vcl.Controls.TCursor.crNoDrop;
       return Result;
     }
 
@@ -289,7 +289,7 @@ namespace Elrevia.Vcl.Controls {
 
     public virtual System.String GetName
     () {
-      return ClassName((object) Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Controls.TDragObject.MetaClass);
+      return TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(this));
     }
 
     public virtual void HideDragImage

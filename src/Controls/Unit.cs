@@ -1182,7 +1182,7 @@ namespace Elrevia.Vcl.Controls
 			Elrevia.Vcl.Classes.Unit.ActivateClassGroup(TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ImgList.TCustomImageList.TCustomImageListClass.Static, TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TContainedAction.Meta.Instance, TControl.TControlClass.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TCustomActionList.Meta.Instance, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.ActnList.TCustomActionList.TCustomActionListClass.Instance, TControl.TControlClass.Instance);
 		}
 		[System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 		[System.Security.SuppressUnmanagedCodeSecurityAttribute]

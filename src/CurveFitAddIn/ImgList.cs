@@ -3,11 +3,6 @@ namespace Elrevia.Vcl.ImgList
 	using System.Runtime.CompilerServices;
 
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.Compare;
-	using Elrevia.Delphi.Copy;
-	using Elrevia.Delphi.Helpers;
-	using Elrevia.Delphi.Literals;
-	using Elrevia.Delphi.Str;
 
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Classes;

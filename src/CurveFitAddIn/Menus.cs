@@ -7,11 +7,6 @@ namespace Elrevia.Vcl.Menus
 	using System.Text;
 
 	using Elrevia.Delphi;
-	using Elrevia.Delphi.Compare;
-	using Elrevia.Delphi.Copy;
-	using Elrevia.Delphi.Helpers;
-	using Elrevia.Delphi.Literals;
-	using Elrevia.Delphi.Str;
 
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Types;
@@ -29,6 +24,7 @@ namespace Elrevia.Vcl.Menus
 	using Elrevia.Vcl.WinUtils;
 	using Elrevia.Vcl.StrUtils;
 	using Elrevia.Vcl.Consts;
+	using bf = Elrevia.Vcl.Menus.IteratorState;
 	public class Unit
 	{
 		public static TPopupList PopupList = null;
@@ -620,9 +616,9 @@ return Result;
 		{
 			Elrevia.Vcl.Classes.Unit.StartClassGroup ( TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.ActivateClassGroup ( TControl.TControlClass.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenuItem.ii.ahl, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenuItem.MetaClass.AClass, TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenu.km.ajn, TControl.TControlClass.Instance);
-			Elrevia.Vcl.Classes.Unit.RegisterClass ( TMenuItem.ii.ahl);
+			Elrevia.Vcl.Classes.Unit.RegisterClass ( TMenuItem.MetaClass.AClass);
 			CommandPool = new TBits ();
 			PopupList = new TPopupList();
 			ShortCutItems = new TMenuItemStack();

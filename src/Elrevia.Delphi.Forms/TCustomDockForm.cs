@@ -178,18 +178,18 @@ namespace Elrevia.Vcl.Forms
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class TMetaclass : TCustomForm.iv
+		public class jf : TCustomForm.iv
 		{
-			public static TMetaclass __o__TCustomDockForm;
-			public TMetaclass()
+			public static jf aig;
+			public jf()
 			{
 				FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle;
 				FClassParent = TCustomForm.iv.ahw;
 			}
 
-			static TMetaclass()
+			static jf()
 			{
-				__o__TCustomDockForm = new TMetaclass();
+				aig = new jf();
 			}
 
 			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -197,7 +197,7 @@ namespace Elrevia.Vcl.Forms
 				return new TCustomDockForm(AOwner);
 			}
 
-			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((rh)0)] rh Dummy2)
+			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle Dummy2)
 			{
 				return new TCustomDockForm(AOwner, Dummy, Dummy2);
 			}
@@ -263,7 +263,7 @@ namespace Elrevia.Vcl.Forms
 			return base.stored_PixelsPerInch();
 		}
 
-		public TCustomDockForm(System.ComponentModel.Component AOwner) : this(AOwner, 0, (rh)0)
+		public TCustomDockForm(System.ComponentModel.Component AOwner) : this(AOwner, 0, (TBorderStyle)0)
 		{
 			AutoScroll = false;
 			BorderStyle = TFormBorderStyle.bsSizeToolWin;
@@ -271,7 +271,7 @@ namespace Elrevia.Vcl.Forms
 			FormStyle = TFormStyle.fsStayOnTop;
 		}
 
-		public TCustomDockForm(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((rh)0)] rh Dummy2) : base(AOwner, Dummy, Dummy2)
+		public TCustomDockForm(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle Dummy2) : base(AOwner, Dummy, Dummy2)
 		{
 		}
 	}

@@ -194,7 +194,7 @@ namespace Elrevia.Vcl.Classes
 				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TFiler)).TypeHandle);
 			}
 
-			public virtual object CreateInstance(TStream Stream, int BufSize)
+			public virtual object __n44d8890f883820620ec58307(TStream Stream, int BufSize)
 			{
 				return global::System.Activator.CreateInstance(typeof(TFiler), new object[] { Stream, BufSize });
 			}

@@ -17,6 +17,10 @@ namespace Elrevia.Vcl.Classes
 
 		string IPersistentHelper.GetNamePath()
 		{
+			if (this.FInstance is Component)
+				return TComponentHelper.GetNamePath(this.FInstance as Component);
+			if (this.FInstance is TPersistent)
+				return (this.FInstance as TPersistent).GetNamePath();
 			return TPersistentHelper.GetNamePath(this.FInstance as MarshalByRefObject);
 		}
 
@@ -25,19 +29,31 @@ namespace Elrevia.Vcl.Classes
 			TPersistentHelper.Assign(this.FInstance as MarshalByRefObject, Source);
 		}
 
-		MarshalByRefObject IPersistentHelper.GetOwner()
+		MarshalByRefObject ac.GetOwner()
 		{
+			if (this.FInstance is ac)
+				return (this.FInstance as ac).GetOwner();
+			if (this.FInstance is Component)
+				return TComponentHelper.GetOwner(this.FInstance as Component);
 			return TPersistentHelper.GetOwner(this.FInstance as MarshalByRefObject);
 		}
 
-		void IPersistentHelper.DefineProperties(TFiler Filer)
+		void ac.DefineProperties(TFiler Filer)
 		{
-			TPersistentHelper.DefineProperties(this.FInstance as MarshalByRefObject, Filer);
+			if (this.FInstance is ac)
+				(this.FInstance as ac).DefineProperties(Filer);
+			else if (this.FInstance is Component)
+				TComponentHelper.DefineProperties(this.FInstance as Component, Filer);
+			else
+				TPersistentHelper.DefineProperties(this.FInstance as MarshalByRefObject, Filer);
 		}
 
-		void IPersistentHelper.AssignTo(MarshalByRefObject Dest)
+		void ac.AssignTo(MarshalByRefObject Dest)
 		{
-			TPersistentHelper.AssignTo(this.FInstance as MarshalByRefObject, Dest);
+			if (this.FInstance is ac)
+				(this.FInstance as ac).AssignTo(Dest);
+			else
+				TPersistentHelper.AssignTo(this.FInstance as MarshalByRefObject, Dest);
 		}
 
 		internal static void AssignError(MarshalByRefObject Self, MarshalByRefObject Source)

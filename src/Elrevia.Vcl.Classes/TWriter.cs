@@ -90,7 +90,7 @@ namespace Elrevia.Vcl.Classes {
 						if ((TComponentHelper.get_ComponentState(Instance) & TComponentState.csInline) != 0) FRoot = Instance;
 						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as q).GetChildren(new TGetChildProc(WriteComponent), FRoot);
 					} finally {
-						FAncestorList.Free();
+						FAncestorList?.Free();
 					}
 				}
 			} finally {
@@ -518,40 +518,40 @@ namespace Elrevia.Vcl.Classes {
 			case 16:
 			case 17:
 			case 18:
-				WriteInteger(VariantHelper.op_Implicit(Value));
+				WriteInteger(VariantHelper.op_ImplicitToInt32(Value));
 				break;
 			case 4:
-				WriteSingle(VariantHelper.op_Implicit(Value));
+				WriteSingle(VariantHelper.op_ImplicitToSingle(Value));
 				break;
 			case 5:
-				WriteDouble(VariantHelper.op_Implicit(Value));
+				WriteDouble(VariantHelper.op_ImplicitToDouble(Value));
 				break;
 			case 6:
-				WriteCurrency(VariantHelper.op_Implicit(Value));
+				WriteCurrency(VariantHelper.op_ImplicitToCurrency(Value));
 				break;
 			case 7:
-				WriteDate(VariantHelper.op_Implicit(Value));
+				WriteDate(VariantHelper.op_ImplicitToTDateTime(Value));
 				break;
 			case 8:
 			case 9:
 			case 10:
-				WriteWideString(VariantHelper.op_Implicit(Value));
+				WriteWideString(VariantHelper.op_ImplicitToString(Value));
 				break;
 			case 11:
-				WriteBoolean(VariantHelper.op_Implicit(Value));
+				WriteBoolean(VariantHelper.op_ImplicitToBoolean(Value));
 				break;
 			case 12:
 			case 13:
 			case 14:
 			case 15:
-				WriteWideString(VariantHelper.op_Implicit(Value));
+				WriteWideString(VariantHelper.op_ImplicitToString(Value));
 				break;
 			case 19:
 			case 20:
-				WriteInt64(VariantHelper.op_Implicit(Value));
+				WriteInt64(VariantHelper.op_ImplicitToInt64(Value));
 				break;
 			default:
-				WriteWideString(VariantHelper.op_Implicit(Value));
+				WriteWideString(VariantHelper.op_ImplicitToString(Value));
 				break;
 			}
 		}

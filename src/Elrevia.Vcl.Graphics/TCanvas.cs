@@ -349,7 +349,7 @@ namespace Elrevia.Vcl.Graphics
 						int DestHeight = Dest.Bottom - Dest.Top;
 						SourceWidth = Source.Right - Source.Left;
 						SourceHeight = Source.Bottom - Source.Top;
-						if (Bitmap.TransparentColor == Color)
+						if (Bitmap.get_TransparentColor() == Color)
 						{
 							tmpImage = null;
 							SaveBitmap = Bitmap.MaskHandle;
@@ -682,7 +682,7 @@ namespace Elrevia.Vcl.Graphics
 		/// </summary>
 		public int TextHeight(string Text)
 		{
-			return TextExtent(Text).Height;
+			return TextExtent(Text).cy;
 		}
 
 		/// <summary>
@@ -752,7 +752,7 @@ namespace Elrevia.Vcl.Graphics
         /// </summary>
         public int TextWidth(string Text)
 		{
-			return TextExtent(Text).Width;
+			return TextExtent(Text).cx;
 		}
 
 		/// <summary>

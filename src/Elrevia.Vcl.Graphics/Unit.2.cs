@@ -18,6 +18,7 @@ using System.Text;
 
 namespace Elrevia.Vcl.Graphics
 {
+    using Math = global::System.Math;
     public partial class Unit
     {
         static Unit()

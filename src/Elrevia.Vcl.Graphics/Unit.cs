@@ -29,7 +29,7 @@ namespace Elrevia.Vcl.Graphics {
             FFormats = new Elrevia.Vcl.Classes.TList();
             Add(3, TMetafile.MetaTMetafile.Instance);
             Add(14, TMetafile.MetaTMetafile.Instance);
-            Add(2, TBitmap.MetaTBitmap.Instance);
+            Add(2, TBitmap.gz.age);
         }
 
         public virtual void Dispose() {
@@ -451,7 +451,7 @@ namespace Elrevia.Vcl.Graphics {
                 Instance = new MetaTMetafile();
             }
 
-            public override object CreateInstance() {
+            public override object __n44d8890f883820620ec58307() {
                 return new TMetafile();
             }
         }

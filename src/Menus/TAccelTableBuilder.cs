@@ -35,6 +35,34 @@ namespace Elrevia.Vcl.Menus
             return false;
         }
 
+        /// <summary>
+        /// Counts (AccelIndex -1) or fills in (AccelIndex from 0) one accelerator per shortcut of Item and of its
+        /// subitems: the shortcut's key with FVIRTKEY plus FSHIFT/FCONTROL/FALT, sending the item's command.
+        /// </summary>
+        public void ProcessAccels(TMenuItem Item)
+        {
+            ushort ShortCut = (ushort)Item.ShortCut;
+            if (ShortCut != 0)
+            {
+                if (AccelIndex < 0)
+                    NumAccels++;
+                else if (AccelIndex < NumAccels)
+                {
+                    Elrevia.Vcl.Windows.tagACCEL Accel = default(Elrevia.Vcl.Windows.tagACCEL);
+                    Accel.fVirt = 1;
+                    if ((ShortCut & 0x2000) != 0) Accel.fVirt |= 4;
+                    if ((ShortCut & 0x4000) != 0) Accel.fVirt |= 8;
+                    if ((ShortCut & 0x8000) != 0) Accel.fVirt |= 16;
+                    Accel.key = (ushort)(ShortCut & 0xFF);
+                    Accel.cmd = Item.Command;
+                    AccelList[AccelIndex] = Accel;
+                    AccelIndex++;
+                }
+            }
+            for (int I = 0; I < Item.Count; I++)
+                ProcessAccels(Item[I]);
+        }
+
         public void CalcAccel(TMenuItem Items)
         {
             NumAccels = 0;

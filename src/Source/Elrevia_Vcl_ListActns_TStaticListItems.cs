@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.ListActns
         protected internal override void Notify(Elrevia.Vcl.Classes.TCollectionItem Item, Elrevia.Vcl.Classes.TCollectionNotification Action)
         {
             int Index, b;
-            TWinControlActionLinkType vAction;
+            Elrevia.Vcl.Controls.TWinControlActionLink vAction;
             switch (Action)
             {
                 case TCollectionNotification.cnAdded:
@@ -23,10 +23,10 @@ namespace Elrevia.Vcl.ListActns
                     {
                         for (Index = 0, b = FStaticListAction.Clients.Count - 1; Index <= b; Index++)
                         {
-                            vAction = FStaticListAction.Clients[Index] as TWinControlActionLinkType;
+                            vAction = FStaticListAction.Clients[Index] as Elrevia.Vcl.Controls.TWinControlActionLink;
                             if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) { Elrevia.Vcl.ComCtrls.TCustomComboBoxEx ComboBoxEx = (Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) vAction.FClient; Elrevia.Vcl.ComCtrls.TComboExItem v = ComboBoxEx.ItemsEx.Add(); v.Caption = (Item as TListControlItem).Caption; v.ImageIndex = (Item as TListControlItem).ImageIndex; v.Data = (Item as TListControlItem).Data; }
                             else
-                                if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) { Elrevia.Vcl.ComCtrls.TListItem v = (vAction.FClient as TCustomListViewClass).Items.Add(); v.Caption = (Item as TListControlItem).Caption; v.ImageIndex = (Item as TListControlItem).ImageIndex; v.Data = (Item as TListControlItem).Data; }
+                                if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) { Elrevia.Vcl.ComCtrls.TListItem v = (vAction.FClient as Elrevia.Vcl.ComCtrls.TCustomListView).Items.Add(); v.Caption = (Item as TListControlItem).Caption; v.ImageIndex = (Item as TListControlItem).ImageIndex; v.Data = (Item as TListControlItem).Data; }
                         }
                     }
                     break;
@@ -35,8 +35,8 @@ namespace Elrevia.Vcl.ListActns
                     {
                         for (Index = 0, b = FStaticListAction.Clients.Count - 1; Index <= b; Index++)
                         {
-                            vAction = FStaticListAction.Clients[Index] as TWinControlActionLinkType;
-                            if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) (vAction.FClient as Elrevia.Vcl.ComCtrls.TCustomComboBoxEx).Items.Delete(Item.Index); else if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) (vAction.FClient as TCustomListViewClass).Items.Delete(Item.Index);
+                            vAction = FStaticListAction.Clients[Index] as Elrevia.Vcl.Controls.TWinControlActionLink;
+                            if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) (vAction.FClient as Elrevia.Vcl.ComCtrls.TCustomComboBoxEx).Items.Delete(Item.Index); else if (vAction.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) (vAction.FClient as Elrevia.Vcl.ComCtrls.TCustomListView).Items.Delete(Item.Index);
                         }
                     }
                     break;
@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.ListActns
         protected internal override void Update(Elrevia.Vcl.Classes.TCollectionItem Item)
         {
             base.Update(Item);
-            if (FStaticListAction != null && Item != null && FStaticListAction.Active && !FStaticListAction.Loading) { TWinControlActionLinkType Action; int Index, c; for (Index = 0, c = FStaticListAction.Clients.Count - 1; Index <= c; Index++) { Action = FStaticListAction.Clients[Index] as TWinControlActionLinkType; if (Action.FClient is Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) { Elrevia.Vcl.ComCtrls.TCustomComboBoxEx wciAction = (Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) Action.FClient; Elrevia.Vcl.ComCtrls.TComboExItem AnItem = wciAction.ItemsEx[Item.Index]; AnItem.Caption = (Item as TListControlItem).Caption; AnItem.ImageIndex = (Item as TListControlItem).ImageIndex; AnItem.Data = (Item as TListControlItem).Data; } else if (Action.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) { Elrevia.Vcl.ComCtrls.TListItem AnItem = (Action.FClient as TCustomListViewClass).Items[Item.Index]; AnItem.Caption = (Item as TListControlItem).Caption; AnItem.ImageIndex = (Item as TListControlItem).ImageIndex; AnItem.Data = (Item as TListControlItem).Data; } } }
+            if (FStaticListAction != null && Item != null && FStaticListAction.Active && !FStaticListAction.Loading) { Elrevia.Vcl.Controls.TWinControlActionLink Action; int Index, c; for (Index = 0, c = FStaticListAction.Clients.Count - 1; Index <= c; Index++) { Action = FStaticListAction.Clients[Index] as Elrevia.Vcl.Controls.TWinControlActionLink; if (Action.FClient is Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) { Elrevia.Vcl.ComCtrls.TCustomComboBoxEx wciAction = (Elrevia.Vcl.ComCtrls.TCustomComboBoxEx) Action.FClient; Elrevia.Vcl.ComCtrls.TComboExItem AnItem = wciAction.ItemsEx[Item.Index]; AnItem.Caption = (Item as TListControlItem).Caption; AnItem.ImageIndex = (Item as TListControlItem).ImageIndex; AnItem.Data = (Item as TListControlItem).Data; } else if (Action.FClient is Elrevia.Vcl.ComCtrls.TCustomListView) { Elrevia.Vcl.ComCtrls.TListItem AnItem = (Action.FClient as Elrevia.Vcl.ComCtrls.TCustomListView).Items[Item.Index]; AnItem.Caption = (Item as TListControlItem).Caption; AnItem.ImageIndex = (Item as TListControlItem).ImageIndex; AnItem.Data = (Item as TListControlItem).Data; } } }
         }
 
         static TStaticListItems() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);

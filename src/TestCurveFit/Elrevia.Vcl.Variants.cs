@@ -29,7 +29,7 @@ public partial class VariantHelper : TClassHelperBase {
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
             DelphiUnit.aqc = E;
-            Result = xc(ALeft, ARight);
+            Result = GreaterOrEqualAsDouble(ALeft, ARight);
             DelphiUnit.aqc = null;
         }
         return Result;

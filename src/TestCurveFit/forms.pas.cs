@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.SyncObjs;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Classes;

@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Classes
 
 			static pl() => RuntimeHelpers.RunClassConstructor(typeof(TOwnedCollection).TypeHandle);
 
-			public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) => new TOwnedCollection(AOwner, ItemClass);
+			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) => new TOwnedCollection(AOwner, ItemClass);
 		}
 	}
 }

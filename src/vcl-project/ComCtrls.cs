@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
+using Elrevia.Delphi.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Messages;
@@ -13,14 +14,18 @@ using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Menus;
 using Elrevia.Vcl.StdCtrls;
 using Elrevia.Vcl.ImgList;
+using static Elrevia.Vcl.Windows.Unit;
+using static Elrevia.Vcl.Messages.Unit;
+using static Elrevia.Vcl.Controls.Unit;
 
 namespace Elrevia.Vcl.ComCtrls
 {
 	using Elrevia.Vcl.ComStrs;
 	using Elrevia.Vcl.CommCtrl;
 	using Elrevia.Vcl.Dialogs;
-	using Elrevia.Vcl.Oleauto;
 	using Elrevia.Vcl.Types;
+	using static Elrevia.Vcl.ComCtrls.Unit;
+	using static Elrevia.Vcl.CommCtrl.Unit;
 
 	public class TCustomUpDown : TWinControl
 	{
@@ -73,8 +78,8 @@ namespace Elrevia.Vcl.ComCtrls
 				// A control that is already the associate of another TCustomUpDown component
 				// cannot be an associate of this TCustomUpDown component
 				for (int i = 0, stop = Parent.ControlCount - 1; i <= stop; i++)
-					if (((Object)Parent.Controls[i] is TCustomUpDown) && !object.Equals(Parent.Controls[i], this) && object.Equals(((TCustomUpDown)Parent.Controls[i]).Associate, Value))
-						throw ExceptionHelper.CreateFmt(typeof(Exception), ComStrs.SUDAssociated, new object[] { Value.Name, Parent.Controls[i].Name });
+					if (((Object)Parent.get_Controls(i) is TCustomUpDown) && !object.Equals(Parent.get_Controls(i), this) && object.Equals(((TCustomUpDown)Parent.get_Controls(i)).Associate, Value))
+						throw ExceptionHelper.CreateFmt(Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof(Exception).TypeHandle), Elrevia.Delphi.System.Unit.LoadResString(typeof(ComStrs.Unit), ComStrs.Unit.sUDAssociated), new object[] { Value.Name, Parent.get_Controls(i).Name });
 			}
 			if (FAssociate != null)
 			{
@@ -148,10 +153,10 @@ namespace Elrevia.Vcl.ComCtrls
 
 		internal void SetPosition(short Value)
 		{
-			if ((Value != FPosition) && ((this.ComponentState & TComponentState.csDesigning) != TComponentState.None || DoCanChange(Value, (short)(Value - FPosition))))
+			if ((Value != FPosition) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != (TComponentState)0 || DoCanChange(Value, (short)(Value - FPosition))))
 			{
 				FPosition = Value;
-				if (((this.ComponentState & TComponentState.csDesigning) != TComponentState.None) && (FAssociate != null) && (FAssociate is TCustomEdit))
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != (TComponentState)0) && (FAssociate != null) && (FAssociate is TCustomEdit))
 					((TCustomEdit)FAssociate).Text = SysUtils.Unit.IntToStr(FPosition);
 				if (HandleAllocated())
 					SendMessage(Handle, (uint)UDM.UDM_SETPOS, 0, MakeLong((ushort)FPosition, 0));
@@ -174,7 +179,7 @@ namespace Elrevia.Vcl.ComCtrls
 			if (Value != FOrientation)
 			{
 				FOrientation = Value;
-				if ((this.ComponentState & (TComponentState.csLoading | TComponentState.csUpdating)) == TComponentState.None)
+				if ((TComponentHelper.get_ComponentState(this) & (TComponentState.csLoading | TComponentState.csUpdating)) == (TComponentState)0)
 					SetBounds(Left, Top, Height, Width);
 				if (HandleAllocated())
 					SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, 0, 0);
@@ -250,13 +255,13 @@ namespace Elrevia.Vcl.ComCtrls
 				FPosition = Message.Pos;
 			}
 		}
-		[MessageMethod((int)WM.WM_SIZE)]
+		[MessageMethod(5 /* WM_SIZE */)]
 		internal virtual void WMSize(ref TWMSize Message)
 		{
 			TRect R;
 			base.WMSize(ref Message);
 			R = ClientRect;
-			InvalidateRect(Handle, ref R, false);
+			InvalidateRect(Handle, ref R, (LongBool)0);
 		}
 		[MessageMethod(CN_VSCROLL)]
 		internal virtual void WMVScroll(ref TWMScroll Message)
@@ -519,6 +524,29 @@ namespace Elrevia.Vcl.ComCtrls
 			FOrientation = TUDOrientation.udVertical;
 			FThousands = true;
 			ControlStyle = ControlStyle & ~TControlStyle.csDoubleClicks;
+		}
+
+		[System.Runtime.InteropServices.ComVisible(false), CLSCompliant(false)]
+		public class MetaTCustomUpDown : TWinControl.MetaClass
+		{
+			public static TCustomUpDown.MetaTCustomUpDown Instance;
+
+			public MetaTCustomUpDown()
+			{
+				FInstanceTypeHandle = typeof(TCustomUpDown).TypeHandle;
+				FClassParent = TWinControl.MetaClass.Instance;
+			}
+
+			static MetaTCustomUpDown()
+			{
+				Instance = new TCustomUpDown.MetaTCustomUpDown();
+				RuntimeHelpers.RunClassConstructor(typeof(TCustomUpDown).TypeHandle);
+			}
+
+			public override object __n44d8890f883820620ec58307(Component AOwner)
+			{
+				return new TCustomUpDown(AOwner);
+			}
 		}
 	}
 }

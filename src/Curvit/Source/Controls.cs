@@ -34,6 +34,13 @@ namespace Elrevia.Vcl.Controls
             get;
             set;
         }
+
+        TDragMode GetDragMode();
+        void SetDragMode(TDragMode Value);
+        Elrevia.Vcl.Menus.TPopupMenu GetPopupMenu();
+        void SetPopupMenu(Elrevia.Vcl.Menus.TPopupMenu Value);
+        bool GetMouseCapture();
+        void SetMouseCapture(bool Value);
     }
 
     public interface IDockManager

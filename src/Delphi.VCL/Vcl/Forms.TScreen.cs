@@ -140,7 +140,7 @@ namespace Elrevia.Vcl.Forms
             }
         }
 
-        private static void AlignByKind([In] ref TRect Rect, [In] TScreen Self, [In] ref au Context, TAlign AAlign)
+        private static void AlignByKind([In] ref TRect Rect, [In] TScreen Self, [In] ref AlignListState Context, TAlign AAlign)
         {
             Context.AlignList.Clear();
             if (Context.AForm != null && Context.AForm.Parent == null && (TComponentHelper.get_ComponentState(Context.AForm) & TComponentState.csDesigning) == 0 && Context.AForm.Visible && Context.AForm.Align == AAlign && Context.AForm.WindowState != TWindowState.wsMinimized)
@@ -179,7 +179,7 @@ namespace Elrevia.Vcl.Forms
 
         internal void AlignForms(TCustomForm AForm, ref TRect Rect)
         {
-            au Context = default(au);
+            AlignListState Context = default(AlignListState);
             Context.AForm = AForm;
             if (HasAlignedForms(this))
             {
@@ -671,8 +671,8 @@ namespace Elrevia.Vcl.Forms
         public TScreen(Component AOwner)
         {
             TComponentHelper.Create(this, AOwner);
-            Classes.Unit.AddDataModule = new ay(AddDataModule);
-            Classes.Unit.RemoveDataModule = new az(RemoveDataModule);
+            Classes.Unit.AddDataModule = AddDataModule;
+            Classes.Unit.RemoveDataModule = RemoveDataModule;
             CreateCursors();
             FDefaultKbLayout = Windows.Unit.GetKeyboardLayout(0);
             FForms = new TList();

@@ -131,8 +131,8 @@ namespace Elrevia.Vcl.ExtCtrls
 		}
 		public static void Initialize()
 		{
-			Elrevia.Vcl.Classes.Unit.StartClassGroup(TControl.typeinfo);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TTimer.class_typeinfo, TControl.typeinfo);
+			Elrevia.Vcl.Classes.Unit.StartClassGroup(TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TTimer.mx.alx, TControl.TControlClass.Instance);
 		}
 	}
 }

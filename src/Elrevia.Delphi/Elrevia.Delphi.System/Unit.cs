@@ -312,6 +312,148 @@ namespace Elrevia.Delphi.System
 			return AFormat != null ? string.Format(AProvider, AFormat, S) : S;
 		}
 
+		// -- Val: a string as an integer, with Delphi's error position --
+
+		/// <summary>Delphi's Val for an Integer: Code is 0, else the 1-based position of the first bad character.</summary>
+		public static int aqg(string S, ref int Code)
+		{
+			return unchecked((int)ValSigned(S, ref Code, int.MinValue, int.MaxValue, uint.MaxValue));
+		}
+
+		/// <summary>Delphi's Val for a Cardinal (LongWord).</summary>
+		public static uint aqh(string S, ref int Code)
+		{
+			return unchecked((uint)ValUnsigned(S, ref Code, uint.MaxValue));
+		}
+
+		/// <summary>Delphi's Val for an Int64.</summary>
+		public static long aqi(string S, ref int Code)
+		{
+			return ValSigned(S, ref Code, long.MinValue, long.MaxValue, ulong.MaxValue);
+		}
+
+		/// <summary>Delphi's Val for a UInt64.</summary>
+		public static ulong aqj(string S, ref int Code)
+		{
+			return ValUnsigned(S, ref Code, ulong.MaxValue);
+		}
+
+		private static long ValSigned(string S, ref int Code, long Min, long Max, ulong HexMax)
+		{
+			bool Negative, Hex;
+			ulong Magnitude = ValDigits(S, ref Code, out Negative, out Hex);
+			if (Code != 0)
+				return 0;
+			long Result;
+			if (Hex && !Negative && Magnitude <= HexMax)
+				// $FFFFFFFF is -1 as an Integer: hex digits give the bits.
+				Result = HexMax == uint.MaxValue ? unchecked((int)(uint)Magnitude) : unchecked((long)Magnitude);
+			else if (Negative ? Magnitude <= (ulong)(-(Min + 1)) + 1 : Magnitude <= (ulong)Max)
+				Result = Negative ? unchecked(-(long)Magnitude) : (long)Magnitude;
+			else
+			{
+				Code = S.Length;
+				return 0;
+			}
+			return Result;
+		}
+
+		private static ulong ValUnsigned(string S, ref int Code, ulong Max)
+		{
+			bool Negative, Hex;
+			ulong Magnitude = ValDigits(S, ref Code, out Negative, out Hex);
+			if (Code != 0)
+				return 0;
+			if (Magnitude > Max || (Negative && Magnitude != 0))
+			{
+				Code = S.Length;
+				return 0;
+			}
+			return Magnitude;
+		}
+
+		/// <summary>Leading blanks, a sign, then decimal digits or $/0x and hex digits, to the end of S.</summary>
+		private static ulong ValDigits(string S, ref int Code, out bool Negative, out bool Hex)
+		{
+			int Len = S == null ? 0 : S.Length;
+			int I = 0;
+			ulong Result = 0;
+			Negative = false;
+			Hex = false;
+			while (I < Len && S[I] == ' ')
+				I++;
+			if (I < Len && (S[I] == '-' || S[I] == '+'))
+			{
+				Negative = S[I] == '-';
+				I++;
+			}
+			if (I < Len && S[I] == '$')
+			{
+				Hex = true;
+				I++;
+			}
+			else if (I + 1 < Len && S[I] == '0' && (S[I + 1] == 'x' || S[I + 1] == 'X'))
+			{
+				Hex = true;
+				I += 2;
+			}
+			int Start = I;
+			ulong Base = Hex ? 16UL : 10UL;
+			for (; I < Len; I++)
+			{
+				char C = S[I];
+				int Digit;
+				if (C >= '0' && C <= '9')
+					Digit = C - '0';
+				else if (Hex && C >= 'a' && C <= 'f')
+					Digit = C - 'a' + 10;
+				else if (Hex && C >= 'A' && C <= 'F')
+					Digit = C - 'A' + 10;
+				else
+					break;
+				if (Result > (ulong.MaxValue - (ulong)Digit) / Base)
+				{
+					Code = I + 1;
+					return 0;
+				}
+				Result = Result * Base + (ulong)Digit;
+			}
+			Code = I == Start || I < Len ? I + 1 : 0;
+			return Code == 0 ? Result : 0;
+		}
+
+		/// <summary>Sets the character at the 0-based Index of S (SysUtils: Msg[Length(Msg)] := ':' is arn(ref Msg, Msg.Length - 1, ':')).</summary>
+		public static void arn(ref string S, int Index, char C)
+		{
+			char[] Chars = S.ToCharArray();
+			Chars[Index] = C;
+			S = new string(Chars);
+		}
+
+		/// <summary>Include(ASet, AElement) on a set held as ASize bytes (bit AElement mod 8 of byte AElement div 8).</summary>
+		public static void aqv(ref byte[] ASet, byte AElement, int ASize)
+		{
+			if (ASet == null || ASet.Length < ASize)
+			{
+				byte[] NewSet = new byte[ASize];
+				if (ASet != null)
+					Array.Copy(ASet, NewSet, ASet.Length);
+				ASet = NewSet;
+			}
+			ASet[AElement >> 3] |= (byte)(1 << (AElement & 7));
+		}
+
+		/// <summary>The exception of a failed "as" cast of AInstance to AType (thrown by the caller).</summary>
+		public static object aqp(object AInstance, Type AType)
+		{
+			return new InvalidCastException(LoadResString(typeof(Unit), "Elrevia.Delphi.System:SInvalidCastString"));
+		}
+
+		/// <summary>The I/O result check after a Write: Text raises its own errors, so nothing is pending.</summary>
+		public static void aqk()
+		{
+		}
+
 		// -- numbers --
 
 		/// <summary>The integral part of a real (Delphi's Int).</summary>

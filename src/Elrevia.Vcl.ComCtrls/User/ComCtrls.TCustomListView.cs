@@ -1848,11 +1848,11 @@ int Last = default(int);
 		protected internal virtual TListItem CreateListItem()
 		{
 TListItem Result = default(Elrevia.Vcl.ComCtrls.TListItem);
-TListItem.pf ItemClass = default(TListItem.pf);
+Elrevia.Delphi.System.e ItemClass = default(TListItem.pf);
 
             ItemClass = TListItem.pf.aod;
             if (FOnCreateItemClass != null) FOnCreateItemClass(this, ref ItemClass);
-            Result = ItemClass.__n44d8890f883820620ec58307(Items) as TListItem;
+            Result = (ItemClass as TListItem.pf).__n44d8890f883820620ec58307(Items) as TListItem;
 
 return Result;
 		}

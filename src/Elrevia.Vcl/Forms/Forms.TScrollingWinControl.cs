@@ -157,6 +157,13 @@ namespace Elrevia.Vcl.Forms {
             }
         }
         
+        [Elrevia.Delphi.System.MessageMethod(131)]
+        public virtual void WMNCCalcSize(ref TWMNCCalcSize Message) {
+            object BoxedMessage = Message as object;
+            DefaultHandler(ref BoxedMessage);
+            Message = BoxedMessage as TWMNCCalcSize;
+        }
+        
         [Elrevia.Delphi.System.MessageMethod(45116)]
         public virtual void CMBiDiModeChanged(ref TMessage Message) {
             int MessageFix = Message.WParam;

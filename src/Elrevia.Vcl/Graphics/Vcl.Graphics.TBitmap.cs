@@ -794,7 +794,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 FreeContext();
                 FImage.Release();
-                FCanvas.Free();
+                FCanvas?.Free();
                 Disposed_ = true;
             }
         }

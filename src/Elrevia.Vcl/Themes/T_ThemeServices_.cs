@@ -996,7 +996,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbButtonPressed:
 				case TThemedToolBar.ttbButtonDisabled:
 				case TThemedToolBar.ttbButtonChecked:
-				case TThemedToolBar.ttbButtonHotChecked:
+				case TThemedToolBar.ttbButtonCheckedHot:
 					result.Part = 1;
 					result.State = ((sbyte)((byte)Detail - 2 + 1));
 					break;
@@ -1005,7 +1005,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbDropDownButtonPressed:
 				case TThemedToolBar.ttbDropDownButtonDisabled:
 				case TThemedToolBar.ttbDropDownButtonChecked:
-				case TThemedToolBar.ttbDropDownButtonHotChecked:
+				case TThemedToolBar.ttbDropDownButtonCheckedHot:
 					result.Part = 2;
 					result.State = ((sbyte)((byte)Detail - 8 + 1));
 					break;
@@ -1014,7 +1014,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbSplitButtonPressed:
 				case TThemedToolBar.ttbSplitButtonDisabled:
 				case TThemedToolBar.ttbSplitButtonChecked:
-				case TThemedToolBar.ttbSplitButtonHotChecked:
+				case TThemedToolBar.ttbSplitButtonCheckedHot:
 					result.Part = 3;
 					result.State = ((sbyte)((byte)Detail - 14 + 1));
 					break;
@@ -1023,7 +1023,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbSplitButtonDropDownPressed:
 				case TThemedToolBar.ttbSplitButtonDropDownDisabled:
 				case TThemedToolBar.ttbSplitButtonDropDownChecked:
-				case TThemedToolBar.ttbSplitButtonDropDownHotChecked:
+				case TThemedToolBar.ttbSplitButtonDropDownCheckedHot:
 					result.Part = 4;
 					result.State = ((sbyte)((byte)Detail - 20 + 1));
 					break;
@@ -1032,7 +1032,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbSeparatorPressed:
 				case TThemedToolBar.ttbSeparatorDisabled:
 				case TThemedToolBar.ttbSeparatorChecked:
-				case TThemedToolBar.ttbSeparatorHotChecked:
+				case TThemedToolBar.ttbSeparatorCheckedHot:
 					result.Part = 5;
 					result.State = ((sbyte)((byte)Detail - 26 + 1));
 					break;
@@ -1041,7 +1041,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedToolBar.ttbSeparatorVertPressed:
 				case TThemedToolBar.ttbSeparatorVertDisabled:
 				case TThemedToolBar.ttbSeparatorVertChecked:
-				case TThemedToolBar.ttbSeparatorVertHotChecked:
+				case TThemedToolBar.ttbSeparatorVertCheckedHot:
 					result.Part = 6;
 					result.State = ((sbyte)((byte)Detail - 32 + 1));
 					break;

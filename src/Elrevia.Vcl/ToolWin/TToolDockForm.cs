@@ -190,7 +190,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 
 	// -- PUBLIC INSTANCE CONSTRUCTORS/DESTRUCTORS --
 	public TToolDockForm(System.ComponentModel.Component AOwner) : base(AOwner) {
-		BorderWidth = 0x1;
+		BorderWidth = (Elrevia.Vcl.Controls.TBorderWidth)0x1;
 		Position = Elrevia.Vcl.Forms.TPosition.poDesigned;
 	}
 
@@ -210,7 +210,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 
 	private static void RemoveWindowStateMenuItems([In] TToolDockForm Self) {
 		// Only bordered, non-MDI forms that show a system menu
-		if (Self.BorderStyle != Elrevia.Vcl.Forms.TBorderStyle.bsNone
+		if (Self.BorderStyle != Elrevia.Vcl.Forms.TFormBorderStyle.bsNone
 		    && (Self.BorderIcons & Elrevia.Vcl.Forms.TBorderIcons.biSystemMenu) != 0
 		    && Self.FormStyle != Elrevia.Vcl.Forms.TFormStyle.fsMDIChild) {
 			var lSysMenu = Elrevia.Vcl.Windows.Unit.GetSystemMenu(Self.Handle, default(Elrevia.Delphi.System.LongBool));

@@ -18,7 +18,7 @@ using EConvertError = Elrevia.Delphi.System.EConvertError;
 
 namespace Elrevia.Vcl.SysUtils {
 
-  public class Unit {
+  public partial class Unit {
 #pragma warning disable 1591
     public static String CurrencyString;
     public static byte CurrencyFormat = 0;
@@ -693,7 +693,7 @@ namespace Elrevia.Vcl.SysUtils {
       return Result;
     }
 
-    internal static bool ContainsBoolStr([In] ref aa This, [In] params String[] aArray)
+    internal static bool ContainsBoolStr([In] ref StringRecord This, [In] params String[] aArray)
     {
       int I;
       bool Result = false;
@@ -718,7 +718,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <returns>Returns True if the string could be converted, otherwise False.</returns>
     public static bool TryStrToBool([In] String S, out bool Value, [DefaultParameterValueAttribute(false)] bool StrOnlyTest)
     {
-      aa This = default(aa);
+      StringRecord This = default(StringRecord);
       This.S = S;
 
       bool Result;
@@ -817,9 +817,9 @@ namespace Elrevia.Vcl.SysUtils {
       return FormatBuf(ref Buffer, Format, FmtLen, Args, NI);
     }
 
-    internal static void RaiseInvalidFormat()
+    internal static void RaiseInvalidFormat([In] String Format)
     {
-      throw new FormatException(D.LoadResString(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidFormatString"));
+      ConvertErrorFmt(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SInvalidFormat"), new object[] { Format });
     }
 
     /// <summary>
@@ -880,7 +880,7 @@ namespace Elrevia.Vcl.SysUtils {
             }
           }
 
-          if (ffmtpos > FFmtLen) RaiseInvalidFormat();
+          if (ffmtpos > FFmtLen) RaiseInvalidFormat(Format);
 
           if (Format[ffmtpos - 1] == ':')
           {
@@ -922,7 +922,7 @@ namespace Elrevia.Vcl.SysUtils {
             BasicFormatter.Length = 2;
           }
 
-          if (ffmtpos > FFmtLen) RaiseInvalidFormat();
+          if (ffmtpos > FFmtLen) RaiseInvalidFormat(Format);
           if (Format[ffmtpos - 1] == '.')
           {
             ffmtpos++;
@@ -981,7 +981,7 @@ namespace Elrevia.Vcl.SysUtils {
             case 's':
               break;
             default:
-              RaiseInvalidFormat();
+              RaiseInvalidFormat(Format);
               break;
           }
 
@@ -989,7 +989,14 @@ namespace Elrevia.Vcl.SysUtils {
           else if (Code < 0) BasicFormatter.Append(ArgInt);
           BasicFormatter.Append('}');
 
-          Buffer.AppendFormat(Provider, BasicFormatter.ToString(), new object[] { Args[ffmtarg] });
+          if (ffmtarg >= (Args != null ? Args.Length : 0))
+            ConvertErrorFmt(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SArgumentMissing"), new object[] { Format });
+          if (!FormatArgMatches(Format[ffmtpos - 1], Args[ffmtarg])) RaiseInvalidFormat(Format);
+          try {
+            Buffer.AppendFormat(Provider, BasicFormatter.ToString(), new object[] { Args[ffmtarg] });
+          } catch (FormatException) {
+            RaiseInvalidFormat(Format);
+          }
 
           ffmtarg++;
         } else {
@@ -1287,7 +1294,7 @@ namespace Elrevia.Vcl.SysUtils {
         else
         {
           if (Double.IsNaN(Value) || Double.IsInfinity(Value)) throw new OverflowException();
-          Ext = Math.Abs(Math.Log10(Math.Abs(Value)));
+          Ext = Elrevia.Vcl.Math.Unit.Abs(Elrevia.Vcl.Math.Unit.Log10(Elrevia.Vcl.Math.Unit.Abs(Value)));
         }
 
         if (Ext < Precision)
@@ -1876,7 +1883,7 @@ namespace Elrevia.Vcl.SysUtils {
       EOSError E;
 
       LastError = (int)(Elrevia.Vcl.Windows.Unit.GetLastError());
-      if (LastError != 0) E = EOSError.CreateFmt(EOSError.dj.acr, D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SOSError"), new object[] { LastError, SysErrorMessage(LastError) }) as EOSError;
+      if (LastError != 0) E = EOSError.CreateFmt(EOSError.MetaEOSError.Instance, D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SOSError"), new object[] { LastError, SysErrorMessage(LastError) }) as EOSError;
       else E = new EOSError(D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SUnkOSError"));
       E.ErrorCode = (uint)(LastError);
       throw E;
@@ -1970,7 +1977,7 @@ namespace Elrevia.Vcl.SysUtils {
       return StrToIntDef(buffer.ToString(), (int)(Elrevia.Vcl.Windows.Unit.GetACP()));
     }
 
-    internal static void InitLeadBytes([In] ref n This)
+    internal static void InitLeadBytes([In] ref AnsiCPInfoRecord This)
     {
       int i;
 
@@ -1986,7 +1993,7 @@ namespace Elrevia.Vcl.SysUtils {
 
     internal static void InitSysLocale()
     {
-      n This = default(n);
+      AnsiCPInfoRecord This = default(AnsiCPInfoRecord);
 
       This.AnsiCPInfo.__Initialize__();
 

@@ -7,7 +7,6 @@ using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Events;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.Messages;

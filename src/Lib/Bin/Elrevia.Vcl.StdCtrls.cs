@@ -8,7 +8,6 @@ using Elrevia.Vcl.Classes;
 using Elrevia.Vcl.Consts;
 using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Events;
 using Elrevia.Vcl.Forms;
 using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.ImgList;

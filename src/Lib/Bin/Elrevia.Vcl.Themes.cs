@@ -108,7 +108,7 @@ namespace Elrevia.Vcl.Themes
 		public static TThemeServices ThemeServices()
 		{
 			if (Unit.InternalServices == null)
-				Unit.InternalServices = Unit.ThemeServicesClass.Create() as TThemeServices;
+				Unit.InternalServices = Unit.ThemeServicesClass.CreateInstance() as TThemeServices;
 			return Unit.InternalServices;
 		}
 		
@@ -119,7 +119,7 @@ namespace Elrevia.Vcl.Themes
 		{
 			try
 			{
-				InternalServices.Free();
+				InternalServices?.Free();
 			}
 			finally
 			{

@@ -12,7 +12,7 @@ using Elrevia.Vcl.WinUtils;
 
 namespace Elrevia.Vcl.CommCtrl
 {
-    public class Unit
+    public partial class Unit
     {
         internal static int ComCtl32DLL;
         internal static bool ComCtl32DLLAvailable;
@@ -76,7 +76,7 @@ namespace Elrevia.Vcl.CommCtrl
         private const int LVM_GETISEARCHSTRINGW = LVM_FIRST + 117;
         private const int LVM_EDITLABELW = LVM_FIRST + 118;
 
-        private const uint LVIS_STATEIMAGEMASK = 0xF000;
+        public const uint LVIS_STATEIMAGEMASK = 0xF000;
 
         private const int TVM_FIRST = 0x1100;
         private const int TVM_INSERTITEM = TVM_FIRST + 0;
@@ -251,7 +251,7 @@ namespace Elrevia.Vcl.CommCtrl
             lParamBuf = Elrevia.Vcl.WinUtils.Unit.ArrayToNativeBuf(LParam, IntPtr.Zero);
             try
             {
-                int Result = Elrevia.Vcl.Windows.Unit.SendMessage(Handle, Msg, WParam, (int) lParamBuf);
+                int Result = Elrevia.Vcl.Windows.Unit.SendMessage(Handle, Msg, WParam, lParamBuf);
                 return Result;
             }
             finally
@@ -270,7 +270,7 @@ namespace Elrevia.Vcl.CommCtrl
                     lParamBuf = Elrevia.Vcl.WinUtils.Unit.ArrayToNativeBuf(LParam, IntPtr.Zero);
                 else
                     lParamBuf = System.Runtime.InteropServices.Marshal.AllocHGlobal(LParam.Length * System.Runtime.InteropServices.Marshal.SizeOf(LParam.GetType().GetElementType()));
-                MsgResult = Elrevia.Vcl.Windows.Unit.SendMessage(Handle, Msg, WParam, (int) lParamBuf);
+                MsgResult = Elrevia.Vcl.Windows.Unit.SendMessage(Handle, Msg, WParam, lParamBuf);
                 Result = Elrevia.Vcl.WinUtils.Unit.NativeBufToArray(lParamBuf, LParam);
             }
             finally

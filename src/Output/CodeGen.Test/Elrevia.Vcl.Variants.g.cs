@@ -81,7 +81,7 @@ namespace Elrevia.Vcl.Variants {
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(checked((long)Math.Round(Elrevia.Vcl.Variants.VariantHelper.ToDouble(AValue))));
+                    result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(checked((long)Elrevia.Vcl.Math.Unit.Round(Elrevia.Vcl.Variants.VariantHelper.ToDouble(AValue))));
                     break;
                 case TSimpleType.stObj:
                     object[] invokeParams = new object[1];
@@ -130,7 +130,7 @@ namespace Elrevia.Vcl.Variants {
                     result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(checked(-Elrevia.Vcl.Variants.VariantHelper.ToInt64(AValue)));
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NegateUInt64(Elrevia.Vcl.Variants.VariantHelper.op_Implicit(Elrevia.Vcl.Variants.VariantHelper.ToUInt64(AValue)));
+                    result = Elrevia.Vcl.Variants.VariantHelper.NegateAsInt64(Elrevia.Vcl.Variants.VariantHelper.op_Implicit(Elrevia.Vcl.Variants.VariantHelper.ToUInt64(AValue)));
                     break;
                 case TSimpleType.stDec:
                     result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(-Elrevia.Vcl.Variants.VariantHelper.ToDecimal(AValue));
@@ -228,16 +228,16 @@ namespace Elrevia.Vcl.Variants {
                     result = Elrevia.Vcl.Variants.VariantHelper.AddAsDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AddAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AddInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AddAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AddUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
                     result = Elrevia.Vcl.Variants.VariantHelper.AddAsInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AddAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AddUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
                     result = Elrevia.Vcl.Variants.VariantHelper.AddAsDecimal(ALeft, ARight);
@@ -256,7 +256,7 @@ namespace Elrevia.Vcl.Variants {
                 case TSimpleType.stStr:
                     if (leftType == 8 || leftType == 22) {
                         if (rightType == 8 || rightType == 22) {
-                            result = Elrevia.Vcl.Variants.VariantHelper.ConcatAsString(ALeft, ARight);
+                            result = Elrevia.Vcl.Variants.VariantHelper.AddAsString(ALeft, ARight);
                             break;
                         }
                     }
@@ -299,22 +299,22 @@ namespace Elrevia.Vcl.Variants {
                 case TSimpleType.stBoo:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsDouble(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
-                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsDecimal(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.SubtractDecimal(ALeft, ARight);
                     break;
                 case TSimpleType.stDtm:
                     if (rightType == 23) {
@@ -328,7 +328,7 @@ namespace Elrevia.Vcl.Variants {
                         } catch (Exception excp) {
                             object excval = excp is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp)).WrappedException : excp;
                             Elrevia.Delphi.System.Unit.aqc = excval;
-                            result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsDouble(ALeft, ARight);
+                            result = Elrevia.Vcl.Variants.VariantHelper.SubtractDouble(ALeft, ARight);
                             Elrevia.Delphi.System.Unit.aqc = null;
                         }
                     }
@@ -336,7 +336,7 @@ namespace Elrevia.Vcl.Variants {
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[]{
                         "op_Subtraction"}, out result))) {
-                        result = Elrevia.Vcl.Variants.VariantHelper.SubtractAsDouble(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.SubtractDouble(ALeft, ARight);
                     }
                     break;
             }
@@ -365,29 +365,29 @@ namespace Elrevia.Vcl.Variants {
                         result = Elrevia.Vcl.Variants.VariantHelper.Null();
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsDecimal(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyDecimal(ALeft, ARight);
                     break;
                 case TSimpleType.stBoo:
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsDouble(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.MultiplyDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] { "op_Multiply" }, out result)))
-                        result = Elrevia.Vcl.Variants.VariantHelper.MultiplyAsDouble(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.MultiplyDouble(ALeft, ARight);
                     break;
             }
             return result;
@@ -416,29 +416,29 @@ namespace Elrevia.Vcl.Variants {
                         result = Elrevia.Vcl.Variants.VariantHelper.Null();
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsDecimal(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideDecimal(ALeft, ARight);
                     break;
                 case TSimpleType.stBoo:
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.DivideAsDouble(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.DivideDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] { "op_Division" }, out result)))
-                        result = Elrevia.Vcl.Variants.VariantHelper.DivideAsDouble(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.DivideDouble(ALeft, ARight);
                     break;
             }
             return result;
@@ -468,24 +468,24 @@ namespace Elrevia.Vcl.Variants {
                     break;
                 case TSimpleType.stBoo:
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsDecimal(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideDecimal(ALeft, ARight);
                     break;
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideAsDouble(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.IntDivideDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] { "op_IntDivide" }, out result)))
@@ -519,28 +519,28 @@ namespace Elrevia.Vcl.Variants {
                     break;
                 case TSimpleType.stBoo:
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsDecimal(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusDecimal(ALeft, ARight);
                     break;
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsDouble(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.ModulusDouble(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] { "op_Modulus" }, out result)))
-                        result = Elrevia.Vcl.Variants.VariantHelper.ModulusAsDecimal(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.ModulusDecimal(ALeft, ARight);
                     break;
             }
             return result;
@@ -567,25 +567,25 @@ namespace Elrevia.Vcl.Variants {
                     }
                     break;
                 case TSimpleType.stBoo:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsBoolean(AValue);
+                    result = Elrevia.Vcl.Variants.VariantHelper.LogicalNotBoolean(AValue);
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsInt32(AValue, srcType);
+                    result = Elrevia.Vcl.Variants.VariantHelper.NotSigned(AValue, srcType);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsUInt32(AValue, srcType);
+                    result = Elrevia.Vcl.Variants.VariantHelper.NotUnsigned(AValue, srcType);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsInt64(AValue);
+                    result = Elrevia.Vcl.Variants.VariantHelper.NotInt64(AValue);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsUInt64(AValue);
+                    result = Elrevia.Vcl.Variants.VariantHelper.NotUInt64(AValue);
                     break;
                 case TSimpleType.stDec:
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.NotAsInt64(AValue);
+                    result = Elrevia.Vcl.Variants.VariantHelper.NotInt64(AValue);
                     break;
                 case TSimpleType.stObj:
                     object[] invokeParams = new object[1];
@@ -593,7 +593,7 @@ namespace Elrevia.Vcl.Variants {
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindClassInvoke(AValue, new string[]{
                         "op_OnesComplement", "op_LogicalNot"}, invokeParams, out 
                         result))) {
-                        result = Elrevia.Vcl.Variants.VariantHelper.NotAsInt64(AValue);
+                        result = Elrevia.Vcl.Variants.VariantHelper.NotInt64(AValue);
                     }
                     break;
             }
@@ -629,30 +629,30 @@ namespace Elrevia.Vcl.Variants {
                         result = ALeft;
                     break;
                 case TSimpleType.stBoo:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsBoolean(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndBoolean(ALeft, ARight);
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.AndAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.AndInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] { "op_BitwiseAnd",
                         "op_LogicalAnd" }, out result)))
-                        result = Elrevia.Vcl.Variants.VariantHelper.AndAsInt64(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.AndInt64(ALeft, ARight);
                     break;
             }
             return result;
@@ -687,30 +687,30 @@ namespace Elrevia.Vcl.Variants {
                         result = ALeft;
                     break;
                 case TSimpleType.stBoo:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsBoolean(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrBoolean(ALeft, ARight);
                     break;
                 case TSimpleType.stI32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stU32:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsUInt32(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrUInt32(ALeft, ARight);
                     break;
                 case TSimpleType.stI64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stU64:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsUInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrUInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stDec:
                 case TSimpleType.stDtm:
                 case TSimpleType.stDbl:
                 case TSimpleType.stStr:
-                    result = Elrevia.Vcl.Variants.VariantHelper.OrAsInt64(ALeft, ARight);
+                    result = Elrevia.Vcl.Variants.VariantHelper.OrInt64(ALeft, ARight);
                     break;
                 case TSimpleType.stObj:
                     if (!(Elrevia.Vcl.Variants.VariantHelper.FindBinaryMethodInvoke(ALeft, ARight, new string[] {
                         "op_BitwiseOr", "op_LogicalOr" }, out result)))
-                        result = Elrevia.Vcl.Variants.VariantHelper.OrAsInt64(ALeft, ARight);
+                        result = Elrevia.Vcl.Variants.VariantHelper.OrInt64(ALeft, ARight);
                     break;
             }
             return result;

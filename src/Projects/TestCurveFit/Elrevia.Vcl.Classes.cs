@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Classes
 			TComponentSite site = GetSiteObject(Self);
 
 			if (site.FComponents == null)
-				TList.Error(TList.ClassOf.Instance, 
+				TList.Error(TList.MetaTList.Instance, 
 					Elrevia.Delphi.System.Unit.LoadResString(
 						typeof(Elrevia.Vcl.RTLConsts.Unit), 
 						"Elrevia.Vcl.RTLConsts:SListIndexError"), 
@@ -257,7 +257,7 @@ namespace Elrevia.Vcl.Classes
 
 		public static void ChangeName([In] 
 			Component Self, [In, TComponentName] string NewName) => 
-		   GetSiteObject(Self).Name = NewName;
+		   GetSiteObject(Self).FName = NewName;
 
 		/// <summary>
 		/// Left and Top are packed and stored in FDesignInfo. 
@@ -898,7 +898,7 @@ namespace Elrevia.Vcl.Classes
 		#region Interface Members
 
 		void IVclComponent.set_Name([In, TComponentName] string NewName) => 
-			set_Name(FInstance as Component, NewName);
+			((q)this).SetName(NewName);
 
 		internal bool ReferenceInterface([In] object I, TOperation Operation) => 
 			ReferenceInterface(FInstance as Component, I, Operation);
@@ -906,14 +906,14 @@ namespace Elrevia.Vcl.Classes
 		internal bool IsImplementorOf([In] object I) => 
 			IsImplementorOf(FInstance as Component, I);
 
-		bool IVclComponent.UpdateAction(TBasicAction Action) => 
+		bool q.UpdateAction(TBasicAction Action) => FInstance is q ? ((q)FInstance).UpdateAction(Action) : 
 			UpdateAction(FInstance as Component, Action);
 
 		internal void SetSubComponent(bool IsSubComponent) => 
 			SetSubComponent(FInstance as Component, IsSubComponent);
 
-		void IVclComponent.SetParentComponent(Component Value) => 
-			SetParentComponent(FInstance as Component, Value);
+		void q.SetParentComponent(Component Value) { if (FInstance is q) ((q)FInstance).SetParentComponent(Value); else 
+			SetParentComponent(FInstance as Component, Value); }
 
 		internal void RemoveComponent(Component AComponent) => 
 			RemoveComponent(FInstance as Component, AComponent);
@@ -921,13 +921,13 @@ namespace Elrevia.Vcl.Classes
 		internal void InsertComponent(Component AComponent) => 
 			InsertComponent(FInstance as Component, AComponent);
 
-		bool IVclComponent.HasParent() => 
+		bool q.HasParent() => FInstance is q ? ((q)FInstance).HasParent() : 
 			HasParent(FInstance as Component);
 
 		string IVclPersistent.GetNamePath() => 
-			GetNamePath(FInstance as Component);
+			((IPersistentHelper)this).GetNamePath();
 
-		Component IVclComponent.GetParentComponent() => 
+		Component q.GetParentComponent() => FInstance is q ? ((q)FInstance).GetParentComponent() : 
 			GetParentComponent(FInstance as Component);
 
 		internal void RemoveFreeNotification(Component AComponent) => 
@@ -939,7 +939,7 @@ namespace Elrevia.Vcl.Classes
 		internal Component FindComponent([In] string AName) => 
 			FindComponent(FInstance as Component, AName);
 
-		bool IVclComponent.ExecuteAction(TBasicAction Action) => 
+		bool q.ExecuteAction(TBasicAction Action) => FInstance is q ? ((q)FInstance).ExecuteAction(Action) : 
 			ExecuteAction(FInstance as Component, Action);
 
 		internal void Destroying() => 
@@ -948,33 +948,33 @@ namespace Elrevia.Vcl.Classes
 		internal void DestroyComponents() => 
 			DestroyComponents(FInstance as Component);
 
-		void IVclComponent.WriteState(TWriter Writer) => 
-			WriteState(FInstance as Component, Writer);
+		void q.WriteState(TWriter Writer) { if (FInstance is q) ((q)FInstance).WriteState(Writer); else 
+			WriteState(FInstance as Component, Writer); }
 
-		void IVclComponent.ValidateInsert(Component AComponent) => 
-			ValidateInsert(FInstance as Component, AComponent);
+		void q.ValidateInsert(Component AComponent) { if (FInstance is q) ((q)FInstance).ValidateInsert(AComponent); else 
+			ValidateInsert(FInstance as Component, AComponent); }
 
-		void IVclComponent.ValidateContainer(Component AComponent) => 
-			ValidateContainer(FInstance as Component, AComponent);
+		void q.ValidateContainer(Component AComponent) { if (FInstance is q) ((q)FInstance).ValidateContainer(AComponent); else 
+			ValidateContainer(FInstance as Component, AComponent); }
 
-		void IVclComponent.ValidateRename(Component AComponent, 
-			[In] string CurName, [In] string NewName) => 
-			ValidateRename(FInstance as Component, AComponent, CurName, NewName);
+		void q.ValidateRename(Component AComponent, 
+			[In] string CurName, [In] string NewName) { if (FInstance is q) ((q)FInstance).ValidateRename(AComponent, CurName, NewName); else 
+			ValidateRename(FInstance as Component, AComponent, CurName, NewName); }
 
-		void IVclComponent.Updated() => 
-			Updated(FInstance as Component);
+		void q.Updated() { if (FInstance is q) ((q)FInstance).Updated(); else 
+			Updated(FInstance as Component); }
 
-		void IVclComponent.Updating() => 
-			Updating(FInstance as Component);
+		void q.Updating() { if (FInstance is q) ((q)FInstance).Updating(); else 
+			Updating(FInstance as Component); }
 
 		internal void SetTag([Variant] object Value) => 
 			SetTag(FInstance as Component, Value);
 
-		void IVclComponent.SetChildOrder(Component Child, int Order) => 
-			SetChildOrder(FInstance as Component, Child, Order);
+		void q.SetChildOrder(Component Child, int Order) { if (FInstance is q) ((q)FInstance).SetChildOrder(Child, Order); else 
+			SetChildOrder(FInstance as Component, Child, Order); }
 
-		void IVclComponent.SetName([In, TComponentName] string NewName) => 
-			SetName(FInstance as Component, NewName);
+		void q.SetName([In, TComponentName] string NewName) { if (FInstance is q) ((q)FInstance).SetName(NewName); else 
+			SetName(FInstance as Component, NewName); }
 
 		internal void SetDesignInstance(bool Value) => 
 			SetDesignInstance(FInstance as Component, Value);
@@ -989,17 +989,17 @@ namespace Elrevia.Vcl.Classes
 		internal void SetAncestor(bool Value) => 
 			SetAncestor(FInstance as Component, Value);
 
-		void IVclComponent.ReadState(TReader Reader) => 
-			ReadState(FInstance as Component, Reader);
+		void q.ReadState(TReader Reader) { if (FInstance is q) ((q)FInstance).ReadState(Reader); else 
+			ReadState(FInstance as Component, Reader); }
 
-		void IVclComponent.PaletteCreated() => 
-			PaletteCreated(FInstance as Component);
+		void q.PaletteCreated() { if (FInstance is q) ((q)FInstance).PaletteCreated(); else 
+			PaletteCreated(FInstance as Component); }
 
-		void IVclComponent.Notification(Component AComponent, TOperation Operation) => 
-			Notification(FInstance as Component, AComponent, Operation);
+		void q.Notification(Component AComponent, TOperation Operation) { if (FInstance is q) ((q)FInstance).Notification(AComponent, Operation); else 
+			Notification(FInstance as Component, AComponent, Operation); }
 
-		void IVclComponent.Loaded() => 
-			Loaded(FInstance as Component);
+		void q.Loaded() { if (FInstance is q) ((q)FInstance).Loaded(); else 
+			Loaded(FInstance as Component); }
 
 		internal void HandleDisposed(object Sender, EventArgs Args) => 
 			HandleDisposed(FInstance as Component, Sender, Args);
@@ -1012,23 +1012,23 @@ namespace Elrevia.Vcl.Classes
 			GetSiteObject(FInstance as Component);
 
 		MarshalByRefObject IVclPersistent.GetOwner() => 
-			GetOwner(FInstance as Component);
+			((ac)this).GetOwner();
 
 		[return: TComponentName]
 		internal string GetName() => 
 			GetName(FInstance as Component);
 
-		Component IVclComponent.GetChildParent() => 
+		Component q.GetChildParent() => FInstance is q ? ((q)FInstance).GetChildParent() : 
 			GetChildParent(FInstance as Component);
 
-		Component IVclComponent.GetChildOwner() => 
+		Component q.GetChildOwner() => FInstance is q ? ((q)FInstance).GetChildOwner() : 
 			GetChildOwner(FInstance as Component);
 
-		void IVclComponent.GetChildren(TGetChildProc Proc, Component Root) => 
-			GetChildren(FInstance as Component, Proc, Root);
+		void q.GetChildren(TGetChildProc Proc, Component Root) { if (FInstance is q) ((q)FInstance).GetChildren(Proc, Root); else 
+			GetChildren(FInstance as Component, Proc, Root); }
 
 		void IVclPersistent.DefineProperties(TFiler Filer) => 
-			DefineProperties(FInstance as Component, Filer);
+			((ac)this).DefineProperties(Filer);
 
 		internal void ChangeName([In, TComponentName] string NewName) => 
 			ChangeName(FInstance as Component, NewName);

@@ -16,37 +16,37 @@ namespace Elrevia.Vcl.Variants
 
         public static void VarInvalidOpError(int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpOn1"), new object[] { VarTypeAsText(ASourceType) });
+            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaEVariantInvalidOpError.EVariantInvalidOpErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpOn1"), new object[] { VarTypeAsText(ASourceType) });
         }
 
         public static void VarInvalidOpError(int ASourceType, int ADestType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpOn2"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
+            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaEVariantInvalidOpError.EVariantInvalidOpErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpOn2"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
         }
 
         public static void VarInvalidOpError(string AOperation, int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpXOn1"), new object[] { AOperation, VarTypeAsText(ASourceType) });
+            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaEVariantInvalidOpError.EVariantInvalidOpErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpXOn1"), new object[] { AOperation, VarTypeAsText(ASourceType) });
         }
 
         public static void VarInvalidOpError(string AOperation, int ASourceType, int ADestType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpXOn2"), new object[] { AOperation, VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
+            throw EVariantError.CreateFmt(EVariantInvalidOpError.MetaEVariantInvalidOpError.EVariantInvalidOpErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidOpXOn2"), new object[] { AOperation, VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
         }
 
         public static void VarInvalidNullOpError(string AOperation)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidNullOpError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SInvalidVarNullOp"), new object[] { AOperation });
+            throw EVariantError.CreateFmt(EVariantInvalidNullOpError.MetaEVariantInvalidNullOpError.EVariantInvalidNullOpErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SInvalidVarNullOp"), new object[] { AOperation });
         }
 
         public static void VarInvalidInvokeError(string AMethod, int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidInvokeError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidInvoke"), new object[] { AMethod, VarTypeAsText(ASourceType) });
+            throw EVariantError.CreateFmt(EVariantInvalidInvokeError.MetaEVariantInvalidInvokeError.EVariantInvalidInvokeErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidInvoke"), new object[] { AMethod, VarTypeAsText(ASourceType) });
         }
 
         public static void VarInvalidInvokeError(string AMethod, int ASourceType, int ADestType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidInvokeError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidInvoke"), new object[] { AMethod, VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
+            throw EVariantError.CreateFmt(EVariantInvalidInvokeError.MetaEVariantInvalidInvokeError.EVariantInvalidInvokeErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidInvoke"), new object[] { AMethod, VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
         }
 
         public static void VarInvalidArgError()
@@ -56,7 +56,7 @@ namespace Elrevia.Vcl.Variants
 
         public static void VarInvalidVarTypeError(int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantInvalidVarTypeError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidVarType"), new object[] { ASourceType });
+            throw EVariantError.CreateFmt(EVariantInvalidVarTypeError.MetaEVariantInvalidVarTypeError.EVariantInvalidVarTypeErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantInvalidVarType"), new object[] { ASourceType });
         }
 
         public static void VarTypeCastError()
@@ -66,17 +66,17 @@ namespace Elrevia.Vcl.Variants
 
         public static void VarTypeCastError(int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantTypeCastError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastOn"), new object[] { VarTypeAsText(ASourceType) });
+            throw EVariantError.CreateFmt(EVariantTypeCastError.MetaEVariantTypeCastError.EVariantTypeCastErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastOn"), new object[] { VarTypeAsText(ASourceType) });
         }
 
         public static void VarTypeCastError(int ASourceType, int ADestType)
         {
-            throw EVariantError.CreateFmt(EVariantTypeCastError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastTo"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
+            throw EVariantError.CreateFmt(EVariantTypeCastError.MetaEVariantTypeCastError.EVariantTypeCastErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastTo"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(ADestType) });
         }
 
         public static void VarTypeNullCastError(int ASourceType)
         {
-            throw EVariantError.CreateFmt(EVariantTypeNullCastError.MetaClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastTo"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(1) });
+            throw EVariantError.CreateFmt(EVariantTypeNullCastError.MetaEVariantTypeNullCastError.EVariantTypeNullCastErrorClass, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.SysConst.Unit), "Elrevia.Vcl.SysConst:SVariantTypeCastTo"), new object[] { VarTypeAsText(ASourceType), VarTypeAsText(1) });
         }
 
         static VariantHelper()
@@ -227,7 +227,7 @@ namespace Elrevia.Vcl.Variants
                         Result = (TDateTime)AObject != (TDateTime)0;
                         break;
                     case 8:
-                        Result = VariantHelper.ToBoolean(AObject as string);
+                        Result = VariantHelper.StringToBoolean(AObject as string);
                         break;
                     case 11:
                         Result = (bool)AObject;
@@ -260,7 +260,7 @@ namespace Elrevia.Vcl.Variants
                         break;
                     case 22:
                         {
-                            Result = VariantHelper.ToBoolean(Elrevia.Delphi.System.Unit.CharToStr((char)AObject));
+                            Result = VariantHelper.StringToBoolean(Elrevia.Delphi.System.Unit.CharToStr((char)AObject));
                             break;
                         }
                     case 23:
@@ -319,7 +319,7 @@ namespace Elrevia.Vcl.Variants
                         Result = (decimal)(double)(TDateTime)AObject;
                         break;
                     case 8:
-                        Result = VariantHelper.ToDecimal(AObject as string);
+                        Result = VariantHelper.StringToDecimal(AObject as string);
                         break;
                     case 11:
                         Result = (decimal)BooleanAsInteger((bool)AObject);
@@ -350,7 +350,7 @@ namespace Elrevia.Vcl.Variants
                         break;
                     case 22:
                         {
-                            Result = VariantHelper.ToDecimal(Elrevia.Delphi.System.Unit.CharToStr((char)AObject));
+                            Result = VariantHelper.StringToDecimal(Elrevia.Delphi.System.Unit.CharToStr((char)AObject));
                             break;
                         }
                     case 23:
@@ -518,7 +518,7 @@ namespace Elrevia.Vcl.Variants
                             break;
                         }
                     case 8:
-                        Result = VariantHelper.ToUInt32(AObject as string);
+                        Result = VariantHelper.StringToUInt32(AObject as string);
                         break;
                     case 11:
                         {
@@ -569,7 +569,7 @@ namespace Elrevia.Vcl.Variants
                         Result = Convert.ToUInt32((ulong)obj2);
                         break;
                     case 22:
-                        Result = VariantHelper.ToUInt32(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
+                        Result = VariantHelper.StringToUInt32(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
                         break;
                     case 23:
                         {
@@ -632,7 +632,7 @@ namespace Elrevia.Vcl.Variants
                         Result = TDateTime.op_Round((TDateTime)obj2);
                         break;
                     case 8:
-                        Result = VariantHelper.ToInt64(AObject as string);
+                        Result = VariantHelper.StringToInt64(AObject as string);
                         break;
                     case 11:
                         Result = BooleanAsInteger((bool)AObject);
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Variants
                         Result = Convert.ToInt64((ulong)obj2);
                         break;
                     case 22:
-                        Result = VariantHelper.ToInt64(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
+                        Result = VariantHelper.StringToInt64(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
                         break;
                     case 23:
                         Result = checked((long)System.Math.Round(((DateTime)obj2).ToOADate()));
@@ -706,19 +706,19 @@ namespace Elrevia.Vcl.Variants
                         Result = Convert.ToUInt64((int)obj2);
                         break;
                     case 4:
-                        Result = DoubleToUInt64((float)obj2);
+                        Result = RoundToUInt64((float)obj2);
                         break;
                     case 5:
-                        Result = DoubleToUInt64((double)obj2);
+                        Result = RoundToUInt64((double)obj2);
                         break;
                     case 6:
-                        Result = DoubleToUInt64((double)(Currency)obj2);
+                        Result = RoundToUInt64((double)(Currency)obj2);
                         break;
                     case 7:
-                        Result = DoubleToUInt64((double)(TDateTime)obj2);
+                        Result = RoundToUInt64((double)(TDateTime)obj2);
                         break;
                     case 8:
-                        Result = VariantHelper.ToUInt64(obj2 as string);
+                        Result = VariantHelper.StringToUInt64(obj2 as string);
                         break;
                     case 11:
                         {
@@ -755,12 +755,12 @@ namespace Elrevia.Vcl.Variants
                         Result = (ulong)obj2;
                         break;
                     case 22:
-                        Result = VariantHelper.ToUInt64(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
+                        Result = VariantHelper.StringToUInt64(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
                         break;
                     case 23:
                         {
                             DateTime dt = (DateTime)obj2;
-                            Result = DoubleToUInt64(dt.ToOADate());
+                            Result = RoundToUInt64(dt.ToOADate());
                             break;
                         }
                     case 0:
@@ -826,7 +826,7 @@ namespace Elrevia.Vcl.Variants
                         Result = (Currency)(double)(TDateTime)obj2;
                         break;
                     case 8:
-                        Result = VariantHelper.ToCurrency(obj2 as string);
+                        Result = VariantHelper.StringToCurrency(obj2 as string);
                         break;
                     case 11:
                         Result = (Currency)BooleanAsInteger((bool)obj2);
@@ -863,7 +863,7 @@ namespace Elrevia.Vcl.Variants
                             break;
                         }
                     case 22:
-                        Result = VariantHelper.ToCurrency(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
+                        Result = VariantHelper.StringToCurrency(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
                         break;
                     case 23:
                         {
@@ -922,7 +922,7 @@ namespace Elrevia.Vcl.Variants
                         Result = (TDateTime)obj2;
                         break;
                     case 8:
-                        Result = (TDateTime)VariantHelper.ToDateTime(obj2 as string);
+                        Result = (TDateTime)VariantHelper.StringToDateTime(obj2 as string);
                         break;
                     case 11:
                         Result = (TDateTime)BooleanAsInteger((bool)obj2);
@@ -959,7 +959,7 @@ namespace Elrevia.Vcl.Variants
                             break;
                         }
                     case 22:
-                        Result = (TDateTime)VariantHelper.ToDateTime(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
+                        Result = (TDateTime)VariantHelper.StringToDateTime(Elrevia.Delphi.System.Unit.CharToStr((char)obj2));
                         break;
                     case 23:
                         Result = (TDateTime)(DateTime)obj2;

@@ -27,7 +27,7 @@ namespace Elrevia.Vcl.Variants
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
 				Elrevia.Delphi.System.Unit.aqc = E;
-				result = VariantHelper.th(ALeft, ARight);
+				result = VariantHelper.AddAsDecimal(ALeft, ARight);
 				Elrevia.Delphi.System.Unit.aqc = null;
 			}
 			return result;
@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.Variants
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
 				Elrevia.Delphi.System.Unit.aqc = E;
-				result = VariantHelper.ti(ALeft, ARight);
+				result = VariantHelper.AddAsInt64(ALeft, ARight);
 				Elrevia.Delphi.System.Unit.aqc = null;
 			}
 			return result;
@@ -618,7 +618,7 @@ namespace Elrevia.Vcl.Variants
 				{
 					VariantHelper.VarDivideByZeroError();
 				}
-				result = (object)Math.IEEERemainder(VariantHelper.ToDouble(ALeft), LR);
+				result = (object)Elrevia.Vcl.Math.Unit.IEEERemainder(VariantHelper.ToDouble(ALeft), LR);
 			}
 			catch (Exception E)
 			{

@@ -153,7 +153,7 @@ namespace Elrevia.Vcl.Classes
 				int Last = FFixups.Count - 1;
 				for (int i = 0; i <= Last; i++)
 				{
-					(FFixups[i] as TPropFixup).Free();
+					(FFixups[i] as TPropFixup)?.Free();
 				}
 				FFixups.Free();
 				FFixups = null;
@@ -255,7 +255,7 @@ namespace Elrevia.Vcl.Classes
 				if (FOnAncestorNotFound != null)
 					FOnAncestorNotFound(this, SName, ComponentClass, ref Result);
 				if (Result == null)
-					throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAncestorNotFound"), new Object[] { SName });
+					throw EStreamError.CreateFmt(EReadError.EReadErrorMeta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAncestorNotFound"), new Object[] { SName });
 			}
 			return Result;
 		}
@@ -311,7 +311,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			if (FOnSetName != null)
 				FOnSetName(this, Component, ref Name);
-			(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as q).set_Name(Name);
+			(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as IVclComponent).set_Name(Name);
 		}
 		/// <summary>
 		/// <para>Reads a property and its value.</para>
@@ -1376,7 +1376,7 @@ namespace Elrevia.Vcl.Classes
 					if (Root == null)
 					{
 						Result = CreateComponentFromType(Unit.FindClass(ReadStr()), null);
-						(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as q).set_Name(ReadStr());
+						(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(ReadStr());
 					}
 					else
 					{
@@ -1390,7 +1390,7 @@ namespace Elrevia.Vcl.Classes
 							CsState |= TComponentState.csLoading;
 							CsState |= TComponentState.csReading;
 							TComponentHelper.set_FComponentState(Result, CsState);
-							(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as q).set_Name(GetUniqueName(ReadStr()));
+							(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(GetUniqueName(ReadStr()));
 						}
 					}
 					FRoot = Result;
@@ -1726,7 +1726,7 @@ namespace Elrevia.Vcl.Classes
 					SkipBytes(4);
 					break;
 				case TValueType.vaExtended:
-					SkipBytes(8);
+					SkipBytes(10);
 					break;
 				case TValueType.vaString:
 				case TValueType.vaIdent:
@@ -2272,7 +2272,7 @@ namespace Elrevia.Vcl.Classes
 				InstanceName = TComponentHelper.get_Name(a.AInstance as Component);
 			if (Elrevia.Delphi.System.Unit.arf(InstanceName, "") == 0)
 				InstanceName = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(a.AInstance));
-			throw EStreamError.CreateFmt(EReadError.ea.adf, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SPropertyException"), new Object[] { InstanceName, Elrevia.Vcl.TypInfo.Unit.DotSep, a.PropPath, E.Message });
+			throw EStreamError.CreateFmt(EReadError.EReadErrorMeta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SPropertyException"), new Object[] { InstanceName, Elrevia.Vcl.TypInfo.Unit.DotSep, a.PropPath, E.Message });
 		}
 		private static void InvalidPropertyPath(TReader Self)
 		{

@@ -9,7 +9,7 @@ using Elrevia.Vcl.Types;
 
 namespace Elrevia.Vcl.Windows
 {
-  public class Unit 
+  public partial class Unit 
   {
 
     [DllImport("advapi32.dll", CharSet = CharSet.Ansi, SetLastError = true, ExactSpelling = false)]

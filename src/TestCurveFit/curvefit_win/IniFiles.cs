@@ -2,8 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.Types;
-using Elrevia.Delphi.Helpers;
-using Elrevia.Delphi.SysUtils;
 using Elrevia.Vcl.IniFiles;
 using Elrevia.Vcl.SysUtils;
 using Elrevia.Vcl.Classes;

@@ -3,8 +3,6 @@ using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl.Types;
-using Elrevia.Delphi.Helpers;
-using Elrevia.Delphi.SysUtils;
 using Elrevia.Vcl.Registry;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Classes;

@@ -7,7 +7,6 @@ using Elrevia.Vcl.Controls;
 using Elrevia.Vcl.Menus;
 using Elrevia.Vcl.Registry;
 using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.Buttons;
 using Elrevia.Vcl.StdCtrls;
 using Elrevia.Vcl.Printers;
 using Elrevia.Vcl.Consts;
@@ -32,7 +31,7 @@ namespace Elrevia.Vcl.Forms
 		protected internal override void CreateParams(ref TCreateParams Params)
 		{
 			base.CreateParams(ref Params);
-			Params.Style |= Unit.BorderStyles[(byte) FBorderStyle];
+			Params.Style |= BorderStyleTable.BorderStyles[(byte) FBorderStyle];
 			if (Elrevia.Vcl.Controls.Unit.NewStyleControls && Ctl3D && FBorderStyle == TBorderStyle.bsSingle)
 			{
 				Params.Style &= ~Elrevia.Vcl.Windows.Unit.WS_BORDER;

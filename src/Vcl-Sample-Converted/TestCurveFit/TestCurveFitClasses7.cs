@@ -246,7 +246,7 @@ namespace Elrevia.Vcl.Graphics
 						SetFontData((TFontData)(font.FResource));
 						Color = font.Color;
 						if (PixelsPerInch != font.PixelsPerInch)
-							set_Size(font.get_Size());
+							Size = font.Size;
 					}
 					finally
 					{
@@ -344,16 +344,12 @@ namespace Elrevia.Vcl.Graphics
 			set{SetPitch(value);}
 		}
 		
-		[SpecialName]
-		public int get_Size()
+		[Browsable(true)]
+		public int Size
 		{
-			return GetSize();
-		}
-		
-		[SpecialName]
-		public void set_Size([In] int Value)
-		{
-			SetSize(Value);
+			get{return GetSize();}
+			[param: In]
+			set{SetSize(value);}
 		}
 		
 		public bool stored_Size()
@@ -789,7 +785,7 @@ namespace Elrevia.Vcl.Graphics
 
 namespace Elrevia.Vcl.Classes
 {
-	public class TAtomicValues
+	public class TAtomicValues : IEnumerable
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
@@ -873,6 +869,28 @@ namespace Elrevia.Vcl.Classes
 				Monitor.Exit(this);
 			}
 			return result;
+		}
+		
+		/// <summary>The values still alive, as entries (hash, value): what the resource managers walk on a palette change.</summary>
+		public IEnumerator GetEnumerator()
+		{
+			ArrayList values = new ArrayList();
+			Monitor.Enter(this);
+			try
+			{
+				foreach (DictionaryEntry entry in Table)
+					for (TValue current = (TValue)(entry.Value); current != null; current = current.Next)
+					{
+						object target = current.Ref.Target;
+						if (target != null)
+							values.Add(new DictionaryEntry(entry.Key, target));
+					}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+			return values.GetEnumerator();
 		}
 		
 		public void Free() => TObjectHelper.Free(this);

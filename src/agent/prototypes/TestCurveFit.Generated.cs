@@ -920,7 +920,7 @@ namespace Elrevia.Vcl.Menus
             }
             
             #region Virtual methods
-            public override object __n44d8890f883820620ec58307()
+            public override object CreateInstance()
             {
                 return new TPopupList();
             }

@@ -1,6 +1,5 @@
 namespace Elrevia.Vcl.ComCtrls {
     using Elrevia.Delphi.System;
-    using Elrevia.Vcl.CaptionedDockTree;
     using Elrevia.Vcl.Classes;
     using Elrevia.Vcl.CommCtrl;
     using Elrevia.Vcl.Contnrs;
@@ -23,7 +22,6 @@ namespace Elrevia.Vcl.ComCtrls {
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using THintWindow = Elrevia.Vcl.Controls.THintWindow;
-    using TCMHintShow = Elrevia.Vcl.Controls.TCMHintShow;
     using WPARAM = System.UIntPtr;
     using LPARAM = System.IntPtr;
     using LRESULT = System.IntPtr;
@@ -349,8 +347,8 @@ namespace Elrevia.Vcl.ComCtrls {
             							FCanvas.Font.Color = GraphicsUnit.clHighlightText;
             							FCanvas.Brush.Color = GraphicsUnit.clHighlight;
             						}
-            						FCanvas.Font.OnChange = CanvasChanged;
-            						FCanvas.Brush.OnChange = CanvasChanged;
+            						FCanvas.Font.set_OnChange(CanvasChanged);
+            						FCanvas.Brush.set_OnChange(CanvasChanged);
             						FCanvasChanged = false;
             						bool defaultDraw = CustomDrawItem(node, ((TCustomDrawState)((draw.uItemState >> 0) & ((1 << (2 - 0 + 1)) - 1))), TCustomDrawStage.cdPrePaint, ref paintImages);
             						if (!paintImages)
@@ -361,8 +359,8 @@ namespace Elrevia.Vcl.ComCtrls {
             							if (FCanvasChanged) {
             								tagLOGFONT lf = default(tagLOGFONT);
             								FCanvasChanged = false;
-            								FCanvas.Font.OnChange = null;
-            								FCanvas.Brush.OnChange = null;
+            								FCanvas.Font.set_OnChange(null);
+            								FCanvas.Brush.set_OnChange(null);
             								tagNMTVCUSTOMDRAW tvDraw = Message.NMTVCustomDraw;
             								tvDraw.clrText = (UInt32)GraphicsUnit.ColorToRGB(FCanvas.Font.Color);
             								tvDraw.clrTextBk = (UInt32)GraphicsUnit.ColorToRGB(FCanvas.Brush.Color);
@@ -1019,10 +1017,10 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         protected internal virtual TTreeNode CreateNode() {
-            TTreeNode.ou nodeClass = TTreeNode.ou.ans;
+            Elrevia.Delphi.System.e nodeClass = TTreeNode.ou.ans;
             if (FOnCreateNodeClass != null)
             	FOnCreateNodeClass(this, ref nodeClass);
-            return nodeClass.__n44d8890f883820620ec58307(Items) as TTreeNode;
+            return (nodeClass as TTreeNode.ou).__n44d8890f883820620ec58307(Items) as TTreeNode;
         }
 
         protected internal virtual TTreeNodes CreateNodes() {
@@ -1964,15 +1962,15 @@ namespace Elrevia.Vcl.ComCtrls {
             FChangeTimer = new TTVChangeTimer(this);
             FChangeTimer.Enabled = false;
             FChangeTimer.Interval = 0;
-            FChangeTimer.OnTimer = OnChangeTimer;
+            FChangeTimer.set_OnTimer(OnChangeTimer);
             FCreateWndRestores = true;
             FToolTips = true;
             FEditInstance = new TTVEditInstance();
             FEditInstance.Handle = WinUtilsUnit.MakeObjectInstance(new TWndMethod(EditWndProc));
             FImageChangeLink = new TChangeLink();
-            FImageChangeLink.OnChange = ImageListChange;
+            FImageChangeLink.set_OnChange(ImageListChange);
             FStateChangeLink = new TChangeLink();
-            FStateChangeLink.OnChange = ImageListChange;
+            FStateChangeLink.set_OnChange(ImageListChange);
         }
 
         public override void Dispose() {

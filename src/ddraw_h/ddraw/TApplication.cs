@@ -565,8 +565,8 @@ namespace Elrevia.Vcl.Forms {
 		public new virtual void Dispose() {
 			if (!Disposed_) {
 				UnhookSynchronizeWakeup();
-				if ((Vcl.Classes.Unit.ApplicationHandleException != null) && (Vcl.Classes.Unit.DelegatesEqual(Vcl.Classes.Unit.ApplicationHandleException as Delegate, new bm(HandleException) as Delegate))) Vcl.Classes.Unit.ApplicationHandleException = null;
-				if ((Vcl.Classes.Unit.ApplicationShowException != null) && (Vcl.Classes.Unit.DelegatesEqual(Vcl.Classes.Unit.ApplicationShowException as Delegate, new bn(ShowException) as Delegate))) Vcl.Classes.Unit.ApplicationShowException = null;
+				if ((Vcl.Classes.Unit.ApplicationHandleException != null) && (Vcl.Classes.Unit.DelegatesEqual(Vcl.Classes.Unit.ApplicationHandleException as Delegate, new NotifyProc(HandleException) as Delegate))) Vcl.Classes.Unit.ApplicationHandleException = null;
+				if ((Vcl.Classes.Unit.ApplicationShowException != null) && (Vcl.Classes.Unit.DelegatesEqual(Vcl.Classes.Unit.ApplicationShowException as Delegate, new ExceptionProc(ShowException) as Delegate))) Vcl.Classes.Unit.ApplicationShowException = null;
 				FActive = false;
 				object LPopupOwners = FPopupOwners;
 				Vcl.SysUtils.Unit.FreeAndNil(ref LPopupOwners);
@@ -1649,7 +1649,7 @@ namespace Elrevia.Vcl.Forms {
 
 		private static void DefaultHandler(TApplication Self, ref Vcl.Messages.TMessage Message) => Message.Result = Vcl.Forms.Unit.DefWindowProc(Self.Handle, (uint)Message.Msg, Message.WParam, Message.LParam);
 		private static void PaintIcon(TApplication Self) { uint DC; Vcl.Windows.tagPAINTSTRUCT PS; PS = new Vcl.Windows.tagPAINTSTRUCT(); PS.__Initialize__(); DC = Vcl.Windows.Unit.BeginPaint(Self.Handle, out PS); Vcl.Windows.Unit.DrawIcon(DC, 0, 0, Self.GetIconHandle()); Vcl.Windows.Unit.EndPaint(Self.Handle, ref PS); }
-		private static void SetAppVisible(TApplication Self, bool Value) { if ((((int)Vcl.Windows.Unit.IsWindowVisible(Self.Handle) != 0) == Vcl.Forms.Unit.AppVisible) && (Vcl.Forms.Unit.AppVisible != Value)) { Vcl.Windows.Unit.SetWindowPos(Self.Handle, 0, 0, 0, 0, 0, ba.ShowFlags[Value ? 1 : 0]); Vcl.Forms.Unit.AppVisible = Value;} }
+		private static void SetAppVisible(TApplication Self, bool Value) { if ((((int)Vcl.Windows.Unit.IsWindowVisible(Self.Handle) != 0) == Vcl.Forms.Unit.AppVisible) && (Vcl.Forms.Unit.AppVisible != Value)) { Vcl.Windows.Unit.SetWindowPos(Self.Handle, 0, 0, 0, 0, 0, ShowFlagTable.ShowFlags[Value ? 1 : 0]); Vcl.Forms.Unit.AppVisible = Value;} }
 		private static int GetCursorHeight() => Vcl.MultiMon.Unit.GetSystemMetrics(14/*SM_CYCURSOR*/);
 		private static void CreateHintWindow(TApplication Self, [Elrevia.Delphi.System.TAliasType(typeof(Vcl.Controls.THintWindowClass))] Vcl.Controls.THintWindow.ol HintClass) { if (HintClass == null) HintClass = Vcl.Forms.Unit.HintWindowClass; if ((Self.FHintWindow == null) || !Equals(Self.FHintWindow.ClassType(), HintClass)) { Self.FHintWindow!.Free(); Self.FHintWindow = HintClass.__n44d8890f883820620ec58307(Self) as Vcl.Controls.THintWindow; } }
 		private static int GetHintTextWidth(TApplication Self, string? Value) { int Result = 0, W, Eol; int I; int StrLen = Value?.Length ?? 0; I = 1; if ((String.Compare(Value ?? String.Empty, String.Empty, StringComparison.Ordinal) != 0) && (I <= StrLen)) do { Eol = I; while ((I <= StrLen) && (Value![I - 1] != '\n') && (Value[I - 1] != '\r')) I++; string S = Value!.Substring(Eol - 1, I - Eol); W = Self.FHintWindow!.Canvas.TextWidth(S); if (W > Result) Result = W; if ((I <= StrLen) && (Value[I - 1] == '\r')) I++; if ((I <= StrLen) && (Value[I - 1] == '\n')) I++; } while (!(I > StrLen)); return Result; }

@@ -188,7 +188,7 @@ namespace Elrevia.Vcl.ComCtrls
 			FStyleEx = Value;
 			if (HandleAllocated())
 			{
-				for (TComboBoxExStyleEx I = TComboBoxExStyleEx.csExCaseSensitive; I <= TComboBoxExStyleEx.csExPathWordBreakProc; I++)
+				for (TComboBoxExStyleEx I = TComboBoxExStyleEx.csExCaseSensitive; I <= TComboBoxExStyleEx.csExPathWordBreak; I++)
 				{
 					if (((int)FStyleEx & (1 << (int)I)) != 0)
 						ExStyle |= Unit.ComboExStyles[(int)I];
@@ -322,7 +322,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 			FComboBoxExDefProc = (IntPtr)Elrevia.Vcl.Windows.Unit.GetWindowLong(FComboBoxExHandle, GWL_WNDPROC);
 
-			Elrevia.Vcl.Windows.Unit.SetWindowLong(FComboBoxExHandle, GWL_WNDPROC, FComboBoxExInstance.Handle);
+			Elrevia.Vcl.Windows.Unit.SetWindowLong(FComboBoxExHandle, GWL_WNDPROC, FComboBoxExInstance.get_Handle());
 
 			switch (Style)
 			{
@@ -489,8 +489,8 @@ namespace Elrevia.Vcl.ComCtrls
 
 				if (FComboBoxExInstance != null)
 				{
-					Elrevia.Vcl.WinUtils.Unit.FreeObjectInstance(FComboBoxExInstance.Handle);
-					FComboBoxExInstance.Handle = null;
+					Elrevia.Vcl.WinUtils.Unit.FreeObjectInstance(FComboBoxExInstance.get_Handle());
+					FComboBoxExInstance.set_Handle(null);
 					System.GC.SuppressFinalize(FComboBoxExInstance);
 					object TempObject2 = FComboBoxExInstance;
 					Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref TempObject2);
@@ -621,12 +621,12 @@ namespace Elrevia.Vcl.ComCtrls
 			Unit.CheckCommonControl(ICC_USEREX_CLASSES);
 
             FComboBoxExInstance = new TComboExInstance();
-            FComboBoxExInstance.Handle = Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(new TWndMethod(ComboExWndProc));
+            FComboBoxExInstance.set_Handle(Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(new TWndMethod(ComboExWndProc)));
             Items = new TComboBoxExStrings(this);
             (Items as TComboBoxExStrings).ComboBox = this;
             FItemsEx = (Items as TComboBoxExStrings).FItems;
 			FImageChangeLink = new TChangeLink();
-			FImageChangeLink.OnChange = ImageListChange;
+			FImageChangeLink.set_OnChange(ImageListChange);
 			FStyle = TComboBoxExStyle.csExDropDown;
 			FAutoCompleteOptions = TAutoCompleteOptions.acoAutoAppend;
 

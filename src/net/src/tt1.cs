@@ -474,13 +474,13 @@ namespace Elrevia.Vcl.ComCtrls {
       this.FStyle = Elrevia.Vcl.ComCtrls.TToolButtonStyle.tbsButton;
     }
     public string Caption {
-      [return: Elrevia.Vcl.Controls.TCaptionAttribute()]
+      [return: Elrevia.Vcl.Controls.TCaption()]
       get {
         string result;
         result = base.Caption;
         return result;
       }
-      [param: System.Runtime.InteropServices.InAttribute(), Elrevia.Vcl.Controls.TCaptionAttribute()]
+      [param: System.Runtime.InteropServices.InAttribute(), Elrevia.Vcl.Controls.TCaption()]
       set {
         base.Caption = value;
       }

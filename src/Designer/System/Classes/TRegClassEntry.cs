@@ -50,7 +50,7 @@ namespace Elrevia.Vcl.Classes
 		public TRegClassEntry([TAliasTypeAttribute(typeof(TPersistentClass))] e AClassRef)
 		{
 			FClassRef = AClassRef;
-			FQualifiedName = FClassRef.GetType().FullName;
+			FQualifiedName = FClassRef.InstanceType().FullName;
 		}
 		#endregion
 		#region Constructors

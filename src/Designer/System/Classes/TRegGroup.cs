@@ -52,7 +52,7 @@ namespace Elrevia.Vcl.Classes
 			e Result = null;
 			for (int Index = 0; Index < FGroupClasses.Count; Index++)
 			{
-				Candidate = Elrevia.Delphi.System.Unit.aqo(FGroupClasses[Index]);
+				Candidate = FGroupClasses[Index] as e;
 				if (TObjectHelper.InheritsFrom(AClass, Candidate))
 					if (((object)Result == null))
 						Result = Candidate;
@@ -145,7 +145,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			for (int Index = 0; Index < FGroupClasses.Count; Index++)
 			{
-				if (TObjectHelper.InheritsFrom(AClass, Elrevia.Delphi.System.Unit.aqo(FGroupClasses[Index])))
+				if (TObjectHelper.InheritsFrom(AClass, FGroupClasses[Index] as e))
 					return true;
 			}
 			return false;

@@ -17,6 +17,8 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Variants;
 using Elrevia.Vcl.Windows;
 using Component = System.ComponentModel.Component;
+using TMenuItemDrawInfo = Elrevia.Vcl.Menus.MenuDrawItemState;
+using THotkeySearch = Elrevia.Vcl.Menus.HotkeyState;
 namespace Elrevia.Vcl.Menus {
 	public partial class TMenuItem : Component, IMenuItem, IDisposable, q, ac {
 		internal string FCaption;
@@ -202,7 +204,7 @@ namespace Elrevia.Vcl.Menus {
 
 		internal void SetAction(TBasicAction Value) {
 			if (Value == null) {
-				FActionLink.Free();
+				FActionLink?.Free();
 				FActionLink = null;
 			}
 			else {

@@ -5,25 +5,10 @@ using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
+using TMenuItemDrawInfo = Elrevia.Vcl.Menus.MenuDrawItemState;
+using THotkeySearch = Elrevia.Vcl.Menus.HotkeyState;
 namespace Elrevia.Vcl.Menus {
 	#region Helper routines
-	internal struct TMenuItemDrawInfo {
-		public bool Selected, Win98Plus, Win2K, WinXP, TopLevel, DrawImage, DrawGlyph;
-		public int DrawStyle;
-		public TPopupAlignment Alignment;
-		public TOwnerDrawState State;
-		public TCanvas ACanvas;
-		public TRect ARect, GlyphRect, SaveRect;
-		public TColor OldBrushColor;
-		public TMenu ParentMenu;
-		public TCustomImageList ImageList;
-		public TBitmap Glyph;
-	}
-	internal struct THotkeySearch {
-		public string LAvailable, LBestAvailable;
-		public int LBestCount;
-		public TStringList LDid, LDoing, LBest;
-	}
 	public partial class TMenuItem {
 		private static void Win32Menus(TMenuItem Self, ref TMenuItemDrawInfo a) {
 			const short CMonoBitmapWidth = 16;

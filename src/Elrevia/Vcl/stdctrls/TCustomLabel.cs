@@ -174,7 +174,7 @@ namespace Elrevia.Vcl.StdCtrls
 
 		protected internal virtual  void AdjustBounds()
 		{
-			if(((ComponentState & Elrevia.Vcl.Classes.TComponentState.csReading) == 0) && FAutoSize)
+			if(((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csReading) == 0) && FAutoSize)
 			{
 				uint DC;
 				int NewLeft;

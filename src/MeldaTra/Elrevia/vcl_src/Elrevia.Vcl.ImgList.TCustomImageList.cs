@@ -730,7 +730,7 @@ namespace Elrevia.Vcl.ImgList
       FHeight = 16;
       Initialize();
     }
-    public TCustomImageList(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
+    public TCustomImageList(int AWidth, int AHeight, re Dummy = 0)
     {
       Elrevia.Vcl.Classes.TComponentHelper.Create(this, null);
       FHandle = new TImageListHandle();
@@ -834,7 +834,7 @@ namespace Elrevia.Vcl.ImgList
           try
           {
             MaskBitmap.Assign(Image);
-            MaskBitmap.TransparentColor = MaskColor;
+            MaskBitmap.set_TransparentColor(MaskColor);
             HandleNeeded();
             result = Elrevia.Vcl.CommCtrl.Unit.ImageList_Add(FHandle.Handle, GetImageHandle(Image, ImageDDB), GetBitmapHandle(MaskBitmap.MaskHandle));
           }
@@ -1697,11 +1697,11 @@ namespace Elrevia.Vcl.ImgList
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomImageList).TypeHandle);
       }
 
-      public virtual object Create(Component AOwner)
+      public virtual object __n44d8890f883820620ec58307(Component AOwner)
       {
         return new TCustomImageList(AOwner);
       }
-      public virtual object Create(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
+      public virtual object __nac2c6e581de7d46666fbfc87(int AWidth, int AHeight, re Dummy = 0)
       {
         return new TCustomImageList(AWidth, AHeight, Dummy);
       }

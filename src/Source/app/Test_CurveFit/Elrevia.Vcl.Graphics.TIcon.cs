@@ -357,7 +357,7 @@ namespace Elrevia.Vcl.Graphics
       public ho()
       {
         FInstanceTypeHandle = typeof(TIcon).TypeHandle;
-        FClassParent = TGraphic.gm.Instance;
+        FClassParent = TGraphic.gm.afr;
       }
       static ho()
       {

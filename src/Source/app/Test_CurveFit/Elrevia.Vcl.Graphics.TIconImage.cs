@@ -28,7 +28,7 @@ namespace Elrevia.Vcl.Graphics
     {
       if (!Disposed_)
       {
-        FMemoryImage.Free();
+        FMemoryImage?.Free();
         if (FIcon != null)
         {
           TObjectHelper.Free(FIcon);

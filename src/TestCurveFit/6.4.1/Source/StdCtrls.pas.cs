@@ -3,7 +3,6 @@ namespace Elrevia.Vcl.StdCtrls
     using System;
     using Elrevia.Vcl;
     using Elrevia.Vcl.SysUtils;
-    using Elrevia.Vcl.SyncObjs;
     using Elrevia.Vcl.Windows;
     using Elrevia.Vcl.Messages;
     using Elrevia.Delphi;

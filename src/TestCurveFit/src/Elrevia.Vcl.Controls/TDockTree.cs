@@ -361,13 +361,13 @@ namespace Elrevia.Vcl.Controls
 		{
 			if (Zone == null)
 			{
-				throw new Exception(Elrevia.Vcl.Consts.Consts.SDockTreeRemoveError +
-					Elrevia.Vcl.Consts.Consts.SDockZoneNotFound);
+				throw new Exception(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SDockTreeRemoveError) +
+					Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SDockZoneNotFound));
 			}
 			if (Zone.FChildControl == null)
 			{
-				throw new Exception(Elrevia.Vcl.Consts.Consts.SDockTreeRemoveError +
-					Elrevia.Vcl.Consts.Consts.SDockZoneHasNoCtl);
+				throw new Exception(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SDockTreeRemoveError) +
+					Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SDockZoneHasNoCtl));
 			}
 			int SiblingCount;
 			SiblingCount = Zone.FParentZone.ChildCount;
@@ -763,8 +763,8 @@ namespace Elrevia.Vcl.Controls
 						TopOrient = (TDockOrientation)RelVal;
 					}
 					else
-						throw ExceptionHelper.CreateFmt(typeof(Exception),
-							Elrevia.Vcl.Consts.Consts.SDockZoneVersionConflict, new object[] { FVersion, Version });
+						throw ExceptionHelper.CreateFmt(Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof(Exception).TypeHandle),
+							Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), Elrevia.Vcl.Consts.Unit.SDockZoneVersionConflict), new object[] { FVersion, Version });
 				LParams.Stream.Read(ref Children, 4);
 				for (I = 0; I < Children; I++)
 				{
@@ -1180,43 +1180,43 @@ namespace Elrevia.Vcl.Controls
 				case (WM_MOUSEMOVE):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseMove(Forms.Unit.KeysToShiftState(MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseMove(Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_LBUTTONDOWN):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseDown(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState(MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseDown(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_RBUTTONDOWN):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseDown(TMouseButton.mbRight, Forms.Unit.KeysToShiftState(MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseDown(TMouseButton.mbRight, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_LBUTTONDBLCLK):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseDown(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState(MouseMsg.Keys) | TShiftState.ssDouble, MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseDown(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys) | TShiftState.ssDouble, MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_RBUTTONDBLCLK):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseDown(TMouseButton.mbRight, Forms.Unit.KeysToShiftState(MouseMsg.Keys) | TShiftState.ssDouble, MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseDown(TMouseButton.mbRight, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys) | TShiftState.ssDouble, MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_LBUTTONUP):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseUp(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState(MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseUp(TMouseButton.mbLeft, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_RBUTTONUP):
 				{
 					MouseMsg = new TWMMouse(Message);
-					MouseUp(TMouseButton.mbRight, Forms.Unit.KeysToShiftState(MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
+					MouseUp(TMouseButton.mbRight, Forms.Unit.KeysToShiftState((ushort)MouseMsg.Keys), MouseMsg.XPos, MouseMsg.YPos, ref Handled);
 					break;
 				}
 				case (WM_SETCURSOR):

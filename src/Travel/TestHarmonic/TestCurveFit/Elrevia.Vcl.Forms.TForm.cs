@@ -1328,7 +1328,7 @@ namespace Elrevia.Vcl.Forms
     public TForm(
       System.ComponentModel.Component AOwner,
       [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy,
-      [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default (rh))] rh a)
+      [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default (TBorderStyle))] TBorderStyle a)
       : base(AOwner, Dummy, a)
     {
     }
@@ -1359,7 +1359,7 @@ namespace Elrevia.Vcl.Forms
       public override object __n031d950c2947446590b0e203(
         System.ComponentModel.Component AOwner,
         [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy,
-        [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default (rh))] rh a)
+        [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default (TBorderStyle))] TBorderStyle a)
       {
         return (object) new Elrevia.Vcl.Forms.TForm(AOwner, Dummy, a);
       }

@@ -1,5 +1,5 @@
 using RTS = Elrevia.Delphi.System;
-using TObject = Elrevia.Vcl.Classes.TPersistent;
+using TObject = System.MarshalByRefObject;
 using System;
 using Elrevia.Vcl.Graphics;
 

@@ -6,7 +6,7 @@ using Elrevia.Delphi.System;
 
 namespace Elrevia.Vcl.MultiMon
 {
-    public class Unit
+    public partial class Unit
     {
         internal static int User32Dll;
         internal static bool MMAvailable;
@@ -221,7 +221,7 @@ namespace Elrevia.Vcl.MultiMon
         internal static void InitMultiMonStubs()
         {
             User32Dll = Elrevia.Vcl.Windows.Unit.GetModuleHandle("USER32.DLL");
-            MMAvailable = Elrevia.Vcl.Windows.Unit.GetProcAddress(User32Dll, "MonitorFromWindow") != 0;
+            MMAvailable = Elrevia.Vcl.Windows.Unit.GetProcAddress(User32Dll, "MonitorFromWindow") != System.IntPtr.Zero;
         }
 
         public static void Initialization()

@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.Printers
         internal static LongBool AbortProc([HDC] uint Prn, int Error)
         {
             Elrevia.Vcl.Forms.Unit.Application.ProcessMessages();
-            return -(!FPrinter.Aborted ? 1 : 0);
+            return (LongBool)(-(!FPrinter.Aborted ? 1 : 0));
         }
 
         public static TPrinter Printer()

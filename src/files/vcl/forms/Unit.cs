@@ -13,11 +13,10 @@ using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.Dlgs;
 using Elrevia.Vcl.Messages;
 using Elrevia.Vcl.Types;
-using Elrevia.Vcl.SysInit;
 
 namespace Elrevia.Vcl.Forms
 {
-	public class TCustomForm : TScrollingWinControl, IMDIForm
+	public partial class TCustomForm : TScrollingWinControl, IMDIForm
 	{
 		#region Constants
 		private const int WM_DESTROY = 0x0002;
@@ -690,7 +689,7 @@ namespace Elrevia.Vcl.Forms
 					{
 						this.FOleForm.OnDestroy();
 					}
-					if (this.get_FormStyle() != TFormStyle.fsMDIChild)
+					if (this.FormStyle != TFormStyle.fsMDIChild)
 					{
 						this.Hide();
 					}
@@ -739,9 +738,9 @@ namespace Elrevia.Vcl.Forms
 					return;
 				}
 				TCloseAction Action;
-				if (this.get_FormStyle() == TFormStyle.fsMDIChild)
+				if (this.FormStyle == TFormStyle.fsMDIChild)
 				{
-					if ((this.get_BorderIcons() & TBorderIcons.biMinimize) != 0)
+					if ((this.BorderIcons & TBorderIcons.biMinimize) != 0)
 					{
 						Action = TCloseAction.caMinimize;
 					}
@@ -783,9 +782,9 @@ namespace Elrevia.Vcl.Forms
 		public virtual bool CloseQuery()
 		{
 			bool Result;
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm)
+			if (this.FormStyle == TFormStyle.fsMDIForm)
 			{
-				for (int I = 0, Count = this.get_MDIChildCount(); I < Count; I++)
+				for (int I = 0, Count = this.MDIChildCount; I < Count; I++)
 				{
 					if (!this.get_MDIChildren(I).CloseQuery())
 					{
@@ -963,8 +962,8 @@ namespace Elrevia.Vcl.Forms
 				Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref MessageObject);
 				Message = MessageObject as TCMCancelMode;
 			}
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.get_ActiveMDIChild() != null)
-				this.get_ActiveMDIChild().SendCancelMode(Sender);
+			if (this.FormStyle == TFormStyle.fsMDIForm && this.ActiveMDIChild != null)
+				this.ActiveMDIChild.SendCancelMode(Sender);
 		}
 
 		public override void SetFocus()
@@ -1410,14 +1409,14 @@ namespace Elrevia.Vcl.Forms
 		#region Internal
 		internal void RefreshMDIMenu()
 		{
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.ClientHandle != 0)
+			if (this.FormStyle == TFormStyle.fsMDIForm && this.ClientHandle != 0)
 			{
 				uint MenuHandle = 0;
 				if (this.Menu != null)
 					MenuHandle = this.Menu.Handle;
 				uint WindowMenuHandle = 0;
-				if (this.get_WindowMenu() != null)
-					WindowMenuHandle = this.get_WindowMenu().Handle;
+				if (this.WindowMenu != null)
+					WindowMenuHandle = this.WindowMenu.Handle;
 				bool DrawMenu = !(Elrevia.Vcl.Windows.Unit.GetMenu(this.Handle) == MenuHandle);
 				Unit.SendMessage(this.ClientHandle, WM_MDISETMENU, (int)(MenuHandle), (int)(WindowMenuHandle));
 				if (DrawMenu)
@@ -1440,7 +1439,7 @@ namespace Elrevia.Vcl.Forms
 						DC = Erase.DC;
 						R = this.ClientRect;
 						Elrevia.Vcl.Windows.Unit.FillRect(DC, ref R, this.Brush.Handle);
-						if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.ClientHandle != 0)
+						if (this.FormStyle == TFormStyle.fsMDIForm && this.ClientHandle != 0)
 						{
 							Elrevia.Vcl.Windows.Unit.GetClientRect(this.ClientHandle, out R);
 							Elrevia.Vcl.Windows.Unit.FillRect(Erase.DC, ref R, this.Brush.Handle);
@@ -1455,7 +1454,7 @@ namespace Elrevia.Vcl.Forms
 						{
 							break;
 						}
-						bool ShowEdge = !(this.get_MDIChildCount() != 0 && IsMDIChildMaximized(this));
+						bool ShowEdge = !(this.MDIChildCount != 0 && IsMDIChildMaximized(this));
 						Unit.ShowMDIClientEdge((int)this.ClientHandle, ShowEdge);
 					}
 					break;
@@ -1622,19 +1621,19 @@ namespace Elrevia.Vcl.Forms
 
 		internal bool IsIconStored()
 		{
-			return this.IsForm() && this.get_Icon().Handle != 0;
+			return this.IsForm() && this.Icon.Handle != 0;
 		}
 
 		internal void MergeMenu(bool MergeState)
 		{
 			if (((this.FFormState & TFormState.fsModal) == 0) && Unit.Application.MainForm != null && Unit.Application.MainForm.Menu != null && !Object.Equals(Unit.Application.MainForm, this))
 			{
-				if (this.get_FormStyle() == TFormStyle.fsMDIChild || Unit.Application.MainForm.FormStyle != TFormStyle.fsMDIForm)
+				if (this.FormStyle == TFormStyle.fsMDIChild || Unit.Application.MainForm.FormStyle != TFormStyle.fsMDIForm)
 				{
 					TMainMenu Src = null;
 					if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) && this.Menu != null)
 					{
-						if (this.Menu.AutoMerge || this.get_FormStyle() == TFormStyle.fsMDIChild)
+						if (this.Menu.AutoMerge || this.FormStyle == TFormStyle.fsMDIChild)
 						{
 							Src = this.Menu;
 						}
@@ -1764,8 +1763,8 @@ namespace Elrevia.Vcl.Forms
 		{
 			if (this.FFormStyle != Value)
 			{
-				if (Value == TFormStyle.fsMDIChild && this.get_Position() == TPosition.poDesigned)
-					this.set_Position(TPosition.poDefault);
+				if (Value == TFormStyle.fsMDIChild && this.Position == TPosition.poDesigned)
+					this.Position = TPosition.poDefault;
 				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 					this.DestroyHandle();
 				TFormStyle OldStyle = this.FFormStyle;
@@ -1792,7 +1791,7 @@ namespace Elrevia.Vcl.Forms
 				for (int I = 0, Count = Unit.Screen.FormCount; I < Count; I++)
 				{
 					if (Object.Equals(Unit.Screen.get_Forms(I).Menu, Value) && !Object.Equals(Unit.Screen.get_Forms(I), this))
-						throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDuplicateMenus"), new object[] { Value.Name });
+						throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.EInvalidOperationClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SDuplicateMenus"), new object[] { TComponentHelper.get_Name(Value) });
 				}
 			}
 			if (this.FMenu != null)
@@ -1806,7 +1805,7 @@ namespace Elrevia.Vcl.Forms
 			}
 			if (Value != null && (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) || this.BorderStyle != TFormBorderStyle.bsDialog))
 			{
-				if (!this.Menu.AutoMerge && this.get_FormStyle() != TFormStyle.fsMDIChild || ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0))
+				if (!this.Menu.AutoMerge && this.FormStyle != TFormStyle.fsMDIChild || ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0))
 				{
 					if (this.HandleAllocated())
 					{
@@ -1815,7 +1814,7 @@ namespace Elrevia.Vcl.Forms
 						Value.WindowHandle = this.Handle;
 					}
 				}
-				else if (this.get_FormStyle() != TFormStyle.fsMDIChild)
+				else if (this.FormStyle != TFormStyle.fsMDIChild)
 				{
 					if (this.HandleAllocated())
 						Elrevia.Vcl.Windows.Unit.SetMenu(this.Handle, 0);
@@ -1989,7 +1988,7 @@ namespace Elrevia.Vcl.Forms
 		internal TColor NormalColor()
 		{
 			TColor Result = TColor.clWindow;
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm)
+			if (this.FormStyle == TFormStyle.fsMDIForm)
 				Result = TColor.clAppWorkSpace;
 			return Result;
 		}
@@ -2115,8 +2114,8 @@ namespace Elrevia.Vcl.Forms
 		[Elrevia.Delphi.System.MessageMethod(WM_ICONERASEBKGND)]
 		public virtual void WMIconEraseBkgnd(ref TWMEraseBkgnd Message)
 		{
-			if (this.get_FormStyle() == TFormStyle.fsMDIChild)
-				if (this.get_FormStyle() == TFormStyle.fsMDIChild && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
+			if (this.FormStyle == TFormStyle.fsMDIChild)
+				if (this.FormStyle == TFormStyle.fsMDIChild && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 				{
 					uint DC = Message.DC;
 					TRect R = this.ClientRect;
@@ -2215,7 +2214,7 @@ namespace Elrevia.Vcl.Forms
 			}
 			if (Elrevia.Vcl.Controls.Unit.NewStyleControls)
 				Unit.SendMessage(this.Handle, WM_SETICON, ICON_BIG, 0);
-			if (this.FMenu != null && this.get_FormStyle() != TFormStyle.fsMDIChild)
+			if (this.FMenu != null && this.FormStyle != TFormStyle.fsMDIChild)
 			{
 				Elrevia.Vcl.Windows.Unit.SetMenu(this.Handle, 0);
 				this.FMenu.WindowHandle = 0;
@@ -2285,7 +2284,7 @@ namespace Elrevia.Vcl.Forms
 		[Elrevia.Delphi.System.MessageMethod(WM_ACTIVATE)]
 		public virtual void WMActivate(ref TWMActivate Message)
 		{
-			if (this.get_FormStyle() != TFormStyle.fsMDIForm || (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)
+			if (this.FormStyle != TFormStyle.fsMDIForm || (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)
 				this.SetActive(Message.Active != 0);
 		}
 
@@ -2354,7 +2353,7 @@ namespace Elrevia.Vcl.Forms
 			object Msg = Message;
 			this.DefaultHandler(ref Msg);
 			Message = Msg as TWMMDIActivate;
-			if (this.get_FormStyle() == TFormStyle.fsMDIChild)
+			if (this.FormStyle == TFormStyle.fsMDIChild)
 			{
 				bool IsActive = Message.ActiveWnd == this.Handle;
 				this.SetActive(IsActive);
@@ -2410,7 +2409,7 @@ namespace Elrevia.Vcl.Forms
 						ContextID = GetMenuHelpContext(ref Message, this.PopupMenu);
 					Pt = this.ClientToScreen(Elrevia.Vcl.Types.Unit.Point(0, 0));
 				}
-				if ((this.get_BorderIcons() & TBorderIcons.biHelp) != 0 && HType == Elrevia.Vcl.Classes.THelpType.htContext)
+				if ((this.BorderIcons & TBorderIcons.biHelp) != 0 && HType == Elrevia.Vcl.Classes.THelpType.htContext)
 				{
 					Unit.Application.HelpCommand(HELP_SETPOPUP_POS, Elrevia.Vcl.WinUtils.Unit.PointToLParam(Pt));
 					Unit.Application.HelpCommand(HELP_CONTEXTPOPUP, ContextID);
@@ -2488,7 +2487,7 @@ namespace Elrevia.Vcl.Forms
 		public virtual void CMAppSysCommand(ref TMessage Message)
 		{
 			Message.Result = 0;
-			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0 || this.get_FormStyle() == TFormStyle.fsMDIChild || this.Menu == null || this.Menu.AutoMerge)
+			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0 || this.FormStyle == TFormStyle.fsMDIChild || this.Menu == null || this.Menu.AutoMerge)
 			{
 				TWMSysCommand SysCommand = new TWMSysCommand(Message);
 				this.SendCancelMode(null);
@@ -2594,7 +2593,7 @@ namespace Elrevia.Vcl.Forms
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			base.CMTextChanged(ref Message);
-			if (this.get_FormStyle() == TFormStyle.fsMDIChild && Unit.Application.MainForm != null && Unit.Application.MainForm.ClientHandle != 0)
+			if (this.FormStyle == TFormStyle.fsMDIChild && Unit.Application.MainForm != null && Unit.Application.MainForm.ClientHandle != 0)
 				Unit.SendMessage(Unit.Application.MainForm.ClientHandle, WM_MDIREFRESHMENU, 0, 0);
 		}
 
@@ -2676,19 +2675,19 @@ namespace Elrevia.Vcl.Forms
 		#endregion Messages
 
 		#region Protected
-		protected internal TForm get_ActiveMDIChild()
+		public TForm ActiveMDIChild { get
 		{
 			TForm Result;
 			Result = null;
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.ClientHandle != 0)
+			if (this.FormStyle == TFormStyle.fsMDIForm && this.ClientHandle != 0)
 				Result = Elrevia.Vcl.Controls.Unit.FindControl((uint)Unit.SendMessage(this.ClientHandle, WM_MDIGETACTIVE, 0, 0)) as TForm;
 			return Result;
-		}
+		} }
 
-		protected internal int get_MDIChildCount()
+		public int MDIChildCount { get
 		{
 			int Result = 0;
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.ClientHandle != 0)
+			if (this.FormStyle == TFormStyle.fsMDIForm && this.ClientHandle != 0)
 			{
 				for (int I = 0, Count = Unit.Screen.FormCount; I < Count; I++)
 				{
@@ -2697,12 +2696,12 @@ namespace Elrevia.Vcl.Forms
 				}
 			}
 			return Result;
-		}
+		} }
 
 		protected internal TForm get_MDIChildren(int I)
 		{
 			TForm Result;
-			if (this.get_FormStyle() == TFormStyle.fsMDIForm && this.ClientHandle != 0)
+			if (this.FormStyle == TFormStyle.fsMDIForm && this.ClientHandle != 0)
 			{
 				for (int K = 0, Count = Unit.Screen.FormCount; K < Count; K++)
 				{
@@ -2746,15 +2745,15 @@ namespace Elrevia.Vcl.Forms
 			}
 		}
 
-		protected internal TBorderIcons get_BorderIcons()
+		public TBorderIcons BorderIcons { get
 		{
 			return this.FBorderIcons;
 		}
 
-		protected internal void set_BorderIcons(TBorderIcons Value)
+		set
 		{
-			this.SetBorderIcons(Value);
-		}
+			this.SetBorderIcons(value);
+		} }
 
 		protected internal bool stored_BorderIcons()
 		{
@@ -2856,30 +2855,30 @@ namespace Elrevia.Vcl.Forms
 			return base.stored_Ctl3D();
 		}
 
-		protected internal TDefaultMonitor get_DefaultMonitor()
+		public TDefaultMonitor DefaultMonitor { get
 		{
 			return this.FDefaultMonitor;
 		}
 
-		protected internal void set_DefaultMonitor(TDefaultMonitor Value)
+		set
 		{
-			this.FDefaultMonitor = Value;
-		}
+			this.FDefaultMonitor = value;
+		} }
 
 		protected internal bool stored_DefaultMonitor()
 		{
 			return this.IsForm();
 		}
 
-		protected internal TFormStyle get_FormStyle()
+		public TFormStyle FormStyle { get
 		{
 			return this.GetFormStyle();
 		}
 
-		protected internal void set_FormStyle(TFormStyle Value)
+		set
 		{
-			this.SetFormStyle(Value);
-		}
+			this.SetFormStyle(value);
+		} }
 
 		protected internal bool stored_FormStyle()
 		{
@@ -2916,45 +2915,45 @@ namespace Elrevia.Vcl.Forms
 			return this.IsForm();
 		}
 
-		protected internal TIcon get_Icon()
+		public TIcon Icon { get
 		{
 			return this.FIcon;
 		}
 
-		protected internal void set_Icon(TIcon Value)
+		set
 		{
-			this.SetIcon(Value);
-		}
+			this.SetIcon(value);
+		} }
 
 		protected internal bool stored_Icon()
 		{
 			return this.IsIconStored();
 		}
 
-		protected internal TMenuItem get_ObjectMenuItem()
+		public TMenuItem ObjectMenuItem { get
 		{
 			return this.FObjectMenuItem;
 		}
 
-		protected internal void set_ObjectMenuItem(TMenuItem Value)
+		set
 		{
-			this.SetObjectMenuItem(Value);
-		}
+			this.SetObjectMenuItem(value);
+		} }
 
 		protected internal bool stored_ObjectMenuItem()
 		{
 			return this.IsForm();
 		}
 
-		protected internal int get_PixelsPerInch()
+		public int PixelsPerInch { get
 		{
 			return this.GetPixelsPerInch();
 		}
 
-		protected internal void set_PixelsPerInch(int Value)
+		set
 		{
-			this.SetPixelsPerInch(Value);
-		}
+			this.SetPixelsPerInch(value);
+		} }
 
 		protected internal bool stored_PixelsPerInch()
 		{
@@ -2996,45 +2995,45 @@ namespace Elrevia.Vcl.Forms
 			}
 		}
 
-		protected internal TPosition get_Position()
+		public TPosition Position { get
 		{
 			return this.FPosition;
 		}
 
-		protected internal void set_Position(TPosition Value)
+		set
 		{
-			this.SetPosition(Value);
-		}
+			this.SetPosition(value);
+		} }
 
 		protected internal bool stored_Position()
 		{
 			return this.IsForm();
 		}
 
-		protected internal TPrintScale get_PrintScale()
+		public TPrintScale PrintScale { get
 		{
 			return this.FPrintScale;
 		}
 
-		protected internal void set_PrintScale(TPrintScale Value)
+		set
 		{
-			this.FPrintScale = Value;
-		}
+			this.FPrintScale = value;
+		} }
 
 		protected internal bool stored_PrintScale()
 		{
 			return this.IsForm();
 		}
 
-		protected internal bool get_Scaled()
+		public bool Scaled { get
 		{
 			return this.GetScaled();
 		}
 
-		protected internal void set_Scaled(bool Value)
+		set
 		{
-			this.SetScaled(Value);
-		}
+			this.SetScaled(value);
+		} }
 
 		protected internal bool stored_Scaled()
 		{
@@ -3098,15 +3097,15 @@ namespace Elrevia.Vcl.Forms
 			return this.IsFormSizeStored();
 		}
 
-		protected internal TMenuItem get_WindowMenu()
+		public TMenuItem WindowMenu { get
 		{
 			return this.FWindowMenu;
 		}
 
-		protected internal void set_WindowMenu(TMenuItem Value)
+		set
 		{
-			this.SetWindowMenu(Value);
-		}
+			this.SetWindowMenu(value);
+		} }
 
 		protected internal bool stored_WindowMenu()
 		{
@@ -3533,7 +3532,7 @@ namespace Elrevia.Vcl.Forms
 			{
 				Elrevia.Vcl.Windows.Unit.SetWindowPos(this.ClientHandle, HWND_BOTTOM, Rect.Left, Rect.Top, Rect.Right - Rect.Left, Rect.Bottom - Rect.Top, SWP_NOZORDER | SWP_NOACTIVATE);
 				TRect R;
-				if (this.get_FormStyle() == TFormStyle.fsMDIForm && (int)(Elrevia.Vcl.Windows.Unit.GetClientRect(this.ClientHandle, out R)) != 0)
+				if (this.FormStyle == TFormStyle.fsMDIForm && (int)(Elrevia.Vcl.Windows.Unit.GetClientRect(this.ClientHandle, out R)) != 0)
 					Elrevia.Vcl.Windows.Unit.InvalidateRect(this.ClientHandle, IntPtr.Zero, (Elrevia.Delphi.System.LongBool)(-1));
 			}
 		}
@@ -3596,7 +3595,7 @@ namespace Elrevia.Vcl.Forms
 				TPopupMode PopupMode;
 				if (((this.FormState & TFormState.fsModal) != 0) && this.FPopupMode == TPopupMode.pmNone)
 					PopupMode = TPopupMode.pmAuto;
-				else if (this.get_FormStyle() == TFormStyle.fsNormal)
+				else if (this.FormStyle == TFormStyle.fsNormal)
 					PopupMode = this.FPopupMode;
 				else
 					PopupMode = TPopupMode.pmNone;
@@ -3680,7 +3679,7 @@ namespace Elrevia.Vcl.Forms
 				}
 				TBorderIcons Icons = this.FBorderIcons;
 				TFormBorderStyle Style = this.FBorderStyle;
-				if (this.get_FormStyle() == TFormStyle.fsMDIChild)
+				if (this.FormStyle == TFormStyle.fsMDIChild)
 					if ((Style == TFormBorderStyle.bsNone || Style == TFormBorderStyle.bsDialog))
 						Style = TFormBorderStyle.bsSizeable;
 				switch (Style)
@@ -3728,7 +3727,7 @@ namespace Elrevia.Vcl.Forms
 				}
 				if (Style < TFormBorderStyle.bsDialog)
 				{
-					if (this.get_FormStyle() != TFormStyle.fsMDIChild || ((Icons & TBorderIcons.biSystemMenu) != 0))
+					if (this.FormStyle != TFormStyle.fsMDIChild || ((Icons & TBorderIcons.biSystemMenu) != 0))
 					{
 						if ((Icons & TBorderIcons.biMinimize) != 0)
 							Params.Style = Params.Style | WS_MINIMIZEBOX;
@@ -3750,7 +3749,7 @@ namespace Elrevia.Vcl.Forms
 					Params.ExStyle = Params.ExStyle | WS_EX_CONTEXTHELP;
 				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csInline) != 0)
 					Params.Style = Params.Style & ~(uint)(WS_BORDER | WS_DLGFRAME);
-				if (this.get_FormStyle() == TFormStyle.fsMDIChild)
+				if (this.FormStyle == TFormStyle.fsMDIChild)
 					Params.WndProc = new Elrevia.Vcl.Windows.TFNWndProc(Elrevia.Vcl.Windows.Unit.DefMDIChildProc);
 			}
 		}
@@ -3766,7 +3765,7 @@ namespace Elrevia.Vcl.Forms
 			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 			{
 				Elrevia.Vcl.Windows.tagCLIENTCREATESTRUCT CCS = new Elrevia.Vcl.Windows.tagCLIENTCREATESTRUCT();
-				switch (this.get_FormStyle())
+				switch (this.FormStyle)
 				{
 					case TFormStyle.fsMDIForm:
 						CCS.idFirstChild = FIRST_MDICHILD;
@@ -3973,10 +3972,10 @@ namespace Elrevia.Vcl.Forms
 				case TOperation.opRemove:
 					if (Object.Equals(this.Menu, AComponent))
 						this.Menu = null;
-					if (Object.Equals(this.get_WindowMenu(), AComponent))
-						this.set_WindowMenu(null);
-					if (Object.Equals(this.get_ObjectMenuItem(), AComponent))
-						this.set_ObjectMenuItem(null);
+					if (Object.Equals(this.WindowMenu, AComponent))
+						this.WindowMenu = null;
+					if (Object.Equals(this.ObjectMenuItem, AComponent))
+						this.ObjectMenuItem = null;
 					if (Object.Equals(this.PopupParent, AComponent))
 						this.PopupParent = null;
 					int I;
@@ -4041,10 +4040,10 @@ namespace Elrevia.Vcl.Forms
 			bool Result = false;
 			TForm ActMDIChild;
 			TForm Child;
-			ActMDIChild = this.get_ActiveMDIChild();
+			ActMDIChild = this.ActiveMDIChild;
 			if (ActMDIChild != null)
 				Result = ((TCustomForm)ActMDIChild).PaletteChanged(Foreground);
-			for (int I = 0, Count = this.get_MDIChildCount(); I < Count; I++)
+			for (int I = 0, Count = this.MDIChildCount; I < Count; I++)
 			{
 				if (Foreground && Result)
 				{
@@ -4226,7 +4225,7 @@ namespace Elrevia.Vcl.Forms
 
 		protected internal override void VisibleChanging()
 		{
-			if (this.get_FormStyle() == TFormStyle.fsMDIChild && this.Visible)
+			if (this.FormStyle == TFormStyle.fsMDIChild && this.Visible)
 				throw new Elrevia.Vcl.Classes.EInvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SMDIChildNotVisible"));
 		}
 
@@ -4250,10 +4249,10 @@ namespace Elrevia.Vcl.Forms
 							break;
 						}
 						uint FocusHandle = 0;
-						if (this.get_FormStyle() == TFormStyle.fsMDIForm)
+						if (this.FormStyle == TFormStyle.fsMDIForm)
 						{
-							if (this.get_ActiveMDIChild() != null)
-								FocusHandle = this.get_ActiveMDIChild().Handle;
+							if (this.ActiveMDIChild != null)
+								FocusHandle = this.ActiveMDIChild.Handle;
 						}
 						else if (this.FActiveControl != null && !Object.Equals(this.FActiveControl, this))
 							FocusHandle = this.FActiveControl.Handle;
@@ -4372,7 +4371,7 @@ namespace Elrevia.Vcl.Forms
 						TWMWindowPosMsg WindowPosMsg = new TWMWindowPosMsg(Message);
 						Elrevia.Vcl.Windows.tagWINDOWPOS P = WindowPosMsg.WindowPos;
 						bool Change = false;
-						TPosition Position = this.get_Position();
+						TPosition Position = this.Position;
 						if ((Position == TPosition.poDefault || Position == TPosition.poDefaultPosOnly) && this.WindowState != TWindowState.wsMaximized)
 						{
 							P.flags = P.flags | SWP_NOMOVE;
@@ -4428,7 +4427,7 @@ namespace Elrevia.Vcl.Forms
 
 		private static bool IsMDIChildMaximized([In] TCustomForm Self)
 		{
-			for (int I = 0, Count = Self.get_MDIChildCount(); I < Count; I++)
+			for (int I = 0, Count = Self.MDIChildCount; I < Count; I++)
 			{
 				if (Self.get_MDIChildren(I).WindowState == TWindowState.wsMaximized)
 					return true;
@@ -4438,7 +4437,7 @@ namespace Elrevia.Vcl.Forms
 
 		private static void ModifySystemMenu([In] TCustomForm Self)
 		{
-			if (Self.FBorderStyle != TFormBorderStyle.bsNone && (Self.FBorderIcons & TBorderIcons.biSystemMenu) != 0 && Self.get_FormStyle() != TFormStyle.fsMDIChild)
+			if (Self.FBorderStyle != TFormBorderStyle.bsNone && (Self.FBorderIcons & TBorderIcons.biSystemMenu) != 0 && Self.FormStyle != TFormStyle.fsMDIChild)
 			{
 				uint SysMenu = Elrevia.Vcl.Windows.Unit.GetSystemMenu(Self.Handle, (Elrevia.Delphi.System.LongBool)0);
 				if (Self.FBorderStyle == TFormBorderStyle.bsDialog)

@@ -353,7 +353,7 @@ public class Unit {
         TCustomForm Result = null;
         Result = GetParentForm(Control, TopForm);
         if (Result == null) {
-            throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.hf.agk, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object [] {Control.Name});
+            throw Elrevia.Vcl.Classes.EInvalidOperation.CreateFmt(Elrevia.Vcl.Classes.EInvalidOperation.EInvalidOperationClass.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SParentRequired"), new object [] {Control.Name});
         }
         return Result;
     }

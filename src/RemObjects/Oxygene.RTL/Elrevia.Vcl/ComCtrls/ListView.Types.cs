@@ -8,7 +8,7 @@ using TypesUnit = Elrevia.Vcl.Types.Unit;
 using tagLVITEM = Elrevia.Vcl.CommCtrl.tagLVITEM;
 using TPoint = Elrevia.Vcl.Types.TPoint;
 using TRect = Elrevia.Vcl.Types.TRect;
-using TImageIndex = Elrevia.Vcl.ImgList.TImageIndex;
+using TImageIndex = Elrevia.Vcl.ImgList.TImageIndexAttribute;
 using TObjectHelper = Elrevia.Delphi.System.TObjectHelper;
 using LongBool = Elrevia.Delphi.System.LongBool;
 

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using Elrevia.Vcl.Classes;
 using CommCtrlUnit = Elrevia.Vcl.CommCtrl.Unit;
 using tagLVCOLUMN = Elrevia.Vcl.CommCtrl.tagLVCOLUMN;
-using TImageIndex = Elrevia.Vcl.ImgList.TImageIndex;
+using TImageIndex = Elrevia.Vcl.ImgList.TImageIndexAttribute;
 
 namespace Elrevia.Vcl.ComCtrls
 {
@@ -368,7 +368,7 @@ public class TListColumns: TCollection
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TListColumns).TypeHandle);
 		}
-		public override object __n44d8890f883820620ec58307(TCustomListView AOwner)
+		public virtual object __n44d8890f883820620ec58307(TCustomListView AOwner)
 		{
 			return new TListColumns(AOwner);
 		}

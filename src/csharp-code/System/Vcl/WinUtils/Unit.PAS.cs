@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.WinUtils {
 
         do {
           {
-            res.SetValue(Marshal.PtrToStructure((IntPtr)((int)(IntPtr)Buffer + i*n), Data.GetType().GetElementType()), i+low);
+            res.SetValue(Marshal.PtrToStructure((IntPtr)((long)(IntPtr)Buffer + i*n), Data.GetType().GetElementType()), i+low);
           }
 
           i++;
@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.WinUtils {
 
           do {
             {
-              Marshal.StructureToPtr(Data.GetValue(i+low), (IntPtr)((int)(IntPtr)Result + i*n), false);
+              Marshal.StructureToPtr(Data.GetValue(i+low), (IntPtr)((long)(IntPtr)Result + i*n), false);
             }
 
             i++;

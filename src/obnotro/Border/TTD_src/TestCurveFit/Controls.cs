@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi.System;
@@ -111,6 +112,11 @@ namespace Elrevia.Vcl.Controls
 
             public virtual Object Create(Component AOwner)
             {
+                return __n44d8890f883820620ec58307(AOwner);
+            }
+
+            public virtual Object __n44d8890f883820620ec58307(Component AOwner)
+            {
                 return new TControl(AOwner);
             }
 
@@ -149,7 +155,7 @@ namespace Elrevia.Vcl.Controls
             FParentBiDiMode = true;
             FIsControl = false;
             FDragCursor = TCursor.crDrag;
-            FFloatingDockSiteClass = Elrevia.Vcl.Forms.TCustomDockForm.TCustomDockFormClass.Instance;
+            FFloatingDockSiteClass = Elrevia.Vcl.Forms.TCustomDockForm.jf.aig;
             FHelpType = THelpType.htContext;
         }
 		
@@ -805,7 +811,7 @@ namespace Elrevia.Vcl.Controls
             {
                 FColor = Value;
                 FParentColor = false;
-                Perform(TMessages.CM_COLORCHANGED, 0, 0);
+                Perform(Unit.CM_COLORCHANGED, 0, 0);
             }
         }
         
@@ -814,7 +820,7 @@ namespace Elrevia.Vcl.Controls
             if (!FCursor.Equals(Value)) 
             {
                 FCursor = Value;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_CURSORCHANGED, 0, 0);
+                Perform(Unit.CM_CURSORCHANGED, 0, 0);
             }
         }
         
@@ -823,7 +829,7 @@ namespace Elrevia.Vcl.Controls
             if ((FDesktopFont != Value)) 
             {
                 FDesktopFont = Value;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_SYSFONTCHANGED, 0, 0);
+                Perform(Unit.CM_SYSFONTCHANGED, 0, 0);
             }
         }
         
@@ -896,7 +902,7 @@ namespace Elrevia.Vcl.Controls
                 FParentColor = Value;
                 if ((FParent != null) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0))
                 {
-                    Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTCOLORCHANGED, 0, 0);
+                    Perform(Unit.CM_PARENTCOLORCHANGED, 0, 0);
                 }
             }
         }
@@ -908,7 +914,7 @@ namespace Elrevia.Vcl.Controls
                 FParentFont = Value;
                 if ((FParent != null) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0))
                 {
-                    Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTFONTCHANGED, 0, 0);
+                    Perform(Unit.CM_PARENTFONTCHANGED, 0, 0);
                 }
             }
         }
@@ -919,7 +925,7 @@ namespace Elrevia.Vcl.Controls
             {
                 FShowHint = Value;
                 FParentShowHint = false;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_SHOWHINTCHANGED, 0, 0);
+                Perform(Unit.CM_SHOWHINTCHANGED, 0, 0);
             }
         }
         
@@ -930,7 +936,7 @@ namespace Elrevia.Vcl.Controls
                 FParentShowHint = Value;
                 if ((FParent != null) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0))
                 {
-                    Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTSHOWHINTCHANGED, 0, 0);
+                    Perform(Unit.CM_PARENTSHOWHINTCHANGED, 0, 0);
                 }
             }
         }
@@ -962,7 +968,7 @@ namespace Elrevia.Vcl.Controls
             {
                 VisibleChanging();
                 FVisible = Value;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_VISIBLECHANGED, Convert.ToInt32(Value), 0);
+                Perform(Unit.CM_VISIBLECHANGED, Convert.ToInt32(Value), 0);
                 RequestAlign();
             }
         }
@@ -1412,11 +1418,11 @@ namespace Elrevia.Vcl.Controls
             {
                 if (this is TWinControl)
                 {
-                    FParent.Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSEENTER, 0, FParent.FWinControls.IndexOf(this));
+                    FParent.Perform(Unit.CM_MOUSEENTER, 0, FParent.FWinControls.IndexOf(this));
                 }
                 else
                 {
-                    FParent.Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSEENTER, 1, FParent.FControls.IndexOf(this));
+                    FParent.Perform(Unit.CM_MOUSEENTER, 1, FParent.FControls.IndexOf(this));
                 }
             }
         }
@@ -1428,11 +1434,11 @@ namespace Elrevia.Vcl.Controls
             {
                 if (this is TWinControl)
                 {
-                    FParent.Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSELEAVE, 0, FParent.FWinControls.IndexOf(this));
+                    FParent.Perform(Unit.CM_MOUSELEAVE, 0, FParent.FWinControls.IndexOf(this));
                 }
                 else
                 {
-                    FParent.Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSELEAVE, 1, FParent.FControls.IndexOf(this));
+                    FParent.Perform(Unit.CM_MOUSELEAVE, 1, FParent.FControls.IndexOf(this));
                 }
             }
         }
@@ -1479,7 +1485,7 @@ namespace Elrevia.Vcl.Controls
             else if (Parent != null)
             {
                 UMessage = Elrevia.Vcl.Messages.Unit.UnwrapMessage(Message);
-                UMessage.Result = Parent.Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSEWHEEL, UMessage.WParam, UMessage.LParam);
+                UMessage.Result = Parent.Perform(Unit.CM_MOUSEWHEEL, UMessage.WParam, UMessage.LParam);
             }
         }
 
@@ -1574,7 +1580,7 @@ namespace Elrevia.Vcl.Controls
             if (Elrevia.Delphi.System.Unit.arf(GetText(), Value) != 0)
             {
                 FText = Value;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_TEXTCHANGED, 0, 0);
+                Perform(Unit.CM_TEXTCHANGED, 0, 0);
             }
         }
 
@@ -1698,7 +1704,7 @@ namespace Elrevia.Vcl.Controls
 
         protected internal void Changed()
         {
-            Perform(Elrevia.Vcl.Messages.TMessages.CM_CHANGED, 0, this.GetHashCode());
+            Perform(Unit.CM_CHANGED, 0, this.GetHashCode());
         }
 
         protected internal virtual void ChangeScale(int M, int D)
@@ -2056,9 +2062,9 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        protected internal virtual TControlActionLink.TControlActionLinkClass GetActionLinkClass()
+        protected internal virtual TControlActionLink.id GetActionLinkClass()
         {
-            return TControlActionLink.TControlActionLinkClass.Instance;
+            return TControlActionLink.id.ahh;
         }
 
         protected internal virtual TPoint GetClientOrigin()
@@ -2335,11 +2341,11 @@ namespace Elrevia.Vcl.Controls
             FControlState = FControlState & ~TControlState.csReadingState;
             if (Parent != null)
             {
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTCOLORCHANGED, 0, 0);
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTFONTCHANGED, 0, 0);
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTSHOWHINTCHANGED, 0, 0);
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_SYSFONTCHANGED, 0, 0);
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTBIDIMODECHANGED, 0, 0);
+                Perform(Unit.CM_PARENTCOLORCHANGED, 0, 0);
+                Perform(Unit.CM_PARENTFONTCHANGED, 0, 0);
+                Perform(Unit.CM_PARENTSHOWHINTCHANGED, 0, 0);
+                Perform(Unit.CM_SYSFONTCHANGED, 0, 0);
+                Perform(Unit.CM_PARENTBIDIMODECHANGED, 0, 0);
             }
         }
 
@@ -2393,7 +2399,7 @@ namespace Elrevia.Vcl.Controls
                 Notification = new TCMDockNotification();
                 Notification.Client = this;
                 Notification.NotifyRec = NotifyRec;
-                FHostDockSite.Perform(Elrevia.Vcl.Messages.TMessages.CM_DOCKNOTIFICATION, Notification.OriginalMessage.WParam, Notification.OriginalMessage.LParam);
+                FHostDockSite.Perform(Unit.CM_DOCKNOTIFICATION, Notification.OriginalMessage.WParam, Notification.OriginalMessage.LParam);
             }
         }
 
@@ -2424,7 +2430,7 @@ namespace Elrevia.Vcl.Controls
             if (FEnabled != Value)
             {
                 FEnabled = Value;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_ENABLEDCHANGED, 0, 0);
+                Perform(Unit.CM_ENABLEDCHANGED, 0, 0);
             }
         }
 
@@ -2486,7 +2492,7 @@ namespace Elrevia.Vcl.Controls
                 FParentBiDiMode = Value;
                 if ((FParent != null) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0))
                 {
-                    Perform(Elrevia.Vcl.Messages.TMessages.CM_PARENTBIDIMODECHANGED, 0, 0);
+                    Perform(Unit.CM_PARENTBIDIMODECHANGED, 0, 0);
                 }
             }
         }
@@ -2497,7 +2503,7 @@ namespace Elrevia.Vcl.Controls
             {
                 FBiDiMode = Value;
                 FParentBiDiMode = false;
-                Perform(Elrevia.Vcl.Messages.TMessages.CM_BIDIMODECHANGED, 0, 0);
+                Perform(Unit.CM_BIDIMODECHANGED, 0, 0);
             }
         }
 
@@ -2575,7 +2581,7 @@ namespace Elrevia.Vcl.Controls
                 {
                     TPoint P;
                     Elrevia.Vcl.Windows.Unit.GetCursorPos(out P);
-                    Perform(Elrevia.Vcl.Messages.TMessages.WM_LBUTTONUP, 0, Elrevia.Vcl.WinUtils.Unit.PointToLParam(
+                    Perform(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP, 0, Elrevia.Vcl.WinUtils.Unit.PointToLParam(
                         ScreenToClient(P)));
                 }
                 
@@ -2660,23 +2666,23 @@ namespace Elrevia.Vcl.Controls
 			UMessage = Elrevia.Vcl.Messages.Unit.UnwrapMessage(Message);
             switch (UMessage.Msg) 
             {
-                case Elrevia.Vcl.Messages.TMessages.WM_GETTEXT: 
+                case Elrevia.Vcl.Messages.Unit.WM_GETTEXT: 
                 {
                     GetText = new TWMGetText(UMessage);
                     GetText.Result = Elrevia.Vcl.Math.Unit.Min((FText != null ? FText.Length : 0), GetText.TextMax - 1);
 					GetText.Text = Elrevia.Delphi.System.Unit.Copy(FText, 1, GetText.Result);
                     break;
                 }
-                case Elrevia.Vcl.Messages.TMessages.WM_GETTEXTLENGTH: 
+                case Elrevia.Vcl.Messages.Unit.WM_GETTEXTLENGTH: 
                 {
                     UMessage.Result = (FText != null ? FText.Length : 0);
                     break;
                 }
-                case Elrevia.Vcl.Messages.TMessages.WM_SETTEXT: 
+                case Elrevia.Vcl.Messages.Unit.WM_SETTEXT: 
    				{
                     SetTextMsg = new TWMSetText(UMessage);
                     FText = SetTextMsg.Text;
-                    SendDockNotification(Elrevia.Vcl.Messages.TMessages.WM_SETTEXT, UMessage.WParam, UMessage.LParam);
+                    SendDockNotification(Elrevia.Vcl.Messages.Unit.WM_SETTEXT, UMessage.WParam, UMessage.LParam);
                     break;
                 }
             }
@@ -2687,10 +2693,10 @@ namespace Elrevia.Vcl.Controls
             bool Result;
 
 			if (((ControlStyle & TControlStyle.csDesignInteractive) != 0) 
-                && ((Message.Msg == Elrevia.Vcl.Messages.TMessages.WM_RBUTTONDOWN) 
-                || (Message.Msg == Elrevia.Vcl.Messages.TMessages.WM_RBUTTONUP) 
-                || (Message.Msg == Elrevia.Vcl.Messages.TMessages.WM_MOUSEMOVE) 
-                || (Message.Msg == Elrevia.Vcl.Messages.TMessages.WM_RBUTTONDBLCLK)))
+                && ((Message.Msg == Elrevia.Vcl.Messages.Unit.WM_RBUTTONDOWN) 
+                || (Message.Msg == Elrevia.Vcl.Messages.Unit.WM_RBUTTONUP) 
+                || (Message.Msg == Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE) 
+                || (Message.Msg == Elrevia.Vcl.Messages.Unit.WM_RBUTTONDBLCLK)))
             {
                 Result = true;
             }
@@ -2819,7 +2825,7 @@ namespace Elrevia.Vcl.Controls
 			if ((form != null) && !(object.Equals(form, this)))
 				form.MouseWheelHandler(ref Message);
 			else
-				Message.Result = Perform(Elrevia.Vcl.Messages.TMessages.CM_MOUSEWHEEL, Message.WParam, Message.LParam);
+				Message.Result = Perform(Unit.CM_MOUSEWHEEL, Message.WParam, Message.LParam);
         }
         
         public bool IsRightToLeft()
@@ -2989,7 +2995,7 @@ namespace Elrevia.Vcl.Controls
         public int Perform(UInt32 Msg, int WParam, ref Object LParam)
         {
             int Result;
-            IntPtr mem = Marshal.AllocHGlobal(Marshal.SizeOf(LParam));
+            IntPtr mem = Elrevia.Vcl.Windows.Unit.LocalAlloc(0, Marshal.SizeOf(LParam));
             
             try
             {
@@ -3000,6 +3006,7 @@ namespace Elrevia.Vcl.Controls
             finally
             {
                 Marshal.DestroyStructure(mem, LParam.GetType());
+                Elrevia.Vcl.Windows.Unit.LocalFree(mem);
             }
             
             return Result;
@@ -3009,14 +3016,14 @@ namespace Elrevia.Vcl.Controls
         {
             IntPtr mem;
             
-            mem = Marshal.StringToHGlobalAuto(LParam);
+            mem = LocalStringAuto(LParam);
             try
             {
                 return Perform(Msg, WParam, (int)mem);
             }
             finally
             {
-                Marshal.FreeHGlobal(mem);
+                if (mem != IntPtr.Zero) Elrevia.Vcl.Windows.Unit.LocalFree(mem);
             }
         }
         
@@ -3025,7 +3032,7 @@ namespace Elrevia.Vcl.Controls
             IntPtr mem;
             int Result;
             
-            mem = Marshal.AllocHGlobal((int)((Int32)(BufLen) * (long)Marshal.SystemDefaultCharSize));
+            mem = Elrevia.Vcl.Windows.Unit.LocalAlloc(0, (int)((Int32)(BufLen) * (long)Marshal.SystemDefaultCharSize));
             try
             {
                 Marshal.WriteInt16(mem, 0, (short)BufLen);
@@ -3041,7 +3048,7 @@ namespace Elrevia.Vcl.Controls
             }
             finally
             {
-                Marshal.FreeHGlobal(mem);
+                Elrevia.Vcl.Windows.Unit.LocalFree(mem);
             }
             
             return Result;
@@ -3199,7 +3206,7 @@ namespace Elrevia.Vcl.Controls
                     FHeight = AHeight;
                     UpdateAnchorRules();
                     Invalidate();
-                    Perform(Elrevia.Vcl.Messages.TMessages.WM_WINDOWPOSCHANGED, 0, 0);
+                    Perform(Elrevia.Vcl.Messages.Unit.WM_WINDOWPOSCHANGED, 0, 0);
                     RequestAlign();
                     if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
                     {
@@ -3211,8 +3218,8 @@ namespace Elrevia.Vcl.Controls
 		
 		public void SetTextBuf(string Buffer)
         {
-            Perform(Elrevia.Vcl.Messages.TMessages.WM_SETTEXT, 0, Buffer);
-            Perform(Elrevia.Vcl.Messages.TMessages.CM_TEXTCHANGED, 0, 0);
+            Perform(Elrevia.Vcl.Messages.Unit.WM_SETTEXT, 0, Buffer);
+            Perform(Unit.CM_TEXTCHANGED, 0, 0);
         }
         
         public void Show()

@@ -130,7 +130,7 @@ namespace Elrevia.Vcl.ComCtrls {
         case Elrevia.Vcl.Classes.TCollectionNotification.cnExtracting: 
         case Elrevia.Vcl.Classes.TCollectionNotification.cnDeleting: 
         {
-          if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState((object)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0)
+          if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this.Owner() as Elrevia.Vcl.Controls.TWinControl) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0)
           Elrevia.Vcl.Windows.Unit.SendMessage(((Elrevia.Vcl.Controls.TWinControl)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, 324, Item.Index, (int)0);
           break;
         }

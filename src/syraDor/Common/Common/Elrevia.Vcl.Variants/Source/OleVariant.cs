@@ -1,6 +1,5 @@
 using System;
 using Elrevia.Delphi.System;
-using Elrevia.Vcl.ComObj;
 
 namespace Elrevia.Vcl.Variants {
   using HRESULT=Int32;

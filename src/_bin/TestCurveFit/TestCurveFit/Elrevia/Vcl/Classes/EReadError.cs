@@ -19,9 +19,9 @@ namespace Elrevia.Vcl.Classes {
                 EReadError.EReadErrorMeta.Instance = new EReadErrorMeta();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EReadError).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307() => new EReadError();
-            public override object __n44d8890f883820620ec58307(string message) => new EReadError(message);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException) => new EReadError(message, innerException);
+            public virtual object __n44d8890f883820620ec58307() => new EReadError();
+            public virtual object __n44d8890f883820620ec58307(string message) => new EReadError(message);
+            public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) => new EReadError(message, innerException);
         }
     }
 }

@@ -19,9 +19,9 @@ namespace Elrevia.Vcl.Classes {
                 EWriteError.EWriteErrorMeta.Instance = new EWriteErrorMeta();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EWriteError).TypeHandle);
             }
-            public override object __n44d8890f883820620ec58307() => new EWriteError();
-            public override object __n44d8890f883820620ec58307(string message) => new EWriteError(message);
-            public override object __n44d8890f883820620ec58307(string message, System.Exception innerException) => new EWriteError(message, innerException);
+            public virtual object __n44d8890f883820620ec58307() => new EWriteError();
+            public virtual object __n44d8890f883820620ec58307(string message) => new EWriteError(message);
+            public virtual object __n44d8890f883820620ec58307(string message, System.Exception innerException) => new EWriteError(message, innerException);
         }
     }
 }
