@@ -109,8 +109,7 @@ namespace Elrevia.Vcl.Graphics
 	public partial class TCanvas
 	{
 		/// <summary>
-		/// Takes another device context: the old one gets the stock objects back, the new one the pen position (a new DC
-		/// already starts at the origin).
+		/// Takes another device context: the old one gets the stock objects back, the new one the pen position.
 		/// </summary>
 		internal void SetHandle([Elrevia.Vcl.Windows.HDC] uint Value)
 		{
@@ -127,8 +126,7 @@ namespace Elrevia.Vcl.Graphics
 				{
 					State |= TCanvasState.csHandleValid;
 					FHandle = Value;
-					if (FPenPos.X != 0 || FPenPos.Y != 0)
-						SetPenPos(FPenPos);
+					SetPenPos(FPenPos);
 				}
 			}
 		}

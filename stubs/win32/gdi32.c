@@ -18,7 +18,7 @@ typedef struct {
 		LOGBRUSH lb;
 		struct { uint32_t style, width, color; } lp;
 		int entries;
-		struct { uint32_t hwnd, font, brush, pen, textcolor, bkcolor; int32_t bkmode; } dc;
+		struct { uint32_t hwnd, font, brush, pen, textcolor, bkcolor; int32_t bkmode, rop2; POINT pos; } dc;
 	} u;
 } GObj;
 
@@ -109,6 +109,7 @@ API uint32_t GetDC(uint32_t hwnd)
 	o->u.dc.textcolor = 0;
 	o->u.dc.bkcolor = 0xFFFFFF;
 	o->u.dc.bkmode = 2;   /* OPAQUE */
+	o->u.dc.rop2 = 13;    /* R2_COPYPEN */
 	return h;
 }
 
@@ -178,7 +179,34 @@ API int32_t SetBkMode(uint32_t hdc, int32_t mode)
 	int32_t old = d->u.dc.bkmode; d->u.dc.bkmode = mode; return old;
 }
 
+API int32_t SetROP2(uint32_t hdc, int32_t mode)
+{
+	GObj *d = obj_get(hdc, OBJ_DC);
+	if (!d || mode < 1 || mode > 16) return 0;
+	int32_t old = d->u.dc.rop2; d->u.dc.rop2 = mode; return old;
+}
+
+/* The current position: kept, and moved by MoveToEx (nothing is drawn). */
+API int32_t MoveToEx(uint32_t hdc, int32_t x, int32_t y, POINT *old)
+{
+	GObj *d = obj_get(hdc, OBJ_DC);
+	if (!d) return 0;
+	if (old) *old = d->u.dc.pos;
+	d->u.dc.pos.x = x; d->u.dc.pos.y = y;
+	return 1;
+}
+
+API int32_t GetCurrentPositionEx(uint32_t hdc, POINT *p)
+{
+	GObj *d = obj_get(hdc, OBJ_DC);
+	if (!d || !p) return 0;
+	*p = d->u.dc.pos;
+	return 1;
+}
+
 /* ---- objects ---- */
+
+API int32_t UnrealizeObject(uint32_t h) { return obj_get(h, 0) != NULL; }   /* brush origins are not kept */
 
 API uint32_t CreateFontIndirect(const LOGFONT *lf)
 {
@@ -193,6 +221,14 @@ API uint32_t CreateBrushIndirect(const LOGBRUSH *lb)
 	if (!lb) return 0;
 	uint32_t h = obj_new(OBJ_BRUSH);
 	if (h) objs[h - GDI_BASE].u.lb = *lb;
+	return h;
+}
+
+API uint32_t CreatePenIndirect(const uint32_t *lp)   /* LOGPEN: style, POINT width, color */
+{
+	if (!lp) return 0;
+	uint32_t h = obj_new(OBJ_PEN);
+	if (h) { objs[h - GDI_BASE].u.lp.style = lp[0]; objs[h - GDI_BASE].u.lp.width = lp[1]; objs[h - GDI_BASE].u.lp.color = lp[3]; }
 	return h;
 }
 

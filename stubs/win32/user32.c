@@ -1215,3 +1215,55 @@ __attribute__((constructor)) static void user32_init(void)
 	if ((c = LoadCursor(0, 32513))) cls_find("EDIT")->cursor = c;     /* IDC_IBEAM */
 	if ((c = LoadCursor(0, 32512))) cls_find("BUTTON")->cursor = c;   /* IDC_ARROW */
 }
+
+/* Scroll bars (SB_HORZ 0, SB_VERT 1): the range, page and position a window keeps; nothing is drawn. */
+static SCROLLINFO *scroll_bar(uint32_t h, int32_t bar)
+{
+	Wnd *w = wnd_get(h);
+	return w && (bar == 0 || bar == 1) ? &w->bar[bar] : NULL;
+}
+
+static int32_t scroll_clamp(SCROLLINFO *b, int32_t pos)
+{
+	int32_t top = b->nMax - (b->nPage > 0 ? (int32_t)b->nPage - 1 : 0);
+	if (pos > top) pos = top;
+	return pos < b->nMin ? b->nMin : pos;
+}
+
+API int32_t SetScrollInfo(uint32_t h, int32_t bar, const SCROLLINFO *si, int32_t redraw)
+{
+	SCROLLINFO *b = scroll_bar(h, bar);
+	if (!b) return 0;
+	if (si->fMask & 1) { b->nMin = si->nMin; b->nMax = si->nMax; }     /* SIF_RANGE */
+	if (si->fMask & 2) b->nPage = si->nPage;                           /* SIF_PAGE */
+	if (si->fMask & 4) b->nPos = si->nPos;                             /* SIF_POS */
+	b->nPos = scroll_clamp(b, b->nPos);
+	return b->nPos;
+}
+
+API int32_t GetScrollInfo(uint32_t h, int32_t bar, SCROLLINFO *si)
+{
+	SCROLLINFO *b = scroll_bar(h, bar);
+	if (!b) return 0;
+	if (si->fMask & 1) { si->nMin = b->nMin; si->nMax = b->nMax; }
+	if (si->fMask & 2) si->nPage = b->nPage;
+	if (si->fMask & 4) si->nPos = b->nPos;
+	if (si->fMask & 0x10) si->nTrackPos = b->nPos;                     /* SIF_TRACKPOS */
+	return 1;
+}
+
+API int32_t GetScrollPos(uint32_t h, int32_t bar)
+{
+	SCROLLINFO *b = scroll_bar(h, bar);
+	return b ? b->nPos : 0;
+}
+
+API int32_t SetScrollPos(uint32_t h, int32_t bar, int32_t pos, int32_t redraw)
+{
+	SCROLLINFO *b = scroll_bar(h, bar);
+	int32_t old;
+	if (!b) return 0;
+	old = b->nPos;
+	b->nPos = scroll_clamp(b, pos);
+	return old;
+}

@@ -69,6 +69,7 @@ typedef struct { uint32_t nSec, nInc; } UDACCEL;
 typedef struct { uint32_t lbStyle, lbColor; int32_t lbHatch; } LOGBRUSH; /* 12 */
 typedef struct { uint32_t dwSize, dwICC; } INITCOMMONCONTROLSEX;
 typedef struct { uint32_t cbSize; int32_t iMinAnimate; } ANIMATIONINFO;
+typedef struct { uint32_t cbSize, fMask; int32_t nMin, nMax; uint32_t nPage; int32_t nPos, nTrackPos; } SCROLLINFO; /* 28 */
 #pragma pack(pop)
 
 /* messages */
@@ -135,6 +136,7 @@ typedef struct Wnd {
 	int lower, upper, pos, base, naccel;
 	uint32_t buddy;
 	UDACCEL accel[8];
+	SCROLLINFO bar[2];          /* SB_HORZ, SB_VERT: range, page and position */
 } Wnd;
 
 /* user32.c */

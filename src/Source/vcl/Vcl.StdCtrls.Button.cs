@@ -172,12 +172,12 @@ namespace Elrevia.Vcl.StdCtrls {
             }
         }
 
-        [SpecialName]
-        [return: Elrevia.Vcl.Controls.TCaption]
-        public string get_Caption() => base.Caption;
-
-        [SpecialName]
-        public void set_Caption([System.Runtime.InteropServices.In] [Elrevia.Vcl.Controls.TCaption] string Value) => base.Caption = Value;
+        public new string Caption {
+            [return: Elrevia.Vcl.Controls.TCaption]
+            get => base.Caption;
+            [param: System.Runtime.InteropServices.In, Elrevia.Vcl.Controls.TCaption]
+            set => base.Caption = value;
+        }
 
         public bool stored_Caption() => base.stored_Caption();
 
