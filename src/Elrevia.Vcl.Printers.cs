@@ -235,7 +235,7 @@ namespace Elrevia.Vcl.Printers
 				}
 				catch
 				{
-					FPrinters.Free();
+					FPrinters?.Free();
 					FPrinters = null;
 					throw;
 				}

@@ -261,10 +261,10 @@ namespace Elrevia.Vcl.ActnList
         {
             if (!Disposed_)
             {
-                FImageChangeLink.Free();
+                FImageChangeLink?.Free();
                 while ((FActions.Count > 0))
                     (FActions.Last() as TContainedAction).Free();
-                FActions.Free();
+                FActions?.Free();
                 base.Dispose();
                 Disposed_ = true;
             }

@@ -70,7 +70,7 @@ namespace Elrevia.Vcl.Controls
         {
             if (!this.Disposed_)
             {
-                this.FBrush.Free();
+                this.FBrush?.Free();
                 this.Disposed_ = true;
             }
         }

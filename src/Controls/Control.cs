@@ -608,7 +608,7 @@ namespace Elrevia.Vcl.Controls
                     Unit.RegisterDockSite(this, Value);
                     if ((!Value))
                     {
-                        FDockClients.Free();
+                        FDockClients?.Free();
                         FDockClients = null;
                         FDockManager = null;
                     }
@@ -3626,7 +3626,7 @@ namespace Elrevia.Vcl.Controls
                     Unit.RegisterDockSite(this, false);
                 }
                 FDockManager = null;
-                FDockClients.Free();
+                FDockClients?.Free();
                 if ((Parent != null))
                     RemoveFocus(true);
                 if ((WindowHandle != 0))
@@ -3639,7 +3639,7 @@ namespace Elrevia.Vcl.Controls
                     Instance.Dispose();
                     I = ControlCount;
                 }
-                FBrush.Free();
+                FBrush?.Free();
                 if ((FHandle.FObjInstance != null))
                 {
                     WinUtils.FreeObjectInstance(FHandle.FObjInstance);

@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.Controls {
                 if (object.Equals(Unit.CaptureControl, this)) {
                     Unit.SetCaptureControl(null);
                 }
-                FCanvas.Free();
+                FCanvas?.Free();
                 base.Dispose();
                 Disposed_ = true;
             }

@@ -34,8 +34,8 @@ namespace Elrevia.Vcl.Graphics {
 
         public virtual void Dispose() {
             if (!Disposed_) {
-                FClasses.Free();
-                FFormats.Free();
+                FClasses?.Free();
+                FFormats?.Free();
                 Disposed_ = true;
             }
         }

@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
         public virtual void Dispose() {
             if (!Disposed_) {
-                FImageIndices.Free();
+                FImageIndices?.Free();
                 Disposed_ = true;
             }
         }

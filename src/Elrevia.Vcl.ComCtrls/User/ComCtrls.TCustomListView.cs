@@ -1029,7 +1029,7 @@ byte B = default(byte);
 				}
 			}
 
-			FCheckStream.Free();
+			FCheckStream?.Free();
 			FCheckStream = null;
 		}
 		
@@ -3329,15 +3329,15 @@ return Result;
 			{
 				if (HandleAllocated())
 				DestroyWindowHandle();
-				FDragImage.Free();
-				FListColumns.Free();
-				FTempItem.Free();
-				FListItems.Free();
-				FIconOptions.Free();
-				FMemStream.Free();
-				FColStream.Free();
-				FCheckStream.Free();
-				FWorkAreas.Free();
+				FDragImage?.Free();
+				FListColumns?.Free();
+				FTempItem?.Free();
+				FListItems?.Free();
+				FIconOptions?.Free();
+				FMemStream?.Free();
+				FColStream?.Free();
+				FCheckStream?.Free();
+				FWorkAreas?.Free();
 				if (FHeaderHandle != 0)
 				SetWindowLong(FHeaderHandle, GWL_WNDPROC, (int)FDefHeaderProc);
             if (FLVInstances != null)
@@ -3357,10 +3357,10 @@ return Result;
                 Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref Instances);
                 FLVInstances = Instances as TLVInstances;
             }
-				FLargeChangeLink.Free();
-				FSmallChangeLink.Free();
-				FStateChangeLink.Free();
-				FCanvas.Free();
+				FLargeChangeLink?.Free();
+				FSmallChangeLink?.Free();
+				FStateChangeLink?.Free();
+				FCanvas?.Free();
 				FCanvas = null;
 				base.Dispose();
 				this.Disposed_ = true;

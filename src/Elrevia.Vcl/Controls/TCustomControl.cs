@@ -26,7 +26,7 @@ namespace Elrevia.Vcl.Controls
 		{
 			if (!Disposed_)
 			{
-				FCanvas.Free();
+				FCanvas?.Free();
 				base.Dispose();
 			}
 		}

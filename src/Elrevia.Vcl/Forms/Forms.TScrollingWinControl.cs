@@ -285,8 +285,8 @@ namespace Elrevia.Vcl.Forms {
         
         public override void Dispose() {
             if ((!(Disposed_))) {
-                FHorzScrollBar.Free();
-                FVertScrollBar.Free();
+                FHorzScrollBar?.Free();
+                FVertScrollBar?.Free();
                 base.Dispose();
                 Disposed_ = true;
             }

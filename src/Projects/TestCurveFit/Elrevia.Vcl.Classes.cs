@@ -122,7 +122,7 @@ namespace Elrevia.Vcl.Classes
 			ASelfSite.FComponents.Remove(AComponent);
 			if (ASelfSite.FComponents.Count == 0) 
 			{
-				ASelfSite.FComponents.Free();
+				ASelfSite.FComponents?.Free();
 				ASelfSite.FComponents = null;
 			}
 		}
@@ -135,7 +135,7 @@ namespace Elrevia.Vcl.Classes
 				ASelfSite.FFreeNotifies.Remove(AComponent);
 				if (ASelfSite.FFreeNotifies.Count == 0) 
 				{
-					ASelfSite.FFreeNotifies.Free();
+					ASelfSite.FFreeNotifies?.Free();
 					ASelfSite.FFreeNotifies = null;
 				}
 			}

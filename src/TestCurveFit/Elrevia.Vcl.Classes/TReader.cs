@@ -155,7 +155,7 @@ namespace Elrevia.Vcl.Classes
 				{
 					(FFixups[i] as TPropFixup)?.Free();
 				}
-				FFixups.Free();
+				FFixups?.Free();
 				FFixups = null;
 			}
 		}
@@ -762,7 +762,7 @@ namespace Elrevia.Vcl.Classes
 		public void EndReferences()
 		{
 			FreeFixups();
-			FLoaded.Free();
+			FLoaded?.Free();
 			FLoaded = null;
 		}
 		/// <summary>
@@ -1428,7 +1428,7 @@ namespace Elrevia.Vcl.Classes
 						finally
 						{
 							if (SaveLoaded == null)
-								FLoaded.Free();
+								FLoaded?.Free();
 							FLoaded = null;
 						}
 					}

@@ -1975,14 +1975,14 @@ namespace Elrevia.Vcl.ComCtrls {
 
         public override void Dispose() {
             if (!Disposed_) {
-            	FTreeNodes.Free();
+            	FTreeNodes?.Free();
             	FTreeNodes = null;
-            	FSaveIndexes.Free();
-            	FSelections.Free();
-            	FChangeTimer.Free();
-            	FSaveItems.Free();
-            	FDragImage.Free();
-            	FMemStream.Free();
+            	FSaveIndexes?.Free();
+            	FSelections?.Free();
+            	FChangeTimer?.Free();
+            	FSaveItems?.Free();
+            	FDragImage?.Free();
+            	FMemStream?.Free();
             	if (FEditInstance != null) {
             		if (FEditInstance.Handle != null) {
             			WinUtilsUnit.FreeObjectInstance(FEditInstance.Handle);
@@ -1993,9 +1993,9 @@ namespace Elrevia.Vcl.ComCtrls {
             		Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref editInstance);
             		FEditInstance = editInstance as TTVEditInstance;
             	}
-            	FImageChangeLink.Free();
-            	FStateChangeLink.Free();
-            	FCanvas.Free();
+            	FImageChangeLink?.Free();
+            	FStateChangeLink?.Free();
+            	FCanvas?.Free();
             	FCanvas = null;
             	base.Dispose();
             	Disposed_ = true;

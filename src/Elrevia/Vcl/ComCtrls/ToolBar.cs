@@ -506,7 +506,7 @@ namespace Elrevia.Vcl.ComCtrls
                     FTempMenu.Items.Delete(I);
                     FButtonMenu.Insert(0, Item);
                 }
-                FTempMenu.Free();
+                FTempMenu?.Free();
                 FTempMenu = null;
                 FMenuButton = null;
                 FButtonMenu = null;
@@ -1624,14 +1624,14 @@ namespace Elrevia.Vcl.ComCtrls
 
         public override void Dispose() {
             if (!Disposed_) {
-                FNullBitmap.Free();
-                FHotImageChangeLink.Free();
-                FDisabledImageChangeLink.Free();
-                FImageChangeLink.Free();
+                FNullBitmap?.Free();
+                FHotImageChangeLink?.Free();
+                FDisabledImageChangeLink?.Free();
+                FImageChangeLink?.Free();
                 for (int I = 0; I < FButtons.Count; I++)
                     if (FButtons[I] is TControl && FButtons[I] is TToolButton) (FButtons[I] as TToolButton).FToolBar = null;
-                FButtons.Free();
-                FCanvas.Free();
+                FButtons?.Free();
+                FCanvas?.Free();
                 TObjectHelper.Free(FButtonHashTable);
                 base.Dispose();
                 Disposed_ = true;

@@ -75,7 +75,7 @@ namespace Elrevia.Vcl.ImgList
       }
       if (FMonoBitmap != null)
       {
-        FMonoBitmap.Free();
+        FMonoBitmap?.Free();
         FMonoBitmap = null;
       }
     }
@@ -1667,12 +1667,12 @@ namespace Elrevia.Vcl.ImgList
       if(Disposed_ == false)
       {
         while(FClients.Count > 0) UnRegisterChanges(FClients.Last() as TChangeLink);
-        FBitmap.Free();
+        FBitmap?.Free();
         FreeHandle();
         GC.SuppressFinalize(FHandle);
-        FClients.Free();
+        FClients?.Free();
         FClients = null;
-        if(FMonoBitmap != null)FMonoBitmap.Free();
+        if(FMonoBitmap != null)FMonoBitmap?.Free();
         base.Dispose();
         Disposed_ = true;
       }

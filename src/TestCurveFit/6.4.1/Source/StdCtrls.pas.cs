@@ -206,7 +206,7 @@ namespace Elrevia.Vcl.StdCtrls
         {
             if (!Disposed_)
             {
-                FLines.Free();
+                FLines?.Free();
                 
                 base.Dispose();
                 Disposed_ = true;

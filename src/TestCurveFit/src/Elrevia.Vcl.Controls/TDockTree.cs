@@ -412,7 +412,7 @@ namespace Elrevia.Vcl.Controls
 							// The surviving zone becomes the new top zone.
 							SurvivingZone.ExpandZoneLimit(FTopXYLimit);
 							FTopXYLimit = FTopZone.ZoneLimit;
-							FTopZone.Free();
+							FTopZone?.Free();
 							FTopZone = SurvivingZone;
 							SurvivingZone.FNextSibling = null;
 							SurvivingZone.FPrevSibling = null;
@@ -443,7 +443,7 @@ namespace Elrevia.Vcl.Controls
 								if (z.FNextSibling != null)
 									z.FNextSibling.FPrevSibling = z;
 								ForEachAt(z.FParentZone, new TForEachZoneProc(UpdateZone));
-								Zone.FParentZone.Free();
+								Zone.FParentZone?.Free();
 								SurvivingZone.Free();
 							}
 							else
@@ -1379,7 +1379,7 @@ namespace Elrevia.Vcl.Controls
 					FOldWndProc = null;
 				}
 				PruneZone(FTopZone);
-				FBrush.Free();
+				FBrush?.Free();
 				Disposed_ = true;
 			}
 		}

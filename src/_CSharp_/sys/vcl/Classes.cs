@@ -41,7 +41,7 @@ TStreamOwnership Ownership) {
     public virtual void Dispose() {
       if (!Disposed_) {
         if (FOwnership == TStreamOwnership.soOwned) {
-          FStream.Free();
+          FStream?.Free();
           FStream = null;
         }
         Disposed_ = true;

@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.Printers
 
         public static void Finalization()
         {
-            FPrinter.Free();
+            FPrinter?.Free();
         }
     }
 }

@@ -317,7 +317,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 			if (ListView.HandleAllocated())
 				CommCtrlUnit.ListView_DeleteItem(Handle, Index);
 			FOwner.FItemHashTable.Remove(GetHashCode());
-			FSubItems.Free();
+			FSubItems?.Free();
 			Disposed_ = true;
 		}
 	}

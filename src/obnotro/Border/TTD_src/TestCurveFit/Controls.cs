@@ -2554,10 +2554,10 @@ namespace Elrevia.Vcl.Controls
                     SetParent(null);
                 }
                 
-                FActionLink.Free();
+                FActionLink?.Free();
                 FActionLink = null;
-                FConstraints.Free();
-                FFont.Free();
+                FConstraints?.Free();
+                FFont?.Free();
                 base.Dispose();
                 Disposed_ = true;
             }
