@@ -45,7 +45,18 @@ namespace Elrevia.Vcl.Messages
 		{
 			get {return GetLParamLPSTR();}
   			[param: In]
-			set {SetLParamLPSTR(value);}
+			set
+			{
+				// The answer to WM_GETTEXT goes into the caller's buffer at LParam: at most TextMax - 1 characters and the
+				// terminator, in the charset the "Auto" marshaling uses (UTF-16, or UTF-8 where characters are bytes).
+				byte[] Bytes = (Marshal.SystemDefaultCharSize == 2 ? global::System.Text.Encoding.Unicode : global::System.Text.Encoding.UTF8).GetBytes(value ?? "");
+				int Size = global::System.Math.Min(Bytes.Length, (TextMax - 1) * Marshal.SystemDefaultCharSize);
+				if (TextMax > 0)
+				{
+					Marshal.Copy(Bytes, 0, (IntPtr)LParam, Size);
+					Marshal.Copy(new byte[Marshal.SystemDefaultCharSize], 0, (IntPtr)(LParam + Size), Marshal.SystemDefaultCharSize);
+				}
+			}
 		}
 
         public TWMGetText()

@@ -225,35 +225,6 @@ namespace Elrevia.Vcl.Controls
 			}
 		}
 
-		// A copy of S in low native memory (LocalAlloc), in the platform's charset as
-		// StringToHGlobalAuto writes it, for Perform(Msg, WParam, string): TMessage.LParam is an int.
-		internal static IntPtr LocalStringAuto(string S)
-		{
-			if (S == null)
-				return IntPtr.Zero;
-			IntPtr Temp = Marshal.StringToHGlobalAuto(S);
-			try
-			{
-				int Size = 0;
-				if (Marshal.SystemDefaultCharSize == 1)
-					while (Marshal.ReadByte(Temp, Size) != 0)
-						Size++;
-				else
-					while (Marshal.ReadInt16(Temp, Size) != 0)
-						Size += 2;
-				Size += Marshal.SystemDefaultCharSize;
-				IntPtr Result = Elrevia.Vcl.Windows.Unit.LocalAlloc(0, Size);
-				byte[] Bytes = new byte[Size];
-				Marshal.Copy(Temp, Bytes, 0, Size);
-				Marshal.Copy(Bytes, 0, Result, Size);
-				return Result;
-			}
-			finally
-			{
-				Marshal.FreeHGlobal(Temp);
-			}
-		}
-
 		TDragMode IControl.DragMode
 		{
 			get { return GetDragMode(); }

@@ -3016,7 +3016,7 @@ namespace Elrevia.Vcl.Controls
         {
             IntPtr mem;
             
-            mem = LocalStringAuto(LParam);
+            mem = Elrevia.Vcl.Windows.Unit.LocalStringAuto(LParam);
             try
             {
                 return Perform(Msg, WParam, (int)mem);
