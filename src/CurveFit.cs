@@ -983,27 +983,5 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 		}
 		
-		[ComVisible(false), CLSCompliant(false)]
-		public class MetaTUpDown : TCustomUpDown.MetaTCustomUpDown
-		{
-			public static TUpDown.MetaTUpDown Instance;
-			
-			public MetaTUpDown()
-			{
-				FInstanceTypeHandle = typeof(TUpDown).TypeHandle;
-				FClassParent = TCustomUpDown.MetaTCustomUpDown.Instance;
-			}
-			
-			static MetaTUpDown()
-			{
-				Instance = new TUpDown.MetaTUpDown();
-				RuntimeHelpers.RunClassConstructor(typeof(TUpDown).TypeHandle);
-			}
-			
-			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
-			{
-				return new TUpDown(AOwner);
-			}
-		}
 	}
 }

@@ -525,28 +525,5 @@ namespace Elrevia.Vcl.ComCtrls
 			FThousands = true;
 			ControlStyle = ControlStyle & ~TControlStyle.csDoubleClicks;
 		}
-
-		[System.Runtime.InteropServices.ComVisible(false), CLSCompliant(false)]
-		public class MetaTCustomUpDown : TWinControl.MetaClass
-		{
-			public static TCustomUpDown.MetaTCustomUpDown Instance;
-
-			public MetaTCustomUpDown()
-			{
-				FInstanceTypeHandle = typeof(TCustomUpDown).TypeHandle;
-				FClassParent = TWinControl.MetaClass.Instance;
-			}
-
-			static MetaTCustomUpDown()
-			{
-				Instance = new TCustomUpDown.MetaTCustomUpDown();
-				RuntimeHelpers.RunClassConstructor(typeof(TCustomUpDown).TypeHandle);
-			}
-
-			public override object __n44d8890f883820620ec58307(Component AOwner)
-			{
-				return new TCustomUpDown(AOwner);
-			}
-		}
 	}
 }
