@@ -17,8 +17,6 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Variants;
 using Elrevia.Vcl.Windows;
 using Component = System.ComponentModel.Component;
-using TMenuItemDrawInfo = Elrevia.Vcl.Menus.MenuDrawItemState;
-using THotkeySearch = Elrevia.Vcl.Menus.HotkeyState;
 namespace Elrevia.Vcl.Menus {
 	public partial class TMenuItem : Component, IMenuItem, IDisposable, q, ac {
 		internal string FCaption;
@@ -272,7 +270,7 @@ namespace Elrevia.Vcl.Menus {
 
 
 		internal bool InternalRethinkHotkeys(bool ForceRethink) {
-			THotkeySearch AlreadyDid = default;
+			HotkeyState AlreadyDid = default;
 			var Result = false;
 			if (ForceRethink || (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0 && GetAutoHotkeys()) {
 
@@ -451,7 +449,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		protected internal virtual void AdvancedDrawItem(TCanvas ACanvas, TRect ARect, TOwnerDrawState State, bool TopLevel) {
-			TMenuItemDrawInfo MenuI = default;
+			MenuDrawItemState MenuI = default;
 			MenuI.TopLevel = TopLevel;
 			MenuI.State = State;
 			MenuI.ARect = ARect;

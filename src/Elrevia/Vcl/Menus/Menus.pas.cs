@@ -5,12 +5,27 @@ using Elrevia.Vcl.Graphics;
 using Elrevia.Vcl.ImgList;
 using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
-using TMenuItemDrawInfo = Elrevia.Vcl.Menus.MenuDrawItemState;
-using THotkeySearch = Elrevia.Vcl.Menus.HotkeyState;
 namespace Elrevia.Vcl.Menus {
 	#region Helper routines
+	internal struct TMenuItemDrawInfo {
+		public bool Selected, Win98Plus, Win2K, WinXP, TopLevel, DrawImage, DrawGlyph;
+		public int DrawStyle;
+		public TPopupAlignment Alignment;
+		public TOwnerDrawState State;
+		public TCanvas ACanvas;
+		public TRect ARect, GlyphRect, SaveRect;
+		public TColor OldBrushColor;
+		public TMenu ParentMenu;
+		public TCustomImageList ImageList;
+		public TBitmap Glyph;
+	}
+	internal struct THotkeySearch {
+		public string LAvailable, LBestAvailable;
+		public int LBestCount;
+		public TStringList LDid, LDoing, LBest;
+	}
 	public partial class TMenuItem {
-		private static void Win32Menus(TMenuItem Self, ref TMenuItemDrawInfo a) {
+		private static void Win32Menus(TMenuItem Self, ref MenuDrawItemState a) {
 			const short CMonoBitmapWidth = 16;
 			const short CMonoBitmapHeight = 16;
 			if (a.WinXP) {
@@ -180,7 +195,7 @@ namespace Elrevia.Vcl.Menus {
 				Self.DoDrawText(a.ACanvas, Unit.ShortCutToText(Self.ShortCut), ref a.ARect, a.Selected, 2);
 			}
 		}
-		private static void AdvancedMenus(TMenuItem Self, ref TMenuItemDrawInfo a) {
+		private static void AdvancedMenus(TMenuItem Self, ref MenuDrawItemState a) {
 			const short CMonoBitmapWidth = 16;
 			const short CMonoBitmapHeight = 16;
 			if (a.WinXP) {
@@ -359,13 +374,13 @@ namespace Elrevia.Vcl.Menus {
 				Height = MenuMetrics.iMenuHeight;
 			}
 		}
-		private static bool ReserveHotkey(ref THotkeySearch a, [In] string AHotkey) {
+		private static bool ReserveHotkey(ref HotkeyState a, [In] string AHotkey) {
 			int i = Elrevia.Delphi.System.Unit.Pos(AHotkey, a.LAvailable);
 			bool Result = i != 0;
 			if (Result) Elrevia.Delphi.System.Unit.arl(ref a.LAvailable, i, 1);
 			return Result;
 		}
-		private static void SaveThisAttempt(ref THotkeySearch a) {
+		private static void SaveThisAttempt(ref HotkeyState a) {
 			a.LBest.Assign(a.LDid);
 			a.LBestCount = a.LDid.Count;
 			{
