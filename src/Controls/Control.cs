@@ -163,7 +163,7 @@ namespace Elrevia.Vcl.Controls
         /// </summary>
         public static TWinControl CreateParentedControl(MetaClass Self, [HWND] System.UInt32 ParentWindow)
         {
-            return CreateParented(MetaClass.Instance, ParentWindow);
+            return CreateParented(Self, ParentWindow);
         }
 
         internal void CalcConstraints(ref System.Int32 MinWidth, ref System.Int32 MinHeight, ref System.Int32 MaxWidth, ref System.Int32 MaxHeight)
@@ -205,7 +205,7 @@ namespace Elrevia.Vcl.Controls
                                         {
                                             HScale = ScalingKind.sReg;
                                             if ((cMinWidth > 0))
-                                                cMinWidth = vRect.Right - vRect.Left - vControl.Width - cMinWidth;
+                                                cMinWidth = vRect.Right - vRect.Left - vControl.Width + cMinWidth;
                                             if ((cMaxWidth > 0))
                                                 cMaxWidth = vRect.Right - vRect.Left + cMaxWidth - vControl.Width;
                                         }
@@ -233,7 +233,7 @@ namespace Elrevia.Vcl.Controls
                                         {
                                             VScale = ScalingKind.sReg;
                                             if ((cMinHeight > 0))
-                                                cMinHeight = vRect.Bottom - vRect.Top - vControl.Height - cMinHeight;
+                                                cMinHeight = vRect.Bottom - vRect.Top - vControl.Height + cMinHeight;
                                             if ((cMaxHeight > 0))
                                                 cMaxHeight = vRect.Bottom - vRect.Top + cMaxHeight - vControl.Height;
                                         }
