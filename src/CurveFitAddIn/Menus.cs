@@ -194,7 +194,7 @@ avd();
 			Wnd = (TWinControl)Elrevia.Vcl.Controls.Unit.FindVCLWindow(Pos);
 			if (Wnd != null)
 			{
-				Result = Wnd.ControlAtPos(Pos, false, false);
+				Result = Wnd.ControlAtPos(Wnd.ScreenToClient(Pos), false, false);
 				if (Result == null)
 				{
 					Result = Wnd;
