@@ -808,8 +808,8 @@ namespace Elrevia.Vcl.Classes
 							Ancestor1 = entryArray0[jLoop2].GetClassRef();
 							if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Ancestor1, AClass) && object.Equals(FindGroup(Ancestor1), AGroup1))
 							{
-								Group1.FClassList.Remove(Elrevia.Delphi.System.TObjectHelper.ClassName(AClass));
-								AGroup1.FClassList[Elrevia.Delphi.System.TObjectHelper.ClassName(AClass)] = entryArray0[jLoop2];
+								Group1.FClassList.Remove(Elrevia.Delphi.System.TObjectHelper.ClassName(Ancestor1));
+								AGroup1.FClassList[Elrevia.Delphi.System.TObjectHelper.ClassName(Ancestor1)] = entryArray0[jLoop2];
 							}
 						}
 				}
