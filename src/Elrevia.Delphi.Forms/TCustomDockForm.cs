@@ -27,7 +27,7 @@ namespace Elrevia.Vcl.Forms
 		[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN)]
 		internal virtual void WMNCLButtonDown(ref TWMNCHitMessage Message)
 		{
-			if (Message.HitTest == 2 && DragKind != TDragKind.dkDock && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0 && (int)Elrevia.Vcl.Windows.Unit.IsIconic(Handle) == 0 && DockClientCount > 0)
+			if (Message.HitTest == 2 && DragKind == TDragKind.dkDock && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0 && (int)Elrevia.Vcl.Windows.Unit.IsIconic(Handle) == 0 && DockClientCount > 0)
 			{
 				Elrevia.Vcl.Windows.Unit.SetWindowPos(Handle, 0u, 0, 0, 0, 0, Elrevia.Vcl.Windows.Unit.SWP_NOMOVE | Elrevia.Vcl.Windows.Unit.SWP_NOSIZE | Elrevia.Vcl.Windows.Unit.SWP_NOZORDER);
 				Elrevia.Vcl.Windows.Unit.PostMessage(Handle, Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONUP, Elrevia.Vcl.Messages.Unit.UnwrapMessage(Message).WParam, Elrevia.Vcl.Messages.Unit.UnwrapMessage(Message).LParam);
@@ -125,7 +125,7 @@ namespace Elrevia.Vcl.Forms
 			{
 				int I;
 				AppString LS;
-				LS = Text;
+				LS = Client.GetText();
 				if (LS != null)
 				{
 					for (I = 0; I < LS.Length; I++)
