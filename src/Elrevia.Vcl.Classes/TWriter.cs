@@ -733,7 +733,7 @@ namespace Elrevia.Vcl.Classes {
 			method = TypInfo.Unit.GetMethodProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
 			if ((object)method.Code == null) Self.WriteValue(TValueType.vaNil);
-			else Self.WriteIdent(TObjectHelper.MethodName(Elrevia.Delphi.System.Unit.aqo(Self.FLookupRoot), method.Code));
+			else Self.WriteIdent(Self.FindMethodName(method));
 		}
 		private static void WriteVariantProp([In] TWriter Self, [In] ref u info) {
 			object value;
