@@ -1448,7 +1448,7 @@ Elrevia.Vcl.ImgList.TCustomImageList TempStyleImages = default(Elrevia.Vcl.ImgLi
 					StateImages = null;
 				}
 				ExStyle = LVS_EX_SUBITEMIMAGES | LVS_EX_INFOTIP;
-				if (FCheckboxes) ExStyle = LVS_EX_CHECKBOXES;
+				if (FCheckboxes) ExStyle |= LVS_EX_CHECKBOXES;
 				if (FGridLines) ExStyle |= LVS_EX_GRIDLINES;
 				if (FHotTrack) ExStyle |= LVS_EX_TRACKSELECT;
 				if (FRowSelect) ExStyle |= LVS_EX_FULLROWSELECT;
@@ -1578,8 +1578,12 @@ Elrevia.Vcl.Types.TPoint P = default(Elrevia.Vcl.Types.TPoint);
 							if ((s.ToString() ?? "") == ("SysHeader32"))
 							{
 								HDHitTest.Point = ScreenToClient(P);
-								if (SendStructMessage(H, HDM_HITTEST, 1, (object)HDHitTest) >= 0)
-								ColRightClick(GetColumnFromTag(HDHitTest.Item), HDHitTest.Point);
+								object HitTestBox = HDHitTest;
+								if (SendGetStructMessage(H, HDM_HITTEST, 1, ref HitTestBox, true) >= 0)
+								{
+									HDHitTest = (_HD_HITTESTINFO)HitTestBox;
+									ColRightClick(GetColumnFromTag(HDHitTest.Item), HDHitTest.Point);
+								}
 							}
 						}
 						break;
