@@ -218,7 +218,7 @@ namespace Elrevia.Vcl.Forms
 								Remainder = 0;
 								break;
 						}
-						NextTick = 0;
+						NextTick = Elrevia.Vcl.Windows.Unit.GetCurrentTime();
 						if (Passes > 0)
 							do {
 								Tick = Elrevia.Vcl.Windows.Unit.GetCurrentTime();
