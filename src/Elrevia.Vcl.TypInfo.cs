@@ -334,6 +334,8 @@ namespace Elrevia.Vcl.TypInfo
           try
           {
             APropInfo = (MemberInfo) ATypeInfo.GetProperty(APropName, BindingFlags.DeclaredOnly | BindingFlags.Public | BindingFlags.Instance);
+            if (APropInfo == null)
+              ATypeInfo = ATypeInfo.BaseType;
           }
           catch (AmbiguousMatchException ex1)
           {
@@ -360,7 +362,7 @@ namespace Elrevia.Vcl.TypInfo
       if (APropInfo != null && AKinds != default (TTypeKinds))
       {
         TTypeKind ttypeKind = Elrevia.Vcl.TypInfo.Unit.KindOf(APropInfo);
-        if (((byte) ttypeKind < 32 ? (int) AKinds & 1 << (byte) ttypeKind : 0) != 0)
+        if (((byte) ttypeKind < 32 ? (int) AKinds & 1 << (byte) ttypeKind : 0) == 0)
         {
           APropInfo = (MemberInfo) null;
           excluded = true;
@@ -428,7 +430,7 @@ namespace Elrevia.Vcl.TypInfo
       if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(APropInfo, Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof (NonSerializedAttribute).TypeHandle), out AAttribute))
         flag = false;
       else if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(APropInfo, Elrevia.Delphi.System.Unit.TypeHandleToClass(typeof (DesignerSerializationVisibilityAttribute).TypeHandle), out AAttribute))
-        flag = (AAttribute as DesignerSerializationVisibilityAttribute).Visibility == DesignerSerializationVisibility.Content;
+        flag = (AAttribute as DesignerSerializationVisibilityAttribute).Visibility != DesignerSerializationVisibility.Hidden;
       else if (APropInfo is PropertyInfo)
       {
         MethodInfo[] accessors = (APropInfo as PropertyInfo).GetAccessors();
