@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 namespace Elrevia.Vcl.Windows
 {
-	[StructLayout (LayoutKind.Sequential, Pack=1, CharSet=CharSet.Auto)]
+	[StructLayout (LayoutKind.Sequential, CharSet=CharSet.Auto)]
 	public struct _DOCINFO
 	{
 		public int cbSize;
