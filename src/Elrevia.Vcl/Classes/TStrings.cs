@@ -147,7 +147,7 @@ namespace Elrevia.Vcl.Classes
 				int P = 0;
 				while (P < S.Length && S[P] > '\0' && S[P] <= ' ')
 					P++;
-				while (P < S.Length)
+				while (P < S.Length && S[P] != '\0')
 				{
 					StringBuilder Item = new StringBuilder();
 					if (S[P] == FQuoteChar)
