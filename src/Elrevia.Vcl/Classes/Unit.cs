@@ -615,7 +615,18 @@ namespace Elrevia.Vcl.Classes
 				catch (Exception E)
 				{
 					if (SyncProc.Value.Queued)
+					{
+						lock (SyncList)
+						{
+							for (int J = Procs.Length - 1; J > I; J--)
+								SyncList.Insert(0, Procs[J]);
+							if (Procs.Length - 1 > I)
+								SyncEvent.Set();
+						}
+						if (Procs.Length - 1 > I && WakeMainThread != null)
+							WakeMainThread(SyncProc.Value.SyncRec.FThread);
 						throw;
+					}
 					SyncProc.Value.SyncRec.FSynchronizeException = E;
 				}
 				if (!SyncProc.Value.Queued)
