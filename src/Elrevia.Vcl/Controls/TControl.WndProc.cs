@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.Controls
 				}
 				else if (Message.Msg == Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN || Message.Msg == Elrevia.Vcl.Messages.Unit.WM_LBUTTONDBLCLK)
 				{
-					if (FDragMode == TDragMode.dmAutomatic && FDragKind == TDragKind.dkDrag)
+					if (FDragMode == TDragMode.dmAutomatic)
 					{
 						BeginAutoDrag();
 						return;
