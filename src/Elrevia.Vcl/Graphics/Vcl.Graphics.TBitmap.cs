@@ -193,7 +193,8 @@ namespace Elrevia.Vcl.Graphics
                     Elrevia.Vcl.Graphics.Unit.InvalidOperation(Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SScanLine"));
                 DIBNeeded();
                 Elrevia.Vcl.Windows.Unit.GdiFlush();
-                Row = LargeBitmap->bmHeight - Row - 1;
+                if (FImage.FDIB.dsBmih.biHeight > 0)
+                    Row = LargeBitmap->bmHeight - Row - 1;
                 return LargeBitmap->bmBits + Row * Elrevia.Vcl.Graphics.Unit.BytesPerScanline(
                                                         LargeBitmap->bmWidth, LargeBitmap->bmBitsPixel, 32);
             }
@@ -234,6 +235,7 @@ namespace Elrevia.Vcl.Graphics
                 LStream_5 = new Elrevia.Vcl.Classes.TMemoryStream();
                 LStream_5.SetSize(Size);
                 LStream_5.CopyFrom(Stream, Size);
+                LStream_5.Position = 0;
                 ReadDIB(LStream_5, (uint)Size);
             }
         }
@@ -706,6 +708,7 @@ namespace Elrevia.Vcl.Graphics
                 LDIB_4 = LInfo_3.FDIB;
                 LDIB_4.yj();
                 LDIB_4.dsBm.bmHeight = Value;
+                LDIB_4.dsBmih.biHeight = Value;
                 CopyImage(LInfo_3.FHandle, LInfo_3.FPalette, LDIB_4);
                 Changed(this);
             }
@@ -769,6 +772,7 @@ namespace Elrevia.Vcl.Graphics
                 LDIB_4 = LInfo_3.FDIB;
                 LDIB_4.yj();
                 LDIB_4.dsBm.bmWidth = Value;
+                LDIB_4.dsBmih.biWidth = Value;
                 CopyImage(LInfo_3.FHandle, LInfo_3.FPalette, LDIB_4);
                 Changed(this);
             }
