@@ -343,7 +343,7 @@ namespace Elrevia.Vcl.Themes {
 				case TThemedExplorerBar.tebHeaderPinSelectedHot:
 				case TThemedExplorerBar.tebHeaderPinSelectedPressed:
 					result.Part = 3;
-					result.State = ((sbyte)((byte)Detail - 11 + 1));
+					result.State = ((sbyte)((byte)Detail - 8 + 1));
 					break;
 				case TThemedExplorerBar.tebIEBarMenuNormal:
 				case TThemedExplorerBar.tebIEBarMenuHot:
