@@ -1183,7 +1183,7 @@ namespace Elrevia.Vcl.SysUtils {
           Result = Format("%s %s-", new object[] {CurrSymbol, Value});
           break;
         case 12:
-          Result = Format("%s %s", new object[] {CurrSymbol, Value});
+          Result = Format("%s -%s", new object[] {CurrSymbol, Value});
           break;
         case 13:
           Result = Format("%s -%s", new object[] {Value, CurrSymbol});
