@@ -271,12 +271,12 @@ namespace Elrevia.Vcl.ComCtrls {
 				tVSortCB.lpfnCompare = new PFNTVCOMPARE(Owner.Owner.CustomTreeViewSort);
 				tTVCompareWrapper.Data = Data;
 				tVSortCB.hParent = ItemId;
-				tVSortCB.lParam = (int)(IntPtr)GCHandle.Alloc(tTVCompareWrapper);
+				GCHandle gCHandle = GCHandle.Alloc(tTVCompareWrapper);
 				try {
+					tVSortCB.lParam = (int)(IntPtr)gCHandle;
 					result = CommCtrl.Unit.TreeView_SortChildrenCB(Handle, tVSortCB, 0) != 0;
 				}
 				finally {
-					GCHandle gCHandle = (GCHandle)(IntPtr)tVSortCB.lParam;
 					gCHandle.Free();
 				}
 				if (ARecurse) {
