@@ -26,11 +26,11 @@ namespace Elrevia.Vcl.Math
 
             static Unit()
             {
-                MinSingle = float.MinValue;
+                MinSingle = float.Epsilon;
                 MaxSingle = float.MaxValue;
-                MinDouble = double.MinValue;
+                MinDouble = double.Epsilon;
                 MaxDouble = double.MaxValue;
-                MinExtended = double.MinValue;
+                MinExtended = double.Epsilon;
                 MaxExtended = double.MaxValue;
                 MinComp = -9223372036854775807;
                 MaxComp = long.MaxValue;
