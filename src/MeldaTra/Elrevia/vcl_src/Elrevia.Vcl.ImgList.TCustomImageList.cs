@@ -1187,8 +1187,15 @@ namespace Elrevia.Vcl.ImgList
 
     private static bool StreamsEqual(TMemoryStream S1, TMemoryStream S2)
     {
-      if(S1.Size != S2.Size  ||  !((object)S1.Memory).Equals((object)S2)) return false;
-      else return true;
+      if(S1.Size != S2.Size) return false;
+      S1.Position = 0;
+      S2.Position = 0;
+      byte b1 = 0, b2 = 0;
+      while(S1.Read(ref b1, 1) == 1)
+      {
+        if(S2.Read(ref b2, 1) != 1  ||  b1 != b2) return false;
+      }
+      return true;
     }
 
     private static bool DoWrite(TCustomImageList Self, TFiler Filer)
