@@ -433,7 +433,9 @@ namespace Elrevia.Vcl.CommCtrl
 
         public static int ListView_HitTest([HWND] uint hwndLV, ref tagLVHITTESTINFO pinfo)
         {
-            int Result = Elrevia.Vcl.Messages.Unit.SendStructMessage(hwndLV, LVM_HITTEST, 0, pinfo);
+            object tempVar = pinfo;
+            int Result = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(hwndLV, (uint) LVM_HITTEST, 0, ref tempVar, true);
+            pinfo = (tagLVHITTESTINFO) tempVar;
             return Result;
         }
 
