@@ -68,8 +68,9 @@ namespace Elrevia.Vcl.Messages
                     Marshal.WriteInt16(buffer, 0, (short)BufferSize);
                     result = Elrevia.Vcl.Messages.Unit.SendMessage(hWnd, Msg, wParam, buffer);
                     if (ResultIsLen)
-                        BufferSize = result;
-                    lParam = Marshal.PtrToStringAuto(buffer, BufferSize);
+                        lParam = Marshal.PtrToStringAuto(buffer, result);
+                    else
+                        lParam = Marshal.PtrToStringAuto(buffer);
                 }
                 finally
                 {
