@@ -278,13 +278,13 @@ namespace Elrevia.Vcl.Classes
 					Self, typeof(TComponentHelper))).ReadLeft), 
 				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).WriteLeft), 
-				(DesignInfo & 0xFFFF) != (DesignInfoAncestor & 0xFFFF) );  
+				(int)((uint)DesignInfo >> 16) != (int)((uint)DesignInfoAncestor >> 16) );  
 			Filer.DefineProperty("Top", 
 				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).ReadTop), 
 				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
 					Self, typeof(TComponentHelper))).WriteTop), 
-				(int)((uint)DesignInfo >> 16) != DesignInfoAncestor << 16 );
+				(DesignInfo & 0xFFFF) != (DesignInfoAncestor & 0xFFFF) );
 		}
 
 		public static void GetChildren([In] 
