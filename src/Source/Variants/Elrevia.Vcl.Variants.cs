@@ -786,6 +786,10 @@ namespace Elrevia.Vcl.Variants
                 return charObj;
             }
             string sResult = VariantHelper.ToString(AObject);
+            if (string.IsNullOrEmpty(sResult))
+            {
+                return '\0';
+            }
             return sResult[1 - 1];
         }
 
