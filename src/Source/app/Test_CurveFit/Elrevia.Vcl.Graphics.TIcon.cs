@@ -308,10 +308,12 @@ namespace Elrevia.Vcl.Graphics
 
       TIconImage IconObj;
 
+      HandleNeeded();
       IconObj = FImage;
       if (IconObj.FRefCount > 1)
       {
         NewImage(IconObj.FIcon.Clone() as System.Drawing.Icon, null);
+        IconObj = FImage;
       }
       Result = Elrevia.Vcl.Windows.Unit.CopyIcon((uint)(Int64)IconObj.FIcon.Handle);
       TObjectHelper.Free(IconObj.FIcon);
