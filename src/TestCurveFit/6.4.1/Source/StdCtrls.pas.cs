@@ -351,7 +351,7 @@ namespace Elrevia.Vcl.StdCtrls
                 Unit.SendMessage(Memo.Handle, 11 /* WM_SETREDRAW */, !Updating ? 1 : 0, 0);
                 if (!Updating)
                 {
-                    Memo.Perform(45081 /* CM_TEXTCHANGED */, 0, 0);
+                    Memo.Perform(45074 /* CM_TEXTCHANGED */, 0, 0);
                     Memo.Refresh();
                 }
             }
