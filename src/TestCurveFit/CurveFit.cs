@@ -253,7 +253,7 @@ namespace CurveFit
                 sumy = sumy + fx;
                 r = r + fx * fx;
             }
-            correl_coef = r - sumy * sumy / (npoints - 1);
+            correl_coef = r - sumy * sumy / npoints;
             if (correl_coef != 0f)
                 correl_coef = fy / correl_coef;
             

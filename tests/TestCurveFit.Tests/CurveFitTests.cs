@@ -23,6 +23,22 @@ namespace TestCurveFit.Tests
 		}
 
 		[Fact]
+		public void PolyFitCorrelationOfAStraightLineThroughTheQuadratic()
+		{
+			double[] a = new double[16];
+			double corr = 0, sse = 0, sst = 0, mean = 0;
+			CurveFit.Unit.PolyFit(X, Y, ref a, ref corr, X.Length, 2);
+			foreach (double y in Y)
+				mean += y / Y.Length;
+			for (int i = 0; i < X.Length; i++)
+			{
+				sse += Math.Pow(Y[i] - a[0] - a[1] * X[i], 2);
+				sst += Math.Pow(Y[i] - mean, 2);
+			}
+			Assert.Equal(Math.Sqrt(1 - sse / sst), corr, 9);
+		}
+
+		[Fact]
 		public void PolynomialCurveFitFindsTheQuadratic()
 		{
 			double[] a = new double[16];
