@@ -1599,7 +1599,7 @@ namespace Elrevia.Vcl.Classes
 					}
 
 				case TValueType.vaInt8:
-					Result = (byte)ReadInteger();
+					Result = unchecked((sbyte)ReadInteger());
 					break;
 				case TValueType.vaInt16:
 					Result = unchecked((short)ReadInteger());
