@@ -638,7 +638,7 @@ namespace Elrevia.Vcl.Forms
         
         protected void SetWObject([In] object Value)
         {
-            if (GetWParam() != 0) FWHandle.Free();
+            if (GetWParam() != 0) if (((System.IntPtr)FWHandle).ToInt32() != 0) FWHandle.Free();
             FWHandle = GCHandle.Alloc(Value);
             SetWParam((int)(System.IntPtr)FWHandle);
         }
