@@ -194,6 +194,7 @@ namespace Elrevia.Vcl.Registry
 				else
 				{
 					Windows.Unit.RegFlushKey(CurrentKey);
+					Windows.Unit.RegCloseKey(CurrentKey);
 				}
 				FCurrentKey.Handle = 0;
 				FCurrentPath = "";
