@@ -527,7 +527,7 @@ namespace Elrevia.Vcl.Graphics
 			{
 				TFontData other = Value as TFontData;
 				int equal;
-				if (Height != other.Height || Style != other.Style || Charset != other.Charset || Elrevia.Delphi.System.Unit.arf(Name, other.Name) != 0 || Orientation != other.Orientation)
+				if (Height != other.Height || Pitch != other.Pitch || Style != other.Style || Charset != other.Charset || Elrevia.Delphi.System.Unit.arf(Name, other.Name) != 0 || Orientation != other.Orientation)
 					equal = 0;
 				else
 					equal = 1;
