@@ -217,7 +217,9 @@ namespace Elrevia.Vcl.Menus {
                 result[Pos] = 59;
                 Pos++;
             }
-            result = new Byte[0];
+            Grown = new Byte[Pos];
+            Array.Copy(result, Grown, Pos);
+            result = Grown;
             return result;
         }
 
