@@ -67,7 +67,7 @@ namespace Elrevia.Vcl.WinHelpViewer
 
 		internal bool CouldBeUnstableWindow(TWinHelpFinder WndInfo)
 		{
-			return (!WndInfo.FoundDialog);
+			return WndInfo.FoundDialog;
 		}
 
 		internal void RestartWinHelp()
@@ -312,7 +312,7 @@ namespace Elrevia.Vcl.WinHelpViewer
                     case Elrevia.Vcl.Windows.Unit.HELP_CONTEXTPOPUP:
                     case Elrevia.Vcl.Windows.Unit.HELP_CONTEXT:
                     case Elrevia.Vcl.Windows.Unit.HELP_KEY:
-                        DoCall = IsNewQuery(TWHCommandType.twhCommand, SysUtils.Unit.IntToStr(Command), 0);
+                        DoCall = IsNewQuery(TWHCommandType.twhCommand, SysUtils.Unit.IntToStr(Command) + "," + SysUtils.Unit.IntToStr(Data), 0);
                         break;
 					default:
 						DoCall = true;
@@ -321,7 +321,7 @@ namespace Elrevia.Vcl.WinHelpViewer
 				if (DoCall)
 				{
 					FLastCommandType = TWHCommandType.twhCommand;
-					FLastCommand = SysUtils.Unit.IntToStr(Command);
+					FLastCommand = SysUtils.Unit.IntToStr(Command) + "," + SysUtils.Unit.IntToStr(Data);
 					__result = ((int)Elrevia.Vcl.Windows.Unit.WinHelp((uint)Handle, HelpFile(HelpFileName), (uint)Command, (uint)Data) != 0);
 				}
 			}
