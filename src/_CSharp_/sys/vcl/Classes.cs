@@ -151,7 +151,7 @@ TStreamOwnership Ownership) {
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
         RTS.Unit.aqc = E_;
-        if (res == 0) System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x8000FFFF));
+        System.Runtime.InteropServices.Marshal.ThrowExceptionForHR((res != 0) ? res : unchecked((int)0x8000FFFF));
         RTS.Unit.aqc = null;
       };
     }
