@@ -2268,7 +2268,7 @@ namespace Elrevia.Vcl.ComCtrls {
             	throw new ETreeViewError(Elrevia.Vcl.Consts.Unit.SMultiSelectRequired);
             if ((Node != null) && (!Node.Deleting)) {
             	if (FSelections.IndexOf(Node) == -1)
-            		NodeSelect(Node, 1);
+            		NodeSelect(Node, (FSelections.Count > 0) ? (1) : (0));
             	if (Validate)
             		ValidateSelection();
             }
