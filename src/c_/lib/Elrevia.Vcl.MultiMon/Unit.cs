@@ -191,7 +191,7 @@ namespace Elrevia.Vcl.MultiMon
                     if (Elrevia.Vcl.Windows.Unit.GetDCOrgEx(hdc, out origin) != 0)
                     {
                         Elrevia.Vcl.Windows.Unit.OffsetRect(ref limit, -origin.X, -origin.Y);
-                        if ((Elrevia.Vcl.Windows.Unit.IntersectRect(out limit, ref limit, ref clip) != 0 && lprcIntersect == 0) || Elrevia.Vcl.Windows.Unit.IntersectRect(out limit, ref limit, lprcIntersect) != 0)
+                        if (Elrevia.Vcl.Windows.Unit.IntersectRect(out limit, ref limit, ref clip) != 0 && (lprcIntersect == 0 || Elrevia.Vcl.Windows.Unit.IntersectRect(out limit, ref limit, lprcIntersect) != 0))
                         {
                             callProc = true;
                         }
