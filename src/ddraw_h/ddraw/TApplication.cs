@@ -998,7 +998,7 @@ namespace Elrevia.Vcl.Forms {
 					FMainForm.Show();
 				}
 				RestoreTopMosts();
-				DoShowOwnedPopups(false);
+				DoShowOwnedPopups(true);
 				if (Vcl.Forms.Unit.Screen.ActiveControl != null) Vcl.Windows.Unit.SetFocus(Vcl.Forms.Unit.Screen.ActiveControl.Handle);
 				if (FOnRestore != null) FOnRestore(this);
 			}
