@@ -2461,8 +2461,8 @@ namespace Elrevia.Vcl.Forms
 				if (WindowPos.x != 0 || WindowPos.y != 0)
 				{
 					TRect WorkArea = this.Monitor.WorkareaRect;
-					Changed = TrySnap(this, ref WindowPos.x, WorkArea.Left, this.Monitor.WorkareaRect.Left);
-					Changed = TrySnap(this, ref WindowPos.y, WorkArea.Top, this.Monitor.WorkareaRect.Top) | Changed;
+					Changed = TrySnap(this, ref WindowPos.x, WorkArea.Left);
+					Changed = TrySnap(this, ref WindowPos.y, WorkArea.Top) | Changed;
 					Changed = TrySnap(this, ref WindowPos.x, WorkArea.Right, this.Width) | Changed;
 					Changed = TrySnap(this, ref WindowPos.y, WorkArea.Bottom, this.Height) | Changed;
 					if (Changed)
