@@ -9,6 +9,7 @@ namespace Elrevia.Vcl.CommCtrl
         public const int CBEIF_TEXT = 0x0001;
         public const int CBEIF_IMAGE = 0x0002;
         public const int CBEIF_SELECTEDIMAGE = 0x0004;
+        public const int CBEIF_OVERLAY = 0x0008;
         public const int CBEIF_INDENT = 0x0010;
         public const int CBEIF_LPARAM = 0x0020;
         public const int CDDS_PREPAINT = 0x00000001;

@@ -148,7 +148,7 @@ namespace Elrevia.Vcl.ComCtrls {
       XItem = (Elrevia.Vcl.CommCtrl.tagCOMBOBOXEXITEM)BoxedItem;
       UpdateItem = (Elrevia.Delphi.System.LongBool)(-((GetResult == 0 != false ? 1 : 0)));
       Item = this[Index];
-      XItem.mask = (uint)((int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_TEXT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_IMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_SELECTEDIMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_INDENT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_LPARAM);
+      XItem.mask = (uint)((int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_TEXT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_IMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_SELECTEDIMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_OVERLAY | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_INDENT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_LPARAM);
       XItem.pszText = Item.Caption;
       XItem.iItem = Item.Index;
       string Caption = Item.Caption;
@@ -245,8 +245,9 @@ namespace Elrevia.Vcl.ComCtrls {
         this.FImageIndex = (Source as Elrevia.Vcl.ComCtrls.TComboExItem).ImageIndex;
         this.FCaption = (Source as Elrevia.Vcl.ComCtrls.TComboExItem).Caption;
       }
-      else
       base.Assign(Source);
+      if (Source is Elrevia.Vcl.ComCtrls.TComboExItem)
+      (this.Collection as Elrevia.Vcl.ComCtrls.TComboExItems).SetItem(this.Index);
     }
     [System.ComponentModel.DefaultValueAttribute(-1)]
     [System.ComponentModel.BrowsableAttribute(true)]
