@@ -71,7 +71,7 @@ namespace Elrevia.Vcl.ActnList
                                     lAction.Enabled = lAction.SavedEnabledState;
                                 }
 
-                                lAction.Update();
+                                (this.FActions.List[I] as TContainedAction).Update();
                                 break;
                             case TActionListState.asSuspendedEnabled:
                                 if ((lAction != null) && (Value == TActionListState.asSuspendedEnabled))
@@ -283,8 +283,8 @@ namespace Elrevia.Vcl.ActnList
             int LastIndex = FActions.Count - 1;
             for (int I = 0; I <= LastIndex; I++)
             {
-                TCustomAction lAction;
-                lAction = FActions.List[I] as TCustomAction;
+                TContainedAction lAction;
+                lAction = FActions.List[I] as TContainedAction;
                 if (object.Equals(TComponentHelper.get_Owner(lAction), Root))
                     Proc(lAction);
             }
