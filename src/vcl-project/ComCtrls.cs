@@ -355,9 +355,10 @@ namespace Elrevia.Vcl.ComCtrls
 		protected internal override void Notification(Component AComponent, TOperation Operation)
 		{
 			base.Notification(AComponent, Operation);
-			if ((Operation == TOperation.opRemove) && object.Equals(AComponent, FAssociate) && HandleAllocated())
+			if ((Operation == TOperation.opRemove) && object.Equals(AComponent, FAssociate))
 			{
-				SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, 0, 0);
+				if (HandleAllocated())
+					SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, 0, 0);
 				FAssociate = null;
 			}
 		}
