@@ -25,13 +25,13 @@ public class TConversion
   }
   public void Free() { TObjectHelper.Free(this); }
   [return: TAliasType(typeof(TClass))]
-  public Elrevia.Delphi.System.e ClassType() { return TObjectHelper.ClassType(this); }
+  public Elrevia.Delphi.System.TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
   public static string ClassName(TConversionMeta Self) { return TObjectHelper.ClassName(Self); }
   public static bool ClassNameIs(TConversionMeta Self, [In]string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
   [return: TAliasType(typeof(TClass))]
-  public static Elrevia.Delphi.System.e ClassParent(TConversionMeta Self) { return TObjectHelper.ClassParent(Self); }
+  public static Elrevia.Delphi.System.TMetaClass ClassParent(TConversionMeta Self) { return TObjectHelper.ClassParent(Self); }
   public static System.Type ClassInfo(TConversionMeta Self) { return TObjectHelper.ClassInfo(Self); }
-  public static bool InheritsFrom(TConversionMeta Self, Elrevia.Delphi.System.e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+  public static bool InheritsFrom(TConversionMeta Self, Elrevia.Delphi.System.TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
   public static System.Reflection.MemberInfo MethodAddress(TConversionMeta Self, [In]string AName) { return TObjectHelper.MethodAddress(Self, AName); }
   public static string MethodName(TConversionMeta Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
   public object FieldAddress([In]string AName) { return TObjectHelper.FieldAddress(this, AName); }
@@ -39,7 +39,7 @@ public class TConversion
   static TConversion() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle); }
   [System.Runtime.InteropServices.ComVisible(false)]
   [CLSCompliant(false)]
-  public class TConversionMeta : Elrevia.Delphi.System.e
+  public class TConversionMeta : Elrevia.Delphi.System.TMetaClass
   {
     public TConversionMeta() { FInstanceTypeHandle = typeof(TConversion).TypeHandle; }
     public static TConversionMeta Instance;

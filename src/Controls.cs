@@ -250,7 +250,7 @@ namespace Elrevia.Vcl.Controls {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nd : e
+    public class nd : TMetaClass
     {
       public static TDragRec.nd amd = new TDragRec.nd();
 
@@ -273,13 +273,13 @@ namespace Elrevia.Vcl.Controls {
     }
     public void Free() => TObjectHelper.Free(this);
     [return: TAliasType(typeof(TClass))]
-    public e ClassType() => TObjectHelper.ClassType(this);
+    public TMetaClass ClassType() => TObjectHelper.ClassType(this);
     public static string ClassName(nd Self) => TObjectHelper.ClassName(Self);
     public static Boolean ClassNameIs(nd Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
     [return: TAliasType(typeof(TClass))]
-    public static e ClassParent(nd Self) => TObjectHelper.ClassParent(Self);
+    public static TMetaClass ClassParent(nd Self) => TObjectHelper.ClassParent(Self);
     public static Type ClassInfo(nd Self) => TObjectHelper.ClassInfo(Self);
-    public static Boolean InheritsFrom(nd Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+    public static Boolean InheritsFrom(nd Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
     public static MemberInfo MethodAddress(nd Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
     public static string MethodName(nd Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
     public Object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -484,7 +484,7 @@ namespace Elrevia.Vcl.Controls {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    protected internal class ng : e
+    protected internal class ng : TMetaClass
     {
       public static TCheckTargetInfo.ng amg = new TCheckTargetInfo.ng();
 
@@ -523,13 +523,13 @@ namespace Elrevia.Vcl.Controls {
     }
     public void Free() => TObjectHelper.Free(this);
     [return: TAliasType(typeof(TClass))]
-    public e ClassType() => TObjectHelper.ClassType(this);
+    public TMetaClass ClassType() => TObjectHelper.ClassType(this);
     public static string ClassName(ng Self) => TObjectHelper.ClassName(Self);
     public static Boolean ClassNameIs(ng Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
     [return: TAliasType(typeof(TClass))]
-    public static e ClassParent(ng Self) => TObjectHelper.ClassParent(Self);
+    public static TMetaClass ClassParent(ng Self) => TObjectHelper.ClassParent(Self);
     public static Type ClassInfo(ng Self) => TObjectHelper.ClassInfo(Self);
-    public static Boolean InheritsFrom(ng Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+    public static Boolean InheritsFrom(ng Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
     public static MemberInfo MethodAddress(ng Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
     public static string MethodName(ng Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
     public Object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.SysUtils
 	[CLSCompliant(false)]
 	public class ExceptionHelper: Elrevia.Delphi.System.TObjectHelper
 	{
-		internal static System.Exception CreateMsg(Elrevia.Delphi.System.e Self, [In] string Msg)
+		internal static System.Exception CreateMsg(Elrevia.Delphi.System.TMetaClass Self, [In] string Msg)
 		{
 			System.Reflection.ConstructorInfo constructorInfo1;
 
@@ -91,12 +91,12 @@ namespace Elrevia.Vcl.SysUtils
 			SetHelpContext(Self, AHelpContext);
 		}
 
-		public static System.Exception CreateFmt(Elrevia.Delphi.System.e Self, [In] string Msg, [In] params object[] Args)
+		public static System.Exception CreateFmt(Elrevia.Delphi.System.TMetaClass Self, [In] string Msg, [In] params object[] Args)
 		{
 			return CreateMsg(Self, Unit.Format(Msg, Args));
 		}
 
-		public static System.Exception CreateHelp(Elrevia.Delphi.System.e Self, [In] string Msg, int AHelpContext)
+		public static System.Exception CreateHelp(Elrevia.Delphi.System.TMetaClass Self, [In] string Msg, int AHelpContext)
 		{
 			System.Exception result1;
 
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.SysUtils
 			return result1;
 		}
 
-		public static System.Exception CreateFmtHelp(Elrevia.Delphi.System.e Self, [In] string Msg, [In] object[] Args, int AHelpContext)
+		public static System.Exception CreateFmtHelp(Elrevia.Delphi.System.TMetaClass Self, [In] string Msg, [In] object[] Args, int AHelpContext)
 		{
 			System.Exception result1;
 
@@ -175,7 +175,7 @@ namespace Elrevia.Vcl.SysUtils
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -191,7 +191,7 @@ namespace Elrevia.Vcl.SysUtils
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaEOSError Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaEOSError Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl.SysUtils
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(MetaEOSError Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(MetaEOSError Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -228,7 +228,7 @@ namespace Elrevia.Vcl.SysUtils
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaEOSError: Elrevia.Delphi.System.e
+		public class MetaEOSError: Elrevia.Delphi.System.TMetaClass
 		{
 			public static MetaEOSError Instance;
 			public MetaEOSError()
@@ -411,7 +411,7 @@ namespace Elrevia.Vcl.Classes
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTList: Elrevia.Delphi.System.e
+		public class MetaTList: Elrevia.Delphi.System.TMetaClass
 		{
 			public static MetaTList Instance;
 			public MetaTList()
@@ -639,7 +639,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -655,7 +655,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaTList Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTList Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -665,7 +665,7 @@ namespace Elrevia.Vcl.Classes
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(MetaTList Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(MetaTList Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -699,9 +699,9 @@ namespace Elrevia.Vcl.Classes
 	internal class TRegGroups
 	{
 		internal TList FGroups;
-		internal Elrevia.Delphi.System.e FActiveClass;
+		internal Elrevia.Delphi.System.TMetaClass FActiveClass;
 
-		internal TRegGroup FindGroup([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		internal TRegGroup FindGroup([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			TRegGroup Result1 = null;
 			for (int iLoop1 = 0; iLoop1 <= this.FGroups.Count - 1; iLoop1++)
@@ -722,7 +722,7 @@ namespace Elrevia.Vcl.Classes
 			NewGroup1.Active = true;
 		}
 
-		public void Activate([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public void Activate([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			int iLoop1;
 
@@ -740,11 +740,11 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TPersistentClass))]
-		public Elrevia.Delphi.System.e GetClass([In] string AClassName)
+		public Elrevia.Delphi.System.TMetaClass GetClass([In] string AClassName)
 		{
 			int iLoop1;
 
-			Elrevia.Delphi.System.e
+			Elrevia.Delphi.System.TMetaClass
 				Result1 = null;
 
 			TRegGroup Group1;
@@ -761,22 +761,22 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TPersistentClass))]
-		public Elrevia.Delphi.System.e GroupedWith([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public Elrevia.Delphi.System.TMetaClass GroupedWith([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			TRegGroup FoundGroup1;
 
-			Elrevia.Delphi.System.e Result1 = null;
+			Elrevia.Delphi.System.TMetaClass Result1 = null;
 			FoundGroup1 = FindGroup(AClass);
 			if (FoundGroup1 != null)
-				Result1 = FoundGroup1.FGroupClasses[0] as Elrevia.Delphi.System.e;
+				Result1 = FoundGroup1.FGroupClasses[0] as Elrevia.Delphi.System.TMetaClass;
 			return Result1;
 		}
 
-		public void GroupWith([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass, [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AGroupClass)
+		public void GroupWith([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass, [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AGroupClass)
 		{
 			int iLoop1,jLoop2;
 
-			Elrevia.Delphi.System.e Ancestor1;
+			Elrevia.Delphi.System.TMetaClass Ancestor1;
 
 			TRegGroup Group1;
 
@@ -821,7 +821,7 @@ namespace Elrevia.Vcl.Classes
 			System.Threading.Monitor.Enter(this);
 		}
 
-		public void RegisterClass([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public void RegisterClass([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			TRegGroup AGroup1;
 
@@ -830,7 +830,7 @@ namespace Elrevia.Vcl.Classes
 				AGroup1.RegisterClass(AClass);
 		}
 
-		public void RegisterClassAlias([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass, [In] string Alias)
+		public void RegisterClassAlias([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass, [In] string Alias)
 		{
 			TRegGroup AGroup1;
 
@@ -839,7 +839,7 @@ namespace Elrevia.Vcl.Classes
 				AGroup1.RegisterClassAlias(AClass, Alias);
 		}
 
-		public void UnregisterClass([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public void UnregisterClass([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			for (int iLoop1 = this.FGroups.Count - 1; iLoop1 >= 0; iLoop1--)
 			{
@@ -850,7 +850,7 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 
-		public bool Registered([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public bool Registered([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			for (int iLoop1 = 0; iLoop1 < this.FGroups.Count; iLoop1++)
 			{
@@ -860,7 +860,7 @@ namespace Elrevia.Vcl.Classes
 			return false;
 		}
 
-		public void StartGroup([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass)
+		public void StartGroup([TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			int iLoop1;
 
@@ -879,7 +879,7 @@ namespace Elrevia.Vcl.Classes
 
 		[System.ComponentModel.Browsable(false)]
 		[TAliasType(typeof(TPersistentClass))]
-		public Elrevia.Delphi.System.e ActiveClass
+		public Elrevia.Delphi.System.TMetaClass ActiveClass
 		{
 			[return: TAliasType(typeof(TPersistentClass))]
 			get { return this.FActiveClass; }
@@ -891,7 +891,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -907,7 +907,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaTRegGroups Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTRegGroups Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -917,7 +917,7 @@ namespace Elrevia.Vcl.Classes
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(MetaTRegGroups Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(MetaTRegGroups Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -949,7 +949,7 @@ namespace Elrevia.Vcl.Classes
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class MetaTRegGroups : Elrevia.Delphi.System.e
+		protected internal class MetaTRegGroups : Elrevia.Delphi.System.TMetaClass
 		{
 			public static MetaTRegGroups Instance;
 			public MetaTRegGroups()

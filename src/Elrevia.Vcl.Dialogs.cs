@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Dialogs
 		#endregion
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class mu : Elrevia.Delphi.System.e
+		public class mu : Elrevia.Delphi.System.TMetaClass
 		{
 			public new static Elrevia.Vcl.Dialogs.TCommonDialog.mu alu;
 			public mu()
@@ -99,9 +99,9 @@ namespace Elrevia.Vcl.Dialogs
 			catch (Exception Error)
 			{
 				object E = Error is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) Error).WrappedException : Error;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 		#endregion
@@ -649,8 +649,8 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Delphi.System.TObjectHelper.Free(this);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
-		public new Elrevia.Delphi.System.e ClassType()
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
+		public new Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
@@ -662,8 +662,8 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		}
@@ -671,7 +671,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		}

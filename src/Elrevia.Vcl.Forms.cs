@@ -17,7 +17,7 @@ namespace Elrevia.Vcl.Forms
 	{
 		#region class TControlScrollBarClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class ix : Elrevia.Delphi.System.e
+		public class ix : Elrevia.Delphi.System.TMetaClass
 		{
 			public static ix ahy;
 			public ix() {
@@ -563,8 +563,8 @@ namespace Elrevia.Vcl.Forms
 		public virtual IDesignerNotify GetRootDesigner() {
 			return Elrevia.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType() {
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
 		public static string ClassName(ix Self) {
@@ -573,14 +573,14 @@ namespace Elrevia.Vcl.Forms
 		public static bool ClassNameIs(ix Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(ix Self) {
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(ix Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}
 		public static Type ClassInfo(ix Self) {
 			return TObjectHelper.ClassInfo((object)Self);
 		}
-		public static bool InheritsFrom(ix Self, Elrevia.Delphi.System.e AClass) {
+		public static bool InheritsFrom(ix Self, Elrevia.Delphi.System.TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
 		public static System.Reflection.MemberInfo MethodAddress(ix Self, [In]string AName) {
@@ -604,7 +604,7 @@ namespace Elrevia.Vcl.Controls
 	{
 		#region class THwndWrapperClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class iy : Elrevia.Delphi.System.e
+		public class iy : Elrevia.Delphi.System.TMetaClass
 		{
 			public static iy ahz;
 			public iy() {
@@ -663,8 +663,8 @@ namespace Elrevia.Vcl.Controls
 			TObjectHelper.Free(this);
 		}
 
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType() {
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
 		public static string ClassName(iy Self) {
@@ -673,14 +673,14 @@ namespace Elrevia.Vcl.Controls
 		public static bool ClassNameIs(iy Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(iy Self) {
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(iy Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}
 		public static Type ClassInfo(iy Self) {
 			return TObjectHelper.ClassInfo((object)Self);
 		}
-		public static bool InheritsFrom(iy Self, Elrevia.Delphi.System.e AClass) {
+		public static bool InheritsFrom(iy Self, Elrevia.Delphi.System.TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
 		public static System.Reflection.MemberInfo MethodAddress(iy Self, [In]string AName) {

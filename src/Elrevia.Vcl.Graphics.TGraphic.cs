@@ -203,7 +203,7 @@ namespace Elrevia.Vcl.Graphics {
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class gm : e {
+        public class gm : TMetaClass {
             public static gm afr;
 
             static gm() {
@@ -245,18 +245,18 @@ namespace Elrevia.Vcl.Graphics {
         public void Free() => TObjectHelper.Free(this);
 
         [return: TAliasType(typeof(TClass))]
-        public e ClassType() => TObjectHelper.ClassType(this);
+        public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
         public static string ClassName(gm Self) => TObjectHelper.ClassName(Self);
 
         public static bool ClassNameIs(gm Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(gm Self) => TObjectHelper.ClassParent(Self);
+        public static TMetaClass ClassParent(gm Self) => TObjectHelper.ClassParent(Self);
 
         public static Type ClassInfo(gm Self) => TObjectHelper.ClassInfo(Self);
 
-        public static bool InheritsFrom(gm Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        public static bool InheritsFrom(gm Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
         public static MemberInfo MethodAddress(gm Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 

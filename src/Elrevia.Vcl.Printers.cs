@@ -603,18 +603,18 @@ namespace Elrevia.Vcl.Printers
 		public void Free() => TObjectHelper.Free(this);
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 		public static string ClassName(MetaTPrinter Self) => TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(MetaTPrinter Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(MetaTPrinter Self) => TObjectHelper.ClassParent(Self);
+		public static TMetaClass ClassParent(MetaTPrinter Self) => TObjectHelper.ClassParent(Self);
 
 		public static Type ClassInfo(MetaTPrinter Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(MetaTPrinter Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(MetaTPrinter Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 		public static MemberInfo MethodAddress(MetaTPrinter Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -631,7 +631,7 @@ namespace Elrevia.Vcl.Printers
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTPrinter : e
+		public class MetaTPrinter : TMetaClass
 		{
 			public static MetaTPrinter Instance;
 
@@ -682,18 +682,18 @@ namespace Elrevia.Vcl.Printers
 		public void Free() => TObjectHelper.Free(this);
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 		public static string ClassName(MetaTPrinterDevice Self) => TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(MetaTPrinterDevice Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(MetaTPrinterDevice Self) => TObjectHelper.ClassParent(Self);
+		public static TMetaClass ClassParent(MetaTPrinterDevice Self) => TObjectHelper.ClassParent(Self);
 
 		public static Type ClassInfo(MetaTPrinterDevice Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(MetaTPrinterDevice Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(MetaTPrinterDevice Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 		public static MemberInfo MethodAddress(MetaTPrinterDevice Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -710,7 +710,7 @@ namespace Elrevia.Vcl.Printers
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		protected internal class MetaTPrinterDevice : e
+		protected internal class MetaTPrinterDevice : TMetaClass
 		{
 			public static MetaTPrinterDevice Instance;
 

@@ -119,9 +119,9 @@ namespace Elrevia.Vcl.TypInfo
       catch (Exception ex)
       {
         object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-        Elrevia.Delphi.System.Unit.aqc = causingException;
+        Elrevia.Delphi.System.Unit.FExceptObject = causingException;
         obj = (object) null;
-        Elrevia.Delphi.System.Unit.aqc = null;
+        Elrevia.Delphi.System.Unit.FExceptObject = null;
       }
       if (obj == null)
         Elrevia.Vcl.TypInfo.Unit.EnumerationNotFound(Value);
@@ -201,7 +201,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static bool TypeInfoIndicatesRangedOrd(Type ATypeInfo)
     {
-      bool flag = Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSubrangeAttribute.Meta.Instance, out Attribute _);
+      bool flag = Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TMetaClass) Elrevia.Delphi.System.TSubrangeAttribute.Meta.Instance, out Attribute _);
       if (flag)
       {
         FieldInfo field = ATypeInfo.GetField("MaxValue", BindingFlags.Static | BindingFlags.Public);
@@ -222,9 +222,9 @@ namespace Elrevia.Vcl.TypInfo
         catch (Exception ex)
         {
           object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-          Elrevia.Delphi.System.Unit.aqc = causingException;
+          Elrevia.Delphi.System.Unit.FExceptObject = causingException;
           type = ATypeInfo;
-          Elrevia.Delphi.System.Unit.aqc = null;
+          Elrevia.Delphi.System.Unit.FExceptObject = null;
         }
       }
       else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Elrevia.Delphi.System.Unit.TypeHandleToClass(ATypeInfo.TypeHandle), Elrevia.Delphi.System.TAliasTypeBase.Meta.Instance))
@@ -236,9 +236,9 @@ namespace Elrevia.Vcl.TypInfo
         catch (Exception ex)
         {
           object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-          Elrevia.Delphi.System.Unit.aqc = causingException;
+          Elrevia.Delphi.System.Unit.FExceptObject = causingException;
           type = ATypeInfo;
-          Elrevia.Delphi.System.Unit.aqc = null;
+          Elrevia.Delphi.System.Unit.FExceptObject = null;
         }
       }
       else
@@ -257,12 +257,12 @@ namespace Elrevia.Vcl.TypInfo
       return ATypeInfo;
     }
 
-    public static MemberInfo GetPropInfo([TAliasType(typeof (TClass))] e AClass, [In] string APropName, [DefaultParameterValue(default (TTypeKinds))] TTypeKinds AKinds)
+    public static MemberInfo GetPropInfo([TAliasType(typeof (TClass))] TMetaClass AClass, [In] string APropName, [DefaultParameterValue(default (TTypeKinds))] TTypeKinds AKinds)
     {
       return Elrevia.Vcl.TypInfo.Unit.GetPropInfo(Elrevia.Delphi.System.TObjectHelper.ClassInfo(AClass), APropName, AKinds);
     }
 
-    public static bool FindAttribute([In] MemberInfo APropInfo, [TAliasType(typeof (TClass))] e AAttributeClass, out Attribute AAttribute)
+    public static bool FindAttribute([In] MemberInfo APropInfo, [TAliasType(typeof (TClass))] TMetaClass AAttributeClass, out Attribute AAttribute)
     {
       AAttribute = (Attribute) null;
       if (APropInfo != null)
@@ -285,7 +285,7 @@ namespace Elrevia.Vcl.TypInfo
       return AAttribute != null;
     }
 
-    public static bool FindAttribute([In] Type ATypeInfo, [TAliasType(typeof (TClass))] e AAttributeClass, out Attribute AAttribute)
+    public static bool FindAttribute([In] Type ATypeInfo, [TAliasType(typeof (TClass))] TMetaClass AAttributeClass, out Attribute AAttribute)
     {
       AAttribute = (Attribute) null;
       if ((object) ATypeInfo != null)
@@ -328,7 +328,7 @@ namespace Elrevia.Vcl.TypInfo
       }
       catch (AmbiguousMatchException ex)
       {
-        Elrevia.Delphi.System.Unit.aqc = (object) ex;
+        Elrevia.Delphi.System.Unit.FExceptObject = (object) ex;
         while (APropInfo == null && (object) ATypeInfo != null)
         {
           try
@@ -339,23 +339,23 @@ namespace Elrevia.Vcl.TypInfo
           }
           catch (AmbiguousMatchException ex1)
           {
-            Elrevia.Delphi.System.Unit.aqc = (object) ex1;
+            Elrevia.Delphi.System.Unit.FExceptObject = (object) ex1;
             ATypeInfo = ATypeInfo.BaseType;
-            Elrevia.Delphi.System.Unit.aqc = null;
+            Elrevia.Delphi.System.Unit.FExceptObject = null;
           }
           catch (Exception ex1)
           {
             object causingException = ex1 is RuntimeWrappedException ? (ex1 as RuntimeWrappedException).WrappedException : (object) ex1;
-            Elrevia.Delphi.System.Unit.aqc = causingException;
+            Elrevia.Delphi.System.Unit.FExceptObject = causingException;
             throw;
           }
         }
-        Elrevia.Delphi.System.Unit.aqc = null;
+        Elrevia.Delphi.System.Unit.FExceptObject = null;
       }
       catch (Exception ex)
       {
         object causingException = ex is RuntimeWrappedException ? (ex as RuntimeWrappedException).WrappedException : (object) ex;
-        Elrevia.Delphi.System.Unit.aqc = causingException;
+        Elrevia.Delphi.System.Unit.FExceptObject = causingException;
         throw;
       }
       bool excluded = false;
@@ -644,12 +644,12 @@ namespace Elrevia.Vcl.TypInfo
     public static Type GetSetEnumType(Type ATypeInfo)
     {
       Attribute AAttribute;
-      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (e) Elrevia.Delphi.System.TSetElementTypeAttribute.ei.adn, out AAttribute))
+      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TMetaClass) Elrevia.Delphi.System.TSetElementTypeAttribute.ei.adn, out AAttribute))
         return (AAttribute as TSetElementTypeAttribute).ElementType;
       return Elrevia.Vcl.TypInfo.Unit.TypeInfoIndicatesFlags(ATypeInfo) ? ATypeInfo : (Type) null;
     }
 
-    public static object GetObjectProp(object AInstance, MemberInfo APropInfo, [DefaultParameterValue(null), TAliasType(typeof (TClass))] e MinClass)
+    public static object GetObjectProp(object AInstance, MemberInfo APropInfo, [DefaultParameterValue(null), TAliasType(typeof (TClass))] TMetaClass MinClass)
     {
       object objProp = (APropInfo as PropertyInfo).GetGetMethod().Invoke(AInstance, (object[]) null);
       if (objProp != null && MinClass?.InstanceType().IsInstanceOfType(objProp) == false)
@@ -669,7 +669,7 @@ namespace Elrevia.Vcl.TypInfo
         }
         catch (TargetInvocationException ex)
         {
-          Elrevia.Delphi.System.Unit.aqc = (object) ex;
+          Elrevia.Delphi.System.Unit.FExceptObject = (object) ex;
           TargetInvocationException invocationException = ex;
           throw invocationException.InnerException;
         }
@@ -677,9 +677,9 @@ namespace Elrevia.Vcl.TypInfo
       return flag;
     }
 
-    public static e GetObjectPropClass(MemberInfo APropInfo)
+    public static TMetaClass GetObjectPropClass(MemberInfo APropInfo)
     {
-      e tclass = (e) null;
+      TMetaClass tclass = (TMetaClass) null;
       if (TPropInfoHelper.TypeInfo(APropInfo) != null)
         tclass = Elrevia.Delphi.System.Unit.TypeHandleToClass(TPropInfoHelper.TypeInfo(APropInfo).TypeHandle);
       return tclass;

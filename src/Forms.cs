@@ -29,8 +29,8 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -45,8 +45,8 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(MetaTCursorInfo Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTCursorInfo Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
@@ -56,7 +56,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static System.Boolean InheritsFrom(MetaTCursorInfo Self, Elrevia.Delphi.System.e AClass)
+        public static System.Boolean InheritsFrom(MetaTCursorInfo Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Forms
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTCursorInfo : Elrevia.Delphi.System.e
+        public class MetaTCursorInfo : Elrevia.Delphi.System.TMetaClass
         {
             public static MetaTCursorInfo Instance;
             public MetaTCursorInfo()
@@ -122,8 +122,8 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -138,8 +138,8 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(MetaTCursorRec Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTCursorRec Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
@@ -149,7 +149,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static System.Boolean InheritsFrom(MetaTCursorRec Self, Elrevia.Delphi.System.e AClass)
+        public static System.Boolean InheritsFrom(MetaTCursorRec Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -182,7 +182,7 @@ namespace Elrevia.Vcl.Forms
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTCursorRec : Elrevia.Delphi.System.e
+        public class MetaTCursorRec : Elrevia.Delphi.System.TMetaClass
         {
             public static MetaTCursorRec Instance;
             public MetaTCursorRec()

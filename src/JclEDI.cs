@@ -113,9 +113,9 @@ namespace Elrevia.Vcl.ExtCtrls
 				catch (System.Exception E)
 				{
 					Object Error = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-					Elrevia.Delphi.System.Unit.aqc = Error;
+					Elrevia.Delphi.System.Unit.FExceptObject = Error;
 					Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
 			}
 			else Msg.Result = Elrevia.Vcl.Windows.Unit.DefWindowProc(this.FWindowHandle, (UInt32)Msg.Msg, Msg.WParam, Msg.LParam);
@@ -480,8 +480,8 @@ namespace Elrevia.Vcl.ExtCtrls
 		public void Free() {Elrevia.Delphi.System.TObjectHelper.Free(this);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType()
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
@@ -493,14 +493,14 @@ namespace Elrevia.Vcl.ExtCtrls
 		public static System.Boolean ClassNameIs(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
 		public static System.Type ClassInfo(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
 
 
-		public static System.Boolean InheritsFrom(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, Elrevia.Delphi.System.e AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
+		public static System.Boolean InheritsFrom(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
 
 
 		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
@@ -519,7 +519,7 @@ namespace Elrevia.Vcl.ExtCtrls
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		public class mx : Elrevia.Delphi.System.e
+		public class mx : Elrevia.Delphi.System.TMetaClass
 		{
 			public static readonly mx alx = new mx();
 			public mx() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ExtCtrls.TTimer).TypeHandle;}
@@ -593,8 +593,8 @@ namespace Elrevia.Vcl.ComCtrls
 		public void Free() {Elrevia.Delphi.System.TObjectHelper.Free(this);}
 
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType() 
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType() 
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -606,14 +606,14 @@ namespace Elrevia.Vcl.ComCtrls
         public static System.Boolean ClassNameIs(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
         public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
 
 
-        public static System.Boolean InheritsFrom(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, Elrevia.Delphi.System.e AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
+        public static System.Boolean InheritsFrom(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
 
 
         public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
@@ -635,7 +635,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        protected internal class my : Elrevia.Delphi.System.e
+        protected internal class my : Elrevia.Delphi.System.TMetaClass
         {
             public static readonly my aly = new my();
             public my() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.THandleWrapper).TypeHandle;}

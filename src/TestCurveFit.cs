@@ -35,9 +35,9 @@ namespace Elrevia.Vcl.Variants {
 						result = !VariantHelper.ToBoolean(ALeft) == VariantHelper.ToBoolean(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = !VariantHelper.EqualAsInt32(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -66,9 +66,9 @@ namespace Elrevia.Vcl.Variants {
 						result = VariantHelper.ToDateTime(ALeft) != VariantHelper.ToDateTime(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = !VariantHelper.EqualAsDouble(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -86,16 +86,16 @@ namespace Elrevia.Vcl.Variants {
 							result = !VariantHelper.EqualAsDouble(ALeft, ARight);
 						} catch (System.Exception ex) {
 							object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-							Elrevia.Delphi.System.Unit.aqc = exc;
+							Elrevia.Delphi.System.Unit.FExceptObject = exc;
 							try {
 								result = VariantHelper.op_Equality(ALeft, ARight) == false;
 							} catch (System.Exception e) {
-								Elrevia.Delphi.System.Unit.aqc = e;
+								Elrevia.Delphi.System.Unit.FExceptObject = e;
 								VariantHelper.UnhandledOperationException(e, "NotEqual", ALeft, ARight);
 								result = false;
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 							}
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 						}
 					}
 				}
@@ -138,9 +138,9 @@ namespace Elrevia.Vcl.Variants {
 						result = (VariantHelper.ToBoolean(ALeft) ? 1 : 0) < (VariantHelper.ToBoolean(ARight) ? 1 : 0);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_Int32LessThan(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -169,9 +169,9 @@ namespace Elrevia.Vcl.Variants {
 						result = VariantHelper.ToDateTime(ALeft) < VariantHelper.ToDateTime(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_DoubleLessThan(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -227,9 +227,9 @@ namespace Elrevia.Vcl.Variants {
 						result = (VariantHelper.ToBoolean(ALeft) ? 1 : 0) <= (VariantHelper.ToBoolean(ARight) ? 1 : 0);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_Int32LessThanOrEqual(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -258,9 +258,9 @@ namespace Elrevia.Vcl.Variants {
 						result = VariantHelper.ToDateTime(ALeft) <= VariantHelper.ToDateTime(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_DoubleLessThanOrEqual(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -278,16 +278,16 @@ namespace Elrevia.Vcl.Variants {
 							result = VariantHelper.op_DoubleLessThanOrEqual(ALeft, ARight);
 						} catch (System.Exception ex) {
 							object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-							Elrevia.Delphi.System.Unit.aqc = exc;
+							Elrevia.Delphi.System.Unit.FExceptObject = exc;
 							try {
 								result = VariantHelper.op_LessThan(ALeft, ARight) || VariantHelper.op_Equality(ALeft, ARight);
 							} catch (System.Exception e) {
-								Elrevia.Delphi.System.Unit.aqc = e;
+								Elrevia.Delphi.System.Unit.FExceptObject = e;
 								VariantHelper.UnhandledOperationException(e, "LessThanOrEqual", ALeft, ARight);
 								result = false;
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 							}
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 						}
 					}
 				}
@@ -330,9 +330,9 @@ namespace Elrevia.Vcl.Variants {
 						result = (VariantHelper.ToBoolean(ALeft) ? 1 : 0) > (VariantHelper.ToBoolean(ARight) ? 1 : 0);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_Int32GreaterThan(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -361,9 +361,9 @@ namespace Elrevia.Vcl.Variants {
 						result = VariantHelper.ToDateTime(ALeft) > VariantHelper.ToDateTime(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.op_DoubleGreaterThan(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -419,9 +419,9 @@ namespace Elrevia.Vcl.Variants {
 						result = (VariantHelper.ToBoolean(ALeft) ? 1 : 0) >= (VariantHelper.ToBoolean(ARight) ? 1 : 0);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.GreaterOrEqualAsInt32(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -450,9 +450,9 @@ namespace Elrevia.Vcl.Variants {
 						result = VariantHelper.ToDateTime(ALeft) >= VariantHelper.ToDateTime(ARight);
 					} catch (System.Exception ex) {
 						object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-						Elrevia.Delphi.System.Unit.aqc = exc;
+						Elrevia.Delphi.System.Unit.FExceptObject = exc;
 						result = VariantHelper.GreaterOrEqualAsDouble(ALeft, ARight);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 				}
 				break;
@@ -477,16 +477,16 @@ namespace Elrevia.Vcl.Variants {
 							result = VariantHelper.GreaterOrEqualAsDouble(ALeft, ARight);
 						} catch (System.Exception ex) {
 							object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-							Elrevia.Delphi.System.Unit.aqc = exc;
+							Elrevia.Delphi.System.Unit.FExceptObject = exc;
 							try {
 								result = VariantHelper.op_GreaterThan(ALeft, ARight) || VariantHelper.op_Equality(ALeft, ARight);
 							} catch (System.Exception e) {
-								Elrevia.Delphi.System.Unit.aqc = e;
+								Elrevia.Delphi.System.Unit.FExceptObject = e;
 								VariantHelper.UnhandledOperationException(e, "GreaterThanOrEqual", ALeft, ARight);
 								result = false;
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 							}
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 						}
 					}
 				}
@@ -819,9 +819,9 @@ namespace Elrevia.Vcl.Variants {
 					result = VariantHelper.CopyAsSystemType(result, ASystemType, false);
 				} catch (System.Exception ex) {
 					object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-					Elrevia.Delphi.System.Unit.aqc = exc;
+					Elrevia.Delphi.System.Unit.FExceptObject = exc;
 					result = VariantHelper.CastViaString(AValue, ASystemType);
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
 			}
 			return result;
@@ -835,16 +835,16 @@ namespace Elrevia.Vcl.Variants {
 				result = VariantHelper.op_Implicit(!double.IsNaN(temp = -VariantHelper.ToDouble(AValue)) && !double.IsInfinity(temp) ? temp : throw new System.OverflowException());
 			} catch (System.Exception ex) {
 				object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				try {
 					result = VariantHelper.op_Implicit((byte) checked(-VariantHelper.BooleanAsInteger(VariantHelper.ToBoolean(AValue))));
 				} catch (System.Exception e) {
-					Elrevia.Delphi.System.Unit.aqc = e;
+					Elrevia.Delphi.System.Unit.FExceptObject = e;
 					VariantHelper.UnhandledOperationException(e, "Negative", AValue);
 					result = VariantHelper.Unassigned();
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -867,11 +867,11 @@ namespace Elrevia.Vcl.Variants {
 			try {
 				result = VariantHelper.op_Implicit(VariantHelper.ToString(ALeft) + VariantHelper.ToString(ARight));
 			} catch (System.Exception ex) {
-				Elrevia.Delphi.System.Unit.aqc = ex;
+				Elrevia.Delphi.System.Unit.FExceptObject = ex;
 				System.Exception e = ex;
 				VariantHelper.UnhandledOperationException(e, "Add", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -883,7 +883,7 @@ namespace Elrevia.Vcl.Variants {
 			try {
 				result = VariantHelper.op_Implicit(!double.IsNaN(temp = VariantHelper.ToDouble(ALeft) + VariantHelper.ToDouble(ARight)) && !double.IsInfinity(temp) ? temp : throw new System.OverflowException());
 			} catch (System.Exception ex) {
-				Elrevia.Delphi.System.Unit.aqc = ex;
+				Elrevia.Delphi.System.Unit.FExceptObject = ex;
 				System.Exception e = ex;
 				bool isString;
 				switch (VariantHelper.VarType(ALeft)) {
@@ -903,7 +903,7 @@ namespace Elrevia.Vcl.Variants {
 					VariantHelper.UnhandledOperationException(e, "Add", ALeft, ARight);
 					result = VariantHelper.Unassigned();
 				}
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -915,9 +915,9 @@ namespace Elrevia.Vcl.Variants {
 				result = VariantHelper.op_Implicit(VariantHelper.ToDecimal(ALeft) + VariantHelper.ToDecimal(ARight));
 			} catch (System.Exception ex) {
 				object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				result = VariantHelper.AddAsDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -929,9 +929,9 @@ namespace Elrevia.Vcl.Variants {
 				result = VariantHelper.op_Implicit(checked(VariantHelper.ToInt64(ALeft) + VariantHelper.ToInt64(ARight)));
 			} catch (System.Exception ex) {
 				object exc = ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				result = VariantHelper.AddAsDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}

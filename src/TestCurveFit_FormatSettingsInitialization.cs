@@ -87,10 +87,10 @@ namespace Elrevia.Vcl.Classes
                 catch (System.Exception E)
                 {
                     System.Object ExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.System.Unit.aqc = ExceptObject;
+                    Elrevia.Delphi.System.Unit.FExceptObject = ExceptObject;
                     if (!HandleCreateException())
                         throw;
-                    Elrevia.Delphi.System.Unit.aqc = null;
+                    Elrevia.Delphi.System.Unit.FExceptObject = null;
                 }
             }
 
@@ -107,10 +107,10 @@ namespace Elrevia.Vcl.Classes
                 catch (System.Exception E)
                 {
                     System.Object ExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.System.Unit.aqc = ExceptObject;
+                    Elrevia.Delphi.System.Unit.FExceptObject = ExceptObject;
                     if (Unit.ApplicationHandleException != null)
                         Unit.ApplicationHandleException(this);
-                    Elrevia.Delphi.System.Unit.aqc = null;
+                    Elrevia.Delphi.System.Unit.FExceptObject = null;
                 }
             }
 
@@ -664,8 +664,8 @@ namespace Elrevia.Vcl.Classes
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -680,8 +680,8 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(MetaTDataModule Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTDataModule Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
@@ -691,7 +691,7 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static System.Boolean InheritsFrom(MetaTDataModule Self, Elrevia.Delphi.System.e AClass)
+        public static System.Boolean InheritsFrom(MetaTDataModule Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -724,7 +724,7 @@ namespace Elrevia.Vcl.Classes
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTDataModule : Elrevia.Delphi.System.e
+        public class MetaTDataModule : Elrevia.Delphi.System.TMetaClass
         {
             public static MetaTDataModule Instance;
             public MetaTDataModule()
@@ -788,8 +788,8 @@ namespace Elrevia.Vcl.Classes
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -804,8 +804,8 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(MetaEResNotFound Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaEResNotFound Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
@@ -815,7 +815,7 @@ namespace Elrevia.Vcl.Classes
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static System.Boolean InheritsFrom(MetaEResNotFound Self, Elrevia.Delphi.System.e AClass)
+        public static System.Boolean InheritsFrom(MetaEResNotFound Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -860,7 +860,7 @@ namespace Elrevia.Vcl.Classes
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaEResNotFound : Elrevia.Delphi.System.e
+        public class MetaEResNotFound : Elrevia.Delphi.System.TMetaClass
         {
             public static MetaEResNotFound Instance;
             public MetaEResNotFound()

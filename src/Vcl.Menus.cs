@@ -28,7 +28,7 @@ namespace Elrevia.Vcl.Menus {
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class km : Elrevia.Delphi.System.e
+        public class km : Elrevia.Delphi.System.TMetaClass
         {
             public static Elrevia.Vcl.Menus.TMenu.km ajn = new Elrevia.Vcl.Menus.TMenu.km();
             
@@ -272,7 +272,7 @@ namespace Elrevia.Vcl.Menus {
                     {
                         if (((info.fType & 0x6000) != 0) == IsRightToLeft())
                         {
-                            Elrevia.Delphi.System.Unit.aqc = null;
+                            Elrevia.Delphi.System.Unit.FExceptObject = null;
                             return;
                         }
                         info.fType = (info.fType & 0xFFFF9FFF) | (0x6000u * (UInt32)(IsRightToLeft() ? 1 : 0));
@@ -1112,8 +1112,8 @@ namespace Elrevia.Vcl.Menus {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -1128,8 +1128,8 @@ namespace Elrevia.Vcl.Menus {
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Menus.TMenu.km Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Menus.TMenu.km Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -1139,7 +1139,7 @@ namespace Elrevia.Vcl.Menus {
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static Boolean InheritsFrom(Elrevia.Vcl.Menus.TMenu.km Self, Elrevia.Delphi.System.e AClass)
+        public static Boolean InheritsFrom(Elrevia.Vcl.Menus.TMenu.km Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -1234,9 +1234,9 @@ namespace Elrevia.Vcl.Menus {
                 catch (System.Exception E)
                 {
                     object ExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.System.Unit.aqc = ExceptObject;
+                    Elrevia.Delphi.System.Unit.FExceptObject = ExceptObject;
                     Elrevia.Vcl.Forms.Unit.Application.HandleException(Self);
-                    Elrevia.Delphi.System.Unit.aqc = null;
+                    Elrevia.Delphi.System.Unit.FExceptObject = null;
                 }
             }
             else

@@ -91,7 +91,7 @@ namespace Elrevia.Vcl.ImgList
         }
 
         [return: TAliasType(typeof(TClass))]
-        public Elrevia.Delphi.System.e ClassType()
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -107,7 +107,7 @@ namespace Elrevia.Vcl.ImgList
         }
 
         [return: TAliasType(typeof(TClass))]
-        public static Elrevia.Delphi.System.e ClassParent(TChangeLink.TChangeLinkClass Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(TChangeLink.TChangeLinkClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -117,7 +117,7 @@ namespace Elrevia.Vcl.ImgList
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(TChangeLink.TChangeLinkClass Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(TChangeLink.TChangeLinkClass Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -144,7 +144,7 @@ namespace Elrevia.Vcl.ImgList
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class TChangeLinkClass : Elrevia.Delphi.System.e
+        public class TChangeLinkClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TChangeLink.TChangeLinkClass Instance;
 

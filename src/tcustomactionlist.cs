@@ -730,7 +730,7 @@ namespace Elrevia.Vcl.ActnList
         }
 
         [return: TAliasType(typeof(TClass))]
-        public Elrevia.Delphi.System.e ClassType()
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -746,7 +746,7 @@ namespace Elrevia.Vcl.ActnList
         }
 
         [return: TAliasType(typeof(TClass))]
-        public static Elrevia.Delphi.System.e ClassParent(TCustomActionList.TCustomActionListClass Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(TCustomActionList.TCustomActionListClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -756,7 +756,7 @@ namespace Elrevia.Vcl.ActnList
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(TCustomActionList.TCustomActionListClass Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(TCustomActionList.TCustomActionListClass Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -783,7 +783,7 @@ namespace Elrevia.Vcl.ActnList
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class TCustomActionListClass : Elrevia.Delphi.System.e
+        public class TCustomActionListClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TCustomActionList.TCustomActionListClass Instance;
 

@@ -38,7 +38,7 @@ namespace TestCurveFit.Tests
 		[Fact]
 		public void InheritsFromFollowsTheMetaclasses()
 		{
-			e FormMain = TFormMain.op.ano, Form = Elrevia.Vcl.Forms.TForm.iu.ahv, Control = TControl.TControlClass.Instance;
+			TMetaClass FormMain = TFormMain.op.ano, Form = Elrevia.Vcl.Forms.TForm.iu.ahv, Control = TControl.TControlClass.Instance;
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, FormMain));
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, Form));
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, Control));

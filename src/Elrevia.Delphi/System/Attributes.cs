@@ -19,7 +19,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class Meta : e
+		public class Meta : TMetaClass
 		{
 			public static Meta Instance = new Meta();
 			public Meta() { FInstanceTypeHandle = typeof(TUniqueTypeModifier).TypeHandle; }
@@ -34,7 +34,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class Meta : e
+		public class Meta : TMetaClass
 		{
 			public static Meta Instance = new Meta();
 			public Meta() { FInstanceTypeHandle = typeof(TAliasTypeBase).TypeHandle; }
@@ -102,7 +102,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class Meta : e
+		public class Meta : TMetaClass
 		{
 			public static Meta Instance = new Meta();
 			public Meta() { FInstanceTypeHandle = typeof(TSubrangeAttribute).TypeHandle; }

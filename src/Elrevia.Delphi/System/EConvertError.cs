@@ -19,7 +19,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class MetaClass : e
+		public class MetaClass : TMetaClass
 		{
 			public static MetaClass Instance = new MetaClass();
 			public MetaClass() { FInstanceTypeHandle = typeof(EConvertError).TypeHandle; }

@@ -22,7 +22,7 @@ namespace Elrevia.Delphi.System {
 		#endregion
 		#region nested types
 		[ComVisible(false)] [CLSCompliant(false)]
-		public class MetaEAssertionFailed : Elrevia.Delphi.System.e {
+		public class MetaEAssertionFailed : Elrevia.Delphi.System.TMetaClass {
 			///<summary> Singleton class instance </summary>
 			public static EAssertionFailed.MetaEAssertionFailed Instance = new MetaEAssertionFailed();
 			static MetaEAssertionFailed() { global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EAssertionFailed).TypeHandle); }

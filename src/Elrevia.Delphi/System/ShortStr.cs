@@ -39,7 +39,7 @@ namespace Elrevia.Delphi.System {
     }
     
     [ComVisible(false), CLSCompliant(false)]
-    public new class en : e { 
+    public new class en : TMetaClass { 
       public static new en ads; 
       public en() : base() { FInstanceTypeHandle = typeof(TShortStringAttribute).TypeHandle; }
       static en() 

@@ -8,7 +8,7 @@ namespace Elrevia.Delphi.System
 {
     public interface IProxySystemSupport
     {
-        bool GetMethodAddress([TAliasType(typeof(TClass))] e AClass, string AName, out MemberInfo ACode);
+        bool GetMethodAddress([TAliasType(typeof(TClass))] TMetaClass AClass, string AName, out MemberInfo ACode);
     }
 
     public interface ITextDeviceFactory

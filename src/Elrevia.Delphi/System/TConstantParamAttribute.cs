@@ -20,7 +20,7 @@ namespace Elrevia.Delphi.System
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class ep : e { 
+    public new class ep : TMetaClass { 
       public static new ep adu; 
       public ep() : base() { FInstanceTypeHandle = typeof(TConstantParamAttribute).TypeHandle; }
       static ep() 

@@ -23,9 +23,9 @@ namespace Elrevia.Delphi.System
 		{
 		}
 
-		private static e ClassOfSelf(object Self)
+		private static TMetaClass ClassOfSelf(object Self)
 		{
-			return Self as e ?? e.ClassOf(Self?.GetType());
+			return Self as TMetaClass ?? TMetaClass.ClassOf(Self?.GetType());
 		}
 
 		public static void Free(object Self)
@@ -33,9 +33,9 @@ namespace Elrevia.Delphi.System
 			(Self as IDisposable)?.Dispose();
 		}
 
-		public static e ClassType(object Self)
+		public static TMetaClass ClassType(object Self)
 		{
-			return e.ClassOf(Self.GetType());
+			return TMetaClass.ClassOf(Self.GetType());
 		}
 
 		public static string ClassName(object Self)
@@ -48,17 +48,17 @@ namespace Elrevia.Delphi.System
 			return string.Compare(ClassName(Self), Name, StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
-		public static e ClassParent(object Self)
+		public static TMetaClass ClassParent(object Self)
 		{
 			return ClassOfSelf(Self).Parent();
 		}
 
 		public static Type ClassInfo(object Self)
 		{
-			return Self is e ? ((e)Self).InstanceType() : Self.GetType();
+			return Self is TMetaClass ? ((TMetaClass)Self).InstanceType() : Self.GetType();
 		}
 
-		public static bool InheritsFrom(object Self, e AClass)
+		public static bool InheritsFrom(object Self, TMetaClass AClass)
 		{
 			if ((object)AClass == null || Self == null)
 				return false;

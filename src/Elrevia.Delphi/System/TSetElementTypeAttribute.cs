@@ -26,7 +26,7 @@ namespace Elrevia.Delphi.System
     }
     
     [ComVisible(false), CLSCompliant(false)]
-    public new class ei : e { 
+    public new class ei : TMetaClass { 
       public static new ei adn; 
       public ei() : base() { FInstanceTypeHandle = typeof(TSetElementTypeAttribute).TypeHandle; }
       static ei() 

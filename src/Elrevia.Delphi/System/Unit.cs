@@ -12,7 +12,7 @@ namespace Elrevia.Delphi.System
 	public class Unit
 	{
 		/// <summary>The exception being handled (Delphi's ExceptObject).</summary>
-		public static object aqc;
+		public static object FExceptObject;
 		public static Encoding AnsiEncoding;
 		public static bool IsConsole;
 		public static bool TraditionalClassNames;
@@ -48,12 +48,12 @@ namespace Elrevia.Delphi.System
 
 		public static object ExceptObject()
 		{
-			return aqc;
+			return FExceptObject;
 		}
 
 		public static void SetLastException(object E)
 		{
-			aqc = E;
+			FExceptObject = E;
 		}
 
 		public static object CreateOverflowError()
@@ -127,15 +127,15 @@ namespace Elrevia.Delphi.System
 
 		// -- classes --
 
-		public static e TypeHandleToClass(RuntimeTypeHandle AHandle)
+		public static TMetaClass TypeHandleToClass(RuntimeTypeHandle AHandle)
 		{
-			return e.ClassOf(Type.GetTypeFromHandle(AHandle));
+			return TMetaClass.ClassOf(Type.GetTypeFromHandle(AHandle));
 		}
 
 		/// <summary>The class of an object (Delphi's ClassType).</summary>
-		public static e aqo(object AObject)
+		public static TMetaClass aqo(object AObject)
 		{
-			return AObject == null ? null : e.ClassOf(AObject.GetType());
+			return AObject == null ? null : TMetaClass.ClassOf(AObject.GetType());
 		}
 
 		/// <summary>The class helper of AHelperType bound to AInstance.</summary>

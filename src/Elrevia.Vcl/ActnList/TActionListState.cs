@@ -32,5 +32,5 @@ namespace Elrevia.Vcl.ActnList
         [TAliasType(typeof(TBasicActionClass))]
         TBasicAction.MetaTBasicAction ActionClass);
     public delegate void TRegisterActionsProc(string CategoryName, TBasicAction.MetaTBasicAction[] AClasses,
-        [TAliasType(typeof(TComponentClass))] e Resource);
+        [TAliasType(typeof(TComponentClass))] TMetaClass Resource);
 }

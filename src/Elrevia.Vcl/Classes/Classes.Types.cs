@@ -33,7 +33,7 @@ namespace Elrevia.Vcl.Classes
         taCenter = 2,
     }
 
-    public delegate void TAncestorNotFoundEvent(TReader Reader, string ComponentName, [Elrevia.Delphi.System.TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e ComponentClass, ref System.ComponentModel.Component Component);
+    public delegate void TAncestorNotFoundEvent(TReader Reader, string ComponentName, [Elrevia.Delphi.System.TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass ComponentClass, ref System.ComponentModel.Component Component);
 
     public enum TBiDiMode : byte
     {
@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.Classes
         csTransient = 8,
     }
 
-    public delegate void TCreateComponentEvent(TReader Reader, [Elrevia.Delphi.System.TAliasType(typeof(TComponentClass))] Elrevia.Delphi.System.e ComponentClass, ref System.ComponentModel.Component Component);
+    public delegate void TCreateComponentEvent(TReader Reader, [Elrevia.Delphi.System.TAliasType(typeof(TComponentClass))] Elrevia.Delphi.System.TMetaClass ComponentClass, ref System.ComponentModel.Component Component);
 
     public enum TDuplicates : byte
     {
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.Classes
 
     public delegate void TFindAncestorEvent(TWriter Writer, System.ComponentModel.Component Component, string Name, ref System.ComponentModel.Component Ancestor, ref System.ComponentModel.Component RootAncestor);
 
-    public delegate void TFindComponentClassEvent(TReader Reader, string ClassName, [Elrevia.Delphi.System.TAliasType(typeof(TComponentClass))] ref Elrevia.Delphi.System.e ComponentClass);
+    public delegate void TFindComponentClassEvent(TReader Reader, string ClassName, [Elrevia.Delphi.System.TAliasType(typeof(TComponentClass))] ref Elrevia.Delphi.System.TMetaClass ComponentClass);
 
     public delegate void TFindComponentInstanceEvent(TReader Reader, string Name, ref object Instance);
 
@@ -119,7 +119,7 @@ namespace Elrevia.Vcl.Classes
 
     public delegate void TGetChildProc(System.ComponentModel.Component Child);
 
-    public delegate void TGetClass([Elrevia.Delphi.System.TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass);
+    public delegate void TGetClass([Elrevia.Delphi.System.TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass);
 
     public delegate void TGetLookupInfoEvent(ref System.MarshalByRefObject Ancestor, ref System.ComponentModel.Component Root, ref System.ComponentModel.Component LookupRoot, ref System.ComponentModel.Component RootAncestor);
 

@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Classes
 	public class EListError : System.Exception
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		public class MetaEListError : e
+		public class MetaEListError : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaEListError Instance;
@@ -81,7 +81,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -100,7 +100,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(EListError.MetaEListError Self)
+		public static TMetaClass ClassParent(EListError.MetaEListError Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -112,7 +112,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(EListError.MetaEListError Self, e AClass)
+		public static bool InheritsFrom(EListError.MetaEListError Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Classes
 	public class EStreamError : System.Exception
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		public class MetaEStreamError : e
+		public class MetaEStreamError : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaEStreamError Instance;
@@ -81,7 +81,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -100,7 +100,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(EStreamError.MetaEStreamError Self)
+		public static TMetaClass ClassParent(EStreamError.MetaEStreamError Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -112,7 +112,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(EStreamError.MetaEStreamError Self, e AClass)
+		public static bool InheritsFrom(EStreamError.MetaEStreamError Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

@@ -23,7 +23,7 @@ public class EThread : System.Exception {
 
 	// -- PUBLIC INSTANCE METHODS --
 	[return: TAliasType(typeof(TClass))]
-	public e ClassType() => TObjectHelper.ClassType(this);
+	public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 
 
@@ -33,11 +33,11 @@ public class EThread : System.Exception {
 	public static bool ClassNameIs(mi Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 	[return: TAliasType(typeof(TClass))]
-	public static e ClassParent(mi Self) => TObjectHelper.ClassParent(Self);
+	public static TMetaClass ClassParent(mi Self) => TObjectHelper.ClassParent(Self);
 
 	public static System.Type ClassInfo(mi Self) => TObjectHelper.ClassInfo(Self);
 
-	public static bool InheritsFrom(mi Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+	public static bool InheritsFrom(mi Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 	public static System.Reflection.MemberInfo MethodAddress(mi Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -72,7 +72,7 @@ public class EThread : System.Exception {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS ETHREAD --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mi : e {
+	public class mi : TMetaClass {
 
 		public static EThread.mi alj;
 

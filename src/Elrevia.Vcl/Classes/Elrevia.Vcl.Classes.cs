@@ -523,7 +523,7 @@ namespace Elrevia.Vcl.Classes
 			get_FComponentState(Self) & ~TComponentState.csUpdating);
 
 		public static void UpdateRegistry([In] 
-			e Self,
+			TMetaClass Self,
 			[In] bool Register, 
 			[In] string ClassID, [In] string ProgID) 
 		{
@@ -880,7 +880,7 @@ namespace Elrevia.Vcl.Classes
 
 		#region Factory members
 
-		public static Component CreateComponent([In] e Self, [In] Component AOwner) {
+		public static Component CreateComponent([In] TMetaClass Self, [In] Component AOwner) {
 
 			if (object.Equals(Self, Elrevia.Delphi.System.Unit.TypeHandleToClass(
 				typeof(Component).TypeHandle))) 

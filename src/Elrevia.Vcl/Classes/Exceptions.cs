@@ -20,7 +20,7 @@ namespace Elrevia.Vcl.Classes
 		public EInvalidOperation(string message, Exception innerException) : base(message, innerException) { }
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class EInvalidOperationClass : e
+		public class EInvalidOperationClass : TMetaClass
 		{
 			public static EInvalidOperationClass Instance;
 
@@ -62,7 +62,7 @@ namespace Elrevia.Vcl.Classes
 		public EComponentError(string message, Exception innerException) : base(message, innerException) { }
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class ClassOf : e
+		public class ClassOf : TMetaClass
 		{
 			public static ClassOf Instance;
 

@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Classes {
 	public class TBasicActionLink : System.IDisposable
 	{
 		[ComVisible(false)] [CLSCompliant(false)]
-		public class MetaTBasicActionLink : Elrevia.Delphi.System.e {
+		public class MetaTBasicActionLink : Elrevia.Delphi.System.TMetaClass {
 			///<summary> Singleton class instance </summary>
 			public static MetaTBasicActionLink Instance = new MetaTBasicActionLink();
 			static MetaTBasicActionLink() { RuntimeHelpers.RunClassConstructor(typeof(TBasicActionLink).TypeHandle); }
@@ -97,15 +97,15 @@ namespace Elrevia.Vcl.Classes {
 		public void Free() { TObjectHelper.Free(this); }
 		/// <summary> Get the class-reference. Used for example for class methods and exceptions. 
 		/// ClassType().ClassName  is preferred over GetType().Name </summary>
-		[return: TAliasType(typeof(TClass))] public Elrevia.Delphi.System.e ClassType() { return TObjectHelper.ClassType(this); }
+		[return: TAliasType(typeof(TClass))] public Elrevia.Delphi.System.TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
 		/// <summary>Get the TypeName of a class.</summary>
 	public static string ClassName(MetaTBasicActionLink Self) { return TObjectHelper.ClassName(Self); }
 	public static bool ClassNameIs(MetaTBasicActionLink Self, [In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
-	[return: TAliasType(typeof(TClass))] public static Elrevia.Delphi.System.e ClassParent(MetaTBasicActionLink Self) { return TObjectHelper.ClassParent(Self); }
+	[return: TAliasType(typeof(TClass))] public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTBasicActionLink Self) { return TObjectHelper.ClassParent(Self); }
 		/// <summary>Get the type information of a class.</summary>
 	public static Type ClassInfo(MetaTBasicActionLink Self) { return TObjectHelper.ClassInfo(Self); }
 		/// <summary>Check if one class Is a subclass of another.</summary>
-	public static bool InheritsFrom(MetaTBasicActionLink Self, Elrevia.Delphi.System.e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+	public static bool InheritsFrom(MetaTBasicActionLink Self, Elrevia.Delphi.System.TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		/// <summary>Return the MethodInfo for a mehtod that's defined in a class.</summary>
 	public static MemberInfo MethodAddress(MetaTBasicActionLink Self, [In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		/// <summary>Find the name of a method that's defined within a class-reference.</summary>

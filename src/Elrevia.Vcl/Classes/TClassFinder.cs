@@ -9,19 +9,19 @@ namespace Elrevia.Vcl.Classes {
 	public class TClassFinder
 	{
 		[ComVisible(false)] [CLSCompliant(false)]
-		public class MetaTClassFinder : Delphi.System.e {
+		public class MetaTClassFinder : Delphi.System.TMetaClass {
 			///<summary> Singleton class instance </summary>
 			public static MetaTClassFinder Instance = new MetaTClassFinder();
 			static MetaTClassFinder() { RuntimeHelpers.RunClassConstructor(typeof(TClassFinder).TypeHandle); }
 			public MetaTClassFinder() : base() {
 				FInstanceTypeHandle = typeof(TClassFinder).TypeHandle;
 			}
-			public virtual object Create([DefaultParameterValue(null)] [TAliasType(typeof(TPersistentClass))] e AClass, [DefaultParameterValue(false)] bool AIncludeActiveGroups) { return new TClassFinder(AClass, AIncludeActiveGroups); }
+			public virtual object Create([DefaultParameterValue(null)] [TAliasType(typeof(TPersistentClass))] TMetaClass AClass, [DefaultParameterValue(false)] bool AIncludeActiveGroups) { return new TClassFinder(AClass, AIncludeActiveGroups); }
 		}
 
 		internal TList FGroups;
 
-		public TClassFinder([DefaultParameterValue(null)] [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e AClass, [DefaultParameterValue(false)] bool AIncludeActiveGroups) {
+		public TClassFinder([DefaultParameterValue(null)] [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass AClass, [DefaultParameterValue(false)] bool AIncludeActiveGroups) {
 			FGroups = new TList();
 			Unit.RegGroups.Lock();
 			try
@@ -48,8 +48,8 @@ namespace Elrevia.Vcl.Classes {
 		}
 
 		[return: TAliasType(typeof(TPersistentClass))]
-		public Elrevia.Delphi.System.e GetClass([In] string AClassName) {
-			Elrevia.Delphi.System.e c = null;
+		public Elrevia.Delphi.System.TMetaClass GetClass([In] string AClassName) {
+			Elrevia.Delphi.System.TMetaClass c = null;
 			Unit.RegGroups.Lock();
 			try
 			{
@@ -58,7 +58,7 @@ namespace Elrevia.Vcl.Classes {
 					TRegGroup group = FGroups[i] as TRegGroup;
 					c = group.GetClass(AClassName);
 					if (c != null) {
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 						return c;
 					}
 				}
@@ -97,15 +97,15 @@ namespace Elrevia.Vcl.Classes {
 		public void Free() { TObjectHelper.Free(this); }
 		/// <summary> Get the class-reference. Used for example for class methods and exceptions. 
 		/// ClassType().ClassName  is preferred over GetType().Name </summary>
-		[return: TAliasType(typeof(TClass))] public Elrevia.Delphi.System.e ClassType() { return TObjectHelper.ClassType(this); }
+		[return: TAliasType(typeof(TClass))] public Elrevia.Delphi.System.TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
 		/// <summary>Get the TypeName of a class.</summary>
 	public static string ClassName(MetaTClassFinder Self) { return TObjectHelper.ClassName(Self); }
 	public static bool ClassNameIs(MetaTClassFinder Self, [In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
-	[return: TAliasType(typeof(TClass))] public static Elrevia.Delphi.System.e ClassParent(MetaTClassFinder Self) { return TObjectHelper.ClassParent(Self); }
+	[return: TAliasType(typeof(TClass))] public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTClassFinder Self) { return TObjectHelper.ClassParent(Self); }
 		/// <summary>Get the type information of a class.</summary>
 	public static Type ClassInfo(MetaTClassFinder Self) { return TObjectHelper.ClassInfo(Self); }
 		/// <summary>Check if one class Is a subclass of another.</summary>
-	public static bool InheritsFrom(MetaTClassFinder Self, Elrevia.Delphi.System.e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+	public static bool InheritsFrom(MetaTClassFinder Self, Elrevia.Delphi.System.TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		/// <summary>Return the MethodInfo for a mehtod that's defined in a class.</summary>
 	public static MemberInfo MethodAddress(MetaTClassFinder Self, [In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		/// <summary>Find the name of a method that's defined within a class-reference.</summary>

@@ -16,7 +16,7 @@ namespace Elrevia.Vcl.Classes
 
 		public Type GetOriginalType()
 		{
-			return typeof(e);
+			return typeof(TMetaClass);
 		}
 	}
 
@@ -130,7 +130,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class fy : e
+		public class fy : TMetaClass
 		{
 			public static fy afd;
 
@@ -381,7 +381,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class fx : e
+		public class fx : TMetaClass
 		{
 			public static fx afc;
 

@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.Classes {
 		}
 
 		public Type GetOriginalType() {
-			return typeof(Elrevia.Delphi.System.e);
+			return typeof(Elrevia.Delphi.System.TMetaClass);
 		}
 	}
 }

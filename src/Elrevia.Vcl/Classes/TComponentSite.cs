@@ -64,8 +64,8 @@ namespace Elrevia.Vcl.Classes {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType() {
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType() {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
 
@@ -77,8 +77,8 @@ namespace Elrevia.Vcl.Classes {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(du Self) {
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(du Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
 
@@ -86,7 +86,7 @@ namespace Elrevia.Vcl.Classes {
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(du Self, Elrevia.Delphi.System.e AClass) {
+        public static bool InheritsFrom(du Self, Elrevia.Delphi.System.TMetaClass AClass) {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
 
@@ -112,7 +112,7 @@ namespace Elrevia.Vcl.Classes {
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class du : Elrevia.Delphi.System.e {
+        public partial class du : Elrevia.Delphi.System.TMetaClass {
             public du() {
                 FInstanceTypeHandle = typeof(TComponentSite).TypeHandle;
             }

@@ -119,8 +119,8 @@ namespace Elrevia.Vcl.Classes
 			TObjectHelper.Free(this);
 		}
 
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType()
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -135,8 +135,8 @@ namespace Elrevia.Vcl.Classes
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(TFiler.MetaClass Self)
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(TFiler.MetaClass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -146,7 +146,7 @@ namespace Elrevia.Vcl.Classes
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(TFiler.MetaClass Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(TFiler.MetaClass Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -179,7 +179,7 @@ namespace Elrevia.Vcl.Classes
 
 		[CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public class MetaClass : Elrevia.Delphi.System.e
+		public class MetaClass : Elrevia.Delphi.System.TMetaClass
 		{
 			public static TFiler.MetaClass Instance;
 

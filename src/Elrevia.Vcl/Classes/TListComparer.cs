@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Classes
 	internal class TListComparer : System.Collections.IComparer
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		protected internal class MetaTListComparer : e
+		protected internal class MetaTListComparer : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaTListComparer Instance;
@@ -60,7 +60,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -79,7 +79,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(TListComparer.MetaTListComparer Self)
+		public static TMetaClass ClassParent(TListComparer.MetaTListComparer Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -91,7 +91,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(TListComparer.MetaTListComparer Self, e AClass)
+		public static bool InheritsFrom(TListComparer.MetaTListComparer Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

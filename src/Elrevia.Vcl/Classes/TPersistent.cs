@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Classes
 		#region Methods
 		public Type GetOriginalType()
 		{
-			return typeof(e);
+			return typeof(TMetaClass);
 		}
 		#endregion
 		

@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.Classes
 		#region methods
 
 		#region protected
-		internal Component CreateComponentFromType([TAliasType(typeof(TComponentClass))] Elrevia.Delphi.System.e ComponentClass, Component Owner)
+		internal Component CreateComponentFromType([TAliasType(typeof(TComponentClass))] Elrevia.Delphi.System.TMetaClass ComponentClass, Component Owner)
 		{
 			ConstructorInfo cons;
 			Component Result;
@@ -160,7 +160,7 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 		[return: TAliasType(typeof(TPersistentClass))]
-		internal Elrevia.Delphi.System.e GetFieldClass(Object Instance, [In] String AClassName)
+		internal Elrevia.Delphi.System.TMetaClass GetFieldClass(Object Instance, [In] String AClassName)
 		{
 			FieldInfo[] fields = TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(Instance)).GetFields();
 			int Last = (fields == null ? 0 : fields.Length) - 1;
@@ -216,9 +216,9 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 		[return: TAliasType(typeof(TComponentClass))]
-		internal Elrevia.Delphi.System.e FindComponentClass([In] String ClassName)
+		internal Elrevia.Delphi.System.TMetaClass FindComponentClass([In] String ClassName)
 		{
-			Elrevia.Delphi.System.e Result = GetFieldClass(Root, ClassName);
+			Elrevia.Delphi.System.TMetaClass Result = GetFieldClass(Root, ClassName);
 			if (Result == null && FLookupRoot != null && !Object.Equals(FLookupRoot, Root))
 				Result = GetFieldClass(FLookupRoot, ClassName);
 			if (FOnFindComponentClass != null)
@@ -243,7 +243,7 @@ namespace Elrevia.Vcl.Classes
 		/// <para><c>Name</c>: The name of the component.</para>
 		/// <para><c>ComponentClass</c>: The class of the component.</para>
 		/// </summary>
-		protected internal virtual Component FindAncestorComponent([In] String Name, [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.e ComponentClass)
+		protected internal virtual Component FindAncestorComponent([In] String Name, [TAliasType(typeof(TPersistentClass))] Elrevia.Delphi.System.TMetaClass ComponentClass)
 		{
 			Component Result;
 			String SName = Name;
@@ -371,19 +371,19 @@ namespace Elrevia.Vcl.Classes
 				}
 				catch (System.Exception Ex)
 				{
-					Elrevia.Delphi.System.Unit.aqc = Ex;
+					Elrevia.Delphi.System.Unit.FExceptObject = Ex;
 					Exception E = Ex;
 					RaisePropertyException(ref Locals, E);
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
 			}
 			catch (System.Exception exc)
 			{
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				Exception Ex2 = exc;
 				if (!FCanHandleExcepts || !Error(Ex2.Message))
 					throw;
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 
@@ -561,7 +561,7 @@ namespace Elrevia.Vcl.Classes
 			}
 			catch (System.Exception exc)
 			{
-				Elrevia.Delphi.System.Unit.aqc = (exc is RuntimeWrappedException) ? (exc as RuntimeWrappedException).WrappedException : exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = (exc is RuntimeWrappedException) ? (exc as RuntimeWrappedException).WrappedException : exc;
 				SkipSetBody();
 				throw;
 			}
@@ -1108,7 +1108,7 @@ namespace Elrevia.Vcl.Classes
 							SetupNotInheritedComponent(this, ref Locals);
 						if (Locals.Result == null)
 						{
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 							return null;
 						}
 						if ((TComponentHelper.get_ComponentState(Locals.Result) & TComponentState.csInline) != 0)
@@ -1137,7 +1137,7 @@ namespace Elrevia.Vcl.Classes
 					catch (System.Exception e)
 					{
 						Object Ex = (e is RuntimeWrappedException) ? (e as RuntimeWrappedException).WrappedException : e;
-						Elrevia.Delphi.System.Unit.aqc = Ex;
+						Elrevia.Delphi.System.Unit.FExceptObject = Ex;
 						if (IsNewComponent(ref Locals))
 							TObjectHelper.Free(Locals.Result);
 						throw;
@@ -1442,23 +1442,23 @@ namespace Elrevia.Vcl.Classes
 						try
 						{
 							Unit.GlobalFixupReferences();
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 							break;
 						}
 						catch (System.Exception exc)
 						{
-							Elrevia.Delphi.System.Unit.aqc = exc;
+							Elrevia.Delphi.System.Unit.FExceptObject = exc;
 							E = exc;
 							if (!Error(E.Message))
 								throw;
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 						}
 					}
 				}
 				catch (System.Exception exc2)
 				{
 					Object Ex = (exc2 is RuntimeWrappedException) ? (exc2 as RuntimeWrappedException).WrappedException : exc2;
-					Elrevia.Delphi.System.Unit.aqc = Ex;
+					Elrevia.Delphi.System.Unit.FExceptObject = Ex;
 					Unit.RemoveFixupReferences(Root, string.Empty);
 					if (Root == null)
 						TObjectHelper.Free(Result);
@@ -2198,7 +2198,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			try
 			{
-				Elrevia.Delphi.System.e ComponentClass = Self.FindComponentClass(a.CompClass);
+				Elrevia.Delphi.System.TMetaClass ComponentClass = Self.FindComponentClass(a.CompClass);
 				a.Result = null;
 				if (Self.FOnCreateComponent != null)
 					Self.FOnCreateComponent(Self, ComponentClass, ref a.Result);
@@ -2213,7 +2213,7 @@ namespace Elrevia.Vcl.Classes
 					catch (System.Exception e)
 					{
 						Object Ex = (e is RuntimeWrappedException) ? (e as RuntimeWrappedException).WrappedException : e;
-						Elrevia.Delphi.System.Unit.aqc = Ex;
+						Elrevia.Delphi.System.Unit.FExceptObject = Ex;
 						a.Result = null;
 						throw;
 					}
@@ -2222,11 +2222,11 @@ namespace Elrevia.Vcl.Classes
 			}
 			catch (System.Exception exc)
 			{
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				Exception E = exc;
 				if (!HandleComponentError(Self, ref a, ref a.Result, E))
 					throw;
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 		private static void SetupNotInheritedComponent(TReader Self, [In] ref ag a)
@@ -2240,11 +2240,11 @@ namespace Elrevia.Vcl.Classes
 			}
 			catch (System.Exception exc)
 			{
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				Exception E = exc;
 				if (!HandleComponentError(Self, ref a, ref a.Result, E))
 					throw;
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 		private static void FindInheritedComponent(TReader Self, [In] ref ag a)
@@ -2258,11 +2258,11 @@ namespace Elrevia.Vcl.Classes
 			}
 			catch (System.Exception exc)
 			{
-				Elrevia.Delphi.System.Unit.aqc = exc;
+				Elrevia.Delphi.System.Unit.FExceptObject = exc;
 				Exception E = exc;
 				if (!HandleComponentError(Self, ref a, ref a.Result, E))
 					throw;
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 		private static void RaisePropertyException([In] ref ad a, Exception E)

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Classes
 	internal class TRegClassEntry
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		protected internal class MetaTRegClassEntry : e
+		protected internal class MetaTRegClassEntry : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaTRegClassEntry Instance;
@@ -22,7 +22,7 @@ namespace Elrevia.Vcl.Classes
 			#endregion
 			
 			#region Methods
-			public virtual object CreateInstance([TAliasTypeAttribute(typeof(TPersistentClass))] e AClassRef)
+			public virtual object CreateInstance([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClassRef)
 			{
 				return new TRegClassEntry(AClassRef);
 			}
@@ -44,10 +44,10 @@ namespace Elrevia.Vcl.Classes
 		}
 		#region Fields
 		private string FQualifiedName;
-		private e FClassRef;
+		private TMetaClass FClassRef;
 		#endregion
 		#region Constructors
-		public TRegClassEntry([TAliasTypeAttribute(typeof(TPersistentClass))] e AClassRef)
+		public TRegClassEntry([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClassRef)
 		{
 			FClassRef = AClassRef;
 			FQualifiedName = FClassRef.InstanceType().FullName;
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TPersistentClass))]
-		public e GetClassRef()
+		public TMetaClass GetClassRef()
 		{
 			if (((object)FClassRef == null))
 				FClassRef = Elrevia.Delphi.System.Unit.TypeHandleToClass(Type.GetType(FQualifiedName, false).TypeHandle);
@@ -74,7 +74,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public void SetClassRef([TAliasTypeAttribute(typeof(TPersistentClass))] e Value)
+		public void SetClassRef([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass Value)
 		{
 			if ((((object)Value != null) && ((object)FClassRef != null)))
 				throw (EStreamError.CreateFmt(EFilerError.MetaEFilerError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateClass"), TObjectHelper.ClassName(Value)));
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -108,7 +108,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(TRegClassEntry.MetaTRegClassEntry Self)
+		public static TMetaClass ClassParent(TRegClassEntry.MetaTRegClassEntry Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -120,7 +120,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(TRegClassEntry.MetaTRegClassEntry Self, e AClass)
+		public static bool InheritsFrom(TRegClassEntry.MetaTRegClassEntry Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

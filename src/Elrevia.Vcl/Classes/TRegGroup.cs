@@ -10,7 +10,7 @@ namespace Elrevia.Vcl.Classes
 	internal class TRegGroup
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		protected internal class MetaTRegGroup : e
+		protected internal class MetaTRegGroup : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaTRegGroup Instance;
@@ -24,7 +24,7 @@ namespace Elrevia.Vcl.Classes
 			#endregion
 			
 			#region Methods
-			public virtual object CreateInstance([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+			public virtual object CreateInstance([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 			{
 				return new TRegGroup(AClass);
 			}
@@ -46,13 +46,13 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TPersistentClass))]
-		internal e BestClass([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		internal TMetaClass BestClass([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
-			e Candidate;
-			e Result = null;
+			TMetaClass Candidate;
+			TMetaClass Result = null;
 			for (int Index = 0; Index < FGroupClasses.Count; Index++)
 			{
-				Candidate = FGroupClasses[Index] as e;
+				Candidate = FGroupClasses[Index] as TMetaClass;
 				if (TObjectHelper.InheritsFrom(AClass, Candidate))
 					if (((object)Result == null))
 						Result = Candidate;
@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Constructors
-		public TRegGroup([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public TRegGroup([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			FClassList = new System.Collections.Hashtable(CaseInsensitiveHashCodeProvider.Default as IHashCodeProvider, CaseInsensitiveComparer.Default as IComparer);
 			FAliasList = new System.Collections.Hashtable(CaseInsensitiveHashCodeProvider.Default as IHashCodeProvider, CaseInsensitiveComparer.Default as IComparer);
@@ -73,9 +73,9 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static TRegGroup BestGroup(TRegGroup.MetaTRegGroup Self, TRegGroup Group1, TRegGroup Group2, [TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public static TRegGroup BestGroup(TRegGroup.MetaTRegGroup Self, TRegGroup Group1, TRegGroup Group2, [TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
-			e Best1, Best2;
+			TMetaClass Best1, Best2;
 			if (((object)Group1 != null))
 				Best1 = Group1.BestClass(AClass);
 			else
@@ -100,17 +100,17 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public void AddClass([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public void AddClass([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			FGroupClasses.Add(AClass as object);
 		}
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TPersistentClass))]
-		public e GetClass([In] string AClassName)
+		public TMetaClass GetClass([In] string AClassName)
 		{
 			TRegClassEntry Entry = FClassList[AClassName] as TRegClassEntry;
-			e Result;
+			TMetaClass Result;
 			if (((object)Entry != null))
 			{
 				Result = Entry.GetClassRef();
@@ -127,7 +127,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			if (FClassList.Count > 0)
 			{
-				e ClassRef;
+				TMetaClass ClassRef;
 				TRegClassEntry Entry;
 				System.Collections.IEnumerator Enumerator = FClassList.Values.GetEnumerator();
 				while (Enumerator.MoveNext())
@@ -141,18 +141,18 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public bool InGroup([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public bool InGroup([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			for (int Index = 0; Index < FGroupClasses.Count; Index++)
 			{
-				if (TObjectHelper.InheritsFrom(AClass, FGroupClasses[Index] as e))
+				if (TObjectHelper.InheritsFrom(AClass, FGroupClasses[Index] as TMetaClass))
 					return true;
 			}
 			return false;
 		}
 		#endregion
 		#region Methods
-		public void RegisterClass([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public void RegisterClass([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			TRegClassEntry Entry;
 			string Name = TObjectHelper.ClassName(AClass);
@@ -164,7 +164,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public void UnregisterClass([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public void UnregisterClass([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			TRegClassEntry Entry = FClassList[TObjectHelper.ClassName(AClass)] as TRegClassEntry;
 			if (((object)Entry != null))
@@ -191,7 +191,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public void RegisterClassAlias([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass, [In] string Alias)
+		public void RegisterClassAlias([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass, [In] string Alias)
 		{
 			RegisterClass(AClass);
 			TRegClassEntry Entry = FClassList[TObjectHelper.ClassName(AClass)] as TRegClassEntry;
@@ -203,7 +203,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public bool Registered([TAliasTypeAttribute(typeof(TPersistentClass))] e AClass)
+		public bool Registered([TAliasTypeAttribute(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			return FClassList.Contains(TObjectHelper.ClassName(AClass));
 		}
@@ -230,7 +230,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -249,7 +249,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(TRegGroup.MetaTRegGroup Self)
+		public static TMetaClass ClassParent(TRegGroup.MetaTRegGroup Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -261,7 +261,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(TRegGroup.MetaTRegGroup Self, e AClass)
+		public static bool InheritsFrom(TRegGroup.MetaTRegGroup Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

@@ -409,7 +409,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}

@@ -16,7 +16,7 @@ namespace Elrevia.Vcl.Classes {
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [CLSCompliant(false)]
-    public new class it : RTS.e {
+    public new class it : RTS.TMetaClass {
       public new static it ahu;  // VMT for TStreamAdapter 
 
       public it() { FInstanceTypeHandle = typeof(TStreamAdapter).TypeHandle; }
@@ -51,48 +51,48 @@ TStreamOwnership Ownership) {
       try {
         if (pv == null) {
           System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80030009));
-          RTS.Unit.aqc = null;
+          RTS.Unit.FExceptObject = null;
           return;
         }
         int CountRead = FStream.Read(ref pv, cb);
         if (pcbRead != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, CountRead);
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(1);
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void Write(byte[] pv, int cb, IntPtr pcbWritten) {
       try {
         if (pv == null) {
           System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80030009));
-          RTS.Unit.aqc = null;
+          RTS.Unit.FExceptObject = null;
           return;
         }
         int CountWritten = FStream.Write(pv, cb);
         if (pcbWritten != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, CountWritten);
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80030103));
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void Seek(long dlibMove, int dwOrigin, IntPtr libNewPosition) {
       try {
         if ((dwOrigin < ((int)TSeekOrigin.soBeginning)) || (dwOrigin > ((int)TSeekOrigin.soEnd))) {
           System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80030001));
-          RTS.Unit.aqc = null;
+          RTS.Unit.FExceptObject = null;
           return;
         }
         long NewPos = FStream.Seek(dlibMove, (TSeekOrigin)((byte)dwOrigin));
         if (libNewPosition != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt64(libNewPosition, NewPos);
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80030009));
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void SetSize(long libNewSize) {
@@ -101,9 +101,9 @@ TStreamOwnership Ownership) {
         if (libNewSize != FStream.Size) System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x80004005));
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x8000FFFF));
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void CopyTo(System.Runtime.InteropServices.UCOMIStream stm, long cb, IntPtr cbRead, IntPtr cbWritten) {
@@ -126,7 +126,7 @@ TStreamOwnership Ownership) {
                 int ToRead = (Iter > MaxBufSize) ? MaxBufSize : Iter;
                 i1 = FStream.Read(ref Buffer, ToRead);
                 if (i1 == 0) {
-                  RTS.Unit.aqc = null;
+                  RTS.Unit.FExceptObject = null;
                   return;
                 }
                 HowMuch = HowMuch + i1;
@@ -150,9 +150,9 @@ TStreamOwnership Ownership) {
         }
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR((res != 0) ? res : unchecked((int)0x8000FFFF));
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void Commit(int grfCommitFlags) {}
@@ -179,9 +179,9 @@ TStreamOwnership Ownership) {
         statstg.grfLocksSupported = 1;
       } catch (Exception E) {
         Object E_ = ((E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E);
-        RTS.Unit.aqc = E_;
+        RTS.Unit.FExceptObject = E_;
         System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(unchecked((int)0x8000FFFF));
-        RTS.Unit.aqc = null;
+        RTS.Unit.FExceptObject = null;
       };
     }
     public virtual void Clone(out System.Runtime.InteropServices.UCOMIStream stm) {
@@ -193,14 +193,14 @@ TStreamOwnership Ownership) {
     }
 
     public void Free() { RTS.TObjectHelper.Free(this); }
-    [return: RTS.TAliasType(typeof(RTS.e))]
-    public RTS.e ClassType() { return RTS.TObjectHelper.ClassType(this); }
+    [return: RTS.TAliasType(typeof(RTS.TMetaClass))]
+    public RTS.TMetaClass ClassType() { return RTS.TObjectHelper.ClassType(this); }
     public static String ClassName(it Self) { return RTS.TObjectHelper.ClassName(Self); }
     public static bool ClassNameIs(it Self, [System.Runtime.InteropServices.In] String Name) { return RTS.TObjectHelper.ClassNameIs(Self, Name); }
-    [return: RTS.TAliasType(typeof(RTS.e))]
-    public static RTS.e ClassParent(it Self) { return RTS.TObjectHelper.ClassParent(Self); }
+    [return: RTS.TAliasType(typeof(RTS.TMetaClass))]
+    public static RTS.TMetaClass ClassParent(it Self) { return RTS.TObjectHelper.ClassParent(Self); }
     public static Type ClassInfo(it Self) { return RTS.TObjectHelper.ClassInfo(Self); }
-    public static bool InheritsFrom(it Self, RTS.e AClass) { return RTS.TObjectHelper.InheritsFrom(Self, AClass); }
+    public static bool InheritsFrom(it Self, RTS.TMetaClass AClass) { return RTS.TObjectHelper.InheritsFrom(Self, AClass); }
     public static System.Reflection.MemberInfo MethodAddress(it Self, [System.Runtime.InteropServices.In] String AName) { return RTS.TObjectHelper.MethodAddress(Self, AName); }
     public static String MethodName(it Self, System.Reflection.MemberInfo ACode) { return RTS.TObjectHelper.MethodName(Self, ACode); }
     public Object FieldAddress([System.Runtime.InteropServices.In] String AName) { return RTS.TObjectHelper.FieldAddress(this, AName); }

@@ -524,7 +524,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class hv : e
+		public class hv : TMetaClass
 		{
 			public static hv agz;
 

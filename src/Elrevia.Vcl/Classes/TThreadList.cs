@@ -12,7 +12,7 @@ namespace Elrevia.Vcl.Classes
 	public class TThreadList
 	{
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
-		public class MetaTThreadList : e
+		public class MetaTThreadList : TMetaClass
 		{
 			#region Assembly Data
 			public static MetaTThreadList Instance;
@@ -129,7 +129,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -148,7 +148,7 @@ namespace Elrevia.Vcl.Classes
 		#endregion
 		#region Methods
 		[return: TAliasTypeAttribute(typeof(TClass))]
-		public static e ClassParent(TThreadList.MetaTThreadList Self)
+		public static TMetaClass ClassParent(TThreadList.MetaTThreadList Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -160,7 +160,7 @@ namespace Elrevia.Vcl.Classes
 		}
 		#endregion
 		#region Methods
-		public static bool InheritsFrom(TThreadList.MetaTThreadList Self, e AClass)
+		public static bool InheritsFrom(TThreadList.MetaTThreadList Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

@@ -92,7 +92,7 @@ namespace Elrevia.Vcl.Classes
 
 		// -- class registration --
 
-		public static void RegisterClass([TAliasType(typeof(TPersistentClass))] e AClass)
+		public static void RegisterClass([TAliasType(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			RegGroups.Lock();
 			try
@@ -113,13 +113,13 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 
-		public static void RegisterClasses([TAliasType(typeof(TPersistentClass))] e[] AClasses)
+		public static void RegisterClasses([TAliasType(typeof(TPersistentClass))] TMetaClass[] AClasses)
 		{
 			for (int I = 0; I < AClasses.Length; I++)
 				RegisterClass(AClasses[I]);
 		}
 
-		public static void RegisterClassAlias([TAliasType(typeof(TPersistentClass))] e AClass, [In] string Alias)
+		public static void RegisterClassAlias([TAliasType(typeof(TPersistentClass))] TMetaClass AClass, [In] string Alias)
 		{
 			RegGroups.Lock();
 			try
@@ -132,7 +132,7 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 
-		public static void UnRegisterClass([TAliasType(typeof(TPersistentClass))] e AClass)
+		public static void UnRegisterClass([TAliasType(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			RegGroups.Lock();
 			try
@@ -145,7 +145,7 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 
-		public static void UnRegisterClasses([TAliasType(typeof(TPersistentClass))] e[] AClasses)
+		public static void UnRegisterClasses([TAliasType(typeof(TPersistentClass))] TMetaClass[] AClasses)
 		{
 			for (int I = 0; I < AClasses.Length; I++)
 				UnRegisterClass(AClasses[I]);
@@ -153,7 +153,7 @@ namespace Elrevia.Vcl.Classes
 
 		/// <summary>The registered class of that name in the active groups, or nil.</summary>
 		[return: TAliasType(typeof(TPersistentClass))]
-		public static e GetClass([In] string AClassName)
+		public static TMetaClass GetClass([In] string AClassName)
 		{
 			RegGroups.Lock();
 			try
@@ -168,16 +168,16 @@ namespace Elrevia.Vcl.Classes
 
 		/// <summary>The registered class of that name; raises EClassNotFound when there is none.</summary>
 		[return: TAliasType(typeof(TPersistentClass))]
-		public static e FindClass([In] string ClassName)
+		public static TMetaClass FindClass([In] string ClassName)
 		{
-			e Result = GetClass(ClassName);
+			TMetaClass Result = GetClass(ClassName);
 			if ((object)Result == null)
 				ClassNotFound(ClassName);
 			return Result;
 		}
 
 		/// <summary>Starts a group of classes whose root is AClass.</summary>
-		public static void StartClassGroup([TAliasType(typeof(TPersistentClass))] e AClass)
+		public static void StartClassGroup([TAliasType(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			RegGroups.Lock();
 			try
@@ -191,7 +191,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		/// <summary>Makes the group of AClass the active one for GetClass and FindClass.</summary>
-		public static void ActivateClassGroup([TAliasType(typeof(TPersistentClass))] e AClass)
+		public static void ActivateClassGroup([TAliasType(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			RegGroups.Lock();
 			try
@@ -205,7 +205,7 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		/// <summary>Puts AClass and its descendants into the group of AClassGroup.</summary>
-		public static void GroupDescendentsWith([TAliasType(typeof(TPersistentClass))] e AClass, [TAliasType(typeof(TPersistentClass))] e AClassGroup)
+		public static void GroupDescendentsWith([TAliasType(typeof(TPersistentClass))] TMetaClass AClass, [TAliasType(typeof(TPersistentClass))] TMetaClass AClassGroup)
 		{
 			RegGroups.Lock();
 			try
@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.Classes
 
 		/// <summary>The root class of the group AClass belongs to.</summary>
 		[return: TAliasType(typeof(TPersistentClass))]
-		public static e ClassGroupOf([TAliasType(typeof(TPersistentClass))] e AClass)
+		public static TMetaClass ClassGroupOf([TAliasType(typeof(TPersistentClass))] TMetaClass AClass)
 		{
 			RegGroups.Lock();
 			try
@@ -496,7 +496,7 @@ namespace Elrevia.Vcl.Classes
 		/// the most basic first; the resource of class X is the manifest resource "X.nfm" of X's assembly.
 		/// Returns false when none of those classes has a resource.
 		/// </summary>
-		public static bool InitInheritedComponent(Component Instance, [TAliasType(typeof(TClass))] e RootAncestor)
+		public static bool InitInheritedComponent(Component Instance, [TAliasType(typeof(TClass))] TMetaClass RootAncestor)
 		{
 			bool Result;
 			TList SaveLoaded = GlobalLoaded;

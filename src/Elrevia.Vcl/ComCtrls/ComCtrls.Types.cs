@@ -213,7 +213,7 @@ namespace Elrevia.Vcl.ComCtrls
 
     public delegate int TLVCompareProc(TListItem lParam1, TListItem lParam2, [Elrevia.Vcl.Variants.Variant] object lParamSort);
 
-    public delegate void TLVCreateItemClassEvent(TCustomListView Sender, [Elrevia.Delphi.System.TAliasType(typeof(TListItemClass))] ref Elrevia.Delphi.System.e ItemClass);
+    public delegate void TLVCreateItemClassEvent(TCustomListView Sender, [Elrevia.Delphi.System.TAliasType(typeof(TListItemClass))] ref Elrevia.Delphi.System.TMetaClass ItemClass);
 
     public delegate void TLVCustomDrawEvent(TCustomListView Sender, Elrevia.Vcl.Types.TRect ARect, ref bool DefaultDraw);
 
@@ -363,7 +363,7 @@ namespace Elrevia.Vcl.ComCtrls
 
     public delegate int TTVCompareProc(TTreeNode lParam1, TTreeNode lParam2, [Elrevia.Vcl.Variants.Variant] object lParamSort);
 
-    public delegate void TTVCreateNodeClassEvent(TCustomTreeView Sender, [Elrevia.Delphi.System.TAliasType(typeof(TTreeNodeClass))] ref Elrevia.Delphi.System.e NodeClass);
+    public delegate void TTVCreateNodeClassEvent(TCustomTreeView Sender, [Elrevia.Delphi.System.TAliasType(typeof(TTreeNodeClass))] ref Elrevia.Delphi.System.TMetaClass NodeClass);
 
     public delegate void TTVCustomDrawEvent(TCustomTreeView Sender, Elrevia.Vcl.Types.TRect ARect, ref bool DefaultDraw);
 

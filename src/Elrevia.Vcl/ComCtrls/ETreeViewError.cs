@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.ComCtrls
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class MetaClass : Elrevia.Delphi.System.e
+		public class MetaClass : Elrevia.Delphi.System.TMetaClass
 		{
 			public static ETreeViewError.MetaClass Instance;
 			public MetaClass()
@@ -41,8 +41,8 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			Elrevia.Delphi.System.TObjectHelper.Free(this);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType()
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}

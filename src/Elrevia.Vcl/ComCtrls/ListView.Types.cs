@@ -19,7 +19,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 {
 	[ComVisible(false)]
 	[CLSCompliant(false)]
-	public class pf : Elrevia.Delphi.System.e
+	public class pf : Elrevia.Delphi.System.TMetaClass
 	{
 		public static pf aod = new pf();
 		public pf()
@@ -637,8 +637,8 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		TObjectHelper.Free(this);
 	}
-	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-	public Elrevia.Delphi.System.e ClassType()
+	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+	public Elrevia.Delphi.System.TMetaClass ClassType()
 	{
 		return TObjectHelper.ClassType(this);
 	}
@@ -650,8 +650,8 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		return TObjectHelper.ClassNameIs(Self, Name);
 	}
-	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-	public static Elrevia.Delphi.System.e ClassParent(pf Self)
+	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+	public static Elrevia.Delphi.System.TMetaClass ClassParent(pf Self)
 	{
 		return TObjectHelper.ClassParent(Self);
 	}
@@ -659,7 +659,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		return TObjectHelper.ClassInfo(Self);
 	}
-	public static bool InheritsFrom(pf Self, Elrevia.Delphi.System.e AClass)
+	public static bool InheritsFrom(pf Self, Elrevia.Delphi.System.TMetaClass AClass)
 	{
 		return TObjectHelper.InheritsFrom(Self, AClass);
 	}

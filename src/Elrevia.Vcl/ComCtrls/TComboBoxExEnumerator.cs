@@ -58,8 +58,8 @@ namespace Elrevia.Vcl.ComCtrls {
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType() {
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType() {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
 
@@ -71,8 +71,8 @@ namespace Elrevia.Vcl.ComCtrls {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(qi Self) {
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(qi Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
 
@@ -80,7 +80,7 @@ namespace Elrevia.Vcl.ComCtrls {
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(qi Self, Elrevia.Delphi.System.e AClass) {
+        public static bool InheritsFrom(qi Self, Elrevia.Delphi.System.TMetaClass AClass) {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
 
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        protected internal partial class qi : Elrevia.Delphi.System.e {
+        protected internal partial class qi : Elrevia.Delphi.System.TMetaClass {
             public qi() {
                 FInstanceTypeHandle = typeof(TComboBoxExEnumerator).TypeHandle;
             }

@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qf: Elrevia.Delphi.System.e {
+    new public class qf: Elrevia.Delphi.System.TMetaClass {
       static qf() {
         qf.apa = new Elrevia.Vcl.ComCtrls.TComboExInstance.qf();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExInstance).TypeHandle);
@@ -55,8 +55,8 @@ namespace Elrevia.Vcl.ComCtrls {
     public void Free() {
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType() {
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
     new public static string ClassName(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
@@ -65,14 +65,14 @@ namespace Elrevia.Vcl.ComCtrls {
     new public static bool ClassNameIs(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    new public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
     new public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
-    new public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, Elrevia.Delphi.System.e AClass) {
+    new public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, Elrevia.Delphi.System.TMetaClass AClass) {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
     new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, [System.Runtime.InteropServices.In()] string AName) {

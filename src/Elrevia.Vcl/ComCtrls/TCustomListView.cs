@@ -1852,7 +1852,7 @@ int Last = default(int);
 		protected internal virtual TListItem CreateListItem()
 		{
 TListItem Result = default(Elrevia.Vcl.ComCtrls.TListItem);
-Elrevia.Delphi.System.e ItemClass = default(TListItem.pf);
+Elrevia.Delphi.System.TMetaClass ItemClass = default(TListItem.pf);
 
             ItemClass = TListItem.pf.aod;
             if (FOnCreateItemClass != null) FOnCreateItemClass(this, ref ItemClass);

@@ -60,7 +60,7 @@ namespace Elrevia.Vcl.ComCtrls
 			Value.Left = LAutoL - LDeltaX;
 		}
 
-		private static bool IsClass(e ClassType, string Name)
+		private static bool IsClass(TMetaClass ClassType, string Name)
 		{
 			while (ClassType != null)
 			{

@@ -107,18 +107,18 @@ namespace Elrevia.Vcl.ComCtrls
 		public void Free() => TObjectHelper.Free(this);
 
 		[return:TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType() => TObjectHelper.ClassType(this);
+		public Elrevia.Delphi.System.TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 		public static string ClassName(pn Self) => TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(pn Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return:TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(pn Self) => TObjectHelper.ClassParent(Self);
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(pn Self) => TObjectHelper.ClassParent(Self);
 
 		public static System.Type ClassInfo(pn Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(pn Self, Elrevia.Delphi.System.e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(pn Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 		public static System.Reflection.MemberInfo MethodAddress(pn Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -132,7 +132,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class pn : Elrevia.Delphi.System.e
+		public class pn : Elrevia.Delphi.System.TMetaClass
 		{
 			public static TIconOptions.pn aok = new pn();
 

@@ -62,18 +62,18 @@ namespace Elrevia.Vcl.ComCtrls
 		public void Free() => TObjectHelper.Free(this);
 
 		[return:TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType() => TObjectHelper.ClassType(this);
+		public Elrevia.Delphi.System.TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 		public static string ClassName(po Self) => TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(po Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return:TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(po Self) => TObjectHelper.ClassParent(Self);
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(po Self) => TObjectHelper.ClassParent(Self);
 
 		public static System.Type ClassInfo(po Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(po Self, Elrevia.Delphi.System.e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(po Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 		public static MemberInfo MethodAddress(po Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -91,7 +91,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class po : Elrevia.Delphi.System.e
+		public class po : Elrevia.Delphi.System.TMetaClass
 		{
 			public static TLVInstances.po aol = new po();
 

@@ -18,7 +18,7 @@ namespace Elrevia.Vcl.ComCtrls
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTListItems : Elrevia.Delphi.System.e
+		public class MetaTListItems : Elrevia.Delphi.System.TMetaClass
 		{
 			public static MetaTListItems Instance;
 			public MetaTListItems()
@@ -336,7 +336,7 @@ namespace Elrevia.Vcl.ComCtrls
 			TObjectHelper.Free(this);
 		}
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -349,7 +349,7 @@ namespace Elrevia.Vcl.ComCtrls
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaTListItems Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTListItems Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -357,7 +357,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(MetaTListItems Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(MetaTListItems Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

@@ -34,7 +34,7 @@ namespace Elrevia.Vcl.ComCtrls {
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ou : e {
+		public class ou : TMetaClass {
 			public static ou ans;
 
 			static ou() {
@@ -80,7 +80,7 @@ namespace Elrevia.Vcl.ComCtrls {
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType() {
+		public TMetaClass ClassType() {
 			return TObjectHelper.ClassType(this);
 		}
 
@@ -93,7 +93,7 @@ namespace Elrevia.Vcl.ComCtrls {
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(ou Self) {
+		public static TMetaClass ClassParent(ou Self) {
 			return TObjectHelper.ClassParent(Self);
 		}
 
@@ -121,7 +121,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			TObjectHelper.Free(this);
 		}
 
-		public static bool InheritsFrom(ou Self, e AClass) {
+		public static bool InheritsFrom(ou Self, TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 

@@ -19,7 +19,7 @@ namespace Elrevia.Vcl.ComCtrls
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTTreeNodes : Elrevia.Delphi.System.e
+		public class MetaTTreeNodes : Elrevia.Delphi.System.TMetaClass
 		{
 			public static MetaTTreeNodes Instance;
 			public MetaTTreeNodes()
@@ -486,7 +486,7 @@ namespace Elrevia.Vcl.ComCtrls
 			TObjectHelper.Free(this);
 		}
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -499,7 +499,7 @@ namespace Elrevia.Vcl.ComCtrls
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaTTreeNodes Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTTreeNodes Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -507,7 +507,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(MetaTTreeNodes Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(MetaTTreeNodes Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

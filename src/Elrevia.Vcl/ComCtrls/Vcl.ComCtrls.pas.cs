@@ -1017,7 +1017,7 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         protected internal virtual TTreeNode CreateNode() {
-            Elrevia.Delphi.System.e nodeClass = TTreeNode.ou.ans;
+            Elrevia.Delphi.System.TMetaClass nodeClass = TTreeNode.ou.ans;
             if (FOnCreateNodeClass != null)
             	FOnCreateNodeClass(this, ref nodeClass);
             return (nodeClass as TTreeNode.ou).__n44d8890f883820620ec58307(Items) as TTreeNode;

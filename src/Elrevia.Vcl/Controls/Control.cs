@@ -798,7 +798,7 @@ namespace Elrevia.Vcl.Controls
                 catch (System.Exception error)
                 {
                     object wrapped = error is RuntimeWrappedException ? ((RuntimeWrappedException)error).WrappedException : error;
-                    DelphiSystem.aqc = wrapped;
+                    DelphiSystem.FExceptObject = wrapped;
                     FShowing = !State;
                     throw;
                 }
@@ -2680,9 +2680,9 @@ namespace Elrevia.Vcl.Controls
             catch (System.Exception error)
             {
                 object wrapped = error is RuntimeWrappedException ? ((RuntimeWrappedException)error).WrappedException : error;
-                DelphiSystem.aqc = wrapped;
+                DelphiSystem.FExceptObject = wrapped;
                 Forms.Application.HandleException(this);
-                DelphiSystem.aqc = null;
+                DelphiSystem.FExceptObject = null;
             }
 
         }

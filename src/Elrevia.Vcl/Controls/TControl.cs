@@ -96,7 +96,7 @@ namespace Elrevia.Vcl.Controls
         #region Nested Types
 
         [CLSCompliant(false), ComVisible(false)]
-        public class TControlClass : e
+        public class TControlClass : TMetaClass
         {
             public static readonly TControlClass Instance = new TControlClass();
 			
@@ -4372,7 +4372,7 @@ namespace Elrevia.Vcl.Controls
             TObjectHelper.Free(this);
         }
 
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -4387,7 +4387,7 @@ namespace Elrevia.Vcl.Controls
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        public static e ClassParent(TControlClass Self)
+        public static TMetaClass ClassParent(TControlClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -4397,7 +4397,7 @@ namespace Elrevia.Vcl.Controls
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(TControlClass Self, e AClass)
+        public static bool InheritsFrom(TControlClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }

@@ -1438,7 +1438,7 @@ namespace Elrevia.Vcl.Controls
 
 		[return:
              TAliasType(typeof (TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -1461,7 +1461,7 @@ namespace Elrevia.Vcl.Controls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTDockTree : e
+		public class MetaTDockTree : TMetaClass
 		{
 			public static MetaTDockTree Create = new MetaTDockTree();
 
@@ -1488,7 +1488,7 @@ namespace Elrevia.Vcl.Controls
 
 		[return:
              TAliasType(typeof (TClass))]
-		public static e ClassParent(MetaTDockTree Self)
+		public static TMetaClass ClassParent(MetaTDockTree Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -1504,7 +1504,7 @@ namespace Elrevia.Vcl.Controls
 		/// <summary>
 		///   Checks class hierarchy
 		/// </summary>
-		public static bool InheritsFrom(MetaTDockTree Self, e AClass)
+		public static bool InheritsFrom(MetaTDockTree Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

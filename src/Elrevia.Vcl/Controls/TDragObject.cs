@@ -248,11 +248,11 @@ namespace Elrevia.Vcl.Controls {
       } catch (System.Exception __Ex) {
         {
           object ExceptionObject = (__Ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) __Ex).WrappedException : __Ex);
-          Elrevia.Delphi.System.Unit.aqc = ExceptionObject;
+          Elrevia.Delphi.System.Unit.FExceptObject = ExceptionObject;
           if ((object) Unit.DragControl != null)
             Unit.DragDone(false);
           Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-          Elrevia.Delphi.System.Unit.aqc = null;
+          Elrevia.Delphi.System.Unit.FExceptObject = null;
         }
       }
     }
@@ -268,9 +268,9 @@ namespace Elrevia.Vcl.Controls {
       } catch (System.Exception __Ex) {
         {
           object ExceptionObject = (__Ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) __Ex).WrappedException : __Ex);
-          Elrevia.Delphi.System.Unit.aqc = ExceptionObject;
+          Elrevia.Delphi.System.Unit.FExceptObject = ExceptionObject;
           Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-          Elrevia.Delphi.System.Unit.aqc = null;
+          Elrevia.Delphi.System.Unit.FExceptObject = null;
         }
       }
     }
@@ -310,8 +310,8 @@ namespace Elrevia.Vcl.Controls {
     }
     [
     return:
-    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType
+    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType
     () {
       return TObjectHelper.ClassType(this);
     }
@@ -337,8 +337,8 @@ namespace Elrevia.Vcl.Controls {
 
     [
     return:
-    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public static Elrevia.Delphi.System.e ClassParent
+    Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public static Elrevia.Delphi.System.TMetaClass ClassParent
     (
     [
     System.Runtime.InteropServices.In()]
@@ -360,7 +360,7 @@ namespace Elrevia.Vcl.Controls {
     System.Runtime.InteropServices.In()]
     Elrevia.Vcl.Controls.TDragObject.MetaClass Self,
     [System.Runtime.InteropServices.In()]
-    Elrevia.Delphi.System.e AClass) {
+    Elrevia.Delphi.System.TMetaClass AClass) {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
@@ -411,7 +411,7 @@ namespace Elrevia.Vcl.Controls {
     System.CLSCompliantAttribute(false)]
     [
     System.Runtime.InteropServices.ComVisible(false)]
-    public class MetaClass : Elrevia.Delphi.System.e {
+    public class MetaClass : Elrevia.Delphi.System.TMetaClass {
       public static Elrevia.Vcl.Controls.TDragObject.MetaClass Singleton;
       public MetaClass() {
         FInstanceTypeHandle = typeof(Elrevia.Vcl.Controls.TDragObject).TypeHandle;

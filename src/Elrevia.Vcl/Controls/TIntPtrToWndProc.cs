@@ -24,7 +24,7 @@ internal class TIntPtrToWndProc {
 
 	// -- PUBLIC INSTANCE METHODS --
 	[return: TAliasType(typeof(TClass))]
-	public e ClassType() => TObjectHelper.ClassType(this);
+	public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
 
 
@@ -34,11 +34,11 @@ internal class TIntPtrToWndProc {
 	public static bool ClassNameIs(ly Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 	[return: TAliasType(typeof(TClass))]
-	public static e ClassParent(ly Self) => TObjectHelper.ClassParent(Self);
+	public static TMetaClass ClassParent(ly Self) => TObjectHelper.ClassParent(Self);
 
 	public static System.Type ClassInfo(ly Self) => TObjectHelper.ClassInfo(Self);
 
-	public static bool InheritsFrom(ly Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+	public static bool InheritsFrom(ly Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
 	public static System.Reflection.MemberInfo MethodAddress(ly Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
@@ -61,7 +61,7 @@ internal class TIntPtrToWndProc {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TINTPTRTOWNDPROC --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	protected internal class ly : e {
+	protected internal class ly : TMetaClass {
 
 		public static TIntPtrToWndProc.ly akz;
 

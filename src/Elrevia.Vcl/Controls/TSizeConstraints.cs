@@ -265,13 +265,13 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType()
+		public Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(TMetaclass Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(TMetaclass Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -291,7 +291,7 @@ namespace Elrevia.Vcl.Controls
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(TMetaclass Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(TMetaclass Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -318,7 +318,7 @@ namespace Elrevia.Vcl.Controls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class TMetaclass : Elrevia.Delphi.System.e
+		public class TMetaclass : Elrevia.Delphi.System.TMetaClass
 		{
 			public static TMetaclass __o__TSizeConstraints;
 			public TMetaclass()

@@ -613,7 +613,7 @@ namespace Elrevia.Vcl.Controls
 					Control.DoStartDrag(ref DragObject);
 					if(DragControl == null)
 					{
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 						return;
 					};
 					if(DragObject == null)
@@ -627,7 +627,7 @@ namespace Elrevia.Vcl.Controls
 					Control.DoStartDock(ref DragObject);
 					if(DragControl == null)
 					{
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 						return;
 					};
 					if(DragObject == null)
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Controls
 			{
 				object E = Ex;
 				if(Ex is System.Runtime.CompilerServices.RuntimeWrappedException) E = ((System.Runtime.CompilerServices.RuntimeWrappedException)Ex).WrappedException;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				DragControl = null;
 				throw;
 			};
@@ -854,7 +854,7 @@ namespace Elrevia.Vcl.Controls
 						try
 						{
 							Canvas.FreeHandle();
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 							return;
 						}
 						finally

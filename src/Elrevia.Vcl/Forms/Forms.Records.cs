@@ -48,14 +48,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TMonitorEnumeratorClass : e
+        protected internal class TMonitorEnumeratorClass : TMetaClass
         {
             public static TMonitorEnumerator.TMonitorEnumeratorClass Instance;
             public TMonitorEnumeratorClass()
@@ -88,7 +88,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(TMonitorEnumerator.TMonitorEnumeratorClass Self)
+        public static TMetaClass ClassParent(TMonitorEnumerator.TMonitorEnumeratorClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -100,7 +100,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TMonitorEnumerator.TMonitorEnumeratorClass Self, e AClass)
+        public static bool InheritsFrom(TMonitorEnumerator.TMonitorEnumeratorClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -167,14 +167,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class TFontEnumeratorClass : e
+        protected internal class TFontEnumeratorClass : TMetaClass
         {
             public static TFontEnumerator.TFontEnumeratorClass Instance;
             public TFontEnumeratorClass()
@@ -207,7 +207,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(TFontEnumerator.TFontEnumeratorClass Self)
+        public static TMetaClass ClassParent(TFontEnumerator.TFontEnumeratorClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -219,7 +219,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TFontEnumerator.TFontEnumeratorClass Self, e AClass)
+        public static bool InheritsFrom(TFontEnumerator.TFontEnumeratorClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -345,14 +345,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class TTopMostEnumInfoClass : e
+        protected internal class TTopMostEnumInfoClass : TMetaClass
         {
             public static TTopMostEnumInfo.TTopMostEnumInfoClass Instance;
             public TTopMostEnumInfoClass()
@@ -385,7 +385,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(TTopMostEnumInfo.TTopMostEnumInfoClass Self)
+        public static TMetaClass ClassParent(TTopMostEnumInfo.TTopMostEnumInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -397,7 +397,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TTopMostEnumInfo.TTopMostEnumInfoClass Self, e AClass)
+        public static bool InheritsFrom(TTopMostEnumInfo.TTopMostEnumInfoClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -463,14 +463,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TPopupOwnerEnumInfoClass : e
+        protected internal class TPopupOwnerEnumInfoClass : TMetaClass
         {
             public static TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Instance;
             public TPopupOwnerEnumInfoClass()
@@ -503,7 +503,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self)
+        public static TMetaClass ClassParent(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -515,7 +515,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self, e AClass)
+        public static bool InheritsFrom(TPopupOwnerEnumInfo.TPopupOwnerEnumInfoClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -739,14 +739,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class TCheckTaskInfoClass : e
+        protected internal class TCheckTaskInfoClass : TMetaClass
         {
             public static TCheckTaskInfo.TCheckTaskInfoClass Instance;
             public TCheckTaskInfoClass()
@@ -779,7 +779,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(TCheckTaskInfo.TCheckTaskInfoClass Self)
+        public static TMetaClass ClassParent(TCheckTaskInfo.TCheckTaskInfoClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -791,7 +791,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(TCheckTaskInfo.TCheckTaskInfoClass Self, e AClass)
+        public static bool InheritsFrom(TCheckTaskInfo.TCheckTaskInfoClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -866,14 +866,14 @@ namespace Elrevia.Vcl.Forms
         }
         
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
         
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class THintDoneEventClass : e
+        protected internal class THintDoneEventClass : TMetaClass
         {
             public static THintDoneEvent.THintDoneEventClass Instance;
             public THintDoneEventClass()
@@ -906,7 +906,7 @@ namespace Elrevia.Vcl.Forms
         
         
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(THintDoneEvent.THintDoneEventClass Self)
+        public static TMetaClass ClassParent(THintDoneEvent.THintDoneEventClass Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -918,7 +918,7 @@ namespace Elrevia.Vcl.Forms
         }
         
         
-        public static bool InheritsFrom(THintDoneEvent.THintDoneEventClass Self, e AClass)
+        public static bool InheritsFrom(THintDoneEvent.THintDoneEventClass Self, TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }

@@ -381,7 +381,7 @@ namespace Elrevia.Vcl.Forms {
 				Message.Result = 0;
 				for (I = 0; I <= FWindowHooks!.Count - 1; I++) {
 					if ((FWindowHooks[I] as TWindowHook)!(ref Message)) {
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 						return;
 					}
 				}
@@ -504,9 +504,9 @@ namespace Elrevia.Vcl.Forms {
 				}
 			} catch (Exception ex) {
 				object LException = ex is RuntimeWrappedException wrappedEx ? wrappedEx.WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = LException;
+				Elrevia.Delphi.System.Unit.FExceptObject = LException;
 				HandleException(this);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 
@@ -553,9 +553,9 @@ namespace Elrevia.Vcl.Forms {
 				}
 			} catch (Exception ex) {
 				object LException = ex is RuntimeWrappedException wrappedEx ? wrappedEx.WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = LException;
+				Elrevia.Delphi.System.Unit.FExceptObject = LException;
 				HandleException(this);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			if (Equals(System.Threading.Thread.CurrentThread, Elrevia.Delphi.System.Unit.MainThread()) && Vcl.Classes.Unit.CheckSynchronize(0)) Done = false;
 			if (Done) Vcl.Windows.Unit.WaitMessage();
@@ -762,7 +762,7 @@ namespace Elrevia.Vcl.Forms {
 			}
 		}
 
-		public void CreateForm([Elrevia.Delphi.System.TAliasType(typeof(Vcl.Classes.TComponentClass))] Elrevia.Delphi.System.e InstanceClass, ref object? Reference) {
+		public void CreateForm([Elrevia.Delphi.System.TAliasType(typeof(Vcl.Classes.TComponentClass))] Elrevia.Delphi.System.TMetaClass InstanceClass, ref object? Reference) {
 			Component? Instance;
 			Instance = null;
 			if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Controls.TControl.TControlClass.Instance)) Instance = ((InstanceClass as object as Vcl.Controls.TControl.TControlClass)!).__n44d8890f883820620ec58307(this) as Vcl.Controls.TControl; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, Vcl.Classes.TDataModule.MetaTDataModule.Instance)) Instance = ((InstanceClass as object as Vcl.Classes.TDataModule.MetaTDataModule)!).__n44d8890f883820620ec58307(this) as Vcl.Classes.TDataModule; else if (Elrevia.Delphi.System.TObjectHelper.InheritsFrom(InstanceClass, TCustomFrame.na.ama)) Instance = ((InstanceClass as object as TCustomFrame.na)!).__n44d8890f883820620ec58307(this) as TCustomFrame;
@@ -1016,9 +1016,9 @@ namespace Elrevia.Vcl.Forms {
 					do {
 						try { HandleMessage();} catch (Exception ex) {
 							object LException = ex is RuntimeWrappedException wrappedEx ? wrappedEx.WrappedException : ex;
-							Elrevia.Delphi.System.Unit.aqc = LException;
+							Elrevia.Delphi.System.Unit.FExceptObject = LException;
 							HandleException(this);
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 						}
 					}
 					while (!(Terminated));
@@ -1630,14 +1630,14 @@ namespace Elrevia.Vcl.Forms {
 		public virtual void Assign(MarshalByRefObject? Source) => Vcl.Classes.TPersistentHelper.Assign(this, Source);
 		public virtual Vcl.Classes.IDesignerNotify? GetRootDesigner() => Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
 		public void Free() => Elrevia.Delphi.System.TObjectHelper.Free(this);
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		public static string ClassName(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TApplication.ClassRef Self, string Name) => Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TApplication.ClassRef Self) => Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TApplication.ClassRef Self, Elrevia.Delphi.System.e? AClass) => Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TApplication.ClassRef Self, Elrevia.Delphi.System.TMetaClass? AClass) => Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		public static System.Reflection.MemberInfo MethodAddress(TApplication.ClassRef Self, string? AName) => Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TApplication.ClassRef Self, System.Reflection.MemberInfo? ACode) => Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress(string? AName) => Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);
@@ -1656,7 +1656,7 @@ namespace Elrevia.Vcl.Forms {
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ClassRef : Elrevia.Delphi.System.e {
+		public class ClassRef : Elrevia.Delphi.System.TMetaClass {
 			public static TApplication.ClassRef Instance;
 			public ClassRef() => FInstanceTypeHandle = typeof(TApplication).TypeHandle;
 			static ClassRef() {

@@ -25,13 +25,13 @@ namespace Elrevia.Vcl.Forms
 		internal TFNWndProc FObjectInstance;
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType() => TObjectHelper.ClassType(this);
+		public Elrevia.Delphi.System.TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(MetaClass Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(MetaClass Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(MetaClass Self) => TObjectHelper.ClassParent(Self);
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaClass Self) => TObjectHelper.ClassParent(Self);
 		public static System.Type ClassInfo(MetaClass Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(MetaClass Self, Elrevia.Delphi.System.e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(MetaClass Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static System.Reflection.MemberInfo MethodAddress(MetaClass Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(MetaClass Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Forms
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaClass : Elrevia.Delphi.System.e
+		public class MetaClass : Elrevia.Delphi.System.TMetaClass
 		{
 			public static TApplicationResources.MetaClass Instance;
 			public MetaClass() => FInstanceTypeHandle = typeof(TApplicationResources).TypeHandle;

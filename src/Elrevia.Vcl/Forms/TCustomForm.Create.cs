@@ -73,9 +73,9 @@ namespace Elrevia.Vcl.Forms
 					}
 					catch (System.Exception E)
 					{
-						Elrevia.Delphi.System.Unit.aqc = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+						Elrevia.Delphi.System.Unit.FExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 						Unit.Application.HandleException(this);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 					this.PlaceByPosition();
 					Elrevia.Vcl.Windows.Unit.ShowWindow(this.Handle, Unit.ShowCommands[(int)this.FWindowState]);
@@ -88,9 +88,9 @@ namespace Elrevia.Vcl.Forms
 					}
 					catch (System.Exception E)
 					{
-						Elrevia.Delphi.System.Unit.aqc = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+						Elrevia.Delphi.System.Unit.FExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 						Unit.Application.HandleException(this);
-						Elrevia.Delphi.System.Unit.aqc = null;
+						Elrevia.Delphi.System.Unit.FExceptObject = null;
 					}
 					Elrevia.Vcl.Windows.Unit.ShowWindow(this.Handle, 0 /* SW_HIDE */);
 				}

@@ -1016,14 +1016,14 @@ namespace Elrevia.Vcl.Forms
 							Unit.Screen.FFocusedForm = null;
 							if (!(Unit.SendFocusMessage(Focus, CM_DEACTIVATE)))
 							{
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 								return Result;
 							}
 						}
 						Unit.Screen.FFocusedForm = this;
 						if (!(Unit.SendFocusMessage(this.Handle, CM_ACTIVATE)))
 						{
-							Elrevia.Delphi.System.Unit.aqc = null;
+							Elrevia.Delphi.System.Unit.FExceptObject = null;
 							return Result;
 						}
 					}
@@ -1037,7 +1037,7 @@ namespace Elrevia.Vcl.Forms
 							this.FFocusedControl = this.FFocusedControl.Parent;
 							if (!(Unit.SendFocusMessage(Focus, CM_EXIT)))
 							{
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 								return Result;
 							}
 						}
@@ -1049,7 +1049,7 @@ namespace Elrevia.Vcl.Forms
 							this.FFocusedControl = Child;
 							if (!(Unit.SendFocusMessage(Child.Handle, CM_ENTER)))
 							{
-								Elrevia.Delphi.System.Unit.aqc = null;
+								Elrevia.Delphi.System.Unit.FExceptObject = null;
 								return Result;
 							}
 						}
@@ -3578,10 +3578,10 @@ namespace Elrevia.Vcl.Forms
 			}
 			catch (System.Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 				this.ModalResult = TModalResult.mrNone;
 				Unit.Application.HandleException(this);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 
@@ -3858,10 +3858,10 @@ namespace Elrevia.Vcl.Forms
 				}
 				catch (System.Exception E)
 				{
-					Elrevia.Delphi.System.Unit.aqc = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+					Elrevia.Delphi.System.Unit.FExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 					if (!(this.HandleCreateException()))
 						throw;
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
 			}
 			if ((this.FFormState & TFormState.fsVisible) != 0)
@@ -3878,9 +3878,9 @@ namespace Elrevia.Vcl.Forms
 				}
 				catch (System.Exception E)
 				{
-					Elrevia.Delphi.System.Unit.aqc = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
+					Elrevia.Delphi.System.Unit.FExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 					Unit.Application.HandleException(this);
-					Elrevia.Delphi.System.Unit.aqc = null;
+					Elrevia.Delphi.System.Unit.FExceptObject = null;
 				}
 			}
 		}

@@ -102,7 +102,7 @@ namespace Elrevia.Vcl.Forms
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}

@@ -1560,8 +1560,8 @@ namespace Elrevia.Vcl.Forms
             Elrevia.Delphi.System.TObjectHelper.Free(this);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public Elrevia.Delphi.System.e ClassType()
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -1576,8 +1576,8 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-        public static Elrevia.Delphi.System.e ClassParent(TScreen.MetaTScreen Self)
+        [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(TScreen.MetaTScreen Self)
         {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
@@ -1587,7 +1587,7 @@ namespace Elrevia.Vcl.Forms
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(TScreen.MetaTScreen Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(TScreen.MetaTScreen Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -1614,7 +1614,7 @@ namespace Elrevia.Vcl.Forms
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class MetaTScreen : Elrevia.Delphi.System.e
+        public class MetaTScreen : Elrevia.Delphi.System.TMetaClass
         {
             public static TScreen.MetaTScreen Instance;
 

@@ -173,7 +173,7 @@ public class Unit {
             Result = TaskWindowList;
         }
         catch (Exception e) {
-            Elrevia.Delphi.System.Unit.aqc = NormalizeException(e);
+            Elrevia.Delphi.System.Unit.FExceptObject = NormalizeException(e);
             EnableTaskWindows(TaskWindowList);
             throw ;
         }
@@ -422,9 +422,9 @@ public class Unit {
                 Application.HintTimerExpired();
             }
             catch (Exception e) {
-                Elrevia.Delphi.System.Unit.aqc = NormalizeException(e);
+                Elrevia.Delphi.System.Unit.FExceptObject = NormalizeException(e);
                 Application.HandleException(Application);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
         }
     }
@@ -520,9 +520,9 @@ public class Unit {
                 Application.DoActionIdle();
             }
             catch (Exception e) {
-                Elrevia.Delphi.System.Unit.aqc = NormalizeException(e);
+                Elrevia.Delphi.System.Unit.FExceptObject = NormalizeException(e);
                 Application.HandleException(Application);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
         }
     }

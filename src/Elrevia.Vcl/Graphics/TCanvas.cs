@@ -773,7 +773,7 @@ namespace Elrevia.Vcl.Graphics
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [CLSCompliant(false)]
-        public class gn : Elrevia.Delphi.System.e
+        public class gn : Elrevia.Delphi.System.TMetaClass
         {
             public gn()
             {
@@ -962,7 +962,7 @@ namespace Elrevia.Vcl.Graphics
 }
 
         [return: TAliasType(typeof(TClass))]
-        public e ClassType()
+        public TMetaClass ClassType()
 {
 // TCanvas.ClassType
  return TObjectHelper.ClassType(this);
@@ -981,7 +981,7 @@ namespace Elrevia.Vcl.Graphics
 }
 
         [return: TAliasType(typeof(TClass))]
-        public static e ClassParent(gn Self)
+        public static TMetaClass ClassParent(gn Self)
 {
 // TCanvas.ClassParent
  return TObjectHelper.ClassParent(Self);
@@ -993,7 +993,7 @@ namespace Elrevia.Vcl.Graphics
  return TObjectHelper.ClassInfo(Self);
 }
 
-        public static bool InheritsFrom(gn Self, e AClass)
+        public static bool InheritsFrom(gn Self, TMetaClass AClass)
 {
 // TCanvas.InheritsFrom
  return TObjectHelper.InheritsFrom(Self, AClass);

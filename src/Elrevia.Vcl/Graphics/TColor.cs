@@ -94,7 +94,7 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaEInvalidGraphic : e
+		public class MetaEInvalidGraphic : TMetaClass
 		{
 			public static EInvalidGraphic.MetaEInvalidGraphic Instance = new EInvalidGraphic.MetaEInvalidGraphic();
 
@@ -113,7 +113,7 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaEInvalidGraphicOperation : e
+		public class MetaEInvalidGraphicOperation : TMetaClass
 		{
 			public static EInvalidGraphicOperation.MetaEInvalidGraphicOperation Instance = new EInvalidGraphicOperation.MetaEInvalidGraphicOperation();
 

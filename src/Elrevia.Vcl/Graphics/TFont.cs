@@ -375,7 +375,7 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class gq : e
+		public class gq : TMetaClass
 		{
 			public static TResData.gq afv;
 			
@@ -425,14 +425,14 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TResData.gq Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TResData.gq Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static e ClassParent(TResData.gq Self) => TObjectHelper.ClassParent(Self);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static TMetaClass ClassParent(TResData.gq Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TResData.gq Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TResData.gq Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TResData.gq Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TResData.gq Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TResData.gq Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -553,7 +553,7 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class gs : e
+		protected internal class gs : TMetaClass
 		{
 			public static TResourceManager.gs afx;
 			
@@ -605,14 +605,14 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TResourceManager.gs Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TResourceManager.gs Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static e ClassParent(TResourceManager.gs Self) => TObjectHelper.ClassParent(Self);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static TMetaClass ClassParent(TResourceManager.gs Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TResourceManager.gs Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TResourceManager.gs Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TResourceManager.gs Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TResourceManager.gs Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TResourceManager.gs Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -628,7 +628,7 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class gp : e
+		public class gp : TMetaClass
 		{
 			public static TGraphicsObject.gp afu;
 			
@@ -762,14 +762,14 @@ namespace Elrevia.Vcl.Graphics
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TGraphicsObject.gp Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TGraphicsObject.gp Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static e ClassParent(TGraphicsObject.gp Self) => TObjectHelper.ClassParent(Self);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static TMetaClass ClassParent(TGraphicsObject.gp Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TGraphicsObject.gp Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TGraphicsObject.gp Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TGraphicsObject.gp Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TGraphicsObject.gp Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TGraphicsObject.gp Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -789,7 +789,7 @@ namespace Elrevia.Vcl.Classes
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class gt : e
+		public class gt : TMetaClass
 		{
 			public static TAtomicValues.gt afy;
 			
@@ -894,14 +894,14 @@ namespace Elrevia.Vcl.Classes
 		}
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TAtomicValues.gt Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TAtomicValues.gt Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static e ClassParent(TAtomicValues.gt Self) => TObjectHelper.ClassParent(Self);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static TMetaClass ClassParent(TAtomicValues.gt Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TAtomicValues.gt Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TAtomicValues.gt Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TAtomicValues.gt Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TAtomicValues.gt Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TAtomicValues.gt Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
@@ -917,7 +917,7 @@ namespace Elrevia.Vcl.Classes
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class gu : e
+		protected internal class gu : TMetaClass
 		{
 			public static TValue.gu afz;
 
@@ -942,14 +942,14 @@ namespace Elrevia.Vcl.Classes
 		public WeakReference Ref;
 		
 		public void Free() => TObjectHelper.Free(this);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public e ClassType() => TObjectHelper.ClassType(this);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 		public static string ClassName(TValue.gu Self) => TObjectHelper.ClassName(Self);
 		public static bool ClassNameIs(TValue.gu Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
-		[return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static e ClassParent(TValue.gu Self) => TObjectHelper.ClassParent(Self);
+		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static TMetaClass ClassParent(TValue.gu Self) => TObjectHelper.ClassParent(Self);
 		public static Type ClassInfo(TValue.gu Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TValue.gu Self, e AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TValue.gu Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 		public static MemberInfo MethodAddress(TValue.gu Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 		public static string MethodName(TValue.gu Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);

@@ -87,7 +87,7 @@ namespace Elrevia.Vcl.Graphics
         }
         catch (Exception E)
         {
-          Elrevia.Delphi.System.Unit.aqc = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
+          Elrevia.Delphi.System.Unit.FExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
           VarStream.Free();
           throw;
         }
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl.Graphics
       }
       catch (Exception E2)
       {
-        Elrevia.Delphi.System.Unit.aqc = E2 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E2).WrappedException : E2;
+        Elrevia.Delphi.System.Unit.FExceptObject = E2 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E2).WrappedException : E2;
         NewImageObj.Free();
         throw;
       }
@@ -295,7 +295,7 @@ namespace Elrevia.Vcl.Graphics
       }
       catch (Exception E2)
       {
-        Elrevia.Delphi.System.Unit.aqc = E2 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E2).WrappedException : E2;
+        Elrevia.Delphi.System.Unit.FExceptObject = E2 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E2).WrappedException : E2;
         NewImageObj.Free();
         throw;
       }

@@ -17,8 +17,8 @@ namespace Elrevia.Vcl.Graphics
     {
       TObjectHelper.Free(this);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType()
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType()
     {
       return TObjectHelper.ClassType(this);
     }
@@ -30,8 +30,8 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public static Elrevia.Delphi.System.e ClassParent(TPattern.hr Self)
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPattern.hr Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassInfo(Self);
     }
-    public static bool InheritsFrom(TPattern.hr Self, Elrevia.Delphi.System.e AClass)
+    public static bool InheritsFrom(TPattern.hr Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.Graphics
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    internal protected class hr : Elrevia.Delphi.System.e
+    internal protected class hr : Elrevia.Delphi.System.TMetaClass
     {
       public static TPattern.hr agv;
       public hr()

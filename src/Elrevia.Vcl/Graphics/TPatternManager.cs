@@ -43,7 +43,7 @@ namespace Elrevia.Vcl.Graphics
       }
       catch (Exception E)
       {
-        Elrevia.Delphi.System.Unit.aqc = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
+        Elrevia.Delphi.System.Unit.FExceptObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
         Result.Free();
         throw;
       }
@@ -89,8 +89,8 @@ namespace Elrevia.Vcl.Graphics
     {
       TObjectHelper.Free(this);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType()
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType()
     {
       return TObjectHelper.ClassType(this);
     }
@@ -102,8 +102,8 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public static Elrevia.Delphi.System.e ClassParent(TPatternManager.hq Self)
+    [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPatternManager.hq Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
@@ -111,7 +111,7 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassInfo(Self);
     }
-    public static bool InheritsFrom(TPatternManager.hq Self, Elrevia.Delphi.System.e AClass)
+    public static bool InheritsFrom(TPatternManager.hq Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -140,7 +140,7 @@ namespace Elrevia.Vcl.Graphics
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    internal protected class hq : Elrevia.Delphi.System.e
+    internal protected class hq : Elrevia.Delphi.System.TMetaClass
     {
       public static TPatternManager.hq agu;
       public hq()

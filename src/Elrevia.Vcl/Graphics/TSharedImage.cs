@@ -52,7 +52,7 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hb : e
+		public class hb : TMetaClass
 		{
 			public static TSharedImage.hb Instance;
 
@@ -219,7 +219,7 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class he : e
+		public class he : TMetaClass
 		{
 			public static TResHandleWrapper.he agj;
 

@@ -83,7 +83,7 @@ namespace Elrevia.Vcl.Graphics
             catch (global::System.Exception E)
             {
                 object LExceptObject = E is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.System.Unit.aqc = LExceptObject;
+                Elrevia.Delphi.System.Unit.FExceptObject = LExceptObject;
                 Elrevia.Vcl.Graphics.Unit.InternalDeletePalette(LCopy_5);
                 if (LBitmap_6 != 0)
                     Elrevia.Vcl.Windows.Unit.DeleteObject(LBitmap_6);
@@ -295,7 +295,7 @@ namespace Elrevia.Vcl.Graphics
                 catch (global::System.Exception E)
                 {
                     object LExceptObject = E is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.System.Unit.aqc = LExceptObject;
+                    Elrevia.Delphi.System.Unit.FExceptObject = LExceptObject;
                     Elrevia.Vcl.Graphics.Unit.InternalDeletePalette(LCopy_4);
                     throw;
                 }
@@ -745,7 +745,7 @@ namespace Elrevia.Vcl.Graphics
                     catch (global::System.Exception E)
                     {
                         object LExceptObject = E is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.System.Unit.aqc = LExceptObject;
+                        Elrevia.Delphi.System.Unit.FExceptObject = LExceptObject;
                         Elrevia.Vcl.Windows.Unit.DeleteObject(LBitmap_4);
                         throw;
                     }
@@ -1028,7 +1028,7 @@ namespace Elrevia.Vcl.Graphics
             catch (global::System.Exception E)
             {
                 object LExceptObject = E is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.System.Unit.aqc = LExceptObject;
+                Elrevia.Delphi.System.Unit.FExceptObject = LExceptObject;
                 Elrevia.Vcl.Graphics.Unit.InternalDeletePalette(LPalette_4);
                 if (LHandle_3 != 0)
                     Elrevia.Vcl.Windows.Unit.DeleteObject(LHandle_3);
@@ -1109,7 +1109,7 @@ namespace Elrevia.Vcl.Graphics
             catch (global::System.Exception E)
             {
                 object LExceptObject = E is global::System.Runtime.CompilerServices.RuntimeWrappedException ? ((global::System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.System.Unit.aqc = LExceptObject;
+                Elrevia.Delphi.System.Unit.FExceptObject = LExceptObject;
                 Elrevia.Vcl.Windows.Unit.DeleteObject((uint)AData);
                 throw;
             }

@@ -1615,8 +1615,8 @@ namespace Elrevia.Vcl.ImgList
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType()
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType()
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
@@ -1631,8 +1631,8 @@ namespace Elrevia.Vcl.ImgList
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
 
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public static Elrevia.Delphi.System.e ClassParent(TCustomImageListClass Self)
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(TCustomImageListClass Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
@@ -1642,7 +1642,7 @@ namespace Elrevia.Vcl.ImgList
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
 
-    public static bool InheritsFrom(TCustomImageListClass Self, Elrevia.Delphi.System.e AClass)
+    public static bool InheritsFrom(TCustomImageListClass Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -1689,7 +1689,7 @@ namespace Elrevia.Vcl.ImgList
     #region Interface
     [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public class TCustomImageListClass
-      : Elrevia.Delphi.System.e
+      : Elrevia.Delphi.System.TMetaClass
     {
       public static TCustomImageListClass Static;
 

@@ -95,7 +95,7 @@ namespace Elrevia.Vcl.Menus
         {
         }
 
-        protected internal class TAccelTableBuilderClass : Elrevia.Delphi.System.e
+        protected internal class TAccelTableBuilderClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TAccelTableBuilderClass Instance = new TAccelTableBuilderClass();
             public TAccelTableBuilderClass() 

@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.Menus {
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaClass : Elrevia.Delphi.System.e {
+		public class MetaClass : Elrevia.Delphi.System.TMetaClass {
 			public static TMenuItem.MetaClass AClass = new();
 			public MetaClass() => FInstanceTypeHandle = typeof(TMenuItem).TypeHandle;
 			static MetaClass() => RuntimeHelpers.RunClassConstructor(typeof(TMenuItem).TypeHandle);
@@ -1302,19 +1302,19 @@ namespace Elrevia.Vcl.Menus {
 
 		public void Free() => Elrevia.Delphi.System.TObjectHelper.Free(this);
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public Elrevia.Delphi.System.e ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public Elrevia.Delphi.System.TMetaClass ClassType() => Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 
 		public static string ClassName(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 
 		public static bool ClassNameIs(TMenuItem.MetaClass Self, [In] string Name) => Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 
-		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
+		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 
 		public static Type ClassInfo(TMenuItem.MetaClass Self) => Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(TMenuItem.MetaClass Self, Elrevia.Delphi.System.e AClass) => Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(TMenuItem.MetaClass Self, Elrevia.Delphi.System.TMetaClass AClass) => Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 
 		public static MemberInfo MethodAddress(TMenuItem.MetaClass Self, [In] string AName) => Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
 

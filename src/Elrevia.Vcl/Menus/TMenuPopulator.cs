@@ -23,7 +23,7 @@ namespace Elrevia.Vcl.Menus
         {
         }
 
-        protected internal class TMenuPopulatorClass : Elrevia.Delphi.System.e
+        protected internal class TMenuPopulatorClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TMenuPopulatorClass Instance = new TMenuPopulatorClass();
             public TMenuPopulatorClass() 
@@ -51,7 +51,7 @@ namespace Elrevia.Vcl.Menus
             Value = AValue;
         }
 
-        protected internal class TMenuItemHolderClass : Elrevia.Delphi.System.e
+        protected internal class TMenuItemHolderClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TMenuItemHolderClass Instance = new TMenuItemHolderClass();
             public TMenuItemHolderClass() 

@@ -36,7 +36,7 @@ namespace Elrevia.Vcl.Menus
         {
         }
 
-        protected internal class TOleMenuPopulatorClass : Elrevia.Delphi.System.e
+        protected internal class TOleMenuPopulatorClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TOleMenuPopulatorClass Instance = new TOleMenuPopulatorClass();
             public TOleMenuPopulatorClass() 

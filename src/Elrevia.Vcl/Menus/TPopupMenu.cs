@@ -90,7 +90,7 @@ namespace Elrevia.Vcl.Classes
         }
         
         [return : TAliasType(typeof(TClass))]
-        public Elrevia.Delphi.System.e ClassType()
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl.Classes
         }
         
         [return : TAliasType(typeof(TClass))]
-        public static Elrevia.Delphi.System.e ClassParent(EBitsError.MetaEBitsError Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(EBitsError.MetaEBitsError Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -116,7 +116,7 @@ namespace Elrevia.Vcl.Classes
             return TObjectHelper.ClassInfo(Self);
         }
         
-        public static bool InheritsFrom(EBitsError.MetaEBitsError Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(EBitsError.MetaEBitsError Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -148,7 +148,7 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        public class MetaEBitsError : Elrevia.Delphi.System.e
+        public class MetaEBitsError : Elrevia.Delphi.System.TMetaClass
         {
             public static EBitsError.MetaEBitsError Instance;
             public MetaEBitsError()
@@ -371,7 +371,7 @@ namespace Elrevia.Vcl.Classes
         }
         
         [return : TAliasType(typeof(TClass))]
-        public Elrevia.Delphi.System.e ClassType()
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -387,7 +387,7 @@ namespace Elrevia.Vcl.Classes
         }
         
         [return : TAliasType(typeof(TClass))]
-        public static Elrevia.Delphi.System.e ClassParent(TBits.MetaTBits Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(TBits.MetaTBits Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -397,7 +397,7 @@ namespace Elrevia.Vcl.Classes
             return TObjectHelper.ClassInfo(Self);
         }
         
-        public static bool InheritsFrom(TBits.MetaTBits Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(TBits.MetaTBits Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -429,7 +429,7 @@ namespace Elrevia.Vcl.Classes
         /// </summary>
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        public class MetaTBits : Elrevia.Delphi.System.e
+        public class MetaTBits : Elrevia.Delphi.System.TMetaClass
         {
             public static TBits.MetaTBits Instance;
             public MetaTBits()
@@ -511,7 +511,7 @@ namespace Elrevia.Vcl.Menus
         }
         
         [return : TAliasType(typeof(TClass))]
-        public Elrevia.Delphi.System.e ClassType()
+        public Elrevia.Delphi.System.TMetaClass ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -527,7 +527,7 @@ namespace Elrevia.Vcl.Menus
         }
         
         [return : TAliasType(typeof(TClass))]
-        public static Elrevia.Delphi.System.e ClassParent(EMenuError.MetaEMenuError Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(EMenuError.MetaEMenuError Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -537,7 +537,7 @@ namespace Elrevia.Vcl.Menus
             return TObjectHelper.ClassInfo(Self);
         }
         
-        public static bool InheritsFrom(EMenuError.MetaEMenuError Self, Elrevia.Delphi.System.e AClass)
+        public static bool InheritsFrom(EMenuError.MetaEMenuError Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -569,7 +569,7 @@ namespace Elrevia.Vcl.Menus
         /// </summary>
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        public class MetaEMenuError : Elrevia.Delphi.System.e
+        public class MetaEMenuError : Elrevia.Delphi.System.TMetaClass
         {
             public static EMenuError.MetaEMenuError Instance;
             public MetaEMenuError()
@@ -649,9 +649,9 @@ namespace Elrevia.Vcl.Menus
             {
                 object tempExceptObject;
                 tempExceptObject = (((exception) is RuntimeWrappedException)) ? ((RuntimeWrappedException)(exception)).WrappedException : exception;
-                Elrevia.Delphi.System.Unit.aqc = tempExceptObject;
+                Elrevia.Delphi.System.Unit.FExceptObject = tempExceptObject;
                 Forms.Unit.Application.HandleException(this);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             #endregion
         }

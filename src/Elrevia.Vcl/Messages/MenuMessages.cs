@@ -44,13 +44,13 @@ namespace Elrevia.Vcl.SysUtils {
 		public int HResult() { return ExceptionHelper.HResult(this); }
 		public void Free() { TObjectHelper.Free(this); }
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType() { return TObjectHelper.ClassType(this); }
+		public TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
 		public static string ClassName(EAbortClass Self) { return TObjectHelper.ClassName(Self); }
 		public static bool ClassNameIs(EAbortClass Self, [System.Runtime.InteropServices.In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(EAbortClass Self) { return TObjectHelper.ClassParent(Self); }
+		public static TMetaClass ClassParent(EAbortClass Self) { return TObjectHelper.ClassParent(Self); }
 		public static Type ClassInfo(EAbortClass Self) { return TObjectHelper.ClassInfo(Self); }
-		public static bool InheritsFrom(EAbortClass Self, e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+		public static bool InheritsFrom(EAbortClass Self, TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		public static System.Reflection.MemberInfo MethodAddress(EAbortClass Self, [System.Runtime.InteropServices.In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		public static string MethodName(EAbortClass Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName) { return TObjectHelper.FieldAddress(this, AName); }
@@ -60,7 +60,7 @@ namespace Elrevia.Vcl.SysUtils {
 		public EAbort(string message) : base(message) { }
 		public EAbort(string message, Exception innerException) : base(message, innerException) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public new class EAbortClass : Elrevia.Delphi.System.e {
+		public new class EAbortClass : Elrevia.Delphi.System.TMetaClass {
 			public static EAbortClass Instance;
 			public EAbortClass() { FInstanceTypeHandle = typeof(EAbort).TypeHandle; }
 			static EAbortClass() { Instance = new EAbortClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EAbort).TypeHandle); }
@@ -106,13 +106,13 @@ namespace Elrevia.Vcl.Forms {
 		public uint Window;
 		public void Free() { TObjectHelper.Free(this); }
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType() { return TObjectHelper.ClassType(this); }
+		public TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
 		public static string ClassName(TTaskWindowClass Self) { return TObjectHelper.ClassName(Self); }
 		public static bool ClassNameIs(TTaskWindowClass Self, [System.Runtime.InteropServices.In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(TTaskWindowClass Self) { return TObjectHelper.ClassParent(Self); }
+		public static TMetaClass ClassParent(TTaskWindowClass Self) { return TObjectHelper.ClassParent(Self); }
 		public static Type ClassInfo(TTaskWindowClass Self) { return TObjectHelper.ClassInfo(Self); }
-		public static bool InheritsFrom(TTaskWindowClass Self, e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+		public static bool InheritsFrom(TTaskWindowClass Self, TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		public static System.Reflection.MemberInfo MethodAddress(TTaskWindowClass Self, [System.Runtime.InteropServices.In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		public static string MethodName(TTaskWindowClass Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName) { return TObjectHelper.FieldAddress(this, AName); }
@@ -120,7 +120,7 @@ namespace Elrevia.Vcl.Forms {
 		static TTaskWindow() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle); }
 		public TTaskWindow() { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		protected internal class TTaskWindowClass : Elrevia.Delphi.System.e {
+		protected internal class TTaskWindowClass : Elrevia.Delphi.System.TMetaClass {
 			public static TTaskWindowClass Instance;
 			public TTaskWindowClass() { FInstanceTypeHandle = typeof(TTaskWindow).TypeHandle; }
 			static TTaskWindowClass() { Instance = new TTaskWindowClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTaskWindow).TypeHandle); }
@@ -410,13 +410,13 @@ namespace Elrevia.Vcl.Menus {
 		}
 		public void Free() { TObjectHelper.Free(this); }
 		[return: TAliasType(typeof(TClass))]
-		public Elrevia.Delphi.System.e ClassType() { return TObjectHelper.ClassType(this); }
+		public Elrevia.Delphi.System.TMetaClass ClassType() { return TObjectHelper.ClassType(this); }
 		public static string ClassName(TMenuFinderClass Self) { return TObjectHelper.ClassName(Self); }
 		public static bool ClassNameIs(TMenuFinderClass Self, [System.Runtime.InteropServices.In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
 		[return: TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.e ClassParent(TMenuFinderClass Self) { return TObjectHelper.ClassParent(Self); }
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(TMenuFinderClass Self) { return TObjectHelper.ClassParent(Self); }
 		public static Type ClassInfo(TMenuFinderClass Self) { return TObjectHelper.ClassInfo(Self); }
-		public static bool InheritsFrom(TMenuFinderClass Self, Elrevia.Delphi.System.e AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+		public static bool InheritsFrom(TMenuFinderClass Self, Elrevia.Delphi.System.TMetaClass AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
 		public static System.Reflection.MemberInfo MethodAddress(TMenuFinderClass Self, [System.Runtime.InteropServices.In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
 		public static string MethodName(TMenuFinderClass Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName) { return TObjectHelper.FieldAddress(this, AName); }
@@ -424,7 +424,7 @@ namespace Elrevia.Vcl.Menus {
 		static TMenuFinder() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle); }
 		public TMenuFinder() { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		protected internal class TMenuFinderClass : Elrevia.Delphi.System.e {
+		protected internal class TMenuFinderClass : Elrevia.Delphi.System.TMetaClass {
 			public static TMenuFinderClass Instance;
 			public TMenuFinderClass() { FInstanceTypeHandle = typeof(TMenuFinder).TypeHandle; }
 			static TMenuFinderClass() { Instance = new TMenuFinderClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMenuFinder).TypeHandle); }

@@ -386,7 +386,7 @@ namespace Elrevia.Vcl.Messages
 
 		// Meta-data
 		[CLSCompliant(false), ComVisible(false)]
-		public class ic : e
+		public class ic : TMetaClass
 		{
 			public static ic ahg;
 

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Printers
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ms : Elrevia.Delphi.System.e
+		public class ms : Elrevia.Delphi.System.TMetaClass
 		{
 			public new static Elrevia.Vcl.Printers.EPrinter.ms als;
 			public ms()
@@ -53,8 +53,8 @@ namespace Elrevia.Vcl.Printers
 		{
 			Elrevia.Delphi.System.TObjectHelper.Free(this);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
-		public new Elrevia.Delphi.System.e ClassType()
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
+		public new Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
@@ -66,8 +66,8 @@ namespace Elrevia.Vcl.Printers
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
-		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.e))]
-		public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.Printers.EPrinter.ms Self)
+		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Printers.EPrinter.ms Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		}
@@ -75,7 +75,7 @@ namespace Elrevia.Vcl.Printers
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(Elrevia.Vcl.Printers.EPrinter.ms Self, Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(Elrevia.Vcl.Printers.EPrinter.ms Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		}

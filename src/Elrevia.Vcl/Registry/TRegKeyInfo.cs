@@ -54,7 +54,7 @@ namespace Elrevia.Vcl.Registry
 		public ERegistryException(string message, Exception innerException) : base(message, innerException) { }
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class hu : e
+		public class hu : TMetaClass
 		{
 			public static hu agy;
 

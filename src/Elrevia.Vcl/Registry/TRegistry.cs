@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.Registry
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class hs : e
+		public class hs : TMetaClass
 		{
 			public static hs agw;
 
@@ -984,7 +984,7 @@ namespace Elrevia.Vcl.Registry
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public e ClassType()
+		public TMetaClass ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
@@ -1000,7 +1000,7 @@ namespace Elrevia.Vcl.Registry
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static e ClassParent(hs Self)
+		public static TMetaClass ClassParent(hs Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
@@ -1010,7 +1010,7 @@ namespace Elrevia.Vcl.Registry
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(hs Self, e AClass)
+		public static bool InheritsFrom(hs Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}

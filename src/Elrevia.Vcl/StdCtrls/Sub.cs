@@ -150,7 +150,7 @@ namespace Elrevia.Vcl.StdCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    protected internal new class qe: Elrevia.Delphi.System.e {
+    protected internal new class qe: Elrevia.Delphi.System.TMetaClass {
       static qe() {
         qe.aoz = new Elrevia.Vcl.StdCtrls.TGCHandleList.qe();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.TGCHandleList).TypeHandle);

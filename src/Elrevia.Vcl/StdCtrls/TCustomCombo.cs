@@ -279,9 +279,9 @@ namespace Elrevia.Vcl.StdCtrls {
 				if (Message.Msg == WM_LBUTTONDBLCLK && (ControlStyle & Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks) != 0) DblClick();
 			} catch (System.Exception __ex) {
 				object E = __ex is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) __ex).WrappedException : (System.Object)__ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				Elrevia.Vcl.Forms.Unit.Application.HandleException(this);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
 		protected internal override void CreateWnd() {

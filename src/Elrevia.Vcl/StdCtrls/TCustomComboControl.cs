@@ -19,7 +19,7 @@ namespace Elrevia.Vcl.StdCtrls {
   public class TComboChildren: object {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qb : Elrevia.Delphi.System.e {
+    new public class qb : Elrevia.Delphi.System.TMetaClass {
       static qb() {
         qb.aow = new Elrevia.Vcl.StdCtrls.TComboChildren.qb();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.TComboChildren).TypeHandle);
@@ -35,8 +35,8 @@ namespace Elrevia.Vcl.StdCtrls {
     public void Free() {
       Elrevia.Delphi.System.TObjectHelper.Free(this);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    public Elrevia.Delphi.System.e ClassType() {
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    public Elrevia.Delphi.System.TMetaClass ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
     new public static string ClassName(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
@@ -45,14 +45,14 @@ namespace Elrevia.Vcl.StdCtrls {
     new public static bool ClassNameIs(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
-    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.e))]
-    new public static Elrevia.Delphi.System.e ClassParent(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
+    [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
+    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
     new public static System.Type ClassInfo(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
-    new public static bool InheritsFrom(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, Elrevia.Delphi.System.e AClass) {
+    new public static bool InheritsFrom(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, Elrevia.Delphi.System.TMetaClass AClass) {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
     new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, [System.Runtime.InteropServices.In()] string AName) {

@@ -45,7 +45,7 @@ public class TMultiReadExclusiveWriteSynchronizer : IReadWriteSync {
 
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class MetaTMultiReadExclusiveWriteSynchronizer : Elrevia.Delphi.System.e {
+    public class MetaTMultiReadExclusiveWriteSynchronizer : Elrevia.Delphi.System.TMetaClass {
         public static TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer SynchronizerClass;
         public MetaTMultiReadExclusiveWriteSynchronizer() : base()
         { FInstanceTypeHandle = typeof(TMultiReadExclusiveWriteSynchronizer).TypeHandle; }
@@ -65,7 +65,7 @@ public void Free()
 { TObjectHelper.Free(this); }
 
 [return: TAliasType(typeof(TClass))]
-public Elrevia.Delphi.System.e ClassType()
+public Elrevia.Delphi.System.TMetaClass ClassType()
 { return TObjectHelper.ClassType(this); }
 
 public static string ClassName(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self)
@@ -75,13 +75,13 @@ public static bool ClassNameIs(TMultiReadExclusiveWriteSynchronizer.MetaTMultiRe
 { return TObjectHelper.ClassNameIs(Self, Name); }
 
 [return: TAliasType(typeof(TClass))]
-public static Elrevia.Delphi.System.e ClassParent(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self)
+public static Elrevia.Delphi.System.TMetaClass ClassParent(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self)
 { return TObjectHelper.ClassParent(Self); }
 
 public static Type ClassInfo(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self)
 { return TObjectHelper.ClassInfo(Self); }
 
-public static bool InheritsFrom(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self, Elrevia.Delphi.System.e AClass)
+public static bool InheritsFrom(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self, Elrevia.Delphi.System.TMetaClass AClass)
 { return TObjectHelper.InheritsFrom(Self, AClass); }
 
 public static System.Reflection.MemberInfo MethodAddress(TMultiReadExclusiveWriteSynchronizer.MetaTMultiReadExclusiveWriteSynchronizer Self, [In] string AName)

@@ -2318,8 +2318,8 @@ namespace Elrevia.Vcl.SysUtils {
               catch (Exception e)
               {
                 object E = (e is RuntimeWrappedException ? ((RuntimeWrappedException)e).WrappedException : e);
-                D.aqc = E;
-                D.aqc = null;
+                D.FExceptObject = E;
+                D.FExceptObject = null;
               }
             }
           }

@@ -1555,7 +1555,7 @@ namespace Elrevia.Vcl.Themes {
 		/// Compiler magic function for Delphi's 'ClassType' method.
 		/// </summary>
 		[return: TAliasType(typeof(TClass))]
-		public global::Elrevia.Delphi.System.e ClassType()
+		public global::Elrevia.Delphi.System.TMetaClass ClassType()
 		{
 			return global::Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
@@ -1571,7 +1571,7 @@ namespace Elrevia.Vcl.Themes {
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static global::Elrevia.Delphi.System.e ClassParent(TThemeServicesMeta Self)
+		public static global::Elrevia.Delphi.System.TMetaClass ClassParent(TThemeServicesMeta Self)
 		{
 			return global::Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		}
@@ -1581,7 +1581,7 @@ namespace Elrevia.Vcl.Themes {
 			return global::Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(TThemeServicesMeta Self, global::Elrevia.Delphi.System.e AClass)
+		public static bool InheritsFrom(TThemeServicesMeta Self, global::Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return global::Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		}
@@ -1615,7 +1615,7 @@ namespace Elrevia.Vcl.Themes {
 		#endregion delphi.inc
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class TThemeServicesMeta : global::Elrevia.Delphi.System.e {
+		public class TThemeServicesMeta : global::Elrevia.Delphi.System.TMetaClass {
 			public static TThemeServicesMeta Instance;
 			public TThemeServicesMeta() {
 				this.FInstanceTypeHandle = typeof(TThemeServices).TypeHandle;

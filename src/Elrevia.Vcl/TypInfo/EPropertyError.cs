@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.TypInfo
     }
     
     [return: TAliasType(typeof(TClass))]
-    public Elrevia.Delphi.System.e ClassType()
+    public Elrevia.Delphi.System.TMetaClass ClassType()
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.TypInfo
     }
     
     [return: TAliasType(typeof(TClass))]
-    public static Elrevia.Delphi.System.e ClassParent(el Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(el Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
@@ -58,7 +58,7 @@ namespace Elrevia.Vcl.TypInfo
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
     
-    public static bool InheritsFrom(el Self, Elrevia.Delphi.System.e AClass)
+    public static bool InheritsFrom(el Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class el : Elrevia.Delphi.System.e { 
+    public new class el : Elrevia.Delphi.System.TMetaClass { 
       public static new el adq; 
       public el() : base() { FInstanceTypeHandle = typeof(EPropertyError).TypeHandle; }
       static el() 

@@ -135,7 +135,7 @@ namespace Elrevia.Vcl.TypInfo
     }
     
     [return: TAliasType(typeof(TClass))]
-    public Elrevia.Delphi.System.e ClassType()
+    public Elrevia.Delphi.System.TMetaClass ClassType()
     {
       switch (FTypeKind)
       {
@@ -319,7 +319,7 @@ namespace Elrevia.Vcl.TypInfo
     }
     
     [return: TAliasType(typeof(TClass))]
-    public static Elrevia.Delphi.System.e ClassParent(ej Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(ej Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
@@ -329,7 +329,7 @@ namespace Elrevia.Vcl.TypInfo
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
     
-    public static bool InheritsFrom(ej Self, Elrevia.Delphi.System.e AClass)
+    public static bool InheritsFrom(ej Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
@@ -368,7 +368,7 @@ namespace Elrevia.Vcl.TypInfo
     [Browsable(false)]
     public ParameterInfo this[int Index] { get {return get_Param(Index);}}
     [ComVisible(false), CLSCompliant(false)]
-    public new class ej : Elrevia.Delphi.System.e { 
+    public new class ej : Elrevia.Delphi.System.TMetaClass { 
       public static new ej ado; 
       public ej() : base() { FInstanceTypeHandle = typeof(TTypeData).TypeHandle; }
       static ej() 

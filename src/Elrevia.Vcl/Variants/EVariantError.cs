@@ -40,7 +40,7 @@ public class EVariantError : Exception {
 
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class MetaEVariantError : Elrevia.Delphi.System.e {
+    public class MetaEVariantError : Elrevia.Delphi.System.TMetaClass {
         public static EVariantError.MetaEVariantError EVariantErrorClass;
         public MetaEVariantError() : base()
         { FInstanceTypeHandle = typeof(EVariantError).TypeHandle; }
@@ -65,7 +65,7 @@ public void Free()
 { TObjectHelper.Free(this); }
 
 [return: TAliasType(typeof(TClass))]
-public Elrevia.Delphi.System.e ClassType()
+public Elrevia.Delphi.System.TMetaClass ClassType()
 { return TObjectHelper.ClassType(this); }
 
 public static string ClassName(EVariantError.MetaEVariantError Self)
@@ -75,13 +75,13 @@ public static bool ClassNameIs(EVariantError.MetaEVariantError Self, [In] string
 { return TObjectHelper.ClassNameIs(Self, Name); }
 
 [return: TAliasType(typeof(TClass))]
-public static Elrevia.Delphi.System.e ClassParent(EVariantError.MetaEVariantError Self)
+public static Elrevia.Delphi.System.TMetaClass ClassParent(EVariantError.MetaEVariantError Self)
 { return TObjectHelper.ClassParent(Self); }
 
 public static Type ClassInfo(EVariantError.MetaEVariantError Self)
 { return TObjectHelper.ClassInfo(Self); }
 
-public static bool InheritsFrom(EVariantError.MetaEVariantError Self, Elrevia.Delphi.System.e AClass)
+public static bool InheritsFrom(EVariantError.MetaEVariantError Self, Elrevia.Delphi.System.TMetaClass AClass)
 { return TObjectHelper.InheritsFrom(Self, AClass); }
 
 public static MemberInfo MethodAddress(EVariantError.MetaEVariantError Self, [In] string AName)

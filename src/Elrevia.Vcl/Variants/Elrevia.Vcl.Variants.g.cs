@@ -248,9 +248,9 @@ namespace Elrevia.Vcl.Variants {
                         result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(TempDate.AddDays(Elrevia.Vcl.Variants.VariantHelper.ToDouble(ARight)));
                     } catch (Exception excp) {
                         object excval = excp is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp)).WrappedException : excp;
-                        Elrevia.Delphi.System.Unit.aqc = excval;
+                        Elrevia.Delphi.System.Unit.FExceptObject = excval;
                         result = Elrevia.Vcl.Variants.VariantHelper.AddAsDouble(ALeft, ARight);
-                        Elrevia.Delphi.System.Unit.aqc = null;
+                        Elrevia.Delphi.System.Unit.FExceptObject = null;
                     }
                     break;
                 case TSimpleType.stStr:
@@ -327,9 +327,9 @@ namespace Elrevia.Vcl.Variants {
                             result = Elrevia.Vcl.Variants.VariantHelper.op_Implicit(TempDate.AddDays(Double.IsInfinity(negatedDays) || Double.IsNaN(negatedDays) ? throw new OverflowException() : negatedDays));
                         } catch (Exception excp) {
                             object excval = excp is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp)).WrappedException : excp;
-                            Elrevia.Delphi.System.Unit.aqc = excval;
+                            Elrevia.Delphi.System.Unit.FExceptObject = excval;
                             result = Elrevia.Vcl.Variants.VariantHelper.SubtractDouble(ALeft, ARight);
-                            Elrevia.Delphi.System.Unit.aqc = null;
+                            Elrevia.Delphi.System.Unit.FExceptObject = null;
                         }
                     }
                     break;
@@ -896,9 +896,9 @@ namespace Elrevia.Vcl.Variants {
                         result = Elrevia.Vcl.Variants.VariantHelper.ToBoolean(ALeft) == Elrevia.Vcl.Variants.VariantHelper.ToBoolean(ARight);
                     } catch (Exception excp1) {
                         object excval = excp1 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp1)).WrappedException : excp1;
-                        Elrevia.Delphi.System.Unit.aqc = excval;
+                        Elrevia.Delphi.System.Unit.FExceptObject = excval;
                         result = Elrevia.Vcl.Variants.VariantHelper.EqualAsInt32(ALeft, ARight);
-                        Elrevia.Delphi.System.Unit.aqc = null;
+                        Elrevia.Delphi.System.Unit.FExceptObject = null;
                     }
                     break;
                 case TSimpleType.stI32:
@@ -921,9 +921,9 @@ namespace Elrevia.Vcl.Variants {
                         result = Elrevia.Vcl.Variants.VariantHelper.ToDateTime(ALeft) == Elrevia.Vcl.Variants.VariantHelper.ToDateTime(ARight);
                     } catch (Exception excp2) {
                         object excval = excp2 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp2)).WrappedException : excp2;
-                        Elrevia.Delphi.System.Unit.aqc = excval;
+                        Elrevia.Delphi.System.Unit.FExceptObject = excval;
                         result = Elrevia.Vcl.Variants.VariantHelper.EqualAsDouble(ALeft, ARight);
-                        Elrevia.Delphi.System.Unit.aqc = null;
+                        Elrevia.Delphi.System.Unit.FExceptObject = null;
                     }
                     break;
                 case TSimpleType.stDbl:
@@ -939,17 +939,17 @@ namespace Elrevia.Vcl.Variants {
                             result = Elrevia.Vcl.Variants.VariantHelper.EqualAsDouble(ALeft, ARight);
                         } catch (Exception excp1) {
                             object excval = excp1 is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)(excp1)).WrappedException : excp1;
-                            Elrevia.Delphi.System.Unit.aqc = excval;
+                            Elrevia.Delphi.System.Unit.FExceptObject = excval;
                             try {
                                 result = Object.Equals(ALeft, ARight);
                             } catch (Exception excp2) {
-                                Elrevia.Delphi.System.Unit.aqc = excp2;
+                                Elrevia.Delphi.System.Unit.FExceptObject = excp2;
                                 excp = excp2;
                                 Elrevia.Vcl.Variants.VariantHelper.UnhandledOperationException(excp, "Equal", ALeft, ARight);
                                 result = false;
-                                Elrevia.Delphi.System.Unit.aqc = null;
+                                Elrevia.Delphi.System.Unit.FExceptObject = null;
                             }
-                            Elrevia.Delphi.System.Unit.aqc = null;
+                            Elrevia.Delphi.System.Unit.FExceptObject = null;
                         }
                     break;
             }

@@ -186,9 +186,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 8);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -278,9 +278,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 11);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -368,9 +368,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 14);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -389,10 +389,10 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 16);
                 Result = default(sbyte);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -411,10 +411,10 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 17);
                 Result = default(byte);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -433,10 +433,10 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 18);
                 Result = default(ushort);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -590,9 +590,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 19);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -676,9 +676,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 20);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -772,9 +772,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 21);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -882,9 +882,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 6);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }
@@ -975,9 +975,9 @@ namespace Elrevia.Vcl.Variants
             }
             catch (Exception anon)
             {
-                Elrevia.Delphi.System.Unit.aqc = anon;
+                Elrevia.Delphi.System.Unit.FExceptObject = anon;
                 UnhandledConversionException(anon, VariantGetType(AObject), 7);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return Result;
         }

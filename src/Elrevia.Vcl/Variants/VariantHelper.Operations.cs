@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.Variants {
             catch (Exception RaisedException)
             {
                 object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                DelphiUnit.aqc = E;
+                DelphiUnit.FExceptObject = E;
                 switch (AType)
                 {
                     case TSimpleType.stI32:
@@ -65,7 +65,7 @@ namespace Elrevia.Vcl.Variants {
                         Result = Math.Sign(Elrevia.Vcl.SysUtils.Unit.AnsiCompareStr(ToString(ALeft), ToString(ARight)));
                         break;
                 }
-                DelphiUnit.aqc = null;
+                DelphiUnit.FExceptObject = null;
             }
             return Result;
         }
@@ -146,7 +146,7 @@ namespace Elrevia.Vcl.Variants {
             }
             catch (Exception E)
             {
-                Elrevia.Delphi.System.Unit.aqc = E;
+                Elrevia.Delphi.System.Unit.FExceptObject = E;
                 if (AType == TSimpleType.stBoo || (AType == TSimpleType.stI64 && AOperation != BitXor))
                 {
                     UnhandledOperationException(E, AOperation == BitXor ? "LogicalXor" : AOperation == BitShiftLeft ? "LeftShift" : "RightShift", ALeft, ARight);
@@ -160,7 +160,7 @@ namespace Elrevia.Vcl.Variants {
                     result = BitOperationAs(AOperation, TSimpleType.stBoo, ALeft, ARight);
                 else
                     result = BitOperationAs(AOperation, TSimpleType.stI64, ALeft, ARight);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return result;
         }
@@ -176,9 +176,9 @@ namespace Elrevia.Vcl.Variants {
             catch (Exception ex)
             {
                 System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.System.Unit.aqc = E;
+                Elrevia.Delphi.System.Unit.FExceptObject = E;
                 result = VariantHelper.OrUInt64(ALeft, ARight);
-                Elrevia.Delphi.System.Unit.aqc = null;
+                Elrevia.Delphi.System.Unit.FExceptObject = null;
             }
             return result;
         }

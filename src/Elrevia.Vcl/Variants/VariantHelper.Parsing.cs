@@ -28,9 +28,9 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             Result = GreaterOrEqualAsDouble(ALeft, ARight);
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -47,9 +47,9 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             Result = GreaterOrEqualAsDecimal(ALeft, ARight);
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -66,9 +66,9 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             Result = GreaterOrEqualAsDecimal(ALeft, ARight);
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -85,9 +85,9 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             Result = GreaterOrEqualAsInt64(ALeft, ARight);
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -104,9 +104,9 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             Result = GreaterOrEqualAsUInt64(ALeft, ARight);
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -131,9 +131,9 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     Result = BooleanAsInteger(SysUtilsUnit.StrToBool(AValue, true));
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -165,7 +165,7 @@ public partial class VariantHelper : TClassHelperBase {
         catch (Exception RaisedException)
         {
             object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-            DelphiUnit.aqc = E;
+            DelphiUnit.FExceptObject = E;
             double FloatValue;
             if (SysUtilsUnit.TryStrToFloat(AValue, out FloatValue))
             {
@@ -187,13 +187,13 @@ public partial class VariantHelper : TClassHelperBase {
                     catch (Exception InnerException)
                     {
                         object EE = InnerException is RuntimeWrappedException ? ((RuntimeWrappedException) InnerException).WrappedException : InnerException;
-                        DelphiUnit.aqc = EE;
+                        DelphiUnit.FExceptObject = EE;
                         Result = ((decimal) (BooleanAsInteger(SysUtilsUnit.StrToBool(AValue, true))));
-                        DelphiUnit.aqc = null;
+                        DelphiUnit.FExceptObject = null;
                     }
                 }
             }
-            DelphiUnit.aqc = null;
+            DelphiUnit.FExceptObject = null;
         }
         return Result;
     }
@@ -223,9 +223,9 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     Result = BooleanAsInteger(SysUtilsUnit.StrToBool(AValue, true));
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -257,7 +257,7 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     {
                         int Val = System.Math.Abs(BooleanAsInteger(
                                             SysUtilsUnit.StrToBool(AValue, true)));
@@ -265,7 +265,7 @@ public partial class VariantHelper : TClassHelperBase {
                             throw (Exception) (DelphiUnit.CreateOverflowError());
                         Result = ((uint) (Val));
                     }
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -291,9 +291,9 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     Result = BooleanAsInteger(SysUtilsUnit.StrToBool(AValue, true));
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -322,7 +322,7 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     {
                         long Val = System.Math.Abs(BooleanAsInteger(
                                                SysUtilsUnit.StrToBool(AValue, true)));
@@ -330,7 +330,7 @@ public partial class VariantHelper : TClassHelperBase {
                             throw (Exception) (DelphiUnit.CreateOverflowError());
                         Result = ((ulong) (Val));
                     }
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -356,10 +356,10 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     Result = ((Currency) (BooleanAsInteger(
                         SysUtilsUnit.StrToBool(AValue, true))));
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }
@@ -386,9 +386,9 @@ public partial class VariantHelper : TClassHelperBase {
                 catch (Exception RaisedException)
                 {
                     object E = RaisedException is RuntimeWrappedException ? ((RuntimeWrappedException) RaisedException).WrappedException : RaisedException;
-                    DelphiUnit.aqc = E;
+                    DelphiUnit.FExceptObject = E;
                     Result = ((double) (BooleanAsInteger(SysUtilsUnit.StrToBool(AValue, true))));
-                    DelphiUnit.aqc = null;
+                    DelphiUnit.FExceptObject = null;
                 }
             }
         }

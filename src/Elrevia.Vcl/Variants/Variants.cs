@@ -26,9 +26,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AddAsDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -45,9 +45,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AddAsInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -64,9 +64,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AddUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -88,10 +88,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "Subtract", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -108,9 +108,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.SubtractDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -127,9 +127,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.SubtractDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -146,9 +146,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.SubtractDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -165,9 +165,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.SubtractInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -184,9 +184,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.SubtractUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -208,10 +208,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "Multiply", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -228,9 +228,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.MultiplyDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -247,9 +247,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.MultiplyDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -266,9 +266,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.MultiplyDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -285,9 +285,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.MultiplyInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -304,9 +304,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.MultiplyUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -334,10 +334,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "Divide", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -354,9 +354,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.DivideDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -391,9 +391,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.DivideDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -428,9 +428,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.DivideDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -453,9 +453,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.DivideInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -478,9 +478,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.DivideUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -502,10 +502,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "IntDivide", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -522,9 +522,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.IntDivideDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -541,9 +541,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.IntDivideDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -560,9 +560,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.IntDivideDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -579,9 +579,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.IntDivideInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -598,9 +598,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.IntDivideUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -622,10 +622,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "IntDivide", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -642,9 +642,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.ModulusDouble(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -661,9 +661,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.ModulusDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -680,9 +680,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.ModulusDecimal(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -699,9 +699,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.ModulusInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -718,9 +718,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.ModulusUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -736,10 +736,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "LogicalNot", AValue);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -756,9 +756,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.LogicalNotBoolean(AValue);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -797,9 +797,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.NotInt64(AValue);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -816,9 +816,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.NotInt64(AValue);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -857,9 +857,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.NotUInt64(AValue);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -875,10 +875,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "LogicalAnd", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -895,9 +895,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AndBoolean(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -914,9 +914,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AndInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -933,9 +933,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AndInt32(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -952,9 +952,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.AndUInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -970,10 +970,10 @@ namespace Elrevia.Vcl.Variants
 			}
 			catch (Exception E)
 			{
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				VariantHelper.UnhandledOperationException(E, "LogicalOr", ALeft, ARight);
 				result = VariantHelper.Unassigned();
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -990,9 +990,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.OrBoolean(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -1009,9 +1009,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.OrInt64(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}
@@ -1028,9 +1028,9 @@ namespace Elrevia.Vcl.Variants
 			catch (Exception ex)
 			{
 				System.Object E = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-				Elrevia.Delphi.System.Unit.aqc = E;
+				Elrevia.Delphi.System.Unit.FExceptObject = E;
 				result = VariantHelper.OrInt32(ALeft, ARight);
-				Elrevia.Delphi.System.Unit.aqc = null;
+				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 			return result;
 		}

@@ -12,7 +12,7 @@ namespace Elrevia.Vcl.WinUtils
     {
         public TWndMethod FWndMethod;
 
-        protected internal class TObjectInstanceClass : Elrevia.Delphi.System.e
+        protected internal class TObjectInstanceClass : Elrevia.Delphi.System.TMetaClass
         {
             public static TObjectInstanceClass Instance = new TObjectInstanceClass();
             public TObjectInstanceClass() 

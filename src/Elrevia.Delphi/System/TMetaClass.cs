@@ -9,14 +9,14 @@ namespace Elrevia.Delphi.System
 	/// The metaclass root (Delphi's TClass): one instance per class, naming its CLR type.
 	/// Classes declare a nested subclass of it with a static instance and virtual constructors.
 	/// </summary>
-	public class e
+	public class TMetaClass
 	{
 		public RuntimeTypeHandle FInstanceTypeHandle;
-		public e FClassParent;
+		public TMetaClass FClassParent;
 
 		private static readonly Hashtable FClasses = new Hashtable();
 
-		public e()
+		public TMetaClass()
 		{
 		}
 
@@ -26,25 +26,25 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>The metaclass of a CLR type: its nested metaclass instance, or a plain one.</summary>
-		internal static e ClassOf(Type AType)
+		internal static TMetaClass ClassOf(Type AType)
 		{
 			if (AType == null)
 				return null;
 			lock (FClasses)
 			{
-				e Result = FClasses[AType] as e;
+				TMetaClass Result = FClasses[AType] as TMetaClass;
 				if (Result != null)
 					return Result;
 			}
-			e Found = FindNestedMetaClass(AType);
+			TMetaClass Found = FindNestedMetaClass(AType);
 			if (Found == null)
 			{
-				Found = new e();
+				Found = new TMetaClass();
 				Found.FInstanceTypeHandle = AType.TypeHandle;
 			}
 			lock (FClasses)
 			{
-				e Result = FClasses[AType] as e;
+				TMetaClass Result = FClasses[AType] as TMetaClass;
 				if (Result != null)
 					return Result;
 				FClasses[AType] = Found;
@@ -52,16 +52,16 @@ namespace Elrevia.Delphi.System
 			return Found;
 		}
 
-		private static e FindNestedMetaClass(Type AType)
+		private static TMetaClass FindNestedMetaClass(Type AType)
 		{
 			foreach (Type Nested in AType.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
 			{
-				if (!typeof(e).IsAssignableFrom(Nested) || Nested.IsAbstract)
+				if (!typeof(TMetaClass).IsAssignableFrom(Nested) || Nested.IsAbstract)
 					continue;
 				RuntimeHelpers.RunClassConstructor(Nested.TypeHandle);
 				foreach (FieldInfo Field in Nested.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					e Candidate = Field.FieldType == Nested ? Field.GetValue(null) as e : null;
+					TMetaClass Candidate = Field.FieldType == Nested ? Field.GetValue(null) as TMetaClass : null;
 					if (Candidate != null && Candidate.InstanceType() == AType)
 						return Candidate;
 				}
@@ -70,7 +70,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>The class parent: as the metaclass set it, else the metaclass of the base type.</summary>
-		internal e Parent()
+		internal TMetaClass Parent()
 		{
 			if ((object)FClassParent != null)
 				return FClassParent;
@@ -88,7 +88,7 @@ namespace Elrevia.Delphi.System
 
 		public static Type GetOriginalType()
 		{
-			return typeof(e);
+			return typeof(TMetaClass);
 		}
 	}
 }
