@@ -131,7 +131,7 @@ namespace Elrevia.Vcl.Graphics {
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class MetaTBrush : TGraphicsObject.gp {
+        public class MetaTBrush : TGraphicsObject.MetaTGraphicsObject {
 
             // Fields
             public static TBrush.MetaTBrush Singleton;
@@ -139,7 +139,7 @@ namespace Elrevia.Vcl.Graphics {
             // Methods
             public MetaTBrush() {
                 this.FInstanceTypeHandle = typeof(TBrush).TypeHandle;
-                this.FClassParent = TGraphicsObject.gp.afu;
+                this.FClassParent = TGraphicsObject.MetaTGraphicsObject.Instance;
             }
 
             static MetaTBrush() {

@@ -36,11 +36,11 @@ namespace Elrevia.Vcl.Controls {
 
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nc : TCustomImageList.TCustomImageListClass
+    public class MetaTDragImageList : TCustomImageList.TCustomImageListClass
     {
-      public static TDragImageList.nc amc = new TDragImageList.nc();
+      public static TDragImageList.MetaTDragImageList Instance = new TDragImageList.MetaTDragImageList();
 
-      public nc()
+      public MetaTDragImageList()
       {
         FInstanceTypeHandle = typeof(TDragImageList).TypeHandle;
         FClassParent = ImgList.TCustomImageList.TCustomImageListClass.Static;
@@ -250,11 +250,11 @@ namespace Elrevia.Vcl.Controls {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nd : TMetaClass
+    public class MetaTDragRec : TMetaClass
     {
-      public static TDragRec.nd amd = new TDragRec.nd();
+      public static TDragRec.MetaTDragRec Instance = new TDragRec.MetaTDragRec();
 
-      public nd()
+      public MetaTDragRec()
       {
         FInstanceTypeHandle = typeof(TDragRec).TypeHandle;
       }
@@ -274,14 +274,14 @@ namespace Elrevia.Vcl.Controls {
     public void Free() => TObjectHelper.Free(this);
     [return: TAliasType(typeof(TClass))]
     public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-    public static string ClassName(nd Self) => TObjectHelper.ClassName(Self);
-    public static Boolean ClassNameIs(nd Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+    public static string ClassName(MetaTDragRec Self) => TObjectHelper.ClassName(Self);
+    public static Boolean ClassNameIs(MetaTDragRec Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
     [return: TAliasType(typeof(TClass))]
-    public static TMetaClass ClassParent(nd Self) => TObjectHelper.ClassParent(Self);
-    public static Type ClassInfo(nd Self) => TObjectHelper.ClassInfo(Self);
-    public static Boolean InheritsFrom(nd Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-    public static MemberInfo MethodAddress(nd Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-    public static string MethodName(nd Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+    public static TMetaClass ClassParent(MetaTDragRec Self) => TObjectHelper.ClassParent(Self);
+    public static Type ClassInfo(MetaTDragRec Self) => TObjectHelper.ClassInfo(Self);
+    public static Boolean InheritsFrom(MetaTDragRec Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+    public static MemberInfo MethodAddress(MetaTDragRec Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+    public static string MethodName(MetaTDragRec Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
     public Object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
     public void Dispatch(ref Object Message) => TObjectHelper.Dispatch(this, ref Message);
   } 
@@ -293,11 +293,11 @@ namespace Elrevia.Vcl.Controls {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class ne : TCMObjectMsg.TCMObjectMsgClass
+    public class MetaTCMDrag : TCMObjectMsg.TCMObjectMsgClass
     {
-      public static TCMDrag.ne ame = new TCMDrag.ne();
+      public static TCMDrag.MetaTCMDrag Instance = new TCMDrag.MetaTCMDrag();
 
-      public ne()
+      public MetaTCMDrag()
       {
         FInstanceTypeHandle = typeof(TCMDrag).TypeHandle;
         FClassParent = TCMObjectMsg.TCMObjectMsgClass.Instance;
@@ -379,11 +379,11 @@ namespace Elrevia.Vcl.Controls {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    protected internal class nf : TList.MetaTList
+    protected internal class MetaTSiteList : TList.MetaTList
     {
-      public static TSiteList.nf amf = new TSiteList.nf();
+      public static TSiteList.MetaTSiteList Instance = new TSiteList.MetaTSiteList();
 
-      public nf()
+      public MetaTSiteList()
       {
         FInstanceTypeHandle = typeof(TSiteList).TypeHandle;
         FClassParent = TList.MetaTList.Instance;
@@ -484,11 +484,11 @@ namespace Elrevia.Vcl.Controls {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    protected internal class ng : TMetaClass
+    protected internal class MetaTCheckTargetInfo : TMetaClass
     {
-      public static TCheckTargetInfo.ng amg = new TCheckTargetInfo.ng();
+      public static TCheckTargetInfo.MetaTCheckTargetInfo Instance = new TCheckTargetInfo.MetaTCheckTargetInfo();
 
-      public ng()
+      public MetaTCheckTargetInfo()
       {
         FInstanceTypeHandle = typeof(TCheckTargetInfo).TypeHandle;
       }
@@ -524,14 +524,14 @@ namespace Elrevia.Vcl.Controls {
     public void Free() => TObjectHelper.Free(this);
     [return: TAliasType(typeof(TClass))]
     public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-    public static string ClassName(ng Self) => TObjectHelper.ClassName(Self);
-    public static Boolean ClassNameIs(ng Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+    public static string ClassName(MetaTCheckTargetInfo Self) => TObjectHelper.ClassName(Self);
+    public static Boolean ClassNameIs(MetaTCheckTargetInfo Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
     [return: TAliasType(typeof(TClass))]
-    public static TMetaClass ClassParent(ng Self) => TObjectHelper.ClassParent(Self);
-    public static Type ClassInfo(ng Self) => TObjectHelper.ClassInfo(Self);
-    public static Boolean InheritsFrom(ng Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-    public static MemberInfo MethodAddress(ng Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-    public static string MethodName(ng Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+    public static TMetaClass ClassParent(MetaTCheckTargetInfo Self) => TObjectHelper.ClassParent(Self);
+    public static Type ClassInfo(MetaTCheckTargetInfo Self) => TObjectHelper.ClassInfo(Self);
+    public static Boolean InheritsFrom(MetaTCheckTargetInfo Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+    public static MemberInfo MethodAddress(MetaTCheckTargetInfo Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+    public static string MethodName(MetaTCheckTargetInfo Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
     public Object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
     public void Dispatch(ref Object Message) => TObjectHelper.Dispatch(this, ref Message);
 
@@ -551,14 +551,14 @@ namespace Elrevia.Vcl.Controls {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class nh : TBaseDragControlObject.mk
+    public class MetaTDragControlObject : TBaseDragControlObject.MetaTBaseDragControlObject
     {
-      public static TDragControlObject.nh amh = new TDragControlObject.nh();
+      public static TDragControlObject.MetaTDragControlObject Instance = new TDragControlObject.MetaTDragControlObject();
 
-      public nh()
+      public MetaTDragControlObject()
       {
         FInstanceTypeHandle = typeof(TDragControlObject).TypeHandle;
-        FClassParent = TBaseDragControlObject.mk.all;
+        FClassParent = TBaseDragControlObject.MetaTBaseDragControlObject.Instance;
       }
 
       public override object __n44d8890f883820620ec58307(TControl AControl)
@@ -632,14 +632,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class ni : TWMNoParams.ja
+    public class MetaTWMCommand : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMCommand.ni ami = new TWMCommand.ni();
+      public static TWMCommand.MetaTWMCommand Instance = new TWMCommand.MetaTWMCommand();
 
-      public ni()
+      public MetaTWMCommand()
       {
         FInstanceTypeHandle = typeof(TWMCommand).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -708,14 +708,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class nj : TWMNoParams.ja
+    public class MetaTWMActivate : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMActivate.nj amj = new TWMActivate.nj();
+      public static TWMActivate.MetaTWMActivate Instance = new TWMActivate.MetaTWMActivate();
 
-      public nj()
+      public MetaTWMActivate()
       {
         FInstanceTypeHandle = typeof(TWMActivate).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -784,14 +784,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nk : TWMNoParams.ja
+    public class MetaTWMQueryEndSession : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMQueryEndSession.nk amk = new TWMQueryEndSession.nk();
+      public static TWMQueryEndSession.MetaTWMQueryEndSession Instance = new TWMQueryEndSession.MetaTWMQueryEndSession();
 
-      public nk()
+      public MetaTWMQueryEndSession()
       {
         FInstanceTypeHandle = typeof(TWMQueryEndSession).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -830,14 +830,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class nl : TWMNoParams.ja
+    public class MetaTWMShowWindow : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMShowWindow.nl aml = new TWMShowWindow.nl();
+      public static TWMShowWindow.MetaTWMShowWindow Instance = new TWMShowWindow.MetaTWMShowWindow();
 
-      public nl()
+      public MetaTWMShowWindow()
       {
         FInstanceTypeHandle = typeof(TWMShowWindow).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -888,14 +888,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class nm : TWMNoParams.ja
+    public class MetaTWMMDIActivate : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMMDIActivate.nm amm = new TWMMDIActivate.nm();
+      public static TWMMDIActivate.MetaTWMMDIActivate Instance = new TWMMDIActivate.MetaTWMMDIActivate();
 
-      public nm()
+      public MetaTWMMDIActivate()
       {
         FInstanceTypeHandle = typeof(TWMMDIActivate).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {
@@ -968,14 +968,14 @@ namespace Elrevia.Vcl.Messages {
   {
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class nn : TWMNoParams.ja
+    public class MetaTWMNextDlgCtl : TWMNoParams.MetaTWMNoParams
     {
-      public static TWMNextDlgCtl.nn amn = new TWMNextDlgCtl.nn();
+      public static TWMNextDlgCtl.MetaTWMNextDlgCtl Instance = new TWMNextDlgCtl.MetaTWMNextDlgCtl();
 
-      public nn()
+      public MetaTWMNextDlgCtl()
       {
         FInstanceTypeHandle = typeof(TWMNextDlgCtl).TypeHandle;
-        FClassParent = TWMNoParams.ja.aib;
+        FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
       }
 
       public override object __n44d8890f883820620ec58307() {

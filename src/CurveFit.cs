@@ -427,19 +427,19 @@ namespace TestCurveFitForm
 		}
 		
 		[ComVisible(false), CLSCompliant(false)]
-		public class op : Elrevia.Vcl.Forms.TForm.iu
+		public class MetaTFormMain : Elrevia.Vcl.Forms.TForm.MetaTForm
 		{
-			public static TFormMain.op ano;
+			public static TFormMain.MetaTFormMain Instance;
 			
-			public op()
+			public MetaTFormMain()
 			{
 				FInstanceTypeHandle = typeof(TFormMain).TypeHandle;
-				FClassParent = Elrevia.Vcl.Forms.TForm.iu.ahv;
+				FClassParent = Elrevia.Vcl.Forms.TForm.MetaTForm.Instance;
 			}
 			
-			static op()
+			static MetaTFormMain()
 			{
-				ano = new TFormMain.op();
+				Instance = new TFormMain.MetaTFormMain();
 				RuntimeHelpers.RunClassConstructor(typeof(TFormMain).TypeHandle);
 			}
 			

@@ -40,16 +40,16 @@ namespace Elrevia.Vcl.Dialogs
 		#endregion
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class mu : Elrevia.Delphi.System.TMetaClass
+		public class MetaTCommonDialog : Elrevia.Delphi.System.TMetaClass
 		{
-			public new static Elrevia.Vcl.Dialogs.TCommonDialog.mu alu;
-			public mu()
+			public new static Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Instance;
+			public MetaTCommonDialog()
 			{
 				FInstanceTypeHandle = typeof (Elrevia.Vcl.Dialogs.TCommonDialog).TypeHandle;
 			}
-			static mu()
+			static MetaTCommonDialog()
 			{
-				alu = new Elrevia.Vcl.Dialogs.TCommonDialog.mu();
+				Instance = new Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog();
 				RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Dialogs.TCommonDialog).TypeHandle);
 			}
 			public virtual object __n44d8890f883820620ec58307(Component AOwner)
@@ -654,32 +654,32 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
-		public static string ClassName(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
+		public static string ClassName(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 		}
-		public static bool ClassNameIs(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, [In] string Name)
+		public static bool ClassNameIs(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self, [In] string Name)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		}
-		public static System.Type ClassInfo(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self)
+		public static System.Type ClassInfo(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, Elrevia.Delphi.System.TMetaClass AClass)
+		public static bool InheritsFrom(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, [In] string AName)
+		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self, [In] string AName)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
 		}
-		public static string MethodName(Elrevia.Vcl.Dialogs.TCommonDialog.mu Self, System.Reflection.MemberInfo ACode)
+		public static string MethodName(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog Self, System.Reflection.MemberInfo ACode)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
 		}

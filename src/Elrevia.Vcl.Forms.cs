@@ -17,14 +17,14 @@ namespace Elrevia.Vcl.Forms
 	{
 		#region class TControlScrollBarClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class ix : Elrevia.Delphi.System.TMetaClass
+		public class MetaTControlScrollBar : Elrevia.Delphi.System.TMetaClass
 		{
-			public static ix ahy;
-			public ix() {
+			public static MetaTControlScrollBar Instance;
+			public MetaTControlScrollBar() {
 				this.FInstanceTypeHandle = typeof(TControlScrollBar).TypeHandle;
 			}
-			static ix() {
-				ahy = new ix();
+			static MetaTControlScrollBar() {
+				Instance = new MetaTControlScrollBar();
 				RuntimeHelpers.RunClassConstructor(typeof(TControlScrollBar).TypeHandle);
 			}
 			internal virtual Object __n44d8890f883820620ec58307(TScrollingWinControl AControl, TScrollBarKind AKind) {
@@ -567,26 +567,26 @@ namespace Elrevia.Vcl.Forms
 		public Elrevia.Delphi.System.TMetaClass ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
-		public static string ClassName(ix Self) {
+		public static string ClassName(MetaTControlScrollBar Self) {
 			return TObjectHelper.ClassName((object)Self);
 		}
-		public static bool ClassNameIs(ix Self, [In]string Name) {
+		public static bool ClassNameIs(MetaTControlScrollBar Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(ix Self) {
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTControlScrollBar Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}
-		public static Type ClassInfo(ix Self) {
+		public static Type ClassInfo(MetaTControlScrollBar Self) {
 			return TObjectHelper.ClassInfo((object)Self);
 		}
-		public static bool InheritsFrom(ix Self, Elrevia.Delphi.System.TMetaClass AClass) {
+		public static bool InheritsFrom(MetaTControlScrollBar Self, Elrevia.Delphi.System.TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
-		public static System.Reflection.MemberInfo MethodAddress(ix Self, [In]string AName) {
+		public static System.Reflection.MemberInfo MethodAddress(MetaTControlScrollBar Self, [In]string AName) {
 			return TObjectHelper.MethodAddress((object)Self, (string)(AName));
 		}
-		public static string MethodName(ix Self, System.Reflection.MemberInfo ACode) {
+		public static string MethodName(MetaTControlScrollBar Self, System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName((object)Self, ACode);
 		}
 		public Object FieldAddress([In]string AName) {
@@ -604,14 +604,14 @@ namespace Elrevia.Vcl.Controls
 	{
 		#region class THwndWrapperClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class iy : Elrevia.Delphi.System.TMetaClass
+		public class MetaTHwndWrapper : Elrevia.Delphi.System.TMetaClass
 		{
-			public static iy ahz;
-			public iy() {
+			public static MetaTHwndWrapper Instance;
+			public MetaTHwndWrapper() {
 				this.FInstanceTypeHandle = typeof(THwndWrapper).TypeHandle;
 			}
-			static iy() {
-				ahz = new iy();
+			static MetaTHwndWrapper() {
+				Instance = new MetaTHwndWrapper();
 				RuntimeHelpers.RunClassConstructor(typeof(THwndWrapper).TypeHandle);
 			}
 			public virtual Object __n44d8890f883820620ec58307() {
@@ -667,26 +667,26 @@ namespace Elrevia.Vcl.Controls
 		public Elrevia.Delphi.System.TMetaClass ClassType() {
 			return TObjectHelper.ClassType((object)this);
 		}
-		public static string ClassName(iy Self) {
+		public static string ClassName(MetaTHwndWrapper Self) {
 			return TObjectHelper.ClassName((object)Self);
 		}
-		public static bool ClassNameIs(iy Self, [In]string Name) {
+		public static bool ClassNameIs(MetaTHwndWrapper Self, [In]string Name) {
 			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
 		}
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(iy Self) {
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTHwndWrapper Self) {
 			return TObjectHelper.ClassParent((object)Self);
 		}
-		public static Type ClassInfo(iy Self) {
+		public static Type ClassInfo(MetaTHwndWrapper Self) {
 			return TObjectHelper.ClassInfo((object)Self);
 		}
-		public static bool InheritsFrom(iy Self, Elrevia.Delphi.System.TMetaClass AClass) {
+		public static bool InheritsFrom(MetaTHwndWrapper Self, Elrevia.Delphi.System.TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
-		public static System.Reflection.MemberInfo MethodAddress(iy Self, [In]string AName) {
+		public static System.Reflection.MemberInfo MethodAddress(MetaTHwndWrapper Self, [In]string AName) {
 			return TObjectHelper.MethodAddress((object)Self, (string)(AName));
 		}
-		public static string MethodName(iy Self, System.Reflection.MemberInfo ACode) {
+		public static string MethodName(MetaTHwndWrapper Self, System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName((object)Self, ACode);
 		}
 		public Object FieldAddress([In]string AName) {
@@ -722,15 +722,15 @@ namespace Elrevia.Vcl.Messages
 	{
 		#region class TWMScrollClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class iz : ja
+		public class MetaTWMScroll : MetaTWMNoParams
 		{
-			public static iz aia;
-			public iz() {
+			public static MetaTWMScroll Instance;
+			public MetaTWMScroll() {
 				this.FInstanceTypeHandle = typeof(TWMScroll).TypeHandle;
-				this.FClassParent = ja.aib;
+				this.FClassParent = MetaTWMNoParams.Instance;
 			}
-			static iz() {
-				aia = new iz();
+			static MetaTWMScroll() {
+				Instance = new MetaTWMScroll();
 				RuntimeHelpers.RunClassConstructor(typeof(TWMScroll).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307() {
@@ -780,15 +780,15 @@ namespace Elrevia.Vcl.Messages
 	{
 		#region class TWMNoParamsClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class ja : ic
+		public class MetaTWMNoParams : MetaTMessageCracker
 		{
-			public static ja aib;
-			public ja() {
+			public static MetaTWMNoParams Instance;
+			public MetaTWMNoParams() {
 				this.FInstanceTypeHandle = typeof(TWMNoParams).TypeHandle;
-				this.FClassParent = ic.ahg;
+				this.FClassParent = MetaTMessageCracker.Instance;
 			}
-			static ja() {
-				aib = new ja();
+			static MetaTWMNoParams() {
+				Instance = new MetaTWMNoParams();
 				RuntimeHelpers.RunClassConstructor(typeof(TWMNoParams).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307() {
@@ -831,15 +831,15 @@ namespace Elrevia.Vcl.Messages
 	{
 		#region class TWMSizeClass
 		[CLSCompliant(false), ComVisible(false)]
-		public class jb : ja
+		public class MetaTWMSize : MetaTWMNoParams
 		{
-			public static jb aic;
-			public jb() {
+			public static MetaTWMSize Instance;
+			public MetaTWMSize() {
 				this.FInstanceTypeHandle = typeof(TWMSize).TypeHandle;
-				this.FClassParent = ja.aib;
+				this.FClassParent = MetaTWMNoParams.Instance;
 			}
-			static jb() {
-				aic = new jb();
+			static MetaTWMSize() {
+				Instance = new MetaTWMSize();
 				RuntimeHelpers.RunClassConstructor(typeof(TWMSize).TypeHandle);
 			}
 			public override Object __n44d8890f883820620ec58307() {

@@ -203,11 +203,11 @@ namespace Elrevia.Vcl.Graphics {
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class gm : TMetaClass {
-            public static gm afr;
+        public class MetaTGraphic : TMetaClass {
+            public static MetaTGraphic Instance;
 
-            static gm() {
-                afr = new gm();
+            static MetaTGraphic() {
+                Instance = new MetaTGraphic();
                 RuntimeHelpers.RunClassConstructor(typeof(TGraphic).TypeHandle);
             }
 
@@ -215,7 +215,7 @@ namespace Elrevia.Vcl.Graphics {
                 return Activator.CreateInstance(typeof(TGraphic));
             }
 
-            public gm() {
+            public MetaTGraphic() {
                 FInstanceTypeHandle = typeof(TGraphic).TypeHandle;
             }
         }
@@ -247,20 +247,20 @@ namespace Elrevia.Vcl.Graphics {
         [return: TAliasType(typeof(TClass))]
         public TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
-        public static string ClassName(gm Self) => TObjectHelper.ClassName(Self);
+        public static string ClassName(MetaTGraphic Self) => TObjectHelper.ClassName(Self);
 
-        public static bool ClassNameIs(gm Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+        public static bool ClassNameIs(MetaTGraphic Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
         [return: TAliasType(typeof(TClass))]
-        public static TMetaClass ClassParent(gm Self) => TObjectHelper.ClassParent(Self);
+        public static TMetaClass ClassParent(MetaTGraphic Self) => TObjectHelper.ClassParent(Self);
 
-        public static Type ClassInfo(gm Self) => TObjectHelper.ClassInfo(Self);
+        public static Type ClassInfo(MetaTGraphic Self) => TObjectHelper.ClassInfo(Self);
 
-        public static bool InheritsFrom(gm Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+        public static bool InheritsFrom(MetaTGraphic Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
-        public static MemberInfo MethodAddress(gm Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+        public static MemberInfo MethodAddress(MetaTGraphic Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
-        public static string MethodName(gm Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+        public static string MethodName(MetaTGraphic Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
         public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 

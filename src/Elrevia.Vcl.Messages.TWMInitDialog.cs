@@ -11,17 +11,17 @@ namespace Elrevia.Vcl.Messages
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class mv : TWMNoParams.ja
+		public class MetaTWMInitDialog : TWMNoParams.MetaTWMNoParams
 		{
-			public new static Elrevia.Vcl.Messages.TWMInitDialog.mv alv;
-			public mv()
+			public new static Elrevia.Vcl.Messages.TWMInitDialog.MetaTWMInitDialog Instance;
+			public MetaTWMInitDialog()
 			{
 				FInstanceTypeHandle = typeof (Elrevia.Vcl.Messages.TWMInitDialog).TypeHandle;
-				FClassParent = Elrevia.Vcl.Messages.TWMNoParams.ja.aib;
+				FClassParent = Elrevia.Vcl.Messages.TWMNoParams.MetaTWMNoParams.Instance;
 			}
-			static mv()
+			static MetaTWMInitDialog()
 			{
-				alv = new Elrevia.Vcl.Messages.TWMInitDialog.mv();
+				Instance = new Elrevia.Vcl.Messages.TWMInitDialog.MetaTWMInitDialog();
 				RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Messages.TWMInitDialog).TypeHandle);
 			}
 			public override object __n44d8890f883820620ec58307()

@@ -9,17 +9,17 @@ namespace Elrevia.Vcl.Printers
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class mt : TCanvas.gn
+		protected internal class MetaTPrinterCanvas : TCanvas.MetaTCanvas
 		{
-			public new static Elrevia.Vcl.Printers.TPrinterCanvas.mt alt;
-			public mt()
+			public new static Elrevia.Vcl.Printers.TPrinterCanvas.MetaTPrinterCanvas Instance;
+			public MetaTPrinterCanvas()
 			{
 				FInstanceTypeHandle = typeof (Elrevia.Vcl.Printers.TPrinterCanvas).TypeHandle;
-				FClassParent = Elrevia.Vcl.Graphics.TCanvas.gn.afs;
+				FClassParent = Elrevia.Vcl.Graphics.TCanvas.MetaTCanvas.Instance;
 			}
-			static mt()
+			static MetaTPrinterCanvas()
 			{
-				alt = new Elrevia.Vcl.Printers.TPrinterCanvas.mt();
+				Instance = new Elrevia.Vcl.Printers.TPrinterCanvas.MetaTPrinterCanvas();
 				RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Printers.TPrinterCanvas).TypeHandle);
 			}
 			public virtual object __n44d8890f883820620ec58307(Elrevia.Vcl.Printers.TPrinter APrinter)

@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static void PropertyNotRightType([In] string AName)
     {
-      throw EPropertyError.CreateFmt(EPropertyConvertError.eo.adt, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+      throw EPropertyError.CreateFmt(EPropertyConvertError.MetaEPropertyConvertError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
       {
         (object) AName
       });
@@ -644,7 +644,7 @@ namespace Elrevia.Vcl.TypInfo
     public static Type GetSetEnumType(Type ATypeInfo)
     {
       Attribute AAttribute;
-      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TMetaClass) Elrevia.Delphi.System.TSetElementTypeAttribute.ei.adn, out AAttribute))
+      if (Elrevia.Vcl.TypInfo.Unit.FindAttribute(ATypeInfo, (TMetaClass) Elrevia.Delphi.System.TSetElementTypeAttribute.MetaTSetElementTypeAttribute.Instance, out AAttribute))
         return (AAttribute as TSetElementTypeAttribute).ElementType;
       return Elrevia.Vcl.TypInfo.Unit.TypeInfoIndicatesFlags(ATypeInfo) ? ATypeInfo : (Type) null;
     }
@@ -915,7 +915,7 @@ namespace Elrevia.Vcl.TypInfo
       {
         if (!(APropInfo is EventInfo))
         {
-          throw EPropertyError.CreateFmt(EMethodPropertyError.eq.adv, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+          throw EPropertyError.CreateFmt(EMethodPropertyError.MetaEMethodPropertyError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
           {
             (object) APropInfo.Name
           });
@@ -948,7 +948,7 @@ namespace Elrevia.Vcl.TypInfo
         return;
       if (!(APropInfo is EventInfo))
       {
-        throw EPropertyError.CreateFmt(EMethodPropertyError.eq.adv, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
+        throw EPropertyError.CreateFmt(EMethodPropertyError.MetaEMethodPropertyError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidPropertyType"), new object[1]
         {
           (object) APropInfo.Name
         });

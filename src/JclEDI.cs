@@ -34,18 +34,18 @@ namespace Elrevia.Vcl.Dialogs
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		protected internal class mw : Elrevia.Vcl.Controls.TWinControl.MetaClass
+		protected internal class MetaTRedirectorWindow : Elrevia.Vcl.Controls.TWinControl.MetaClass
 		{
-			public static readonly mw alw = new mw();
+			public static readonly MetaTRedirectorWindow Instance = new MetaTRedirectorWindow();
 
-			public mw() 
+			public MetaTRedirectorWindow() 
 			{
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.Dialogs.TRedirectorWindow).TypeHandle;
 				FClassParent = Elrevia.Vcl.Controls.TWinControl.MetaClass.Instance;
 			}
 
 
-			static mw()
+			static MetaTRedirectorWindow()
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Dialogs.TRedirectorWindow).TypeHandle);
 			}
@@ -487,26 +487,26 @@ namespace Elrevia.Vcl.ExtCtrls
 		}
 
 
-		public static System.String ClassName(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);}
+		public static System.String ClassName(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self) {return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);}
 
 
-		public static System.Boolean ClassNameIs(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
+		public static System.Boolean ClassNameIs(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
 		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
-		public static System.Type ClassInfo(Elrevia.Vcl.ExtCtrls.TTimer.mx Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
+		public static System.Type ClassInfo(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
 
 
-		public static System.Boolean InheritsFrom(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
+		public static System.Boolean InheritsFrom(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
 
 
-		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
+		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
 
 
-		public static System.String MethodName(Elrevia.Vcl.ExtCtrls.TTimer.mx Self, System.Reflection.MemberInfo ACode) {return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);}
+		public static System.String MethodName(Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer Self, System.Reflection.MemberInfo ACode) {return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);}
 
 
 		public System.Object FieldAddress([System.Runtime.InteropServices.In] System.String AName){return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);}
@@ -519,11 +519,11 @@ namespace Elrevia.Vcl.ExtCtrls
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		public class mx : Elrevia.Delphi.System.TMetaClass
+		public class MetaTTimer : Elrevia.Delphi.System.TMetaClass
 		{
-			public static readonly mx alx = new mx();
-			public mx() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ExtCtrls.TTimer).TypeHandle;}
-			static mx()
+			public static readonly MetaTTimer Instance = new MetaTTimer();
+			public MetaTTimer() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ExtCtrls.TTimer).TypeHandle;}
+			static MetaTTimer()
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.TTimer).TypeHandle);
 			}
@@ -600,26 +600,26 @@ namespace Elrevia.Vcl.ComCtrls
         }
 
 
-        public static System.String ClassName(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);}
+        public static System.String ClassName(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self) {return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);}
 
 
-        public static System.Boolean ClassNameIs(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
+        public static System.Boolean ClassNameIs(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self, [System.Runtime.InteropServices.In] System.String Name) {return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);}
 
 
         [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self) {return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);}
 
 
-        public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
+        public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self) {return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);}
 
 
-        public static System.Boolean InheritsFrom(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
+        public static System.Boolean InheritsFrom(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self, Elrevia.Delphi.System.TMetaClass AClass) {return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);}
 
 
-        public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
+        public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self, [System.Runtime.InteropServices.In] System.String AName) {return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);}
 
 
-        public static System.String MethodName(Elrevia.Vcl.ComCtrls.THandleWrapper.my Self, System.Reflection.MemberInfo ACode) {return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);}
+        public static System.String MethodName(Elrevia.Vcl.ComCtrls.THandleWrapper.MetaTHandleWrapper Self, System.Reflection.MemberInfo ACode) {return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);}
 
 
         public System.Object FieldAddress([System.Runtime.InteropServices.In] System.String AName){return Elrevia.Delphi.System.TObjectHelper.FieldAddress(this, AName);}
@@ -635,11 +635,11 @@ namespace Elrevia.Vcl.ComCtrls
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        protected internal class my : Elrevia.Delphi.System.TMetaClass
+        protected internal class MetaTHandleWrapper : Elrevia.Delphi.System.TMetaClass
         {
-            public static readonly my aly = new my();
-            public my() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.THandleWrapper).TypeHandle;}
-        	static my()
+            public static readonly MetaTHandleWrapper Instance = new MetaTHandleWrapper();
+            public MetaTHandleWrapper() {FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.THandleWrapper).TypeHandle;}
+        	static MetaTHandleWrapper()
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.THandleWrapper).TypeHandle);
             }
@@ -672,18 +672,18 @@ namespace Elrevia.Vcl.StdActns
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		public class mz : Elrevia.Vcl.ActnList.TCustomAction.il
+		public class MetaTHintAction : Elrevia.Vcl.ActnList.TCustomAction.MetaTCustomAction
 		{
-			public static readonly mz alz = new mz();
+			public static readonly MetaTHintAction Instance = new MetaTHintAction();
 
- 			public mz() 
+ 			public MetaTHintAction() 
 			{
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.StdActns.THintAction).TypeHandle;
-				FClassParent = Elrevia.Vcl.ActnList.TCustomAction.il.aho;
+				FClassParent = Elrevia.Vcl.ActnList.TCustomAction.MetaTCustomAction.Instance;
 			}
 
 
-			static mz()
+			static MetaTHintAction()
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdActns.THintAction).TypeHandle);
 			}
@@ -724,10 +724,10 @@ namespace Elrevia.Vcl.Forms
 				                Elrevia.Vcl.Controls.TControlStyle.csDoubleClicks | 
 				                Elrevia.Vcl.Controls.TControlStyle.csParentBackground;
 			
-			if (!System.Object.Equals(this.ClassType(), Elrevia.Vcl.Forms.TFrame.nb.amb) && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesignInstance) == 0)
+			if (!System.Object.Equals(this.ClassType(), Elrevia.Vcl.Forms.TFrame.MetaTFrame.Instance) && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesignInstance) == 0)
 			{
-				if (Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, Elrevia.Vcl.Forms.TFrame.nb.amb)) return;
-				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.na)});
+				if (Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, Elrevia.Vcl.Forms.TFrame.MetaTFrame.Instance)) return;
+				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.MetaTCustomFrame)});
 			}
 			
 			this.Width = 320;
@@ -756,18 +756,18 @@ namespace Elrevia.Vcl.Forms
 
 
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		public class na : Elrevia.Vcl.Forms.TScrollingWinControl.iw
+		public class MetaTCustomFrame : Elrevia.Vcl.Forms.TScrollingWinControl.MetaTScrollingWinControl
 		{
-			public static readonly na ama = new na();
+			public static readonly MetaTCustomFrame Instance = new MetaTCustomFrame();
 
-			public na()
+			public MetaTCustomFrame()
 			{
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.Forms.TCustomFrame).TypeHandle;
-				FClassParent = Elrevia.Vcl.Forms.TScrollingWinControl.iw.ahx;
+				FClassParent = Elrevia.Vcl.Forms.TScrollingWinControl.MetaTScrollingWinControl.Instance;
 			}
 
 
-		 	static na()
+		 	static MetaTCustomFrame()
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Forms.TCustomFrame).TypeHandle);
 			}

@@ -31,14 +31,14 @@ namespace Elrevia.Vcl.TypInfo
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class MetaEMethodPropertyAccessError : EMethodPropertyError.eq
+		public class MetaEMethodPropertyAccessError : EMethodPropertyError.MetaEMethodPropertyError
 		{
 			public static EMethodPropertyAccessError.MetaEMethodPropertyAccessError Instance;
 
 			public MetaEMethodPropertyAccessError()
 			{
 				FInstanceTypeHandle = typeof(Elrevia.Vcl.TypInfo.EMethodPropertyAccessError).TypeHandle;
-				FClassParent = EMethodPropertyError.eq.adv;
+				FClassParent = EMethodPropertyError.MetaEMethodPropertyError.Instance;
 			}
 
 			static MetaEMethodPropertyAccessError()

@@ -28,11 +28,11 @@ namespace Elrevia.Vcl.Menus {
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public class km : Elrevia.Delphi.System.TMetaClass
+        public class MetaTMenu : Elrevia.Delphi.System.TMetaClass
         {
-            public static Elrevia.Vcl.Menus.TMenu.km ajn = new Elrevia.Vcl.Menus.TMenu.km();
+            public static Elrevia.Vcl.Menus.TMenu.MetaTMenu Instance = new Elrevia.Vcl.Menus.TMenu.MetaTMenu();
             
-            public km()
+            public MetaTMenu()
             {
                 FInstanceTypeHandle = typeof(Elrevia.Vcl.Menus.TMenu).TypeHandle;
             }
@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Menus {
                 return new Elrevia.Vcl.Menus.TMenu(AOwner);
             }
             
-            static  km()
+            static  MetaTMenu()
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Menus.TMenu).TypeHandle);
             }
@@ -1118,38 +1118,38 @@ namespace Elrevia.Vcl.Menus {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
 
-        public static String ClassName(Elrevia.Vcl.Menus.TMenu.km Self)
+        public static String ClassName(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self)
         {
             return TObjectHelper.ClassName(Self);
         }
 
-        public static Boolean ClassNameIs(Elrevia.Vcl.Menus.TMenu.km Self, [In] String Name)
+        public static Boolean ClassNameIs(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self, [In] String Name)
         {
             return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Menus.TMenu.km Self)
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
 
-        public static System.Type ClassInfo(Elrevia.Vcl.Menus.TMenu.km Self)
+        public static System.Type ClassInfo(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self)
         {
             return TObjectHelper.ClassInfo(Self);
         }
 
-        public static Boolean InheritsFrom(Elrevia.Vcl.Menus.TMenu.km Self, Elrevia.Delphi.System.TMetaClass AClass)
+        public static Boolean InheritsFrom(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self, Elrevia.Delphi.System.TMetaClass AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
-        public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Menus.TMenu.km Self, [In] String AName)
+        public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self, [In] String AName)
         {
             return TObjectHelper.MethodAddress(Self, AName);
         }
 
-        public static String MethodName(Elrevia.Vcl.Menus.TMenu.km Self, System.Reflection.MemberInfo ACode)
+        public static String MethodName(Elrevia.Vcl.Menus.TMenu.MetaTMenu Self, System.Reflection.MemberInfo ACode)
         {
             return TObjectHelper.MethodName(Self, ACode);
         }

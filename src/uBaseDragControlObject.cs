@@ -60,19 +60,19 @@ namespace Elrevia.Vcl.Controls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class mk : TDragObject.MetaClass
+        public class MetaTBaseDragControlObject : TDragObject.MetaClass
         {
-            public static TBaseDragControlObject.mk all;
+            public static TBaseDragControlObject.MetaTBaseDragControlObject Instance;
 
-            public mk()
+            public MetaTBaseDragControlObject()
             {
                 this.FInstanceTypeHandle = typeof(TBaseDragControlObject).TypeHandle;
                 this.FClassParent = TDragObject.MetaClass.Singleton;
             }
 
-            static mk()
+            static MetaTBaseDragControlObject()
             {
-                TBaseDragControlObject.mk.all = new TBaseDragControlObject.mk();
+                TBaseDragControlObject.MetaTBaseDragControlObject.Instance = new TBaseDragControlObject.MetaTBaseDragControlObject();
                 RuntimeHelpers.RunClassConstructor(typeof(TBaseDragControlObject).TypeHandle);
             }
 

@@ -316,19 +316,19 @@ namespace Elrevia.Vcl.Controls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class mo : TCustomControlAction.mn
+        public class MetaTControlAction : TCustomControlAction.MetaTCustomControlAction
         {
-            public static TControlAction.mo alo;
+            public static TControlAction.MetaTControlAction Instance;
 
-            public mo()
+            public MetaTControlAction()
             {
                 this.FInstanceTypeHandle = typeof(TControlAction).TypeHandle;
-                this.FClassParent = TCustomControlAction.mn.aln;
+                this.FClassParent = TCustomControlAction.MetaTCustomControlAction.Instance;
             }
 
-            static mo()
+            static MetaTControlAction()
             {
-                TControlAction.mo.alo = new TControlAction.mo();
+                TControlAction.MetaTControlAction.Instance = new TControlAction.MetaTControlAction();
                 RuntimeHelpers.RunClassConstructor(typeof(TControlAction).TypeHandle);
             }
 

@@ -10,7 +10,7 @@ namespace Elrevia.Vcl.Controls
     
         public Type GetOriginalType()
         {
-            return typeof(TControlActionLink.id);
+            return typeof(TControlActionLink.MetaTControlActionLink);
         }
     }
 }

@@ -141,19 +141,19 @@ namespace Elrevia.Vcl.Controls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class mn : TCustomAction.il
+        public class MetaTCustomControlAction : TCustomAction.MetaTCustomAction
         {
-            public static TCustomControlAction.mn aln;
+            public static TCustomControlAction.MetaTCustomControlAction Instance;
 
-            public mn()
+            public MetaTCustomControlAction()
             {
                 this.FInstanceTypeHandle = typeof(TCustomControlAction).TypeHandle;
-                this.FClassParent = TCustomAction.il.aho;
+                this.FClassParent = TCustomAction.MetaTCustomAction.Instance;
             }
 
-            static mn()
+            static MetaTCustomControlAction()
             {
-                TCustomControlAction.mn.aln = new TCustomControlAction.mn();
+                TCustomControlAction.MetaTCustomControlAction.Instance = new TCustomControlAction.MetaTCustomControlAction();
                 RuntimeHelpers.RunClassConstructor(typeof(TCustomControlAction).TypeHandle);
             }
 

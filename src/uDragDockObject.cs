@@ -185,19 +185,19 @@ namespace Elrevia.Vcl.Controls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class mj : TBaseDragControlObject.mk
+        public class MetaTDragDockObject : TBaseDragControlObject.MetaTBaseDragControlObject
         {
-            public static TDragDockObject.mj alk;
+            public static TDragDockObject.MetaTDragDockObject Instance;
 
-            public mj()
+            public MetaTDragDockObject()
             {
                 this.FInstanceTypeHandle = typeof(TDragDockObject).TypeHandle;
-                this.FClassParent = TBaseDragControlObject.mk.all;
+                this.FClassParent = TBaseDragControlObject.MetaTBaseDragControlObject.Instance;
             }
 
-            static mj()
+            static MetaTDragDockObject()
             {
-                TDragDockObject.mj.alk = new TDragDockObject.mj();
+                TDragDockObject.MetaTDragDockObject.Instance = new TDragDockObject.MetaTDragDockObject();
                 RuntimeHelpers.RunClassConstructor(typeof(TDragDockObject).TypeHandle);
             }
 

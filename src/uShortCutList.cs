@@ -17,19 +17,19 @@ namespace Elrevia.Vcl.ActnList
         }
 
         [ComVisible(false), CLSCompliant(false)]
-        public class mp : TStringList.jw
+        public class MetaTShortCutList : TStringList.MetaTStringList
         {
-            public static TShortCutList.mp alp;
+            public static TShortCutList.MetaTShortCutList Instance;
 
-            public mp()
+            public MetaTShortCutList()
             {
                 this.FInstanceTypeHandle = typeof(TShortCutList).TypeHandle;
-                this.FClassParent = TStringList.jw.aix;
+                this.FClassParent = TStringList.MetaTStringList.Instance;
             }
 
-            static mp()
+            static MetaTShortCutList()
             {
-                TShortCutList.mp.alp = new TShortCutList.mp();
+                TShortCutList.MetaTShortCutList.Instance = new TShortCutList.MetaTShortCutList();
                 RuntimeHelpers.RunClassConstructor(typeof(TShortCutList).TypeHandle);
             }
 

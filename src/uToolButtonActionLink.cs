@@ -115,19 +115,19 @@ namespace Elrevia.Vcl.ComCtrls
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class ml : TControlActionLink.id
+        public class MetaTToolButtonActionLink : TControlActionLink.MetaTControlActionLink
         {
-            public static TToolButtonActionLink.ml alm;
+            public static TToolButtonActionLink.MetaTToolButtonActionLink Instance;
 
-            public ml()
+            public MetaTToolButtonActionLink()
             {
                 this.FInstanceTypeHandle = typeof(TToolButtonActionLink).TypeHandle;
-                this.FClassParent = TControlActionLink.id.ahh;
+                this.FClassParent = TControlActionLink.MetaTControlActionLink.Instance;
             }
 
-            static ml()
+            static MetaTToolButtonActionLink()
             {
-                TToolButtonActionLink.ml.alm = new TToolButtonActionLink.ml();
+                TToolButtonActionLink.MetaTToolButtonActionLink.Instance = new TToolButtonActionLink.MetaTToolButtonActionLink();
                 RuntimeHelpers.RunClassConstructor(typeof(TToolButtonActionLink).TypeHandle);
             }
 

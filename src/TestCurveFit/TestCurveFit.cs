@@ -32,7 +32,7 @@ namespace TestCurveFit
         {
             Elrevia.Vcl.Forms.Unit.Application.Initialize();
             object form = TestCurveFitForm.Unit.FormMain;
-            Elrevia.Vcl.Forms.Unit.Application.CreateForm(TFormMain.op.ano, ref form);
+            Elrevia.Vcl.Forms.Unit.Application.CreateForm(TFormMain.MetaTFormMain.Instance, ref form);
             TestCurveFitForm.Unit.FormMain = form as TFormMain;
             Elrevia.Vcl.Forms.Unit.Application.Run();
         }

@@ -38,18 +38,18 @@ namespace TestCurveFit.Tests
 		[Fact]
 		public void InheritsFromFollowsTheMetaclasses()
 		{
-			TMetaClass FormMain = TFormMain.op.ano, Form = Elrevia.Vcl.Forms.TForm.iu.ahv, Control = TControl.TControlClass.Instance;
+			TMetaClass FormMain = TFormMain.MetaTFormMain.Instance, Form = Elrevia.Vcl.Forms.TForm.MetaTForm.Instance, Control = TControl.TControlClass.Instance;
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, FormMain));
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, Form));
 			Assert.True(TObjectHelper.InheritsFrom(FormMain, Control));
 			Assert.False(TObjectHelper.InheritsFrom(Form, FormMain));
-			Assert.False(TObjectHelper.InheritsFrom(FormMain, Elrevia.Vcl.Dialogs.TCommonDialog.mu.alu));
+			Assert.False(TObjectHelper.InheritsFrom(FormMain, Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog.Instance));
 			Assert.Same(Form, TObjectHelper.ClassParent(FormMain));
 			Assert.Equal("TFormMain", TObjectHelper.ClassName(FormMain));
 
 			TLabel Label = new TLabel(null);
-			Assert.Same(TLabel.rb.apw, TObjectHelper.ClassType(Label));
-			Assert.Same(TCustomLabel.rd.apx, TObjectHelper.ClassParent(Label));
+			Assert.Same(TLabel.MetaTLabel.Instance, TObjectHelper.ClassType(Label));
+			Assert.Same(TCustomLabel.MetaTCustomLabel.Instance, TObjectHelper.ClassParent(Label));
 			Assert.True(TObjectHelper.InheritsFrom(Label, Control));
 			Assert.False(TObjectHelper.InheritsFrom(Label, Form));
 		}

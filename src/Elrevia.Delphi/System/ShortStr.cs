@@ -39,12 +39,12 @@ namespace Elrevia.Delphi.System {
     }
     
     [ComVisible(false), CLSCompliant(false)]
-    public new class en : TMetaClass { 
-      public static new en ads; 
-      public en() : base() { FInstanceTypeHandle = typeof(TShortStringAttribute).TypeHandle; }
-      static en() 
+    public new class MetaTShortStringAttribute : TMetaClass { 
+      public static new MetaTShortStringAttribute Instance; 
+      public MetaTShortStringAttribute() : base() { FInstanceTypeHandle = typeof(TShortStringAttribute).TypeHandle; }
+      static MetaTShortStringAttribute() 
       { 
-        ads=new en(); 
+        Instance=new MetaTShortStringAttribute(); 
         global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TShortStringAttribute).TypeHandle); 
       }
       public new virtual object __n44d8890f883820620ec58307(byte Size) { return new TShortStringAttribute(Size); }

@@ -20,12 +20,12 @@ namespace Elrevia.Delphi.System
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class ep : TMetaClass { 
-      public static new ep adu; 
-      public ep() : base() { FInstanceTypeHandle = typeof(TConstantParamAttribute).TypeHandle; }
-      static ep() 
+    public new class MetaTConstantParamAttribute : TMetaClass { 
+      public static new MetaTConstantParamAttribute Instance; 
+      public MetaTConstantParamAttribute() : base() { FInstanceTypeHandle = typeof(TConstantParamAttribute).TypeHandle; }
+      static MetaTConstantParamAttribute() 
       { 
-        adu=new ep(); 
+        Instance=new MetaTConstantParamAttribute(); 
         global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TConstantParamAttribute).TypeHandle); 
       }
       public new virtual object __n44d8890f883820620ec58307() { return new TConstantParamAttribute(); }

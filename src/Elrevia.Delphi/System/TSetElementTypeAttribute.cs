@@ -26,12 +26,12 @@ namespace Elrevia.Delphi.System
     }
     
     [ComVisible(false), CLSCompliant(false)]
-    public new class ei : TMetaClass { 
-      public static new ei adn; 
-      public ei() : base() { FInstanceTypeHandle = typeof(TSetElementTypeAttribute).TypeHandle; }
-      static ei() 
+    public new class MetaTSetElementTypeAttribute : TMetaClass { 
+      public static new MetaTSetElementTypeAttribute Instance; 
+      public MetaTSetElementTypeAttribute() : base() { FInstanceTypeHandle = typeof(TSetElementTypeAttribute).TypeHandle; }
+      static MetaTSetElementTypeAttribute() 
       { 
-        adn=new ei(); 
+        Instance=new MetaTSetElementTypeAttribute(); 
         global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TSetElementTypeAttribute).TypeHandle); 
       }
       public new virtual object __n44d8890f883820620ec58307(Type AElementType) { return new TSetElementTypeAttribute(AElementType); }

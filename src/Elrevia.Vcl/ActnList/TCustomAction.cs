@@ -622,17 +622,17 @@ namespace Elrevia.Vcl.ActnList
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class il : TContainedAction.Meta
+		public class MetaTCustomAction : TContainedAction.Meta
 		{
-			public static TCustomAction.il aho = new TCustomAction.il();
+			public static TCustomAction.MetaTCustomAction Instance = new TCustomAction.MetaTCustomAction();
 
-			public il()
+			public MetaTCustomAction()
 			{
 				FInstanceTypeHandle = typeof(TCustomAction).TypeHandle;
 				FClassParent = TContainedAction.Meta.Instance;
 			}
 
-			static il()
+			static MetaTCustomAction()
 			{
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomAction).TypeHandle);
 			}
@@ -689,17 +689,17 @@ namespace Elrevia.Vcl.ActnList
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class ih : TBasicActionLink.MetaTBasicActionLink
+		public class MetaTActionLink : TBasicActionLink.MetaTBasicActionLink
 		{
-			public static TActionLink.ih ahk = new TActionLink.ih();
+			public static TActionLink.MetaTActionLink Instance = new TActionLink.MetaTActionLink();
 
-			public ih()
+			public MetaTActionLink()
 			{
 				FInstanceTypeHandle = typeof(TActionLink).TypeHandle;
 				FClassParent = TBasicActionLink.MetaTBasicActionLink.Instance;
 			}
 
-			static ih()
+			static MetaTActionLink()
 			{
 				RuntimeHelpers.RunClassConstructor(typeof(TActionLink).TypeHandle);
 			}

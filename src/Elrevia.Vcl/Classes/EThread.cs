@@ -7,11 +7,11 @@ using Elrevia.Delphi.System;
 public class EThread : System.Exception {
 
 	// -- PUBLIC STATIC METHODS --
-	public static System.Exception CreateFmt(mi Self, [In] string Msg, [In] params object[] Args) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Self, Msg, Args);
+	public static System.Exception CreateFmt(MetaEThread Self, [In] string Msg, [In] params object[] Args) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Self, Msg, Args);
 
-	public static System.Exception CreateHelp(mi Self, [In] string Msg, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
+	public static System.Exception CreateHelp(MetaEThread Self, [In] string Msg, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 
-	public static System.Exception CreateFmtHelp(mi Self, [In] string Msg, [In] object[] Args, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
+	public static System.Exception CreateFmtHelp(MetaEThread Self, [In] string Msg, [In] object[] Args, int AHelpContext) => Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 
 
 
@@ -28,20 +28,20 @@ public class EThread : System.Exception {
 
 
 	// -- PUBLIC CLASS METHODS --
-	public static string ClassName(mi Self) => TObjectHelper.ClassName(Self);
+	public static string ClassName(MetaEThread Self) => TObjectHelper.ClassName(Self);
 
-	public static bool ClassNameIs(mi Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+	public static bool ClassNameIs(MetaEThread Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 	[return: TAliasType(typeof(TClass))]
-	public static TMetaClass ClassParent(mi Self) => TObjectHelper.ClassParent(Self);
+	public static TMetaClass ClassParent(MetaEThread Self) => TObjectHelper.ClassParent(Self);
 
-	public static System.Type ClassInfo(mi Self) => TObjectHelper.ClassInfo(Self);
+	public static System.Type ClassInfo(MetaEThread Self) => TObjectHelper.ClassInfo(Self);
 
-	public static bool InheritsFrom(mi Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+	public static bool InheritsFrom(MetaEThread Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
-	public static System.Reflection.MemberInfo MethodAddress(mi Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+	public static System.Reflection.MemberInfo MethodAddress(MetaEThread Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
-	public static string MethodName(mi Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+	public static string MethodName(MetaEThread Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
 
 
@@ -72,15 +72,15 @@ public class EThread : System.Exception {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS ETHREAD --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mi : TMetaClass {
+	public class MetaEThread : TMetaClass {
 
-		public static EThread.mi alj;
+		public static EThread.MetaEThread Instance;
 
-		public mi() => FInstanceTypeHandle = typeof(EThread).TypeHandle;
+		public MetaEThread() => FInstanceTypeHandle = typeof(EThread).TypeHandle;
 
 		//class constructor - lazy loading
-		static mi() {
-			alj = new EThread.mi();
+		static MetaEThread() {
+			Instance = new EThread.MetaEThread();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EThread).TypeHandle);
 		}
 		public virtual object __n44d8890f883820620ec58307() => new EThread();

@@ -130,18 +130,18 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class fy : TMetaClass
+		public class MetaTCollectionItem : TMetaClass
 		{
-			public static fy afd;
+			public static MetaTCollectionItem Instance;
 
-			public fy()
+			public MetaTCollectionItem()
 			{
 				FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle;
 			}
 
-			static fy()
+			static MetaTCollectionItem()
 			{
-				afd = new fy();
+				Instance = new MetaTCollectionItem();
 				RuntimeHelpers.RunClassConstructor(typeof(TCollectionItem).TypeHandle);
 			}
 
@@ -156,14 +156,14 @@ namespace Elrevia.Vcl.Classes
 	/// <summary>A list of items of one class (TCollectionItem.fy), streamed as a list of their properties.</summary>
 	public class TCollection : TPersistent, IDisposable
 	{
-		internal TCollectionItem.fy FItemClass;
+		internal TCollectionItem.MetaTCollectionItem FItemClass;
 		internal TList FItems;
 		internal int FUpdateCount;
 		internal int FNextID;
 		internal string FPropName;
 		protected internal bool Disposed_;
 
-		public TCollection([TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass)
+		public TCollection([TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass)
 		{
 			FItemClass = ItemClass;
 			FItems = new TList();
@@ -357,7 +357,7 @@ namespace Elrevia.Vcl.Classes
 
 		[Browsable(false)]
 		[TAliasType(typeof(TCollectionItemClass))]
-		public TCollectionItem.fy ItemClass
+		public TCollectionItem.MetaTCollectionItem ItemClass
 		{
 			get { return FItemClass; }
 		}
@@ -381,22 +381,22 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class fx : TMetaClass
+		public class MetaTCollection : TMetaClass
 		{
-			public static fx afc;
+			public static MetaTCollection Instance;
 
-			public fx()
+			public MetaTCollection()
 			{
 				FInstanceTypeHandle = typeof(TCollection).TypeHandle;
 			}
 
-			static fx()
+			static MetaTCollection()
 			{
-				afc = new fx();
+				Instance = new MetaTCollection();
 				RuntimeHelpers.RunClassConstructor(typeof(TCollection).TypeHandle);
 			}
 
-			public virtual object __n44d8890f883820620ec58307([TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass)
+			public virtual object __n44d8890f883820620ec58307([TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass)
 			{
 				return new TCollection(ItemClass);
 			}

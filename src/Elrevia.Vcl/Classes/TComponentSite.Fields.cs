@@ -41,8 +41,8 @@ namespace Elrevia.Vcl.Classes {
             set { set_Name(value); }
         }
 
-        public partial class du {
-            public static du adb;
+        public partial class MetaTComponentSite {
+            public static MetaTComponentSite adb;
         }
     }
 }

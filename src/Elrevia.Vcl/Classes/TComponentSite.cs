@@ -69,32 +69,32 @@ namespace Elrevia.Vcl.Classes {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
 
-        public static string ClassName(du Self) {
+        public static string ClassName(MetaTComponentSite Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
         }
 
-        public static bool ClassNameIs(du Self, [In] string Name) {
+        public static bool ClassNameIs(MetaTComponentSite Self, [In] string Name) {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-        public static Elrevia.Delphi.System.TMetaClass ClassParent(du Self) {
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTComponentSite Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
 
-        public static System.Type ClassInfo(du Self) {
+        public static System.Type ClassInfo(MetaTComponentSite Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(du Self, Elrevia.Delphi.System.TMetaClass AClass) {
+        public static bool InheritsFrom(MetaTComponentSite Self, Elrevia.Delphi.System.TMetaClass AClass) {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
 
-        public static System.Reflection.MemberInfo MethodAddress(du Self, [In] string AName) {
+        public static System.Reflection.MemberInfo MethodAddress(MetaTComponentSite Self, [In] string AName) {
             return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
         }
 
-        public static string MethodName(du Self, System.Reflection.MemberInfo ACode) {
+        public static string MethodName(MetaTComponentSite Self, System.Reflection.MemberInfo ACode) {
             return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
         }
 
@@ -112,13 +112,13 @@ namespace Elrevia.Vcl.Classes {
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
-        public partial class du : Elrevia.Delphi.System.TMetaClass {
-            public du() {
+        public partial class MetaTComponentSite : Elrevia.Delphi.System.TMetaClass {
+            public MetaTComponentSite() {
                 FInstanceTypeHandle = typeof(TComponentSite).TypeHandle;
             }
 
-            static du() {
-                adb = new du();
+            static MetaTComponentSite() {
+                adb = new MetaTComponentSite();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TComponentSite).TypeHandle);
             }
                         

@@ -13,25 +13,25 @@ namespace Elrevia.Vcl.Classes
 
 		protected internal override MarshalByRefObject GetOwner() => FOwner;
 
-		public TOwnedCollection(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) : base(ItemClass) => FOwner = AOwner;
+		public TOwnedCollection(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass) : base(ItemClass) => FOwner = AOwner;
 
 		static TOwnedCollection() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class pl : TCollection.fx
+		public class MetaTOwnedCollection : TCollection.MetaTCollection
 		{
-			public static TOwnedCollection.pl aoi = new pl();
+			public static TOwnedCollection.MetaTOwnedCollection Instance = new MetaTOwnedCollection();
 
-			public pl()
+			public MetaTOwnedCollection()
 			{
 				FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle;
-				FClassParent = TCollection.fx.afc;
+				FClassParent = TCollection.MetaTCollection.Instance;
 			}
 
-			static pl() => RuntimeHelpers.RunClassConstructor(typeof(TOwnedCollection).TypeHandle);
+			static MetaTOwnedCollection() => RuntimeHelpers.RunClassConstructor(typeof(TOwnedCollection).TypeHandle);
 
-			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) => new TOwnedCollection(AOwner, ItemClass);
+			public virtual object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass) => new TOwnedCollection(AOwner, ItemClass);
 		}
 	}
 }

@@ -37,18 +37,18 @@ namespace Elrevia.Vcl.Classes
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ec : TFiler.MetaClass
+		public class MetaTReader : TFiler.MetaClass
 		{
-			public static ec adh;
-			public ec()
+			public static MetaTReader Instance;
+			public MetaTReader()
 			{
 				this.FInstanceTypeHandle = typeof(TReader).TypeHandle;
 				base.FClassParent = TFiler.MetaClass.Instance;
 			}
 
-            static ec()
+            static MetaTReader()
             {
-                adh = new ec();
+                Instance = new MetaTReader();
                 RuntimeHelpers.RunClassConstructor(typeof(TReader).TypeHandle);
             }
 

@@ -16,13 +16,13 @@ namespace Elrevia.Vcl.Classes {
 
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [CLSCompliant(false)]
-    public new class it : RTS.TMetaClass {
-      public new static it ahu;  // VMT for TStreamAdapter 
+    public new class MetaTStreamAdapter : RTS.TMetaClass {
+      public new static MetaTStreamAdapter Instance;  // VMT for TStreamAdapter 
 
-      public it() { FInstanceTypeHandle = typeof(TStreamAdapter).TypeHandle; }
+      public MetaTStreamAdapter() { FInstanceTypeHandle = typeof(TStreamAdapter).TypeHandle; }
 
-      static it() {
-        ahu = new TStreamAdapter.it();
+      static MetaTStreamAdapter() {
+        Instance = new TStreamAdapter.MetaTStreamAdapter();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStreamAdapter).TypeHandle);
       }
 
@@ -195,14 +195,14 @@ TStreamOwnership Ownership) {
     public void Free() { RTS.TObjectHelper.Free(this); }
     [return: RTS.TAliasType(typeof(RTS.TMetaClass))]
     public RTS.TMetaClass ClassType() { return RTS.TObjectHelper.ClassType(this); }
-    public static String ClassName(it Self) { return RTS.TObjectHelper.ClassName(Self); }
-    public static bool ClassNameIs(it Self, [System.Runtime.InteropServices.In] String Name) { return RTS.TObjectHelper.ClassNameIs(Self, Name); }
+    public static String ClassName(MetaTStreamAdapter Self) { return RTS.TObjectHelper.ClassName(Self); }
+    public static bool ClassNameIs(MetaTStreamAdapter Self, [System.Runtime.InteropServices.In] String Name) { return RTS.TObjectHelper.ClassNameIs(Self, Name); }
     [return: RTS.TAliasType(typeof(RTS.TMetaClass))]
-    public static RTS.TMetaClass ClassParent(it Self) { return RTS.TObjectHelper.ClassParent(Self); }
-    public static Type ClassInfo(it Self) { return RTS.TObjectHelper.ClassInfo(Self); }
-    public static bool InheritsFrom(it Self, RTS.TMetaClass AClass) { return RTS.TObjectHelper.InheritsFrom(Self, AClass); }
-    public static System.Reflection.MemberInfo MethodAddress(it Self, [System.Runtime.InteropServices.In] String AName) { return RTS.TObjectHelper.MethodAddress(Self, AName); }
-    public static String MethodName(it Self, System.Reflection.MemberInfo ACode) { return RTS.TObjectHelper.MethodName(Self, ACode); }
+    public static RTS.TMetaClass ClassParent(MetaTStreamAdapter Self) { return RTS.TObjectHelper.ClassParent(Self); }
+    public static Type ClassInfo(MetaTStreamAdapter Self) { return RTS.TObjectHelper.ClassInfo(Self); }
+    public static bool InheritsFrom(MetaTStreamAdapter Self, RTS.TMetaClass AClass) { return RTS.TObjectHelper.InheritsFrom(Self, AClass); }
+    public static System.Reflection.MemberInfo MethodAddress(MetaTStreamAdapter Self, [System.Runtime.InteropServices.In] String AName) { return RTS.TObjectHelper.MethodAddress(Self, AName); }
+    public static String MethodName(MetaTStreamAdapter Self, System.Reflection.MemberInfo ACode) { return RTS.TObjectHelper.MethodName(Self, ACode); }
     public Object FieldAddress([System.Runtime.InteropServices.In] String AName) { return RTS.TObjectHelper.FieldAddress(this, AName); }
     public void Dispatch(ref Object Message) { RTS.TObjectHelper.Dispatch(this, ref Message); }
   }

@@ -524,18 +524,18 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class hv : TMetaClass
+		public class MetaTStrings : TMetaClass
 		{
-			public static hv agz;
+			public static MetaTStrings Instance;
 
-			public hv()
+			public MetaTStrings()
 			{
 				FInstanceTypeHandle = typeof(TStrings).TypeHandle;
 			}
 
-			static hv()
+			static MetaTStrings()
 			{
-				agz = new hv();
+				Instance = new MetaTStrings();
 				RuntimeHelpers.RunClassConstructor(typeof(TStrings).TypeHandle);
 			}
 
@@ -888,19 +888,19 @@ namespace Elrevia.Vcl.Classes
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class jw : TStrings.hv
+		public class MetaTStringList : TStrings.MetaTStrings
 		{
-			public static jw aix;
+			public static MetaTStringList Instance;
 
-			public jw()
+			public MetaTStringList()
 			{
 				FInstanceTypeHandle = typeof(TStringList).TypeHandle;
-				FClassParent = TStrings.hv.agz;
+				FClassParent = TStrings.MetaTStrings.Instance;
 			}
 
-			static jw()
+			static MetaTStringList()
 			{
-				aix = new jw();
+				Instance = new MetaTStringList();
 				RuntimeHelpers.RunClassConstructor(typeof(TStringList).TypeHandle);
 			}
 

@@ -589,14 +589,14 @@ namespace Elrevia.Vcl.Classes {
 		public bool UseQualifiedNames { get => FUseQualifiedNames; set => FUseQualifiedNames = value; }
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class eh : TFiler.MetaClass {
-			public static TWriter.eh adm;
-			public eh() {
+		public class MetaTWriter : TFiler.MetaClass {
+			public static TWriter.MetaTWriter Instance;
+			public MetaTWriter() {
 				FInstanceTypeHandle = typeof(global::Elrevia.Vcl.Classes.TWriter).TypeHandle;
 				FClassParent = TFiler.MetaClass.Instance;
 			}
-			static eh() {
-				adm = new TWriter.eh();
+			static MetaTWriter() {
+				Instance = new TWriter.MetaTWriter();
 				RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Classes.TWriter).TypeHandle);
 			}
 			public override object __n44d8890f883820620ec58307(TStream Stream, int BufSize) => new TWriter(Stream, BufSize);

@@ -593,7 +593,7 @@ namespace Elrevia.Vcl.Classes
 		public static bool CheckSynchronize(int Timeout)
 		{
 			if (Thread.CurrentThread != Elrevia.Delphi.System.Unit.MainThread())
-				throw EThread.CreateFmt(EThread.mi.alj, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCheckSynchronizeError"), new object[] { Thread.CurrentThread.ManagedThreadId });
+				throw EThread.CreateFmt(EThread.MetaEThread.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SCheckSynchronizeError"), new object[] { Thread.CurrentThread.ManagedThreadId });
 			if (Timeout > 0)
 				SyncEvent.WaitOne(Timeout, false);
 			StrongBox<TSyncProc>[] Procs;

@@ -19,14 +19,14 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 {
 	[ComVisible(false)]
 	[CLSCompliant(false)]
-	public class pf : Elrevia.Delphi.System.TMetaClass
+	public class MetaTListItem : Elrevia.Delphi.System.TMetaClass
 	{
-		public static pf aod = new pf();
-		public pf()
+		public static MetaTListItem Instance = new MetaTListItem();
+		public MetaTListItem()
 		{
 			FInstanceTypeHandle = typeof(TListItem).TypeHandle;
 		}
-		static pf()
+		static MetaTListItem()
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TListItem).TypeHandle);
 		}
@@ -642,32 +642,32 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		return TObjectHelper.ClassType(this);
 	}
-	public static string ClassName(pf Self)
+	public static string ClassName(MetaTListItem Self)
 	{
 		return TObjectHelper.ClassName(Self);
 	}
-	public static bool ClassNameIs(pf Self, [In] string Name)
+	public static bool ClassNameIs(MetaTListItem Self, [In] string Name)
 	{
 		return TObjectHelper.ClassNameIs(Self, Name);
 	}
 	[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-	public static Elrevia.Delphi.System.TMetaClass ClassParent(pf Self)
+	public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTListItem Self)
 	{
 		return TObjectHelper.ClassParent(Self);
 	}
-	public static Type ClassInfo(pf Self)
+	public static Type ClassInfo(MetaTListItem Self)
 	{
 		return TObjectHelper.ClassInfo(Self);
 	}
-	public static bool InheritsFrom(pf Self, Elrevia.Delphi.System.TMetaClass AClass)
+	public static bool InheritsFrom(MetaTListItem Self, Elrevia.Delphi.System.TMetaClass AClass)
 	{
 		return TObjectHelper.InheritsFrom(Self, AClass);
 	}
-	public static System.Reflection.MemberInfo MethodAddress(pf Self, [In] string AName)
+	public static System.Reflection.MemberInfo MethodAddress(MetaTListItem Self, [In] string AName)
 	{
 		return TObjectHelper.MethodAddress(Self, AName);
 	}
-	public static string MethodName(pf Self, System.Reflection.MemberInfo ACode)
+	public static string MethodName(MetaTListItem Self, System.Reflection.MemberInfo ACode)
 	{
 		return TObjectHelper.MethodName(Self, ACode);
 	}

@@ -14,15 +14,15 @@ public class TListColumn: TCollectionItem
 {
 	[CLSCompliant(false)]
 	[ComVisible(false)]
-	public class ph : TCollectionItem.fy
+	public class MetaTListColumn : TCollectionItem.MetaTCollectionItem
 	{
-		public static ph aof = new ph();
-		public ph()
+		public static MetaTListColumn Instance = new MetaTListColumn();
+		public MetaTListColumn()
 		{
 			FInstanceTypeHandle = typeof(TListColumn).TypeHandle;
-			FClassParent = TCollectionItem.fy.afd;
+			FClassParent = TCollectionItem.MetaTCollectionItem.Instance;
 		}
-		static ph()
+		static MetaTListColumn()
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TListColumn).TypeHandle);
 		}
@@ -356,15 +356,15 @@ public class TListColumns: TCollection
 {
 	[CLSCompliant(false)]
 	[ComVisible(false)]
-	public class pg : TCollection.fx
+	public class MetaTListColumns : TCollection.MetaTCollection
 	{
-		public static pg aoe = new pg();
-		public pg()
+		public static MetaTListColumns Instance = new MetaTListColumns();
+		public MetaTListColumns()
 		{
 			FInstanceTypeHandle = typeof(TListColumns).TypeHandle;
-			FClassParent = TCollection.fx.afc;
+			FClassParent = TCollection.MetaTCollection.Instance;
 		}
-		static pg()
+		static MetaTListColumns()
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TListColumns).TypeHandle);
 		}
@@ -437,7 +437,7 @@ public class TListColumns: TCollection
 		else
 			Owner().UpdateColumns();
 	}
-	public TListColumns(TCustomListView AOwner) : base(TListColumn.ph.aof)
+	public TListColumns(TCustomListView AOwner) : base(TListColumn.MetaTListColumn.Instance)
 	{
 		FOwner = AOwner;
 	}

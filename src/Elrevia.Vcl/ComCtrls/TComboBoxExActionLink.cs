@@ -21,16 +21,16 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qj: Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink {
-      static qj() {
-        qj.ape = new Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.qj();
+    new public class MetaTComboBoxExActionLink: Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink {
+      static MetaTComboBoxExActionLink() {
+        MetaTComboBoxExActionLink.Instance = new Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.MetaTComboBoxExActionLink();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboBoxExActionLink).TypeHandle);
       }
-      public qj(): base() {
+      public MetaTComboBoxExActionLink(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboBoxExActionLink).TypeHandle;
         this.FClassParent = Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink.Instance;
       }
-      public static Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.qj ape;
+      public static Elrevia.Vcl.ComCtrls.TComboBoxExActionLink.MetaTComboBoxExActionLink Instance;
       public override object __n44d8890f883820620ec58307(object AClient) {
         return (object)(new Elrevia.Vcl.ComCtrls.TComboBoxExActionLink(AClient));
       }

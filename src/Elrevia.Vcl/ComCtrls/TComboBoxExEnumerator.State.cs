@@ -17,9 +17,9 @@ namespace Elrevia.Vcl.ComCtrls
 			Clone(out ppenum);
 		}
 
-		protected internal partial class qi
+		protected internal partial class MetaTComboBoxExEnumerator
 		{
-			public static qi apd;
+			public static MetaTComboBoxExEnumerator apd;
 		}
 	}
 }

@@ -63,32 +63,32 @@ namespace Elrevia.Vcl.ComCtrls {
             return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
         }
 
-        public static string ClassName(qi Self) {
+        public static string ClassName(MetaTComboBoxExEnumerator Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
         }
 
-        public static bool ClassNameIs(qi Self, [In] string Name) {
+        public static bool ClassNameIs(MetaTComboBoxExEnumerator Self, [In] string Name) {
             return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-        public static Elrevia.Delphi.System.TMetaClass ClassParent(qi Self) {
+        public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTComboBoxExEnumerator Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
         }
 
-        public static System.Type ClassInfo(qi Self) {
+        public static System.Type ClassInfo(MetaTComboBoxExEnumerator Self) {
             return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
         }
 
-        public static bool InheritsFrom(qi Self, Elrevia.Delphi.System.TMetaClass AClass) {
+        public static bool InheritsFrom(MetaTComboBoxExEnumerator Self, Elrevia.Delphi.System.TMetaClass AClass) {
             return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         }
 
-        public static System.Reflection.MemberInfo MethodAddress(qi Self, [In] string AName) {
+        public static System.Reflection.MemberInfo MethodAddress(MetaTComboBoxExEnumerator Self, [In] string AName) {
             return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
         }
 
-        public static string MethodName(qi Self, System.Reflection.MemberInfo ACode) {
+        public static string MethodName(MetaTComboBoxExEnumerator Self, System.Reflection.MemberInfo ACode) {
             return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
         }
 
@@ -106,13 +106,13 @@ namespace Elrevia.Vcl.ComCtrls {
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        protected internal partial class qi : Elrevia.Delphi.System.TMetaClass {
-            public qi() {
+        protected internal partial class MetaTComboBoxExEnumerator : Elrevia.Delphi.System.TMetaClass {
+            public MetaTComboBoxExEnumerator() {
                 FInstanceTypeHandle = typeof(TComboBoxExEnumerator).TypeHandle;
             }
 
-            static qi() {
-                apd = new qi();
+            static MetaTComboBoxExEnumerator() {
+                apd = new MetaTComboBoxExEnumerator();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TComboBoxExEnumerator).TypeHandle);
             }
                         

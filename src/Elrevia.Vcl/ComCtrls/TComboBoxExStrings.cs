@@ -18,7 +18,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		public TComboBoxExStrings(TCustomComboBoxEx Owner) : base()
 		{
-			FItems = new TComboExItems(Owner, TComboExItem.qh.apc);
+			FItems = new TComboExItems(Owner, TComboExItem.MetaTComboExItem.Instance);
 		}
 
 		protected internal override int GetCount()
@@ -93,17 +93,17 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class qk : Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.qd
+		public class MetaTComboBoxExStrings : Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.MetaTCustomComboBoxStrings
 		{
-			public static TComboBoxExStrings.qk apf;
-			public qk()
+			public static TComboBoxExStrings.MetaTComboBoxExStrings Instance;
+			public MetaTComboBoxExStrings()
 			{
 				FInstanceTypeHandle = typeof(TComboBoxExStrings).TypeHandle;
-				FClassParent = Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.qd.aoy;
+				FClassParent = Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.MetaTCustomComboBoxStrings.Instance;
 			}
-			static qk()
+			static MetaTComboBoxExStrings()
 			{
-				apf = new TComboBoxExStrings.qk();
+				Instance = new TComboBoxExStrings.MetaTComboBoxExStrings();
 				RuntimeHelpers.RunClassConstructor(typeof(TComboBoxExStrings).TypeHandle);
 			}
 			public virtual object __n44d8890f883820620ec58307(TCustomComboBoxEx Owner)

@@ -39,15 +39,15 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qf: Elrevia.Delphi.System.TMetaClass {
-      static qf() {
-        qf.apa = new Elrevia.Vcl.ComCtrls.TComboExInstance.qf();
+    new public class MetaTComboExInstance: Elrevia.Delphi.System.TMetaClass {
+      static MetaTComboExInstance() {
+        MetaTComboExInstance.Instance = new Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExInstance).TypeHandle);
       }
-      public qf(): base() {
+      public MetaTComboExInstance(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboExInstance).TypeHandle;
       }
-      public static Elrevia.Vcl.ComCtrls.TComboExInstance.qf apa;
+      public static Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Instance;
       public virtual object __n44d8890f883820620ec58307() {
         return (object)(new Elrevia.Vcl.ComCtrls.TComboExInstance());
       }
@@ -59,26 +59,26 @@ namespace Elrevia.Vcl.ComCtrls {
     public Elrevia.Delphi.System.TMetaClass ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
-    new public static string ClassName(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
+    new public static string ClassName(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
     }
-    new public static bool ClassNameIs(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, [System.Runtime.InteropServices.In()] string Name) {
+    new public static bool ClassNameIs(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
     [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
+    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
-    new public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self) {
+    new public static System.Type ClassInfo(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
-    new public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, Elrevia.Delphi.System.TMetaClass AClass) {
+    new public static bool InheritsFrom(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self, Elrevia.Delphi.System.TMetaClass AClass) {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
-    new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, [System.Runtime.InteropServices.In()] string AName) {
+    new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self, [System.Runtime.InteropServices.In()] string AName) {
       return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
     }
-    new public static string MethodName(Elrevia.Vcl.ComCtrls.TComboExInstance.qf Self, System.Reflection.MemberInfo ACode) {
+    new public static string MethodName(Elrevia.Vcl.ComCtrls.TComboExInstance.MetaTComboExInstance Self, System.Reflection.MemberInfo ACode) {
       return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
     }
     public object FieldAddress([System.Runtime.InteropServices.In()] string AName) {
@@ -97,17 +97,17 @@ namespace Elrevia.Vcl.ComCtrls {
   public class TComboExItems: Elrevia.Vcl.ListActns.TListControlItems {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qg: Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems {
-      static qg() {
-        qg.apb = new Elrevia.Vcl.ComCtrls.TComboExItems.qg();
+    new public class MetaTComboExItems: Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems {
+      static MetaTComboExItems() {
+        MetaTComboExItems.Instance = new Elrevia.Vcl.ComCtrls.TComboExItems.MetaTComboExItems();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExItems).TypeHandle);
       }
-      public qg(): base() {
+      public MetaTComboExItems(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboExItems).TypeHandle;
         this.FClassParent = Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems.Instance;
       }
-      public static Elrevia.Vcl.ComCtrls.TComboExItems.qg apb;
-      public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.fy ItemClass) {
+      public static Elrevia.Vcl.ComCtrls.TComboExItems.MetaTComboExItems Instance;
+      public override object __n44d8890f883820620ec58307(System.MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem ItemClass) {
         return (object)(new Elrevia.Vcl.ComCtrls.TComboExItems(AOwner, ItemClass));
       }
     }
@@ -195,7 +195,7 @@ namespace Elrevia.Vcl.ComCtrls {
     static TComboExItems() {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.Unit).TypeHandle);
     }
-    public TComboExItems(System.MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.fy ItemClass): base(AOwner, ItemClass) {
+    public TComboExItems(System.MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem ItemClass): base(AOwner, ItemClass) {
     }
   }
   public class TComboExItem: Elrevia.Vcl.ListActns.TListControlItem {
@@ -289,16 +289,16 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qh: Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem {
-      static qh() {
-        qh.apc = new Elrevia.Vcl.ComCtrls.TComboExItem.qh();
+    new public class MetaTComboExItem: Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem {
+      static MetaTComboExItem() {
+        MetaTComboExItem.Instance = new Elrevia.Vcl.ComCtrls.TComboExItem.MetaTComboExItem();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ComCtrls.TComboExItem).TypeHandle);
       }
-      public qh(): base() {
+      public MetaTComboExItem(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.ComCtrls.TComboExItem).TypeHandle;
         this.FClassParent = Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem.Instance;
       }
-      public static Elrevia.Vcl.ComCtrls.TComboExItem.qh apc;
+      public static Elrevia.Vcl.ComCtrls.TComboExItem.MetaTComboExItem Instance;
       public override object __n44d8890f883820620ec58307(Elrevia.Vcl.Classes.TCollection Collection) {
         return (object)(new Elrevia.Vcl.ComCtrls.TComboExItem(Collection));
       }

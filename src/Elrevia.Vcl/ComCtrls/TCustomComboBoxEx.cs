@@ -30,10 +30,10 @@ namespace Elrevia.Vcl.ComCtrls
 		#region TCustomComboBoxEx.pz
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class pz : TCustomCombo.MetaClass
+		public class MetaTCustomComboBoxEx : TCustomCombo.MetaClass
 		{
-            public static TCustomComboBoxEx.pz aou;
-			public pz()
+            public static TCustomComboBoxEx.MetaTCustomComboBoxEx Instance;
+			public MetaTCustomComboBoxEx()
 			{
 				FInstanceTypeHandle = typeof(TCustomComboBoxEx).TypeHandle;
 				FClassParent = TCustomCombo.MetaClass.Instance;
@@ -44,9 +44,9 @@ namespace Elrevia.Vcl.ComCtrls
 				return new TCustomComboBoxEx(AOwner);
 			}
 
-			static pz()
+			static MetaTCustomComboBoxEx()
 			{
-				aou = new TCustomComboBoxEx.pz();
+				Instance = new TCustomComboBoxEx.MetaTCustomComboBoxEx();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomComboBoxEx).TypeHandle);
 			}
 		}
@@ -398,22 +398,22 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			if (ItemsEx.Count > 0 && (FMemStream == null)) 
 			{
-				FMemStream = new TCollection(TComboExItem.qh.apc);
+				FMemStream = new TCollection(TComboExItem.MetaTComboExItem.Instance);
 				FMemStream.Assign(ItemsEx);
 			}
 			base.DestroyWnd();
 		}
 
 		[return: TAliasType(typeof(TControlActionLinkClass))]
-		protected internal override TControlActionLink.id GetActionLinkClass()
+		protected internal override TControlActionLink.MetaTControlActionLink GetActionLinkClass()
 		{
-			return TComboBoxExActionLink.qj.ape;              
+			return TComboBoxExActionLink.MetaTComboBoxExActionLink.Instance;              
 		}
 
 		[return: TAliasType(typeof(TCustomComboBoxStringsClass))]
-		protected internal override TCustomComboBoxStrings.qd GetItemsClass()
+		protected internal override TCustomComboBoxStrings.MetaTCustomComboBoxStrings GetItemsClass()
 		{
-			return TComboBoxExStrings.qk.apf;
+			return TComboBoxExStrings.MetaTComboBoxExStrings.Instance;
 		}
 
 		protected internal override int GetItemCount()

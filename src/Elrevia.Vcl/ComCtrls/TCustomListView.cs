@@ -1852,11 +1852,11 @@ int Last = default(int);
 		protected internal virtual TListItem CreateListItem()
 		{
 TListItem Result = default(Elrevia.Vcl.ComCtrls.TListItem);
-Elrevia.Delphi.System.TMetaClass ItemClass = default(TListItem.pf);
+Elrevia.Delphi.System.TMetaClass ItemClass = default(TListItem.MetaTListItem);
 
-            ItemClass = TListItem.pf.aod;
+            ItemClass = TListItem.MetaTListItem.Instance;
             if (FOnCreateItemClass != null) FOnCreateItemClass(this, ref ItemClass);
-            Result = (ItemClass as TListItem.pf).__n44d8890f883820620ec58307(Items) as TListItem;
+            Result = (ItemClass as TListItem.MetaTListItem).__n44d8890f883820620ec58307(Items) as TListItem;
 
 return Result;
 		}
@@ -2132,9 +2132,9 @@ return Result;
 		}
 		
 		[return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Controls.TControlActionLinkClass))]
-		protected internal override Elrevia.Vcl.Controls.TControlActionLink.id GetActionLinkClass()
+		protected internal override Elrevia.Vcl.Controls.TControlActionLink.MetaTControlActionLink GetActionLinkClass()
 		{
-return TListViewActionLink.qp.apk;
+return TListViewActionLink.MetaTListViewActionLink.Instance;
 		}
 		
 		protected internal int GetItemIndex(TListItem Value)
@@ -3273,17 +3273,17 @@ return Result;
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliant(false)]
-    public class pb : Elrevia.Vcl.Controls.TCustomMultiSelectListControl.pc
+    public class MetaTCustomListView : Elrevia.Vcl.Controls.TCustomMultiSelectListControl.MetaTCustomMultiSelectListControl
     {
-		public static TCustomListView.pb anz;
-		public pb()
+		public static TCustomListView.MetaTCustomListView Instance;
+		public MetaTCustomListView()
 		{
 			FInstanceTypeHandle = typeof(TCustomListView).TypeHandle;
-			FClassParent = Elrevia.Vcl.Controls.TCustomMultiSelectListControl.pc.aoa;
+			FClassParent = Elrevia.Vcl.Controls.TCustomMultiSelectListControl.MetaTCustomMultiSelectListControl.Instance;
 		}
-		static pb()
+		static MetaTCustomListView()
 		{
-			anz = new TCustomListView.pb();
+			Instance = new TCustomListView.MetaTCustomListView();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomListView).TypeHandle);
 		}
 		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -3310,7 +3310,7 @@ return Result;
 		FListItems = this.CreateListItems();
 		FTempItem = this.CreateListItem();
 		FIconOptions = new TIconOptions(this);
-		FWorkAreas = new TWorkAreas(this, TWorkArea.pm.aoj);
+		FWorkAreas = new TWorkAreas(this, TWorkArea.MetaTWorkArea.Instance);
 		FShowWorkAreas = false;
 		FUpdatingColumnOrder = false;
 		FOwnerDataCount = 0;

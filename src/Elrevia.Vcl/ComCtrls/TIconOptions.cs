@@ -109,20 +109,20 @@ namespace Elrevia.Vcl.ComCtrls
 		[return:TAliasType(typeof(TClass))]
 		public Elrevia.Delphi.System.TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
-		public static string ClassName(pn Self) => TObjectHelper.ClassName(Self);
+		public static string ClassName(MetaTIconOptions Self) => TObjectHelper.ClassName(Self);
 
-		public static bool ClassNameIs(pn Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static bool ClassNameIs(MetaTIconOptions Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return:TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(pn Self) => TObjectHelper.ClassParent(Self);
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTIconOptions Self) => TObjectHelper.ClassParent(Self);
 
-		public static System.Type ClassInfo(pn Self) => TObjectHelper.ClassInfo(Self);
+		public static System.Type ClassInfo(MetaTIconOptions Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(pn Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(MetaTIconOptions Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
-		public static System.Reflection.MemberInfo MethodAddress(pn Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static System.Reflection.MemberInfo MethodAddress(MetaTIconOptions Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
-		public static string MethodName(pn Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static string MethodName(MetaTIconOptions Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 
@@ -132,13 +132,13 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class pn : Elrevia.Delphi.System.TMetaClass
+		public class MetaTIconOptions : Elrevia.Delphi.System.TMetaClass
 		{
-			public static TIconOptions.pn aok = new pn();
+			public static TIconOptions.MetaTIconOptions Instance = new MetaTIconOptions();
 
-			public pn() => FInstanceTypeHandle = typeof(TIconOptions).TypeHandle;
+			public MetaTIconOptions() => FInstanceTypeHandle = typeof(TIconOptions).TypeHandle;
 
-			static pn() => RuntimeHelpers.RunClassConstructor(typeof(TIconOptions).TypeHandle);
+			static MetaTIconOptions() => RuntimeHelpers.RunClassConstructor(typeof(TIconOptions).TypeHandle);
 
 			public virtual object __n44d8890f883820620ec58307(TCustomListView AOwner) => new TIconOptions(AOwner);
 		}

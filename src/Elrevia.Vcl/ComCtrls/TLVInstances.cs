@@ -64,20 +64,20 @@ namespace Elrevia.Vcl.ComCtrls
 		[return:TAliasType(typeof(TClass))]
 		public Elrevia.Delphi.System.TMetaClass ClassType() => TObjectHelper.ClassType(this);
 
-		public static string ClassName(po Self) => TObjectHelper.ClassName(Self);
+		public static string ClassName(MetaTLVInstances Self) => TObjectHelper.ClassName(Self);
 
-		public static bool ClassNameIs(po Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static bool ClassNameIs(MetaTLVInstances Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 		[return:TAliasType(typeof(TClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(po Self) => TObjectHelper.ClassParent(Self);
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTLVInstances Self) => TObjectHelper.ClassParent(Self);
 
-		public static System.Type ClassInfo(po Self) => TObjectHelper.ClassInfo(Self);
+		public static System.Type ClassInfo(MetaTLVInstances Self) => TObjectHelper.ClassInfo(Self);
 
-		public static bool InheritsFrom(po Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static bool InheritsFrom(MetaTLVInstances Self, Elrevia.Delphi.System.TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
-		public static MemberInfo MethodAddress(po Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static MemberInfo MethodAddress(MetaTLVInstances Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
-		public static string MethodName(po Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static string MethodName(MetaTLVInstances Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 
@@ -91,13 +91,13 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class po : Elrevia.Delphi.System.TMetaClass
+		public class MetaTLVInstances : Elrevia.Delphi.System.TMetaClass
 		{
-			public static TLVInstances.po aol = new po();
+			public static TLVInstances.MetaTLVInstances Instance = new MetaTLVInstances();
 
-			public po() => FInstanceTypeHandle = typeof(TLVInstances).TypeHandle;
+			public MetaTLVInstances() => FInstanceTypeHandle = typeof(TLVInstances).TypeHandle;
 
-			static po() => RuntimeHelpers.RunClassConstructor(typeof(TLVInstances).TypeHandle);
+			static MetaTLVInstances() => RuntimeHelpers.RunClassConstructor(typeof(TLVInstances).TypeHandle);
 
 			public virtual object __n44d8890f883820620ec58307() => new TLVInstances();
 		}

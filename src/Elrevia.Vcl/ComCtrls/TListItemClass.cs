@@ -8,6 +8,6 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 		}
 
-		public new System.Type GetOriginalType() => typeof(TListItem.pf);
+		public new System.Type GetOriginalType() => typeof(TListItem.MetaTListItem);
 	}
 }

@@ -38,17 +38,17 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class qp : Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink
+		public class MetaTListViewActionLink : Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink
 		{
-			public static TListViewActionLink.qp apk;
-			public qp()
+			public static TListViewActionLink.MetaTListViewActionLink Instance;
+			public MetaTListViewActionLink()
 			{
 				FInstanceTypeHandle = typeof(TListViewActionLink).TypeHandle;
 				FClassParent = Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink.Instance;
 			}
-			static qp()
+			static MetaTListViewActionLink()
 			{
-				apk = new TListViewActionLink.qp();
+				Instance = new TListViewActionLink.MetaTListViewActionLink();
 				RuntimeHelpers.RunClassConstructor(typeof(TListViewActionLink).TypeHandle);
 			}
 			public override object __n44d8890f883820620ec58307(object AClient)

@@ -106,15 +106,15 @@ namespace Elrevia.Vcl.ComCtrls {
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        protected internal class pj : Elrevia.Vcl.Classes.TStringList.jw {
-            public static pj aog = new pj();
+        protected internal class MetaTSubItems : Elrevia.Vcl.Classes.TStringList.MetaTStringList {
+            public static MetaTSubItems Instance = new MetaTSubItems();
 
-            public pj() {
+            public MetaTSubItems() {
                 FInstanceTypeHandle = typeof(TSubItems).TypeHandle;
-                FClassParent = Elrevia.Vcl.Classes.TStringList.jw.aix;
+                FClassParent = Elrevia.Vcl.Classes.TStringList.MetaTStringList.Instance;
             }
 
-            static pj() => RuntimeHelpers.RunClassConstructor(typeof(TSubItems).TypeHandle);
+            static MetaTSubItems() => RuntimeHelpers.RunClassConstructor(typeof(TSubItems).TypeHandle);
 
             public virtual object __n44d8890f883820620ec58307(TListItem AOwner) => new TSubItems(AOwner);
         }

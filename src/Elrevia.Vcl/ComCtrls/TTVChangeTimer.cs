@@ -32,13 +32,13 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTTVChangeTimer : Elrevia.Vcl.ExtCtrls.TTimer.mx
+		public class MetaTTVChangeTimer : Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer
 		{
 			public static MetaTTVChangeTimer Instance;
 			public MetaTTVChangeTimer()
 			{
 				FInstanceTypeHandle = typeof(TTVChangeTimer).TypeHandle;
-				FClassParent = Elrevia.Vcl.ExtCtrls.TTimer.mx.alx;
+				FClassParent = Elrevia.Vcl.ExtCtrls.TTimer.MetaTTimer.Instance;
 			}
 			static MetaTTVChangeTimer()
 			{

@@ -5,12 +5,12 @@ namespace Elrevia.Vcl.ComCtrls {
     }
     [System.CLSCompliantAttribute(false)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public class MetaClass : Elrevia.Vcl.Controls.TGraphicControl.lj {
+    public class MetaClass : Elrevia.Vcl.Controls.TGraphicControl.MetaTGraphicControl {
       public static TToolButton.MetaClass Instance;
       
       public MetaClass() : base() {
         this.FInstanceTypeHandle = typeof (Elrevia.Vcl.ComCtrls.TToolButton).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.Controls.TGraphicControl.lj.akk;
+        this.FClassParent = Elrevia.Vcl.Controls.TGraphicControl.MetaTGraphicControl.Instance;
       }
       
       static MetaClass() {
@@ -323,8 +323,8 @@ namespace Elrevia.Vcl.ComCtrls {
       this.FUpdateCount--;
     }
     [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Controls.TControlActionLinkClass))]
-    protected internal override Elrevia.Vcl.Controls.TControlActionLink.id GetActionLinkClass() {
-      return Elrevia.Vcl.ComCtrls.TToolButtonActionLink.ml.alm;
+    protected internal override Elrevia.Vcl.Controls.TControlActionLink.MetaTControlActionLink GetActionLinkClass() {
+      return Elrevia.Vcl.ComCtrls.TToolButtonActionLink.MetaTToolButtonActionLink.Instance;
     }
     protected internal override void MouseDown(Elrevia.Vcl.Controls.TMouseButton Button, Elrevia.Vcl.Classes.TShiftState Shift, int X, int Y) {
       if (this.Style == Elrevia.Vcl.ComCtrls.TToolButtonStyle.tbsDropDown && Button == Elrevia.Vcl.Controls.TMouseButton.mbLeft) {

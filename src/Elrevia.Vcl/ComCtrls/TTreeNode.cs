@@ -34,15 +34,15 @@ namespace Elrevia.Vcl.ComCtrls {
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ou : TMetaClass {
-			public static ou ans;
+		public class MetaTTreeNode : TMetaClass {
+			public static MetaTTreeNode Instance;
 
-			static ou() {
-				ans = new ou();
+			static MetaTTreeNode() {
+				Instance = new MetaTTreeNode();
 				RuntimeHelpers.RunClassConstructor(typeof(TTreeNode).TypeHandle);
 			}
 
-			public ou() {
+			public MetaTTreeNode() {
 				FInstanceTypeHandle = typeof(TTreeNode).TypeHandle;
 			}
 
@@ -84,20 +84,20 @@ namespace Elrevia.Vcl.ComCtrls {
 			return TObjectHelper.ClassType(this);
 		}
 
-		public static string ClassName(ou Self) {
+		public static string ClassName(MetaTTreeNode Self) {
 			return TObjectHelper.ClassName(Self);
 		}
 
-		public static bool ClassNameIs(ou Self, [In] string Name) {
+		public static bool ClassNameIs(MetaTTreeNode Self, [In] string Name) {
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static TMetaClass ClassParent(ou Self) {
+		public static TMetaClass ClassParent(MetaTTreeNode Self) {
 			return TObjectHelper.ClassParent(Self);
 		}
 
-		public static Type ClassInfo(ou Self) {
+		public static Type ClassInfo(MetaTTreeNode Self) {
 			return TObjectHelper.ClassInfo(Self);
 		}
 
@@ -121,15 +121,15 @@ namespace Elrevia.Vcl.ComCtrls {
 			TObjectHelper.Free(this);
 		}
 
-		public static bool InheritsFrom(ou Self, TMetaClass AClass) {
+		public static bool InheritsFrom(MetaTTreeNode Self, TMetaClass AClass) {
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
-		public static MemberInfo MethodAddress(ou Self, [In] string AName) {
+		public static MemberInfo MethodAddress(MetaTTreeNode Self, [In] string AName) {
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
-		public static string MethodName(ou Self, MemberInfo ACode) {
+		public static string MethodName(MetaTTreeNode Self, MemberInfo ACode) {
 			return TObjectHelper.MethodName(Self, ACode);
 		}
 

@@ -60,17 +60,17 @@ namespace Elrevia.Vcl.ComCtrls
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class pm : Elrevia.Vcl.Classes.TCollectionItem.fy
+		public class MetaTWorkArea : Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem
 		{
-			public static TWorkArea.pm aoj = new pm();
+			public static TWorkArea.MetaTWorkArea Instance = new MetaTWorkArea();
 
-			public pm()
+			public MetaTWorkArea()
 			{
 				FInstanceTypeHandle = typeof(TWorkArea).TypeHandle;
-				FClassParent = Elrevia.Vcl.Classes.TCollectionItem.fy.afd;
+				FClassParent = Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem.Instance;
 			}
 
-			static pm() => RuntimeHelpers.RunClassConstructor(typeof(TWorkArea).TypeHandle);
+			static MetaTWorkArea() => RuntimeHelpers.RunClassConstructor(typeof(TWorkArea).TypeHandle);
 
 			public override object __n44d8890f883820620ec58307(Elrevia.Vcl.Classes.TCollection Collection) => new TWorkArea(Collection);
 		}

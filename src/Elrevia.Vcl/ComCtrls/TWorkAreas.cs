@@ -55,25 +55,25 @@ namespace Elrevia.Vcl.ComCtrls
 
 		static TWorkAreas() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 
-		public TWorkAreas(MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.fy ItemClass) : base(AOwner, ItemClass)
+		public TWorkAreas(MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem ItemClass) : base(AOwner, ItemClass)
 		{
 		}
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class pk : Elrevia.Vcl.Classes.TOwnedCollection.pl
+		public class MetaTWorkAreas : Elrevia.Vcl.Classes.TOwnedCollection.MetaTOwnedCollection
 		{
-			public static TWorkAreas.pk aoh = new pk();
+			public static TWorkAreas.MetaTWorkAreas Instance = new MetaTWorkAreas();
 
-			public pk()
+			public MetaTWorkAreas()
 			{
 				FInstanceTypeHandle = typeof(TWorkAreas).TypeHandle;
-				FClassParent = Elrevia.Vcl.Classes.TOwnedCollection.pl.aoi;
+				FClassParent = Elrevia.Vcl.Classes.TOwnedCollection.MetaTOwnedCollection.Instance;
 			}
 
-			static pk() => RuntimeHelpers.RunClassConstructor(typeof(TWorkAreas).TypeHandle);
+			static MetaTWorkAreas() => RuntimeHelpers.RunClassConstructor(typeof(TWorkAreas).TypeHandle);
 
-			public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.fy ItemClass) => new TWorkAreas(AOwner, ItemClass);
+			public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Vcl.Classes.TCollectionItemClass))] Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem ItemClass) => new TWorkAreas(AOwner, ItemClass);
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.ComCtrls
 
 		public System.Type GetOriginalType()
 		{
-			return typeof(TTreeNode.ou);
+			return typeof(TTreeNode.MetaTTreeNode);
 		}
 	}
 }

@@ -1017,10 +1017,10 @@ namespace Elrevia.Vcl.ComCtrls {
         }
 
         protected internal virtual TTreeNode CreateNode() {
-            Elrevia.Delphi.System.TMetaClass nodeClass = TTreeNode.ou.ans;
+            Elrevia.Delphi.System.TMetaClass nodeClass = TTreeNode.MetaTTreeNode.Instance;
             if (FOnCreateNodeClass != null)
             	FOnCreateNodeClass(this, ref nodeClass);
-            return (nodeClass as TTreeNode.ou).__n44d8890f883820620ec58307(Items) as TTreeNode;
+            return (nodeClass as TTreeNode.MetaTTreeNode).__n44d8890f883820620ec58307(Items) as TTreeNode;
         }
 
         protected internal virtual TTreeNodes CreateNodes() {

@@ -2491,9 +2491,9 @@ namespace Elrevia.Vcl.Controls
         }
 
         [return: TAliasType(typeof(TControlActionLinkClass))]
-        protected internal override TControlActionLink.id GetActionLinkClass()
+        protected internal override TControlActionLink.MetaTControlActionLink GetActionLinkClass()
         {
-            return TWinControlActionLink.oj.anj;
+            return TWinControlActionLink.MetaTWinControlActionLink.Instance;
         }
 
         protected internal override TPoint GetClientOrigin()

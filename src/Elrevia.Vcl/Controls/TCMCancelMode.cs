@@ -59,7 +59,7 @@ namespace Elrevia.Vcl.Controls
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTCMCancelMode : TCMControlMsg.lx
+		public class MetaTCMCancelMode : TCMControlMsg.MetaTCMControlMsg
 		{
     		/// <summary>
     		/// Global Instance of TCMCancelMode.MetaTCMCancelMode
@@ -71,7 +71,7 @@ namespace Elrevia.Vcl.Controls
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TCMCancelMode).TypeHandle;
-				FClassParent = TCMControlMsg.lx.aky;
+				FClassParent = TCMControlMsg.MetaTCMControlMsg.Instance;
 			}
 
 			///<summary>

@@ -36,18 +36,18 @@ public class TCMControlMsg : TCMObjectMsg {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TCMCONTROLMSG --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class lx : TCMObjectMsg.TCMObjectMsgClass {
+	public class MetaTCMControlMsg : TCMObjectMsg.TCMObjectMsgClass {
 
-		public static TCMControlMsg.lx aky;
+		public static TCMControlMsg.MetaTCMControlMsg Instance;
 
-		public lx() {
+		public MetaTCMControlMsg() {
 			FInstanceTypeHandle = typeof(TCMControlMsg).TypeHandle;
 			FClassParent = TCMObjectMsg.TCMObjectMsgClass.Instance;
 		}
 
 		//class constructor - lazy loading
-		static lx() {
-			aky = new TCMControlMsg.lx();
+		static MetaTCMControlMsg() {
+			Instance = new TCMControlMsg.MetaTCMControlMsg();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCMControlMsg).TypeHandle);
 		}
 

@@ -40,18 +40,18 @@ public class TCMDockNotification : TCMControlMsg {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TCMDOCKNOTIFICATION --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mb : TCMControlMsg.lx {
+	public class MetaTCMDockNotification : TCMControlMsg.MetaTCMControlMsg {
 
-		public static TCMDockNotification.mb alc;
+		public static TCMDockNotification.MetaTCMDockNotification Instance;
 
-		public mb() {
+		public MetaTCMDockNotification() {
 			FInstanceTypeHandle = typeof(TCMDockNotification).TypeHandle;
-			FClassParent = TCMControlMsg.lx.aky;
+			FClassParent = TCMControlMsg.MetaTCMControlMsg.Instance;
 		}
 
 		//class constructor - lazy loading
-		static mb() {
-			alc = new TCMDockNotification.mb();
+		static MetaTCMDockNotification() {
+			Instance = new TCMDockNotification.MetaTCMDockNotification();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCMDockNotification).TypeHandle);
 		}
 

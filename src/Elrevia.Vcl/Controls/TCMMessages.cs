@@ -20,12 +20,12 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class TCMChangedClass : TWMNoParams.ja
+		public class TCMChangedClass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TCMChanged.TCMChangedClass Instance;
 			public TCMChangedClass() {
 				FInstanceTypeHandle = typeof(TCMChanged).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TCMChangedClass() {
 				Instance = new TCMChangedClass();
@@ -60,12 +60,12 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class TCMChildKeyClass : TWMNoParams.ja
+		public class TCMChildKeyClass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TCMChildKey.TCMChildKeyClass Instance;
 			public TCMChildKeyClass() {
 				FInstanceTypeHandle = typeof(TCMChildKey).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TCMChildKeyClass() {
 				Instance = new TCMChildKeyClass();
@@ -135,12 +135,12 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class TCMCreatePopupClass : TWMNoParams.ja
+		public class TCMCreatePopupClass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TCMCreatePopup.TCMCreatePopupClass Instance;
 			public TCMCreatePopupClass() {
 				FInstanceTypeHandle = typeof(TCMCreatePopup).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TCMCreatePopupClass() {
 				Instance = new TCMCreatePopupClass();
@@ -175,12 +175,12 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class TCMPopupHWndDestroyClass : TWMNoParams.ja
+		public class TCMPopupHWndDestroyClass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TCMPopupHWndDestroy.TCMPopupHWndDestroyClass Instance;
 			public TCMPopupHWndDestroyClass() {
 				FInstanceTypeHandle = typeof(TCMPopupHWndDestroy).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TCMPopupHWndDestroyClass() {
 				Instance = new TCMPopupHWndDestroyClass();

@@ -41,18 +41,18 @@ public class TCMMouseWheel : Elrevia.Vcl.Messages.TWMPosition {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TCMMOUSEWHEEL --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class ma : Elrevia.Vcl.Messages.TWMPosition.TMetaclass {
+	public class MetaTCMMouseWheel : Elrevia.Vcl.Messages.TWMPosition.TMetaclass {
 
-		public static TCMMouseWheel.ma alb;
+		public static TCMMouseWheel.MetaTCMMouseWheel Instance;
 
-		public ma() {
+		public MetaTCMMouseWheel() {
 			FInstanceTypeHandle = typeof(TCMMouseWheel).TypeHandle;
 			FClassParent = Elrevia.Vcl.Messages.TWMPosition.TMetaclass.__o__TWMPosition;
 		}
 
 		//class constructor - lazy loading
-		static ma() {
-			alb = new TCMMouseWheel.ma();
+		static MetaTCMMouseWheel() {
+			Instance = new TCMMouseWheel.MetaTCMMouseWheel();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCMMouseWheel).TypeHandle);
 		}
 

@@ -155,7 +155,7 @@ namespace Elrevia.Vcl.Controls
             FParentBiDiMode = true;
             FIsControl = false;
             FDragCursor = TCursor.crDrag;
-            FFloatingDockSiteClass = Elrevia.Vcl.Forms.TCustomDockForm.jf.aig;
+            FFloatingDockSiteClass = Elrevia.Vcl.Forms.TCustomDockForm.MetaTCustomDockForm.Instance;
             FHelpType = THelpType.htContext;
         }
 		
@@ -2062,9 +2062,9 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        protected internal virtual TControlActionLink.id GetActionLinkClass()
+        protected internal virtual TControlActionLink.MetaTControlActionLink GetActionLinkClass()
         {
-            return TControlActionLink.id.ahh;
+            return TControlActionLink.MetaTControlActionLink.Instance;
         }
 
         protected internal virtual TPoint GetClientOrigin()

@@ -158,19 +158,19 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class id : TActionLink.ih
+		public class MetaTControlActionLink : TActionLink.MetaTActionLink
 		{
-			public static TControlActionLink.id ahh;
+			public static TControlActionLink.MetaTControlActionLink Instance;
 
-			public id()
+			public MetaTControlActionLink()
 			{
 				FInstanceTypeHandle = typeof(TControlActionLink).TypeHandle;
-				FClassParent = TActionLink.ih.ahk;
+				FClassParent = TActionLink.MetaTActionLink.Instance;
 			}
 
-			static id()
+			static MetaTControlActionLink()
 			{
-				TControlActionLink.id.ahh = new TControlActionLink.id();
+				TControlActionLink.MetaTControlActionLink.Instance = new TControlActionLink.MetaTControlActionLink();
 				RuntimeHelpers.RunClassConstructor(typeof(TControlActionLink).TypeHandle);
 			}
 
@@ -202,19 +202,19 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class oj : TControlActionLink.id
+		public class MetaTWinControlActionLink : TControlActionLink.MetaTControlActionLink
 		{
-			public static TWinControlActionLink.oj anj;
+			public static TWinControlActionLink.MetaTWinControlActionLink Instance;
 
-			public oj()
+			public MetaTWinControlActionLink()
 			{
 				FInstanceTypeHandle = typeof(TWinControlActionLink).TypeHandle;
-				FClassParent = TControlActionLink.id.ahh;
+				FClassParent = TControlActionLink.MetaTControlActionLink.Instance;
 			}
 
-			static oj()
+			static MetaTWinControlActionLink()
 			{
-				TWinControlActionLink.oj.anj = new TWinControlActionLink.oj();
+				TWinControlActionLink.MetaTWinControlActionLink.Instance = new TWinControlActionLink.MetaTWinControlActionLink();
 				RuntimeHelpers.RunClassConstructor(typeof(TWinControlActionLink).TypeHandle);
 			}
 

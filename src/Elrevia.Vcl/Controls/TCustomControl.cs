@@ -85,7 +85,7 @@ namespace Elrevia.Vcl.Controls
 		[ComVisible(false), CLSCompliant(false)]
 		public class TCustomControlClass : TWinControl.MetaClass
 		{
-			public static TCustomControl.TCustomControlClass ahi;
+			public static TCustomControl.TCustomControlClass Instance;
 
 			public TCustomControlClass()
 			{
@@ -95,7 +95,7 @@ namespace Elrevia.Vcl.Controls
 
 			static TCustomControlClass()
 			{
-				ahi = new TCustomControl.TCustomControlClass();
+				Instance = new TCustomControl.TCustomControlClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomControl).TypeHandle);
 			}
 

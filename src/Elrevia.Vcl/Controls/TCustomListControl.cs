@@ -43,19 +43,19 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class pd : TWinControl.MetaClass
+		public class MetaTCustomListControl : TWinControl.MetaClass
 		{
-			public static TCustomListControl.pd aob;
+			public static TCustomListControl.MetaTCustomListControl Instance;
 
-			public pd()
+			public MetaTCustomListControl()
 			{
 				FInstanceTypeHandle = typeof(TCustomListControl).TypeHandle;
 				FClassParent = TWinControl.MetaClass.Instance;
 			}
 
-			static pd()
+			static MetaTCustomListControl()
 			{
-				aob = new TCustomListControl.pd();
+				Instance = new TCustomListControl.MetaTCustomListControl();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomListControl).TypeHandle);
 			}
 		}
@@ -77,19 +77,19 @@ namespace Elrevia.Vcl.Controls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class pc : TCustomListControl.pd
+		public class MetaTCustomMultiSelectListControl : TCustomListControl.MetaTCustomListControl
 		{
-			public static TCustomMultiSelectListControl.pc aoa;
+			public static TCustomMultiSelectListControl.MetaTCustomMultiSelectListControl Instance;
 
-			public pc()
+			public MetaTCustomMultiSelectListControl()
 			{
 				FInstanceTypeHandle = typeof(TCustomMultiSelectListControl).TypeHandle;
-				FClassParent = TCustomListControl.pd.aob;
+				FClassParent = TCustomListControl.MetaTCustomListControl.Instance;
 			}
 
-			static pc()
+			static MetaTCustomMultiSelectListControl()
 			{
-				aoa = new TCustomMultiSelectListControl.pc();
+				Instance = new TCustomMultiSelectListControl.MetaTCustomMultiSelectListControl();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomMultiSelectListControl).TypeHandle);
 			}
 		}

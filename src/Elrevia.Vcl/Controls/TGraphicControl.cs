@@ -83,17 +83,17 @@ namespace Elrevia.Vcl.Controls {
         /// Provides creation functions for TGraphicControl.
         /// </summary>
         [ComVisible(false), CLSCompliantAttribute(false)]
-        public class lj : TControl.TControlClass {
+        public class MetaTGraphicControl : TControl.TControlClass {
             
-            public static TGraphicControl.lj akk = new TGraphicControl.lj();
+            public static TGraphicControl.MetaTGraphicControl Instance = new TGraphicControl.MetaTGraphicControl();
             
-            public lj() : 
+            public MetaTGraphicControl() : 
                     base() {
                 this.FInstanceTypeHandle = typeof(TGraphicControl).TypeHandle;
                 this.FClassParent = TControl.TControlClass.Instance;
             }
             
-            static lj() {
+            static MetaTGraphicControl() {
                 RuntimeHelpers.RunClassConstructor(typeof(TGraphicControl).TypeHandle);
             }
             

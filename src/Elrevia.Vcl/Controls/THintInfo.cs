@@ -21,7 +21,7 @@ namespace Elrevia.Vcl.Controls
 	public struct THintInfo
 	{
 		public TControl HintControl;
-		public THintWindow.ol HintWindowClass;
+		public THintWindow.MetaTHintWindow HintWindowClass;
 		public Elrevia.Vcl.Types.TPoint HintPos;
 		public int HintMaxWidth;
 		public Elrevia.Vcl.Graphics.TColor HintColor;

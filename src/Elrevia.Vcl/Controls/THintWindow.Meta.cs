@@ -14,19 +14,19 @@ namespace Elrevia.Vcl.Controls
 
 		// THintWindowClass: Application.HintWindowClass creates the hint window through it.
 		[ComVisible(false), CLSCompliant(false)]
-		public class ol : TCustomControl.TCustomControlClass
+		public class MetaTHintWindow : TCustomControl.TCustomControlClass
 		{
-			public static THintWindow.ol anl;
+			public static THintWindow.MetaTHintWindow Instance;
 
-			public ol()
+			public MetaTHintWindow()
 			{
 				FInstanceTypeHandle = typeof(THintWindow).TypeHandle;
-				FClassParent = TCustomControl.TCustomControlClass.ahi;
+				FClassParent = TCustomControl.TCustomControlClass.Instance;
 			}
 
-			static ol()
+			static MetaTHintWindow()
 			{
-				anl = new THintWindow.ol();
+				Instance = new THintWindow.MetaTHintWindow();
 				RuntimeHelpers.RunClassConstructor(typeof(THintWindow).TypeHandle);
 			}
 

@@ -23,6 +23,6 @@ namespace Elrevia.Vcl.Controls
 		{
 		}
 
-		public System.Type GetOriginalType() => typeof(THintWindow.ol);
+		public System.Type GetOriginalType() => typeof(THintWindow.MetaTHintWindow);
 	}
 }

@@ -29,20 +29,20 @@ internal class TIntPtrToWndProc {
 
 
 	// -- PUBLIC CLASS METHODS --
-	public static string ClassName(ly Self) => TObjectHelper.ClassName(Self);
+	public static string ClassName(MetaTIntPtrToWndProc Self) => TObjectHelper.ClassName(Self);
 
-	public static bool ClassNameIs(ly Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+	public static bool ClassNameIs(MetaTIntPtrToWndProc Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 
 	[return: TAliasType(typeof(TClass))]
-	public static TMetaClass ClassParent(ly Self) => TObjectHelper.ClassParent(Self);
+	public static TMetaClass ClassParent(MetaTIntPtrToWndProc Self) => TObjectHelper.ClassParent(Self);
 
-	public static System.Type ClassInfo(ly Self) => TObjectHelper.ClassInfo(Self);
+	public static System.Type ClassInfo(MetaTIntPtrToWndProc Self) => TObjectHelper.ClassInfo(Self);
 
-	public static bool InheritsFrom(ly Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+	public static bool InheritsFrom(MetaTIntPtrToWndProc Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
 
-	public static System.Reflection.MemberInfo MethodAddress(ly Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+	public static System.Reflection.MemberInfo MethodAddress(MetaTIntPtrToWndProc Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
 
-	public static string MethodName(ly Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+	public static string MethodName(MetaTIntPtrToWndProc Self, System.Reflection.MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 
 
 
@@ -61,15 +61,15 @@ internal class TIntPtrToWndProc {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TINTPTRTOWNDPROC --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	protected internal class ly : TMetaClass {
+	protected internal class MetaTIntPtrToWndProc : TMetaClass {
 
-		public static TIntPtrToWndProc.ly akz;
+		public static TIntPtrToWndProc.MetaTIntPtrToWndProc Instance;
 
-		public ly() => FInstanceTypeHandle = typeof(TIntPtrToWndProc).TypeHandle;
+		public MetaTIntPtrToWndProc() => FInstanceTypeHandle = typeof(TIntPtrToWndProc).TypeHandle;
 
 		//class constructor - lazy loading
-		static ly() {
-			akz = new TIntPtrToWndProc.ly();
+		static MetaTIntPtrToWndProc() {
+			Instance = new TIntPtrToWndProc.MetaTIntPtrToWndProc();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIntPtrToWndProc).TypeHandle);
 		}
 		public virtual object __n44d8890f883820620ec58307(System.IntPtr WndProc) => new TIntPtrToWndProc(WndProc);

@@ -102,7 +102,7 @@ namespace Elrevia.Vcl.Dialogs
       InitGlobals();
       Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
       Elrevia.Vcl.Classes.Unit.ActivateClassGroup(Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
-      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.Dialogs.TCommonDialog.mu.alu, Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
+      Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(Elrevia.Vcl.Dialogs.TCommonDialog.MetaTCommonDialog.Instance, Elrevia.Vcl.Controls.TControl.TControlClass.Instance);
     }
   }
 }

@@ -132,7 +132,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		public static void Initialize()
 		{
 			Elrevia.Vcl.Classes.Unit.StartClassGroup(TControl.TControlClass.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TTimer.mx.alx, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith(TTimer.MetaTTimer.Instance, TControl.TControlClass.Instance);
 		}
 	}
 }

@@ -680,13 +680,13 @@ namespace Elrevia.Vcl.Forms
         
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class TCMObjectMsgClass : TWMNoParams.ja
+        public class TCMObjectMsgClass : TWMNoParams.MetaTWMNoParams
         {
             public static TCMObjectMsg.TCMObjectMsgClass Instance;
             public TCMObjectMsgClass()
             {
                 this.FInstanceTypeHandle = typeof(TCMObjectMsg).TypeHandle;
-                this.FClassParent = TWMNoParams.ja.aib;
+                this.FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
             }
             
             static TCMObjectMsgClass()

@@ -384,17 +384,17 @@ namespace Elrevia.Vcl.Forms {
         
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class iw : Elrevia.Vcl.Controls.TWinControl.MetaClass {
+        public class MetaTScrollingWinControl : Elrevia.Vcl.Controls.TWinControl.MetaClass {
             
-            public static TScrollingWinControl.iw ahx;
+            public static TScrollingWinControl.MetaTScrollingWinControl Instance;
             
-            public iw() {
+            public MetaTScrollingWinControl() {
                 FInstanceTypeHandle = typeof(TScrollingWinControl).TypeHandle;
                 FClassParent = Elrevia.Vcl.Controls.TWinControl.MetaClass.Instance;
             }
             
-            static iw() {
-                ahx = new TScrollingWinControl.iw();
+            static MetaTScrollingWinControl() {
+                Instance = new TScrollingWinControl.MetaTScrollingWinControl();
                 RuntimeHelpers.RunClassConstructor(typeof(TScrollingWinControl).TypeHandle);
             }
             

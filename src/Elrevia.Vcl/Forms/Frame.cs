@@ -1260,20 +1260,20 @@ namespace Elrevia.Vcl.Forms
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class nb : TCustomFrame.na
+		public class MetaTFrame : TCustomFrame.MetaTCustomFrame
 		{
 
-			public static TFrame.nb amb;
+			public static TFrame.MetaTFrame Instance;
 
-			public nb()
+			public MetaTFrame()
 			{
 				FInstanceTypeHandle = typeof(TFrame).TypeHandle;
-				FClassParent = TCustomFrame.na.ama;
+				FClassParent = TCustomFrame.MetaTCustomFrame.Instance;
 			}
 			
-			static nb()
+			static MetaTFrame()
 			{
-				TFrame.nb.amb = new TFrame.nb();
+				TFrame.MetaTFrame.Instance = new TFrame.MetaTFrame();
 				RuntimeHelpers.RunClassConstructor(typeof(TFrame).TypeHandle);
 			}
 			

@@ -178,18 +178,18 @@ namespace Elrevia.Vcl.Forms
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class jf : TCustomForm.iv
+		public class MetaTCustomDockForm : TCustomForm.MetaTCustomForm
 		{
-			public static jf aig;
-			public jf()
+			public static MetaTCustomDockForm Instance;
+			public MetaTCustomDockForm()
 			{
 				FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle;
-				FClassParent = TCustomForm.iv.ahw;
+				FClassParent = TCustomForm.MetaTCustomForm.Instance;
 			}
 
-			static jf()
+			static MetaTCustomDockForm()
 			{
-				aig = new jf();
+				Instance = new MetaTCustomDockForm();
 			}
 
 			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)

@@ -22,12 +22,12 @@ namespace Elrevia.Vcl.Forms
 		/// </summary>
 		public TCustomForm(Component AOwner) : this(AOwner, 0)
 		{
-			if (!Object.Equals(this.ClassType(), TForm.iu.ahv) && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
+			if (!Object.Equals(this.ClassType(), TForm.MetaTForm.Instance) && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 			{
 				this.FFormState = this.FFormState | TFormState.fsCreating;
 				try
 				{
-					if (!Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, TForm.iu.ahv))
+					if (!Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, TForm.MetaTForm.Instance))
 						throw EResNotFound.CreateFmt(EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new object[] { TObjectHelper.ClassName(this) });
 				}
 				finally
@@ -141,19 +141,19 @@ namespace Elrevia.Vcl.Forms
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class iv : TScrollingWinControl.iw
+		public class MetaTCustomForm : TScrollingWinControl.MetaTScrollingWinControl
 		{
-			public static TCustomForm.iv ahw;
+			public static TCustomForm.MetaTCustomForm Instance;
 
-			public iv()
+			public MetaTCustomForm()
 			{
 				FInstanceTypeHandle = typeof(TCustomForm).TypeHandle;
-				FClassParent = TScrollingWinControl.iw.ahx;
+				FClassParent = TScrollingWinControl.MetaTScrollingWinControl.Instance;
 			}
 
-			static iv()
+			static MetaTCustomForm()
 			{
-				ahw = new TCustomForm.iv();
+				Instance = new TCustomForm.MetaTCustomForm();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomForm).TypeHandle);
 			}
 

@@ -1335,19 +1335,19 @@ namespace Elrevia.Vcl.Forms
 
     [System.Runtime.InteropServices.ComVisible(false)]
     [System.CLSCompliant(false)]
-    public class iu : Elrevia.Vcl.Forms.TCustomForm.iv
+    public class MetaTForm : Elrevia.Vcl.Forms.TCustomForm.MetaTCustomForm
     {
-      public static Elrevia.Vcl.Forms.TForm.iu ahv;
+      public static Elrevia.Vcl.Forms.TForm.MetaTForm Instance;
 
-      public iu()
+      public MetaTForm()
       {
         this.FInstanceTypeHandle = typeof (Elrevia.Vcl.Forms.TForm).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.Forms.TCustomForm.iv.ahw;
+        this.FClassParent = Elrevia.Vcl.Forms.TCustomForm.MetaTCustomForm.Instance;
       }
 
-      static iu()
+      static MetaTForm()
       {
-        Elrevia.Vcl.Forms.TForm.iu.ahv = new Elrevia.Vcl.Forms.TForm.iu();
+        Elrevia.Vcl.Forms.TForm.MetaTForm.Instance = new Elrevia.Vcl.Forms.TForm.MetaTForm();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Forms.TForm).TypeHandle);
       }
 

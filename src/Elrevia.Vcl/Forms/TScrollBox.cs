@@ -1408,14 +1408,14 @@ namespace Elrevia.Vcl.Forms
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliantAttribute(false)]
-		public class MetaTScrollBox : TScrollingWinControl.iw
+		public class MetaTScrollBox : TScrollingWinControl.MetaTScrollingWinControl
 		{
 			public static TScrollBox.MetaTScrollBox Instance;
 			
 			public MetaTScrollBox()
 			{
 				FInstanceTypeHandle = typeof(TScrollBox).TypeHandle;
-				FClassParent = TScrollingWinControl.iw.ahx;
+				FClassParent = TScrollingWinControl.MetaTScrollingWinControl.Instance;
 			}
 			
 			static MetaTScrollBox()

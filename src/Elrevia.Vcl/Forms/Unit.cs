@@ -31,7 +31,7 @@ public class Unit {
     public static Elrevia.Vcl.Forms.TApplication Application;
     public static Elrevia.Vcl.Forms.TScreen Screen;
     [TAliasType(typeof(Elrevia.Vcl.Controls.THintWindowClass))]
-    public static Elrevia.Vcl.Controls.THintWindow.ol HintWindowClass = Elrevia.Vcl.Controls.THintWindow.ol.anl;
+    public static Elrevia.Vcl.Controls.THintWindow.MetaTHintWindow HintWindowClass = Elrevia.Vcl.Controls.THintWindow.MetaTHintWindow.Instance;
     public static bool SupportsLayeredWindowAttributes = false;
     internal static bool FocusMessages = true;
     internal static int FocusCount = 0;

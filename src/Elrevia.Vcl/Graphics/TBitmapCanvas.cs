@@ -88,19 +88,19 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class ha : TCanvas.gn
+		public class MetaTBitmapCanvas : TCanvas.MetaTCanvas
 		{
-			public static TBitmapCanvas.ha agf;
+			public static TBitmapCanvas.MetaTBitmapCanvas Instance;
 
-			public ha()
+			public MetaTBitmapCanvas()
 			{
 				FInstanceTypeHandle = typeof(TBitmapCanvas).TypeHandle;
-				FClassParent = TCanvas.gn.afs;
+				FClassParent = TCanvas.MetaTCanvas.Instance;
 			}
 
-			static ha()
+			static MetaTBitmapCanvas()
 			{
-				agf = new TBitmapCanvas.ha();
+				Instance = new TBitmapCanvas.MetaTBitmapCanvas();
 				RuntimeHelpers.RunClassConstructor(typeof(TBitmapCanvas).TypeHandle);
 			}
 		}

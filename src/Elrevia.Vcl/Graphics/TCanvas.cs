@@ -773,20 +773,20 @@ namespace Elrevia.Vcl.Graphics
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [CLSCompliant(false)]
-        public class gn : Elrevia.Delphi.System.TMetaClass
+        public class MetaTCanvas : Elrevia.Delphi.System.TMetaClass
         {
-            public gn()
+            public MetaTCanvas()
             {
                 FInstanceTypeHandle = typeof(TCanvas).TypeHandle;
             }
 
-            static gn()
+            static MetaTCanvas()
             {
-                afs = new TCanvas.gn();
+                Instance = new TCanvas.MetaTCanvas();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCanvas).TypeHandle);
             }
 
-            public static TCanvas.gn afs;
+            public static TCanvas.MetaTCanvas Instance;
             public virtual object __n44d8890f883820620ec58307()
             {
                 return new TCanvas();
@@ -968,44 +968,44 @@ namespace Elrevia.Vcl.Graphics
  return TObjectHelper.ClassType(this);
 }
 
-        public static string ClassName(gn Self)
+        public static string ClassName(MetaTCanvas Self)
 {
 // TCanvas.ClassName
  return TObjectHelper.ClassName(Self);
 }
 
-        public static bool ClassNameIs(gn Self, string Name)
+        public static bool ClassNameIs(MetaTCanvas Self, string Name)
 {
 // TCanvas.ClassNameIs
  return TObjectHelper.ClassNameIs(Self, Name);
 }
 
         [return: TAliasType(typeof(TClass))]
-        public static TMetaClass ClassParent(gn Self)
+        public static TMetaClass ClassParent(MetaTCanvas Self)
 {
 // TCanvas.ClassParent
  return TObjectHelper.ClassParent(Self);
 }
 
-        public static Type ClassInfo(gn Self)
+        public static Type ClassInfo(MetaTCanvas Self)
 {
 // TCanvas.ClassInfo
  return TObjectHelper.ClassInfo(Self);
 }
 
-        public static bool InheritsFrom(gn Self, TMetaClass AClass)
+        public static bool InheritsFrom(MetaTCanvas Self, TMetaClass AClass)
 {
 // TCanvas.InheritsFrom
  return TObjectHelper.InheritsFrom(Self, AClass);
 }
 
-        public static System.Reflection.MemberInfo MethodAddress(gn Self, string AName)
+        public static System.Reflection.MemberInfo MethodAddress(MetaTCanvas Self, string AName)
 {
 // TCanvas.MethodAddress
  return TObjectHelper.MethodAddress(Self, AName);
 }
 
-        public static string MethodName(gn Self, System.Reflection.MemberInfo ACode)
+        public static string MethodName(MetaTCanvas Self, System.Reflection.MemberInfo ACode)
 {
 // TCanvas.MethodName
  return TObjectHelper.MethodName(Self, ACode);

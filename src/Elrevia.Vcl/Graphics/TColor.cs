@@ -82,7 +82,7 @@ namespace Elrevia.Vcl.Graphics
 
 		public Type GetOriginalType()
 		{
-			return typeof(TGraphic.gm);
+			return typeof(TGraphic.MetaTGraphic);
 		}
 	}
 

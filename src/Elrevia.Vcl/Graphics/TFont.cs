@@ -17,19 +17,19 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class go : TGraphicsObject.gp
+		public class MetaTFont : TGraphicsObject.MetaTGraphicsObject
 		{
-			public static TFont.go aft;
+			public static TFont.MetaTFont Instance;
 			
-			public go()
+			public MetaTFont()
 			{
 				FInstanceTypeHandle = typeof(TFont).TypeHandle;
-				FClassParent = TGraphicsObject.gp.afu;
+				FClassParent = TGraphicsObject.MetaTGraphicsObject.Instance;
 			}
 			
-			static go()
+			static MetaTFont()
 			{
-				aft = new TFont.go();
+				Instance = new TFont.MetaTFont();
 				RuntimeHelpers.RunClassConstructor(typeof(TFont).TypeHandle);
 			}
 			
@@ -375,18 +375,18 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class gq : TMetaClass
+		public class MetaTResData : TMetaClass
 		{
-			public static TResData.gq afv;
+			public static TResData.MetaTResData Instance;
 			
-			public gq()
+			public MetaTResData()
 			{
 				FInstanceTypeHandle = typeof(TResData).TypeHandle;
 			}
 			
-			static gq()
+			static MetaTResData()
 			{
-				afv = new TResData.gq();
+				Instance = new TResData.MetaTResData();
 				RuntimeHelpers.RunClassConstructor(typeof(TResData).TypeHandle);
 			}
 			
@@ -427,14 +427,14 @@ namespace Elrevia.Vcl.Graphics
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-		public static string ClassName(TResData.gq Self) => TObjectHelper.ClassName(Self);
-		public static bool ClassNameIs(TResData.gq Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static string ClassName(TResData.MetaTResData Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TResData.MetaTResData Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static TMetaClass ClassParent(TResData.gq Self) => TObjectHelper.ClassParent(Self);
-		public static Type ClassInfo(TResData.gq Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TResData.gq Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-		public static MemberInfo MethodAddress(TResData.gq Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-		public static string MethodName(TResData.gq Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static TMetaClass ClassParent(TResData.MetaTResData Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TResData.MetaTResData Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TResData.MetaTResData Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TResData.MetaTResData Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TResData.MetaTResData Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 		
@@ -472,19 +472,19 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class gr : TResData.gq
+		public class MetaTFontData : TResData.MetaTResData
 		{
-			public static TFontData.gr afw;
+			public static TFontData.MetaTFontData Instance;
 			
-			public gr()
+			public MetaTFontData()
 			{
 				FInstanceTypeHandle = typeof(TFontData).TypeHandle;
-				FClassParent = TResData.gq.afv;
+				FClassParent = TResData.MetaTResData.Instance;
 			}
 			
-			static gr()
+			static MetaTFontData()
 			{
-				afw = new TFontData.gr();
+				Instance = new TFontData.MetaTFontData();
 				RuntimeHelpers.RunClassConstructor(typeof(TFontData).TypeHandle);
 			}
 			
@@ -553,18 +553,18 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class gs : TMetaClass
+		protected internal class MetaTResourceManager : TMetaClass
 		{
-			public static TResourceManager.gs afx;
+			public static TResourceManager.MetaTResourceManager Instance;
 			
-			public gs()
+			public MetaTResourceManager()
 			{
 				FInstanceTypeHandle = typeof(TResourceManager).TypeHandle;
 			}
 			
-			static gs()
+			static MetaTResourceManager()
 			{
-				afx = new TResourceManager.gs();
+				Instance = new TResourceManager.MetaTResourceManager();
 				RuntimeHelpers.RunClassConstructor(typeof(TResourceManager).TypeHandle);
 			}
 			
@@ -607,14 +607,14 @@ namespace Elrevia.Vcl.Graphics
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-		public static string ClassName(TResourceManager.gs Self) => TObjectHelper.ClassName(Self);
-		public static bool ClassNameIs(TResourceManager.gs Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static string ClassName(TResourceManager.MetaTResourceManager Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TResourceManager.MetaTResourceManager Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static TMetaClass ClassParent(TResourceManager.gs Self) => TObjectHelper.ClassParent(Self);
-		public static Type ClassInfo(TResourceManager.gs Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TResourceManager.gs Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-		public static MemberInfo MethodAddress(TResourceManager.gs Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-		public static string MethodName(TResourceManager.gs Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static TMetaClass ClassParent(TResourceManager.MetaTResourceManager Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TResourceManager.MetaTResourceManager Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TResourceManager.MetaTResourceManager Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TResourceManager.MetaTResourceManager Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TResourceManager.MetaTResourceManager Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 		
@@ -628,18 +628,18 @@ namespace Elrevia.Vcl.Graphics
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class gp : TMetaClass
+		public class MetaTGraphicsObject : TMetaClass
 		{
-			public static TGraphicsObject.gp afu;
+			public static TGraphicsObject.MetaTGraphicsObject Instance;
 			
-			public gp()
+			public MetaTGraphicsObject()
 			{
 				FInstanceTypeHandle = typeof(TGraphicsObject).TypeHandle;
 			}
 			
-			static gp()
+			static MetaTGraphicsObject()
 			{
-				afu = new TGraphicsObject.gp();
+				Instance = new TGraphicsObject.MetaTGraphicsObject();
 				RuntimeHelpers.RunClassConstructor(typeof(TGraphicsObject).TypeHandle);
 			}
 			
@@ -764,14 +764,14 @@ namespace Elrevia.Vcl.Graphics
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-		public static string ClassName(TGraphicsObject.gp Self) => TObjectHelper.ClassName(Self);
-		public static bool ClassNameIs(TGraphicsObject.gp Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static string ClassName(TGraphicsObject.MetaTGraphicsObject Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TGraphicsObject.MetaTGraphicsObject Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static TMetaClass ClassParent(TGraphicsObject.gp Self) => TObjectHelper.ClassParent(Self);
-		public static Type ClassInfo(TGraphicsObject.gp Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TGraphicsObject.gp Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-		public static MemberInfo MethodAddress(TGraphicsObject.gp Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-		public static string MethodName(TGraphicsObject.gp Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static TMetaClass ClassParent(TGraphicsObject.MetaTGraphicsObject Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TGraphicsObject.MetaTGraphicsObject Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TGraphicsObject.MetaTGraphicsObject Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TGraphicsObject.MetaTGraphicsObject Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TGraphicsObject.MetaTGraphicsObject Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 		
@@ -789,18 +789,18 @@ namespace Elrevia.Vcl.Classes
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class gt : TMetaClass
+		public class MetaTAtomicValues : TMetaClass
 		{
-			public static TAtomicValues.gt afy;
+			public static TAtomicValues.MetaTAtomicValues Instance;
 			
-			public gt()
+			public MetaTAtomicValues()
 			{
 				FInstanceTypeHandle = typeof(TAtomicValues).TypeHandle;
 			}
 			
-			static gt()
+			static MetaTAtomicValues()
 			{
-				afy = new TAtomicValues.gt();
+				Instance = new TAtomicValues.MetaTAtomicValues();
 				RuntimeHelpers.RunClassConstructor(typeof(TAtomicValues).TypeHandle);
 			}
 			
@@ -896,14 +896,14 @@ namespace Elrevia.Vcl.Classes
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-		public static string ClassName(TAtomicValues.gt Self) => TObjectHelper.ClassName(Self);
-		public static bool ClassNameIs(TAtomicValues.gt Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static string ClassName(TAtomicValues.MetaTAtomicValues Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TAtomicValues.MetaTAtomicValues Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static TMetaClass ClassParent(TAtomicValues.gt Self) => TObjectHelper.ClassParent(Self);
-		public static Type ClassInfo(TAtomicValues.gt Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TAtomicValues.gt Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-		public static MemberInfo MethodAddress(TAtomicValues.gt Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-		public static string MethodName(TAtomicValues.gt Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static TMetaClass ClassParent(TAtomicValues.MetaTAtomicValues Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TAtomicValues.MetaTAtomicValues Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TAtomicValues.MetaTAtomicValues Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TAtomicValues.MetaTAtomicValues Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TAtomicValues.MetaTAtomicValues Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 		
@@ -917,18 +917,18 @@ namespace Elrevia.Vcl.Classes
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		protected internal class gu : TMetaClass
+		protected internal class MetaTValue : TMetaClass
 		{
-			public static TValue.gu afz;
+			public static TValue.MetaTValue Instance;
 
-			public gu()
+			public MetaTValue()
 			{
 				FInstanceTypeHandle = typeof(TValue).TypeHandle;
 			}
 
-			static gu()
+			static MetaTValue()
 			{
-				afz = new TValue.gu();
+				Instance = new TValue.MetaTValue();
 				RuntimeHelpers.RunClassConstructor(typeof(TValue).TypeHandle);
 			}
 
@@ -944,14 +944,14 @@ namespace Elrevia.Vcl.Classes
 		public void Free() => TObjectHelper.Free(this);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public TMetaClass ClassType() => TObjectHelper.ClassType(this);
-		public static string ClassName(TValue.gu Self) => TObjectHelper.ClassName(Self);
-		public static bool ClassNameIs(TValue.gu Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
+		public static string ClassName(TValue.MetaTValue Self) => TObjectHelper.ClassName(Self);
+		public static bool ClassNameIs(TValue.MetaTValue Self, [In] string Name) => TObjectHelper.ClassNameIs(Self, Name);
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-		public static TMetaClass ClassParent(TValue.gu Self) => TObjectHelper.ClassParent(Self);
-		public static Type ClassInfo(TValue.gu Self) => TObjectHelper.ClassInfo(Self);
-		public static bool InheritsFrom(TValue.gu Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
-		public static MemberInfo MethodAddress(TValue.gu Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
-		public static string MethodName(TValue.gu Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
+		public static TMetaClass ClassParent(TValue.MetaTValue Self) => TObjectHelper.ClassParent(Self);
+		public static Type ClassInfo(TValue.MetaTValue Self) => TObjectHelper.ClassInfo(Self);
+		public static bool InheritsFrom(TValue.MetaTValue Self, TMetaClass AClass) => TObjectHelper.InheritsFrom(Self, AClass);
+		public static MemberInfo MethodAddress(TValue.MetaTValue Self, [In] string AName) => TObjectHelper.MethodAddress(Self, AName);
+		public static string MethodName(TValue.MetaTValue Self, MemberInfo ACode) => TObjectHelper.MethodName(Self, ACode);
 		public object FieldAddress([In] string AName) => TObjectHelper.FieldAddress(this, AName);
 		public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 		

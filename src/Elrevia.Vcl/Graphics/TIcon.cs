@@ -353,17 +353,17 @@ namespace Elrevia.Vcl.Graphics
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public class ho : TGraphic.gm
+    public class MetaTIcon : TGraphic.MetaTGraphic
     {
-      public static TIcon.ho ags;
-      public ho()
+      public static TIcon.MetaTIcon Instance;
+      public MetaTIcon()
       {
         FInstanceTypeHandle = typeof(TIcon).TypeHandle;
-        FClassParent = TGraphic.gm.afr;
+        FClassParent = TGraphic.MetaTGraphic.Instance;
       }
-      static ho()
+      static MetaTIcon()
       {
-        ags = new TIcon.ho();
+        Instance = new TIcon.MetaTIcon();
         RuntimeHelpers.RunClassConstructor(typeof(TIcon).TypeHandle);
       }
       public override object __n44d8890f883820620ec58307()

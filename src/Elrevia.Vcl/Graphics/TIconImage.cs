@@ -46,17 +46,17 @@ namespace Elrevia.Vcl.Graphics
     }
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class hp : TSharedImage.hb
+    public class MetaTIconImage : TSharedImage.MetaTSharedImage
     {
-      public static TIconImage.hp agt;
-      public hp()
+      public static TIconImage.MetaTIconImage Instance;
+      public MetaTIconImage()
       {
         FInstanceTypeHandle = typeof(TIconImage).TypeHandle;
-        FClassParent = TSharedImage.hb.Instance;
+        FClassParent = TSharedImage.MetaTSharedImage.Instance;
       }
-      static hp()
+      static MetaTIconImage()
       {
-        agt = new TIconImage.hp();
+        Instance = new TIconImage.MetaTIconImage();
         RuntimeHelpers.RunClassConstructor(typeof(TIconImage).TypeHandle);
       }
       public override object __n44d8890f883820620ec58307()

@@ -22,32 +22,32 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassType(this);
     }
-    public static string ClassName(TPattern.hr Self)
+    public static string ClassName(TPattern.MetaTPattern Self)
     {
       return TObjectHelper.ClassName(Self);
     }
-    public static bool ClassNameIs(TPattern.hr Self, [In] string Name)
+    public static bool ClassNameIs(TPattern.MetaTPattern Self, [In] string Name)
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
     [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPattern.hr Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPattern.MetaTPattern Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
-    public static System.Type ClassInfo(TPattern.hr Self)
+    public static System.Type ClassInfo(TPattern.MetaTPattern Self)
     {
       return TObjectHelper.ClassInfo(Self);
     }
-    public static bool InheritsFrom(TPattern.hr Self, Elrevia.Delphi.System.TMetaClass AClass)
+    public static bool InheritsFrom(TPattern.MetaTPattern Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
-    public static System.Reflection.MemberInfo MethodAddress(TPattern.hr Self, [In] string AName)
+    public static System.Reflection.MemberInfo MethodAddress(TPattern.MetaTPattern Self, [In] string AName)
     {
       return TObjectHelper.MethodAddress(Self, AName);
     }
-    public static string MethodName(TPattern.hr Self, System.Reflection.MemberInfo ACode)
+    public static string MethodName(TPattern.MetaTPattern Self, System.Reflection.MemberInfo ACode)
     {
       return TObjectHelper.MethodName(Self, ACode);
     }
@@ -68,16 +68,16 @@ namespace Elrevia.Vcl.Graphics
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    internal protected class hr : Elrevia.Delphi.System.TMetaClass
+    internal protected class MetaTPattern : Elrevia.Delphi.System.TMetaClass
     {
-      public static TPattern.hr agv;
-      public hr()
+      public static TPattern.MetaTPattern Instance;
+      public MetaTPattern()
       {
         FInstanceTypeHandle = typeof(TPattern).TypeHandle;
       }
-      static hr()
+      static MetaTPattern()
       {
-        agv = new TPattern.hr();
+        Instance = new TPattern.MetaTPattern();
         RuntimeHelpers.RunClassConstructor(typeof(TPattern).TypeHandle);
       }
       public virtual object __n44d8890f883820620ec58307()

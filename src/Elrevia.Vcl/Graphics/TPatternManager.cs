@@ -94,32 +94,32 @@ namespace Elrevia.Vcl.Graphics
     {
       return TObjectHelper.ClassType(this);
     }
-    public static string ClassName(TPatternManager.hq Self)
+    public static string ClassName(TPatternManager.MetaTPatternManager Self)
     {
       return TObjectHelper.ClassName(Self);
     }
-    public static bool ClassNameIs(TPatternManager.hq Self, [In] string Name)
+    public static bool ClassNameIs(TPatternManager.MetaTPatternManager Self, [In] string Name)
     {
       return TObjectHelper.ClassNameIs(Self, Name);
     }
     [return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPatternManager.hq Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(TPatternManager.MetaTPatternManager Self)
     {
       return TObjectHelper.ClassParent(Self);
     }
-    public static System.Type ClassInfo(TPatternManager.hq Self)
+    public static System.Type ClassInfo(TPatternManager.MetaTPatternManager Self)
     {
       return TObjectHelper.ClassInfo(Self);
     }
-    public static bool InheritsFrom(TPatternManager.hq Self, Elrevia.Delphi.System.TMetaClass AClass)
+    public static bool InheritsFrom(TPatternManager.MetaTPatternManager Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return TObjectHelper.InheritsFrom(Self, AClass);
     }
-    public static System.Reflection.MemberInfo MethodAddress(TPatternManager.hq Self, [In] string AName)
+    public static System.Reflection.MemberInfo MethodAddress(TPatternManager.MetaTPatternManager Self, [In] string AName)
     {
       return TObjectHelper.MethodAddress(Self, AName);
     }
-    public static string MethodName(TPatternManager.hq Self, System.Reflection.MemberInfo ACode)
+    public static string MethodName(TPatternManager.MetaTPatternManager Self, System.Reflection.MemberInfo ACode)
     {
       return TObjectHelper.MethodName(Self, ACode);
     }
@@ -140,16 +140,16 @@ namespace Elrevia.Vcl.Graphics
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    internal protected class hq : Elrevia.Delphi.System.TMetaClass
+    internal protected class MetaTPatternManager : Elrevia.Delphi.System.TMetaClass
     {
-      public static TPatternManager.hq agu;
-      public hq()
+      public static TPatternManager.MetaTPatternManager Instance;
+      public MetaTPatternManager()
       {
         FInstanceTypeHandle = typeof(TPatternManager).TypeHandle;
       }
-      static hq()
+      static MetaTPatternManager()
       {
-        agu = new TPatternManager.hq();
+        Instance = new TPatternManager.MetaTPatternManager();
         RuntimeHelpers.RunClassConstructor(typeof(TPatternManager).TypeHandle);
       }
       public virtual object __n44d8890f883820620ec58307()

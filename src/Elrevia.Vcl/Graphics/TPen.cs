@@ -14,19 +14,19 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hc : TResData.gq
+		public class MetaTPaletteColoredData : TResData.MetaTResData
 		{
-			public static TPaletteColoredData.hc agh;
+			public static TPaletteColoredData.MetaTPaletteColoredData Instance;
 
-			public hc()
+			public MetaTPaletteColoredData()
 			{
 				FInstanceTypeHandle = typeof(TPaletteColoredData).TypeHandle;
-				FClassParent = TResData.gq.afv;
+				FClassParent = TResData.MetaTResData.Instance;
 			}
 
-			static hc()
+			static MetaTPaletteColoredData()
 			{
-				agh = new TPaletteColoredData.hc();
+				Instance = new TPaletteColoredData.MetaTPaletteColoredData();
 				RuntimeHelpers.RunClassConstructor(typeof(TPaletteColoredData).TypeHandle);
 			}
 		}
@@ -296,14 +296,14 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTPen : TGraphicsObject.gp
+		public class MetaTPen : TGraphicsObject.MetaTGraphicsObject
 		{
 			public static TPen.MetaTPen Singleton;
 
 			public MetaTPen()
 			{
 				FInstanceTypeHandle = typeof(TPen).TypeHandle;
-				FClassParent = TGraphicsObject.gp.afu;
+				FClassParent = TGraphicsObject.MetaTGraphicsObject.Instance;
 			}
 
 			static MetaTPen()

@@ -52,18 +52,18 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hb : TMetaClass
+		public class MetaTSharedImage : TMetaClass
 		{
-			public static TSharedImage.hb Instance;
+			public static TSharedImage.MetaTSharedImage Instance;
 
-			public hb()
+			public MetaTSharedImage()
 			{
 				FInstanceTypeHandle = typeof(TSharedImage).TypeHandle;
 			}
 
-			static hb()
+			static MetaTSharedImage()
 			{
-				Instance = new TSharedImage.hb();
+				Instance = new TSharedImage.MetaTSharedImage();
 				RuntimeHelpers.RunClassConstructor(typeof(TSharedImage).TypeHandle);
 			}
 
@@ -125,19 +125,19 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hd : TSharedImage.hb
+		public class MetaTBitmapImage : TSharedImage.MetaTSharedImage
 		{
-			public static TBitmapImage.hd agi;
+			public static TBitmapImage.MetaTBitmapImage Instance;
 
-			public hd()
+			public MetaTBitmapImage()
 			{
 				FInstanceTypeHandle = typeof(TBitmapImage).TypeHandle;
-				FClassParent = TSharedImage.hb.Instance;
+				FClassParent = TSharedImage.MetaTSharedImage.Instance;
 			}
 
-			static hd()
+			static MetaTBitmapImage()
 			{
-				agi = new TBitmapImage.hd();
+				Instance = new TBitmapImage.MetaTBitmapImage();
 				RuntimeHelpers.RunClassConstructor(typeof(TBitmapImage).TypeHandle);
 			}
 
@@ -169,19 +169,19 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hf : TSharedImage.hb
+		public class MetaTMetafileImage : TSharedImage.MetaTSharedImage
 		{
-			public static TMetafileImage.hf agk;
+			public static TMetafileImage.MetaTMetafileImage Instance;
 
-			public hf()
+			public MetaTMetafileImage()
 			{
 				FInstanceTypeHandle = typeof(TMetafileImage).TypeHandle;
-				FClassParent = TSharedImage.hb.Instance;
+				FClassParent = TSharedImage.MetaTSharedImage.Instance;
 			}
 
-			static hf()
+			static MetaTMetafileImage()
 			{
-				agk = new TMetafileImage.hf();
+				Instance = new TMetafileImage.MetaTMetafileImage();
 				RuntimeHelpers.RunClassConstructor(typeof(TMetafileImage).TypeHandle);
 			}
 
@@ -219,18 +219,18 @@ namespace Elrevia.Vcl.Graphics
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class he : TMetaClass
+		public class MetaTResHandleWrapper : TMetaClass
 		{
-			public static TResHandleWrapper.he agj;
+			public static TResHandleWrapper.MetaTResHandleWrapper Instance;
 
-			public he()
+			public MetaTResHandleWrapper()
 			{
 				FInstanceTypeHandle = typeof(TResHandleWrapper).TypeHandle;
 			}
 
-			static he()
+			static MetaTResHandleWrapper()
 			{
-				agj = new TResHandleWrapper.he();
+				Instance = new TResHandleWrapper.MetaTResHandleWrapper();
 				RuntimeHelpers.RunClassConstructor(typeof(TResHandleWrapper).TypeHandle);
 			}
 

@@ -29,7 +29,7 @@ namespace Elrevia.Vcl.Graphics {
             FFormats = new Elrevia.Vcl.Classes.TList();
             Add(3, TMetafile.MetaTMetafile.Instance);
             Add(14, TMetafile.MetaTMetafile.Instance);
-            Add(2, TBitmap.gz.age);
+            Add(2, TBitmap.MetaTBitmap.Instance);
         }
 
         public virtual void Dispose() {
@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Graphics {
             }
         }
 
-        public void Add(ushort Fmt, [TAliasType(typeof(TGraphicClass))] TGraphic.gm AClass) {
+        public void Add(ushort Fmt, [TAliasType(typeof(TGraphicClass))] TGraphic.MetaTGraphic AClass) {
             int index = FClasses.Add(AClass);
             try {
                 FFormats.Add((int)Fmt);
@@ -51,16 +51,16 @@ namespace Elrevia.Vcl.Graphics {
         }
 
         [return: TAliasType(typeof(TGraphicClass))]
-        public TGraphic.gm FindFormat(ushort Fmt) {
+        public TGraphic.MetaTGraphic FindFormat(ushort Fmt) {
             for (int index = FFormats.Count - 1; index >= 0; index--) {
-                if ((int)FFormats[index] == Fmt) return FClasses[index] as TGraphic.gm;
+                if ((int)FFormats[index] == Fmt) return FClasses[index] as TGraphic.MetaTGraphic;
             }
             return null;
         }
 
-        public void Remove([TAliasType(typeof(TGraphicClass))] TGraphic.gm AClass) {
+        public void Remove([TAliasType(typeof(TGraphicClass))] TGraphic.MetaTGraphic AClass) {
             for (int index = FClasses.Count - 1; index >= 0; index--) {
-                if (TGraphic.InheritsFrom(FClasses[index] as TGraphic.gm, AClass)) {
+                if (TGraphic.InheritsFrom(FClasses[index] as TGraphic.MetaTGraphic, AClass)) {
                     FClasses.Delete(index);
                     FFormats.Delete(index);
                 }
@@ -439,12 +439,12 @@ namespace Elrevia.Vcl.Graphics {
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTMetafile: TGraphic.gm {
+        public class MetaTMetafile: TGraphic.MetaTGraphic {
             public static new MetaTMetafile Instance;
 
             public MetaTMetafile() {
                 FInstanceTypeHandle = typeof(TMetafile).TypeHandle;
-                FClassParent = TGraphic.gm.afr;
+                FClassParent = TGraphic.MetaTGraphic.Instance;
             }
 
             static MetaTMetafile() {

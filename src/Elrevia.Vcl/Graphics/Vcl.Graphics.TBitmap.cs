@@ -1208,19 +1208,19 @@ namespace Elrevia.Vcl.Graphics
 
         [global::System.CLSCompliant(false)]
         [global::System.Runtime.InteropServices.ComVisible(false)]
-        public class gz : TGraphic.gm
+        public class MetaTBitmap : TGraphic.MetaTGraphic
         {
-            public static TBitmap.gz age;
+            public static TBitmap.MetaTBitmap Instance;
 
-            public gz()
+            public MetaTBitmap()
             {
                 FInstanceTypeHandle = typeof(TBitmap).TypeHandle;
-                FClassParent = TGraphic.gm.afr;
+                FClassParent = TGraphic.MetaTGraphic.Instance;
             }
 
-            static gz()
+            static MetaTBitmap()
             {
-                age = new TBitmap.gz();
+                Instance = new TBitmap.MetaTBitmap();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBitmap).TypeHandle);
             }
 

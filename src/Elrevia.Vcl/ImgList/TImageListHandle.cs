@@ -7,16 +7,16 @@ namespace Elrevia.Vcl.ImgList {
   public class TImageListHandle : TResHandleWrapper {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [CLSCompliant(false)]
-    public new class ir : TResHandleWrapper.he {
-      public new static ir aht;  // VMT for TImageListHandle 
+    public new class MetaTImageListHandle : TResHandleWrapper.MetaTResHandleWrapper {
+      public new static MetaTImageListHandle Instance;  // VMT for TImageListHandle 
 
-      public ir() {
+      public MetaTImageListHandle() {
         FInstanceTypeHandle = typeof(TImageListHandle).TypeHandle;
-        FClassParent = TResHandleWrapper.he.agj;
+        FClassParent = TResHandleWrapper.MetaTResHandleWrapper.Instance;
       }
 
-      static ir() {
-        aht = new TImageListHandle.ir();
+      static MetaTImageListHandle() {
+        Instance = new TImageListHandle.MetaTImageListHandle();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TImageListHandle).TypeHandle);
       }
 

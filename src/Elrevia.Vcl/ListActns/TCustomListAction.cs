@@ -244,17 +244,17 @@ namespace Elrevia.Vcl.ListActns
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class pp : TCustomAction.il
+		public class MetaTCustomListAction : TCustomAction.MetaTCustomAction
 		{
-			public static TCustomListAction.pp aom = new pp();
+			public static TCustomListAction.MetaTCustomListAction Instance = new MetaTCustomListAction();
 
-			public pp()
+			public MetaTCustomListAction()
 			{
 				FInstanceTypeHandle = typeof(TCustomListAction).TypeHandle;
-				FClassParent = TCustomAction.il.aho;
+				FClassParent = TCustomAction.MetaTCustomAction.Instance;
 			}
 
-			static pp() => RuntimeHelpers.RunClassConstructor(typeof(TCustomListAction).TypeHandle);
+			static MetaTCustomListAction() => RuntimeHelpers.RunClassConstructor(typeof(TCustomListAction).TypeHandle);
 
 			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) => new TCustomListAction(AOwner);
 		}

@@ -99,14 +99,14 @@ namespace Elrevia.Vcl.ListActns
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTCustomStaticListAction : TCustomListAction.pp
+        public class MetaTCustomStaticListAction : TCustomListAction.MetaTCustomListAction
         {
             public static MetaTCustomStaticListAction Instance = new global::Elrevia.Vcl.ListActns.TCustomStaticListAction.MetaTCustomStaticListAction();
 
             public  MetaTCustomStaticListAction()
             {
                 FInstanceTypeHandle = typeof(global::Elrevia.Vcl.ListActns.TCustomStaticListAction).TypeHandle;
-                FClassParent = Elrevia.Vcl.ListActns.TCustomListAction.pp.aom;
+                FClassParent = Elrevia.Vcl.ListActns.TCustomListAction.MetaTCustomListAction.Instance;
             }
 
             static MetaTCustomStaticListAction() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TCustomStaticListAction).TypeHandle);

@@ -61,14 +61,14 @@ namespace Elrevia.Vcl.ListActns
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTListActionLink : TWinControlActionLink.oj
+        public class MetaTListActionLink : TWinControlActionLink.MetaTWinControlActionLink
         {
             public static MetaTListActionLink Instance = new global::Elrevia.Vcl.ListActns.TListActionLink.MetaTListActionLink();
 
             public  MetaTListActionLink()
             {
                 FInstanceTypeHandle = typeof(global::Elrevia.Vcl.ListActns.TListActionLink).TypeHandle;
-                FClassParent = Elrevia.Vcl.Controls.TWinControlActionLink.oj.anj;
+                FClassParent = Elrevia.Vcl.Controls.TWinControlActionLink.MetaTWinControlActionLink.Instance;
             }
 
             static MetaTListActionLink() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TListActionLink).TypeHandle);

@@ -97,14 +97,14 @@ namespace Elrevia.Vcl.ListActns
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTListControlItem : TCollectionItem.fy
+        public class MetaTListControlItem : TCollectionItem.MetaTCollectionItem
         {
             public static MetaTListControlItem Instance = new global::Elrevia.Vcl.ListActns.TListControlItem.MetaTListControlItem();
 
             public  MetaTListControlItem()
             {
                 FInstanceTypeHandle = typeof(global::Elrevia.Vcl.ListActns.TListControlItem).TypeHandle;
-                FClassParent = Elrevia.Vcl.Classes.TCollectionItem.fy.afd;
+                FClassParent = Elrevia.Vcl.Classes.TCollectionItem.MetaTCollectionItem.Instance;
             }
 
             static MetaTListControlItem() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TListControlItem).TypeHandle);

@@ -73,7 +73,7 @@ namespace Elrevia.Vcl.ListActns
 
         static TListControlItems() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 
-        public TListControlItems(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass)
+        public TListControlItems(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass)
             : base(AOwner, ItemClass)
         {
             FCaseSensitive = false;
@@ -134,18 +134,18 @@ namespace Elrevia.Vcl.ListActns
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class MetaTListControlItems : TOwnedCollection.pl
+        public class MetaTListControlItems : TOwnedCollection.MetaTOwnedCollection
         {
             public static MetaTListControlItems Instance = new global::Elrevia.Vcl.ListActns.TListControlItems.MetaTListControlItems();
 
             public  MetaTListControlItems()
             {
                 FInstanceTypeHandle = typeof(global::Elrevia.Vcl.ListActns.TListControlItems).TypeHandle;
-                FClassParent = Elrevia.Vcl.Classes.TOwnedCollection.pl.aoi;
+                FClassParent = Elrevia.Vcl.Classes.TOwnedCollection.MetaTOwnedCollection.Instance;
             }
 
             static MetaTListControlItems() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TListControlItems).TypeHandle);
-            public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) => new global::Elrevia.Vcl.ListActns.TListControlItems(AOwner, ItemClass);
+            public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass) => new global::Elrevia.Vcl.ListActns.TListControlItems(AOwner, ItemClass);
         }
     }
 }

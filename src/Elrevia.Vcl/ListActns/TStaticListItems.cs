@@ -51,7 +51,7 @@ namespace Elrevia.Vcl.ListActns
 
         static TStaticListItems() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 
-        public TStaticListItems(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass)
+        public TStaticListItems(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass)
             : base(AOwner, ItemClass)
         {
         }
@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.ListActns
             }
 
             static MetaTStaticListItems() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TStaticListItems).TypeHandle);
-            public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.fy ItemClass) => new global::Elrevia.Vcl.ListActns.TStaticListItems(AOwner, ItemClass);
+            public override object __n44d8890f883820620ec58307(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItemClass))] TCollectionItem.MetaTCollectionItem ItemClass) => new global::Elrevia.Vcl.ListActns.TStaticListItems(AOwner, ItemClass);
         }
     }
 }

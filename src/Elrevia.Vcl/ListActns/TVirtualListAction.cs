@@ -54,14 +54,14 @@ namespace Elrevia.Vcl.ListActns
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class MetaTVirtualListAction : TCustomListAction.pp
+		public class MetaTVirtualListAction : TCustomListAction.MetaTCustomListAction
 		{
 			public static MetaTVirtualListAction Instance = new MetaTVirtualListAction();
 
 			public MetaTVirtualListAction()
 			{
 				FInstanceTypeHandle = typeof(TVirtualListAction).TypeHandle;
-				FClassParent = TCustomListAction.pp.aom;
+				FClassParent = TCustomListAction.MetaTCustomListAction.Instance;
 			}
 
 			static MetaTVirtualListAction() => RuntimeHelpers.RunClassConstructor(typeof(TVirtualListAction).TypeHandle);

@@ -17,14 +17,14 @@ namespace Elrevia.Vcl.ListActns
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        protected internal class MetaTWinControlActionLinkType : TWinControlActionLink.oj
+        protected internal class MetaTWinControlActionLinkType : TWinControlActionLink.MetaTWinControlActionLink
         {
             public static TWinControlActionLinkType.MetaTWinControlActionLinkType Instance = new global::Elrevia.Vcl.ListActns.TWinControlActionLinkType.MetaTWinControlActionLinkType();
 
             public  MetaTWinControlActionLinkType()
             {
                 FInstanceTypeHandle = typeof(global::Elrevia.Vcl.ListActns.TWinControlActionLinkType).TypeHandle;
-                FClassParent = Elrevia.Vcl.Controls.TWinControlActionLink.oj.anj;
+                FClassParent = Elrevia.Vcl.Controls.TWinControlActionLink.MetaTWinControlActionLink.Instance;
             }
 
             static MetaTWinControlActionLinkType() => RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ListActns.TWinControlActionLinkType).TypeHandle);

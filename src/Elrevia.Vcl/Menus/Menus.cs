@@ -617,7 +617,7 @@ return Result;
 			Elrevia.Vcl.Classes.Unit.StartClassGroup ( TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.ActivateClassGroup ( TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenuItem.MetaClass.AClass, TControl.TControlClass.Instance);
-			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenu.km.ajn, TControl.TControlClass.Instance);
+			Elrevia.Vcl.Classes.Unit.GroupDescendentsWith ( TMenu.MetaTMenu.Instance, TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.RegisterClass ( TMenuItem.MetaClass.AClass);
 			CommandPool = new TBits ();
 			PopupList = new TPopupList();

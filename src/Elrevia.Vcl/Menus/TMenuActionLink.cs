@@ -17,7 +17,7 @@ namespace Elrevia.Vcl.Menus
 
 		public Type GetOriginalType()
 		{
-			return typeof(TMenuActionLink.ik);
+			return typeof(TMenuActionLink.MetaTMenuActionLink);
 		}
 	}
 
@@ -167,17 +167,17 @@ namespace Elrevia.Vcl.Menus
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class ik : TActionLink.ih
+		public class MetaTMenuActionLink : TActionLink.MetaTActionLink
 		{
-			public static TMenuActionLink.ik ahn = new TMenuActionLink.ik();
+			public static TMenuActionLink.MetaTMenuActionLink Instance = new TMenuActionLink.MetaTMenuActionLink();
 
-			public ik()
+			public MetaTMenuActionLink()
 			{
 				FInstanceTypeHandle = typeof(TMenuActionLink).TypeHandle;
-				FClassParent = TActionLink.ih.ahk;
+				FClassParent = TActionLink.MetaTActionLink.Instance;
 			}
 
-			static ik()
+			static MetaTMenuActionLink()
 			{
 				RuntimeHelpers.RunClassConstructor(typeof(TMenuActionLink).TypeHandle);
 			}

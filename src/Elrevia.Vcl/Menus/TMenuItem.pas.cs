@@ -534,7 +534,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		[return: Elrevia.Delphi.System.TAliasType(typeof(TMenuActionLinkClass))]
-		protected internal virtual TMenuActionLink.ik GetActionLinkClass() => TMenuActionLink.ik.ahn;
+		protected internal virtual TMenuActionLink.MetaTMenuActionLink GetActionLinkClass() => TMenuActionLink.MetaTMenuActionLink.Instance;
 
 		[return: HMENU]
 		protected internal uint GetHandle() {

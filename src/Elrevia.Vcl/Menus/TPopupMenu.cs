@@ -1311,14 +1311,14 @@ namespace Elrevia.Vcl.Menus
         /// </summary>
         [ComVisibleAttribute(false)]
         [CLSCompliantAttribute(false)]
-        public class MetaTPopupMenu : Elrevia.Vcl.Menus.TMenu.km
+        public class MetaTPopupMenu : Elrevia.Vcl.Menus.TMenu.MetaTMenu
         {
             public static TPopupMenu.MetaTPopupMenu Instance;
             public MetaTPopupMenu()
             {
                 #region Instance initializer
                 FInstanceTypeHandle = typeof(Elrevia.Vcl.Menus.TPopupMenu).TypeHandle;
-                FClassParent = Elrevia.Vcl.Menus.TMenu.km.ajn;
+                FClassParent = Elrevia.Vcl.Menus.TMenu.MetaTMenu.Instance;
                 #endregion
             }
             

@@ -175,11 +175,11 @@ namespace Elrevia.Vcl.Messages {
 		public TWMMeasureItem() { }
 		public TWMMeasureItem(TMessage Message) : base(Message) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public new class TWMMeasureItemClass : TWMNoParams.ja {
+		public new class TWMMeasureItemClass : TWMNoParams.MetaTWMNoParams {
 			public static TWMMeasureItemClass Instance;
 			public TWMMeasureItemClass() {
 				FInstanceTypeHandle = typeof(TWMMeasureItem).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TWMMeasureItemClass() { Instance = new TWMMeasureItemClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMMeasureItem).TypeHandle); }
 			public override object __n44d8890f883820620ec58307() { return new TWMMeasureItem(); }
@@ -283,11 +283,11 @@ namespace Elrevia.Vcl.Messages {
 		public TWMInitMenu() { }
 		public TWMInitMenu(TMessage Message) : base(Message) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class TWMInitMenuClass : TWMNoParams.ja {
+		public class TWMInitMenuClass : TWMNoParams.MetaTWMNoParams {
 			public static TWMInitMenuClass Instance;
 			public TWMInitMenuClass() {
 				FInstanceTypeHandle = typeof(TWMInitMenu).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TWMInitMenuClass() { Instance = new TWMInitMenuClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMInitMenu).TypeHandle); }
 			public override object __n44d8890f883820620ec58307() { return new TWMInitMenu(); }
@@ -318,11 +318,11 @@ namespace Elrevia.Vcl.Messages {
 		public TWMMenuSelect() { }
 		public TWMMenuSelect(TMessage Message) : base(Message) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class TWMMenuSelectClass : TWMNoParams.ja {
+		public class TWMMenuSelectClass : TWMNoParams.MetaTWMNoParams {
 			public static TWMMenuSelectClass Instance;
 			public TWMMenuSelectClass() {
 				FInstanceTypeHandle = typeof(TWMMenuSelect).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TWMMenuSelectClass() { Instance = new TWMMenuSelectClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMMenuSelect).TypeHandle); }
 			public override object __n44d8890f883820620ec58307() { return new TWMMenuSelect(); }
@@ -461,11 +461,11 @@ namespace Elrevia.Vcl.Messages {
 		public TWMHelp() { }
 		public TWMHelp(TMessage Message) : base(Message) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public new class TWMHelpClass : TWMNoParams.ja {
+		public new class TWMHelpClass : TWMNoParams.MetaTWMNoParams {
 			public static TWMHelpClass Instance;
 			public TWMHelpClass() {
 				FInstanceTypeHandle = typeof(TWMHelp).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TWMHelpClass() { Instance = new TWMHelpClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMHelp).TypeHandle); }
 			public override object __n44d8890f883820620ec58307() { return new TWMHelp(); }
@@ -491,11 +491,11 @@ namespace Elrevia.Vcl.Messages {
 		public TWMDrawItem() { }
 		public TWMDrawItem(TMessage Message) : base(Message) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public new class TWMDrawItemClass : TWMNoParams.ja {
+		public new class TWMDrawItemClass : TWMNoParams.MetaTWMNoParams {
 			public static TWMDrawItemClass Instance;
 			public TWMDrawItemClass() {
 				FInstanceTypeHandle = typeof(TWMDrawItem).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 			static TWMDrawItemClass() { Instance = new TWMDrawItemClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMDrawItem).TypeHandle); }
 			public override object __n44d8890f883820620ec58307() { return new TWMDrawItem(); }
@@ -635,11 +635,11 @@ namespace Elrevia.Vcl.Menus {
 		static TMainMenu() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle); }
 		public TMainMenu(System.ComponentModel.Component AOwner) : base(AOwner) { }
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public new class TMainMenuClass : km {
+		public new class TMainMenuClass : MetaTMenu {
 			public static TMainMenuClass Instance;
 			public TMainMenuClass() {
 				FInstanceTypeHandle = typeof(TMainMenu).TypeHandle;
-				FClassParent = TMenu.km.ajn;
+				FClassParent = TMenu.MetaTMenu.Instance;
 			}
 			static TMainMenuClass() { Instance = new TMainMenuClass(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMainMenu).TypeHandle); }
 			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) { return new TMainMenu(AOwner); }

@@ -37,16 +37,16 @@ namespace Elrevia.Vcl.Messages {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    public class qc: Elrevia.Vcl.Messages.TWMNoParams.ja {
-      static qc() {
-        qc.aox = new Elrevia.Vcl.Messages.TWMCreate.qc();
+    public class MetaTWMCreate: Elrevia.Vcl.Messages.TWMNoParams.MetaTWMNoParams {
+      static MetaTWMCreate() {
+        MetaTWMCreate.Instance = new Elrevia.Vcl.Messages.TWMCreate.MetaTWMCreate();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Messages.TWMCreate).TypeHandle);
       }
-      public qc(): base() {
+      public MetaTWMCreate(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.Messages.TWMCreate).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.Messages.TWMNoParams.ja.aib;
+        this.FClassParent = Elrevia.Vcl.Messages.TWMNoParams.MetaTWMNoParams.Instance;
       }
-      public static Elrevia.Vcl.Messages.TWMCreate.qc aox;
+      public static Elrevia.Vcl.Messages.TWMCreate.MetaTWMCreate Instance;
       public override object __n44d8890f883820620ec58307() {
         return (object)(new Elrevia.Vcl.Messages.TWMCreate());
       }

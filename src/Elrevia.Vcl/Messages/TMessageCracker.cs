@@ -386,18 +386,18 @@ namespace Elrevia.Vcl.Messages
 
 		// Meta-data
 		[CLSCompliant(false), ComVisible(false)]
-		public class ic : TMetaClass
+		public class MetaTMessageCracker : TMetaClass
 		{
-			public static ic ahg;
+			public static MetaTMessageCracker Instance;
 
-			public ic()
+			public MetaTMessageCracker()
 			{
 				FInstanceTypeHandle = typeof(TMessageCracker).TypeHandle;
 			}
 
-			static ic()
+			static MetaTMessageCracker()
 			{
-				ahg = new ic();
+				Instance = new MetaTMessageCracker();
 				RuntimeHelpers.RunClassConstructor(typeof(TMessageCracker).TypeHandle);
 			}
 

@@ -33,18 +33,18 @@ public class TWMActivateApp : TWMNoParams {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMACTIVATEAPP --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class me : TWMNoParams.ja {
+	public class MetaTWMActivateApp : TWMNoParams.MetaTWMNoParams {
 
-		public static TWMActivateApp.me alf;
+		public static TWMActivateApp.MetaTWMActivateApp Instance;
 
-		public me() {
+		public MetaTWMActivateApp() {
 			FInstanceTypeHandle = typeof(TWMActivateApp).TypeHandle;
-			FClassParent = TWMNoParams.ja.aib;
+			FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 		}
 
 		//class constructor - lazy loading
-		static me() {
-			alf = new TWMActivateApp.me();
+		static MetaTWMActivateApp() {
+			Instance = new TWMActivateApp.MetaTWMActivateApp();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMActivateApp).TypeHandle);
 		}
 

@@ -47,7 +47,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMCharToItem : TWMNoParams.ja
+		public class MetaTWMCharToItem : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMCharToItem.MetaTWMCharToItem Instance;
 
@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMCharToItem).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMCharToItem()

@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMCompareItem : TWMNoParams.ja
+		public class MetaTWMCompareItem : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMCompareItem.MetaTWMCompareItem Instance;
 
@@ -56,7 +56,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMCompareItem).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMCompareItem()

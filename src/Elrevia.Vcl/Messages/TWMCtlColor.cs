@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMCtlColor : TWMNoParams.ja
+		public class MetaTWMCtlColor : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMCtlColor.MetaTWMCtlColor Instance;
 
@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMCtlColor).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMCtlColor()

@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMDeleteItem : TWMNoParams.ja
+		public class MetaTWMDeleteItem : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMDeleteItem.MetaTWMDeleteItem Instance;
 
@@ -56,7 +56,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMDeleteItem).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMDeleteItem()

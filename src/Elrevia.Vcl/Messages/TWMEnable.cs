@@ -30,18 +30,18 @@ public class TWMEnable : TWMNoParams {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMENABLE --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mg : TWMNoParams.ja {
+	public class MetaTWMEnable : TWMNoParams.MetaTWMNoParams {
 
-		public static TWMEnable.mg alh;
+		public static TWMEnable.MetaTWMEnable Instance;
 
-		public mg() {
+		public MetaTWMEnable() {
 			FInstanceTypeHandle = typeof(TWMEnable).TypeHandle;
-			FClassParent = TWMNoParams.ja.aib;
+			FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 		}
 
 		//class constructor - lazy loading
-		static mg() {
-			alh = new TWMEnable.mg();
+		static MetaTWMEnable() {
+			Instance = new TWMEnable.MetaTWMEnable();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMEnable).TypeHandle);
 		}
 

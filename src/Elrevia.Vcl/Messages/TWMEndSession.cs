@@ -30,18 +30,18 @@ public class TWMEndSession : TWMNoParams {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMENDSESSION --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mh : TWMNoParams.ja {
+	public class MetaTWMEndSession : TWMNoParams.MetaTWMNoParams {
 
-		public static TWMEndSession.mh ali;
+		public static TWMEndSession.MetaTWMEndSession Instance;
 
-		public mh() {
+		public MetaTWMEndSession() {
 			FInstanceTypeHandle = typeof(TWMEndSession).TypeHandle;
-			FClassParent = TWMNoParams.ja.aib;
+			FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 		}
 
 		//class constructor - lazy loading
-		static mh() {
-			ali = new TWMEndSession.mh();
+		static MetaTWMEndSession() {
+			Instance = new TWMEndSession.MetaTWMEndSession();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMEndSession).TypeHandle);
 		}
 

@@ -61,7 +61,7 @@ namespace Elrevia.Vcl.Messages
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTWMEraseBkgnd : TWMNoParams.ja
+		public class MetaTWMEraseBkgnd : TWMNoParams.MetaTWMNoParams
 		{
     		/// <summary>
     		/// Global Instance of TWMEraseBkgnd.MetaTWMEraseBkgnd
@@ -73,7 +73,7 @@ namespace Elrevia.Vcl.Messages
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TWMEraseBkgnd).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			///<summary>

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMGetMinMaxInfo : TWMNoParams.ja
+		public class MetaTWMGetMinMaxInfo : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMGetMinMaxInfo.MetaTWMGetMinMaxInfo Instance;
 
@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMGetMinMaxInfo).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMGetMinMaxInfo()

@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.Messages
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTWMGetText : TWMNoParams.ja
+		public class MetaTWMGetText : TWMNoParams.MetaTWMNoParams
 		{
     		/// <summary>
     		/// Global Instance of TWMGetText.MetaTWMGetText
@@ -90,7 +90,7 @@ namespace Elrevia.Vcl.Messages
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TWMGetText).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			///<summary>

@@ -47,13 +47,13 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaClass : TWMNoParams.ja
+		public class MetaClass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMKey.MetaClass Instance;
 			public MetaClass()
 			{
 				FInstanceTypeHandle = typeof(TWMKey).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaClass()

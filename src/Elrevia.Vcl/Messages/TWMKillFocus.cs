@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMKillFocus : TWMNoParams.ja
+		public class MetaTWMKillFocus : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMKillFocus.MetaTWMKillFocus Instance;
 
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMKillFocus).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMKillFocus()

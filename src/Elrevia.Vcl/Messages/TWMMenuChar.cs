@@ -9,13 +9,13 @@ namespace Elrevia.Vcl.Messages
     // TWMMenuChar
     public class TWMMenuChar : TWMNoParams
     {
-        public class TWMMenuCharClass : TWMNoParams.ja
+        public class TWMMenuCharClass : TWMNoParams.MetaTWMNoParams
         {
             public static TWMMenuCharClass Instance = new TWMMenuCharClass();
             public TWMMenuCharClass() 
             {
                 this.FInstanceTypeHandle = typeof(TWMMenuChar).TypeHandle;
-                this.FClassParent = TWMNoParams.ja.aib;
+                this.FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
             }
             public override object __n44d8890f883820620ec58307()
             {

@@ -29,18 +29,18 @@ public class TWMMouse : TWMPosition {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMMOUSE --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class lz : TWMPosition.TMetaclass {
+	public class MetaTWMMouse : TWMPosition.TMetaclass {
 
-		public static TWMMouse.lz ala;
+		public static TWMMouse.MetaTWMMouse Instance;
 
-		public lz() {
+		public MetaTWMMouse() {
 			FInstanceTypeHandle = typeof(TWMMouse).TypeHandle;
 			FClassParent = TWMPosition.TMetaclass.__o__TWMPosition;
 		}
 
 		//class constructor - lazy loading
-		static lz() {
-			ala = new TWMMouse.lz();
+		static MetaTWMMouse() {
+			Instance = new TWMMouse.MetaTWMMouse();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMMouse).TypeHandle);
 		}
 

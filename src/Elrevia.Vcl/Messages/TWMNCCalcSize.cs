@@ -77,7 +77,7 @@ namespace Elrevia.Vcl.Messages
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTWMNCCalcSize : TWMNoParams.ja
+		public class MetaTWMNCCalcSize : TWMNoParams.MetaTWMNoParams
 		{
     		/// <summary>
     		/// Global Instance of TWMNCCalcSize.MetaTWMNCCalcSize
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Messages
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TWMNCCalcSize).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			///<summary>

@@ -36,18 +36,18 @@ public class TWMNCCreate : TWMNoParams {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMNCCREATE --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class md : TWMNoParams.ja {
+	public class MetaTWMNCCreate : TWMNoParams.MetaTWMNoParams {
 
-		public static TWMNCCreate.md ale;
+		public static TWMNCCreate.MetaTWMNCCreate Instance;
 
-		public md() {
+		public MetaTWMNCCreate() {
 			FInstanceTypeHandle = typeof(TWMNCCreate).TypeHandle;
-			FClassParent = TWMNoParams.ja.aib;
+			FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 		}
 
 		//class constructor - lazy loading
-		static md() {
-			ale = new TWMNCCreate.md();
+		static MetaTWMNCCreate() {
+			Instance = new TWMNCCreate.MetaTWMNCCreate();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMNCCreate).TypeHandle);
 		}
 

@@ -62,13 +62,13 @@ namespace Elrevia.Vcl.Messages
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class TMetaclass : TWMNoParams.ja
+		public class TMetaclass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TMetaclass __o__TWMNCHitMessage;
 			public TMetaclass()
 			{
 				FInstanceTypeHandle = typeof(TWMNCHitMessage).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static TMetaclass()

@@ -61,7 +61,7 @@ namespace Elrevia.Vcl.Messages
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTWMNCPaint : TWMNoParams.ja
+		public class MetaTWMNCPaint : TWMNoParams.MetaTWMNoParams
 		{
     		/// <summary>
     		/// Global Instance of TWMNCPaint.MetaTWMNCPaint
@@ -73,7 +73,7 @@ namespace Elrevia.Vcl.Messages
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TWMNCPaint).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			///<summary>

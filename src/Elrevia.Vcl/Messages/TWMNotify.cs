@@ -77,7 +77,7 @@ namespace Elrevia.Vcl.Messages
         /// </summary> 
         [System.CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
-		public class MetaTWMNotify : TWMNoParams.ja
+		public class MetaTWMNotify : TWMNoParams.MetaTWMNoParams
 		{
     		/// <summary>
     		/// Global Instance of TWMNotify.MetaTWMNotify
@@ -89,7 +89,7 @@ namespace Elrevia.Vcl.Messages
 			    	:base()
 			{
 				FInstanceTypeHandle = typeof(TWMNotify).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			///<summary>

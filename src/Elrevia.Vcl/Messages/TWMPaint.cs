@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMPaint : TWMNoParams.ja
+		public class MetaTWMPaint : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMPaint.MetaTWMPaint Instance;
 
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMPaint).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMPaint()

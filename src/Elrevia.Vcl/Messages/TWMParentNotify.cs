@@ -71,7 +71,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMParentNotify : TWMNoParams.ja
+		public class MetaTWMParentNotify : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMParentNotify.MetaTWMParentNotify Instance;
 
@@ -79,7 +79,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMParentNotify).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMParentNotify()

@@ -78,13 +78,13 @@ namespace Elrevia.Vcl.Messages
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class TMetaclass : TWMNoParams.ja
+		public class TMetaclass : TWMNoParams.MetaTWMNoParams
 		{
 			public static TMetaclass __o__TWMPosition;
 			public TMetaclass()
 			{
 				FInstanceTypeHandle = typeof(TWMPosition).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static TMetaclass()

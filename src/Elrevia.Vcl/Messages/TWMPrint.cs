@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMPrint : TWMNoParams.ja
+		public class MetaTWMPrint : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMPrint.MetaTWMPrint Instance;
 
@@ -47,7 +47,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMPrint).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMPrint()

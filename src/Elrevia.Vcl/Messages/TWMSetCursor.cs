@@ -47,7 +47,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMSetCursor : TWMNoParams.ja
+		public class MetaTWMSetCursor : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMSetCursor.MetaTWMSetCursor Instance;
 
@@ -55,7 +55,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMSetCursor).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMSetCursor()

@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMSetFocus : TWMNoParams.ja
+		public class MetaTWMSetFocus : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMSetFocus.MetaTWMSetFocus Instance;
 
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMSetFocus).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMSetFocus()

@@ -32,18 +32,18 @@ public class TWMSettingChange : TWMNoParams {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TWMSETTINGCHANGE --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mf : TWMNoParams.ja {
+	public class MetaTWMSettingChange : TWMNoParams.MetaTWMNoParams {
 
-		public static TWMSettingChange.mf alg;
+		public static TWMSettingChange.MetaTWMSettingChange Instance;
 
-		public mf() {
+		public MetaTWMSettingChange() {
 			FInstanceTypeHandle = typeof(TWMSettingChange).TypeHandle;
-			FClassParent = TWMNoParams.ja.aib;
+			FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 		}
 
 		//class constructor - lazy loading
-		static mf() {
-			alg = new TWMSettingChange.mf();
+		static MetaTWMSettingChange() {
+			Instance = new TWMSettingChange.MetaTWMSettingChange();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TWMSettingChange).TypeHandle);
 		}
 

@@ -30,7 +30,7 @@ namespace Elrevia.Vcl.Messages
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class MetaTWMWinIniChange : TWMNoParams.ja
+		public class MetaTWMWinIniChange : TWMNoParams.MetaTWMNoParams
 		{
 			public static TWMWinIniChange.MetaTWMWinIniChange Instance;
 
@@ -38,7 +38,7 @@ namespace Elrevia.Vcl.Messages
 				: base()
 			{
 				FInstanceTypeHandle = typeof(TWMWinIniChange).TypeHandle;
-				FClassParent = TWMNoParams.ja.aib;
+				FClassParent = TWMNoParams.MetaTWMNoParams.Instance;
 			}
 
 			static MetaTWMWinIniChange()

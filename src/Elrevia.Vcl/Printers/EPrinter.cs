@@ -8,16 +8,16 @@ namespace Elrevia.Vcl.Printers
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ms : Elrevia.Delphi.System.TMetaClass
+		public class MetaEPrinter : Elrevia.Delphi.System.TMetaClass
 		{
-			public new static Elrevia.Vcl.Printers.EPrinter.ms als;
-			public ms()
+			public new static Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Instance;
+			public MetaEPrinter()
 			{
 				FInstanceTypeHandle = typeof (Elrevia.Vcl.Printers.EPrinter).TypeHandle;
 			}
-			static ms()
+			static MetaEPrinter()
 			{
-				als = new Elrevia.Vcl.Printers.EPrinter.ms();
+				Instance = new Elrevia.Vcl.Printers.EPrinter.MetaEPrinter();
 				RuntimeHelpers.RunClassConstructor(typeof (Elrevia.Vcl.Printers.EPrinter).TypeHandle);
 			}
 			public virtual object __n44d8890f883820620ec58307()
@@ -33,15 +33,15 @@ namespace Elrevia.Vcl.Printers
 				return new Elrevia.Vcl.Printers.EPrinter(message, innerException);
 			}
 		}
-		public static Exception CreateFmt(Elrevia.Vcl.Printers.EPrinter.ms Self, [In] string Msg, [In] params object[] Args)
+		public static Exception CreateFmt(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, [In] string Msg, [In] params object[] Args)
 		{
 			return Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Self, Msg, Args);
 		}
-		public static Exception CreateHelp(Elrevia.Vcl.Printers.EPrinter.ms Self, [In] string Msg, int AHelpContext)
+		public static Exception CreateHelp(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, [In] string Msg, int AHelpContext)
 		{
 			return Elrevia.Vcl.SysUtils.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 		}
-		public static Exception CreateFmtHelp(Elrevia.Vcl.Printers.EPrinter.ms Self, [In] string Msg, [In] object[] Args, int AHelpContext)
+		public static Exception CreateFmtHelp(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, [In] string Msg, [In] object[] Args, int AHelpContext)
 		{
 			return Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 		}
@@ -58,32 +58,32 @@ namespace Elrevia.Vcl.Printers
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
 		}
-		public static string ClassName(Elrevia.Vcl.Printers.EPrinter.ms Self)
+		public static string ClassName(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
 		}
-		public static bool ClassNameIs(Elrevia.Vcl.Printers.EPrinter.ms Self, [In] string Name)
+		public static bool ClassNameIs(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, [In] string Name)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		[return: Elrevia.Delphi.System.TAliasType(typeof (Elrevia.Delphi.System.TMetaClass))]
-		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Printers.EPrinter.ms Self)
+		public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
 		}
-		public static System.Type ClassInfo(Elrevia.Vcl.Printers.EPrinter.ms Self)
+		public static System.Type ClassInfo(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
 		}
-		public static bool InheritsFrom(Elrevia.Vcl.Printers.EPrinter.ms Self, Elrevia.Delphi.System.TMetaClass AClass)
+		public static bool InheritsFrom(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, Elrevia.Delphi.System.TMetaClass AClass)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
 		}
-		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Printers.EPrinter.ms Self, [In] string AName)
+		public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, [In] string AName)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
 		}
-		public static string MethodName(Elrevia.Vcl.Printers.EPrinter.ms Self, System.Reflection.MemberInfo ACode)
+		public static string MethodName(Elrevia.Vcl.Printers.EPrinter.MetaEPrinter Self, System.Reflection.MemberInfo ACode)
 		{
 			return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
 		}

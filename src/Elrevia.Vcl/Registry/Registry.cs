@@ -36,7 +36,7 @@ namespace Elrevia.Vcl.Registry
 
         internal static void ReadError([In] string Name)
         {
-            throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), new object[] { Name });
+            throw ERegistryException.CreateFmt(ERegistryException.MetaERegistryException.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidRegType"), new object[] { Name });
         }
 
         internal static bool IsRelative([In] string Value)

@@ -43,7 +43,7 @@ namespace Elrevia.Vcl.Registry
 	/// <summary>Raised when a registry key or value cannot be created, read or written.</summary>
 	public class ERegistryException : Exception
 	{
-		public static Exception CreateFmt(hu Self, [In] string Msg, [In] params object[] Args) => ExceptionHelper.CreateFmt(Self, Msg, Args);
+		public static Exception CreateFmt(MetaERegistryException Self, [In] string Msg, [In] params object[] Args) => ExceptionHelper.CreateFmt(Self, Msg, Args);
 
 		static ERegistryException() => RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 
@@ -54,15 +54,15 @@ namespace Elrevia.Vcl.Registry
 		public ERegistryException(string message, Exception innerException) : base(message, innerException) { }
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class hu : TMetaClass
+		public class MetaERegistryException : TMetaClass
 		{
-			public static hu agy;
+			public static MetaERegistryException Instance;
 
-			public hu() => FInstanceTypeHandle = typeof(ERegistryException).TypeHandle;
+			public MetaERegistryException() => FInstanceTypeHandle = typeof(ERegistryException).TypeHandle;
 
-			static hu()
+			static MetaERegistryException()
 			{
-				agy = new hu();
+				Instance = new MetaERegistryException();
 				RuntimeHelpers.RunClassConstructor(typeof(ERegistryException).TypeHandle);
 			}
 

@@ -13,18 +13,18 @@ namespace Elrevia.Vcl.Registry
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class hs : TMetaClass
+		public class MetaTRegistry : TMetaClass
 		{
-			public static hs agw;
+			public static MetaTRegistry Instance;
 
-			public hs()
+			public MetaTRegistry()
 			{
 				FInstanceTypeHandle = typeof(TRegistry).TypeHandle;
 			}
 
-			static hs()
+			static MetaTRegistry()
 			{
-				agw = new hs();
+				Instance = new MetaTRegistry();
 				RuntimeHelpers.RunClassConstructor(typeof(TRegistry).TypeHandle);
 			}
 
@@ -123,7 +123,7 @@ namespace Elrevia.Vcl.Registry
 			uint dwDataType = 0;
 			if (Windows.Unit.RegQueryValueEx(CurrentKey, Name, IntPtr.Zero, out dwDataType, Buffer, ref BufSize) != 0)
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegGetDataFailed"), new object[] { Name });
+				throw ERegistryException.CreateFmt(ERegistryException.MetaERegistryException.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegGetDataFailed"), new object[] { Name });
 			}
 			Result = (int)BufSize;
 			RegData = Registry.Unit.DataTypeToRegData((int)dwDataType);
@@ -151,7 +151,7 @@ namespace Elrevia.Vcl.Registry
 			int dwType = Registry.Unit.RegDataToDataType(RegData);
 			if (Windows.Unit.RegSetValueEx(CurrentKey, Name, 0, (uint)dwType, Buffer, (uint)BufSize) != 0)
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegSetDataFailed"), new object[] { Name });
+				throw ERegistryException.CreateFmt(ERegistryException.MetaERegistryException.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegSetDataFailed"), new object[] { Name });
 			}
 		}
 
@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.Registry
 			}
 			else
 			{
-				throw ERegistryException.CreateFmt(ERegistryException.hu.agy, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegCreateFailed"), new object[] { Key });
+				throw ERegistryException.CreateFmt(ERegistryException.MetaERegistryException.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SRegCreateFailed"), new object[] { Key });
 			}
 			return Result;
 		}
@@ -989,38 +989,38 @@ namespace Elrevia.Vcl.Registry
 			return TObjectHelper.ClassType(this);
 		}
 
-		public static string ClassName(hs Self)
+		public static string ClassName(MetaTRegistry Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
 
-		public static bool ClassNameIs(hs Self, [In] string Name)
+		public static bool ClassNameIs(MetaTRegistry Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		[return: TAliasType(typeof(TClass))]
-		public static TMetaClass ClassParent(hs Self)
+		public static TMetaClass ClassParent(MetaTRegistry Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
 
-		public static Type ClassInfo(hs Self)
+		public static Type ClassInfo(MetaTRegistry Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		public static bool InheritsFrom(hs Self, TMetaClass AClass)
+		public static bool InheritsFrom(MetaTRegistry Self, TMetaClass AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
-		public static MemberInfo MethodAddress(hs Self, [In] string AName)
+		public static MemberInfo MethodAddress(MetaTRegistry Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
-		public static string MethodName(hs Self, MemberInfo ACode)
+		public static string MethodName(MetaTRegistry Self, MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
 		}

@@ -700,7 +700,7 @@ namespace Elrevia.Vcl.StdCtrls {
         }
 
         [return: TAliasType(typeof(Elrevia.Vcl.Controls.TControlActionLinkClass))]
-        protected internal override Elrevia.Vcl.Controls.TControlActionLink.id GetActionLinkClass() => TButtonActionLink.qy.apt;
+        protected internal override Elrevia.Vcl.Controls.TControlActionLink.MetaTControlActionLink GetActionLinkClass() => TButtonActionLink.MetaTButtonActionLink.Instance;
 
         protected internal virtual bool GetChecked() => false;
 

@@ -269,15 +269,15 @@ namespace Elrevia.Vcl.StdCtrls
         #region Nested Types
         
         [ComVisible(false), CLSCompliant(false)]
-        public class qu : TCustomEdit.qq
+        public class MetaTCustomMemo : TCustomEdit.MetaTCustomEdit
         {
-            public static TCustomMemo.qu app = new TCustomMemo.qu();
+            public static TCustomMemo.MetaTCustomMemo Instance = new TCustomMemo.MetaTCustomMemo();
             
-            public qu()
+            public MetaTCustomMemo()
             {
                 FInstanceTypeHandle = typeof(TCustomMemo).TypeHandle;
                 
-                FClassParent = TCustomEdit.qq.apl;
+                FClassParent = TCustomEdit.MetaTCustomEdit.Instance;
             }
             
             public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
@@ -408,15 +408,15 @@ namespace Elrevia.Vcl.StdCtrls
         }
         
         [ComVisible(false), CLSCompliant(false)]
-        protected internal class qv : TStrings.hv
+        protected internal class MetaTMemoStrings : TStrings.MetaTStrings
         {
-            public static TMemoStrings.qv apq = new TMemoStrings.qv();
+            public static TMemoStrings.MetaTMemoStrings Instance = new TMemoStrings.MetaTMemoStrings();
             
-            public qv()
+            public MetaTMemoStrings()
             {
                 FInstanceTypeHandle = typeof(TMemoStrings).TypeHandle;
                 
-                FClassParent = Elrevia.Vcl.Classes.TStrings.hv.agz;
+                FClassParent = Elrevia.Vcl.Classes.TStrings.MetaTStrings.Instance;
             }
             
             public override object __n44d8890f883820620ec58307()

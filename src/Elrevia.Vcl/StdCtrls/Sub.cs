@@ -121,16 +121,16 @@ namespace Elrevia.Vcl.StdCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qd: Elrevia.Vcl.Classes.TStrings.hv {
-      static qd() {
-        qd.aoy = new Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.qd();
+    new public class MetaTCustomComboBoxStrings: Elrevia.Vcl.Classes.TStrings.MetaTStrings {
+      static MetaTCustomComboBoxStrings() {
+        MetaTCustomComboBoxStrings.Instance = new Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.MetaTCustomComboBoxStrings();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings).TypeHandle);
       }
-      public qd(): base() {
+      public MetaTCustomComboBoxStrings(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings).TypeHandle;
-        this.FClassParent = Elrevia.Vcl.Classes.TStrings.hv.agz;
+        this.FClassParent = Elrevia.Vcl.Classes.TStrings.MetaTStrings.Instance;
       }
-      public static Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.qd aoy;
+      public static Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.MetaTCustomComboBoxStrings Instance;
       public override object __n44d8890f883820620ec58307() {
         return System.Activator.CreateInstance(typeof(Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings));
       }
@@ -150,15 +150,15 @@ namespace Elrevia.Vcl.StdCtrls {
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    protected internal new class qe: Elrevia.Delphi.System.TMetaClass {
-      static qe() {
-        qe.aoz = new Elrevia.Vcl.StdCtrls.TGCHandleList.qe();
+    protected internal new class MetaTGCHandleList: Elrevia.Delphi.System.TMetaClass {
+      static MetaTGCHandleList() {
+        MetaTGCHandleList.Instance = new Elrevia.Vcl.StdCtrls.TGCHandleList.MetaTGCHandleList();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.TGCHandleList).TypeHandle);
       }
-      public qe(): base() {
+      public MetaTGCHandleList(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.StdCtrls.TGCHandleList).TypeHandle;
       }
-      public static Elrevia.Vcl.StdCtrls.TGCHandleList.qe aoz;
+      public static Elrevia.Vcl.StdCtrls.TGCHandleList.MetaTGCHandleList Instance;
       public virtual object __n44d8890f883820620ec58307() {
         return (object)(new Elrevia.Vcl.StdCtrls.TGCHandleList());
       }
@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.StdCtrls {
   }
   public class TCustomComboBoxStringsClass: Elrevia.Delphi.System.TAliasTypeBase {
     public System.Type GetOriginalType() {
-      return typeof(Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.qd);
+      return typeof(Elrevia.Vcl.StdCtrls.TCustomComboBoxStrings.MetaTCustomComboBoxStrings);
     }
     public TCustomComboBoxStringsClass(): base() {
     }

@@ -51,19 +51,19 @@ namespace Elrevia.Vcl.StdCtrls
 		}
 
 		[CLSCompliant(false), ComVisible(false)]
-		public class qy : TControlActionLink.id
+		public class MetaTButtonActionLink : TControlActionLink.MetaTControlActionLink
 		{
-			public static TButtonActionLink.qy apt;
+			public static TButtonActionLink.MetaTButtonActionLink Instance;
 
-			public qy()
+			public MetaTButtonActionLink()
 			{
 				FInstanceTypeHandle = typeof(TButtonActionLink).TypeHandle;
-				FClassParent = TControlActionLink.id.ahh;
+				FClassParent = TControlActionLink.MetaTControlActionLink.Instance;
 			}
 
-			static qy()
+			static MetaTButtonActionLink()
 			{
-				apt = new TButtonActionLink.qy();
+				Instance = new TButtonActionLink.MetaTButtonActionLink();
 				RuntimeHelpers.RunClassConstructor(typeof(TButtonActionLink).TypeHandle);
 			}
 

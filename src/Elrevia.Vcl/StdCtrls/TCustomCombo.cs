@@ -97,7 +97,7 @@ namespace Elrevia.Vcl.StdCtrls {
 		protected internal bool FIsFocused;
 		protected internal int FSaveIndex;
 		[return: Elrevia.Delphi.System.TAliasType(typeof(TCustomComboBoxStringsClass))]
-		protected internal abstract TCustomComboBoxStrings.qd GetItemsClass();
+		protected internal abstract TCustomComboBoxStrings.MetaTCustomComboBoxStrings GetItemsClass();
 		protected internal abstract int GetItemHt();
 		protected internal abstract int GetItemCount();
 		internal TFNWndProc GetEditInstance() {
@@ -724,11 +724,11 @@ namespace Elrevia.Vcl.StdCtrls {
 		}
 		
 		[System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class MetaClass : Elrevia.Vcl.Controls.TCustomListControl.pd {
+		public class MetaClass : Elrevia.Vcl.Controls.TCustomListControl.MetaTCustomListControl {
 			public static readonly TCustomCombo.MetaClass Instance = new TCustomCombo.MetaClass();
 			public MetaClass() : base() {
 				this.FInstanceTypeHandle = typeof(TCustomCombo).TypeHandle;
-				this.FClassParent = Elrevia.Vcl.Controls.TCustomListControl.pd.aob;
+				this.FClassParent = Elrevia.Vcl.Controls.TCustomListControl.MetaTCustomListControl.Instance;
 			}
 			public  override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) {
 				return System.Activator.CreateInstance(typeof(TCustomCombo), AOwner);

@@ -19,15 +19,15 @@ namespace Elrevia.Vcl.StdCtrls {
   public class TComboChildren: object {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliant(false)]
-    new public class qb : Elrevia.Delphi.System.TMetaClass {
-      static qb() {
-        qb.aow = new Elrevia.Vcl.StdCtrls.TComboChildren.qb();
+    new public class MetaTComboChildren : Elrevia.Delphi.System.TMetaClass {
+      static MetaTComboChildren() {
+        MetaTComboChildren.Instance = new Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StdCtrls.TComboChildren).TypeHandle);
       }
-      public qb(): base() {
+      public MetaTComboChildren(): base() {
         this.FInstanceTypeHandle = typeof(Elrevia.Vcl.StdCtrls.TComboChildren).TypeHandle;
       }
-      public static Elrevia.Vcl.StdCtrls.TComboChildren.qb aow;
+      public static Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Instance;
       public virtual object __n44d8890f883820620ec58307() {
         return (object)(new Elrevia.Vcl.StdCtrls.TComboChildren());
       }
@@ -39,26 +39,26 @@ namespace Elrevia.Vcl.StdCtrls {
     public Elrevia.Delphi.System.TMetaClass ClassType() {
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
-    new public static string ClassName(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
+    new public static string ClassName(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
     }
-    new public static bool ClassNameIs(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, [System.Runtime.InteropServices.In()] string Name) {
+    new public static bool ClassNameIs(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self, [System.Runtime.InteropServices.In()] string Name) {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
     [return: Elrevia.Delphi.System.TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
-    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
+    new public static Elrevia.Delphi.System.TMetaClass ClassParent(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
-    new public static System.Type ClassInfo(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self) {
+    new public static System.Type ClassInfo(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self) {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
-    new public static bool InheritsFrom(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, Elrevia.Delphi.System.TMetaClass AClass) {
+    new public static bool InheritsFrom(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self, Elrevia.Delphi.System.TMetaClass AClass) {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
-    new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, [System.Runtime.InteropServices.In()] string AName) {
+    new public static System.Reflection.MemberInfo MethodAddress(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self, [System.Runtime.InteropServices.In()] string AName) {
       return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
     }
-    new public static string MethodName(Elrevia.Vcl.StdCtrls.TComboChildren.qb Self, System.Reflection.MemberInfo ACode) {
+    new public static string MethodName(Elrevia.Vcl.StdCtrls.TComboChildren.MetaTComboChildren Self, System.Reflection.MemberInfo ACode) {
       return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
     }
     public object FieldAddress([System.Runtime.InteropServices.In()] string AName) {

@@ -334,19 +334,19 @@ namespace Elrevia.Vcl.StdCtrls
 		#endregion
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class qq : TWinControl.MetaClass
+		public class MetaTCustomEdit : TWinControl.MetaClass
 		{
-			public static TCustomEdit.qq apl;
+			public static TCustomEdit.MetaTCustomEdit Instance;
 
-			public qq()
+			public MetaTCustomEdit()
 			{
 				FInstanceTypeHandle = typeof(TCustomEdit).TypeHandle;
 				FClassParent = TWinControl.MetaClass.Instance;
 			}
 
-			static qq()
+			static MetaTCustomEdit()
 			{
-				apl = new TCustomEdit.qq();
+				Instance = new TCustomEdit.MetaTCustomEdit();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomEdit).TypeHandle);
 			}
 

@@ -18,18 +18,18 @@ namespace Elrevia.Vcl.StdCtrls
 
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
-		public class rd : TGraphicControl.lj
+		public class MetaTCustomLabel : TGraphicControl.MetaTGraphicControl
 		{
-			public static TCustomLabel.rd apx =
-				new Elrevia.Vcl.StdCtrls.TCustomLabel.rd();
+			public static TCustomLabel.MetaTCustomLabel Instance =
+				new Elrevia.Vcl.StdCtrls.TCustomLabel.MetaTCustomLabel();
 
-			public rd()
+			public MetaTCustomLabel()
 			{
 				FInstanceTypeHandle = typeof(TCustomLabel).TypeHandle;
-				FClassParent = TGraphicControl.lj.akk;
+				FClassParent = TGraphicControl.MetaTGraphicControl.Instance;
 			}
 
-			static rd()
+			static MetaTCustomLabel()
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomLabel
   				).TypeHandle);

@@ -168,14 +168,14 @@ namespace Elrevia.Vcl.StdCtrls
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public class MetaTEdit : TCustomEdit.qq
+		public class MetaTEdit : TCustomEdit.MetaTCustomEdit
 		{
 			public static TEdit.MetaTEdit Instance;
 
 			public MetaTEdit()
 			{
 				FInstanceTypeHandle = typeof(TEdit).TypeHandle;
-				FClassParent = TCustomEdit.qq.apl;
+				FClassParent = TCustomEdit.MetaTCustomEdit.Instance;
 			}
 
 			static MetaTEdit()

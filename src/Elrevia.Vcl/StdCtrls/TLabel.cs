@@ -534,14 +534,14 @@ namespace Elrevia.Vcl.StdCtrls
         }
         
         [ComVisible(false), CLSCompliant(false)]
-        public class rb : TCustomLabel.rd
+        public class MetaTLabel : TCustomLabel.MetaTCustomLabel
         {
-            public static rb apw = new rb();
+            public static MetaTLabel Instance = new MetaTLabel();
             
-            public rb()
+            public MetaTLabel()
             {
                 this.FInstanceTypeHandle = typeof(TLabel).TypeHandle;
-                this.FClassParent = TCustomLabel.rd.apx;
+                this.FClassParent = TCustomLabel.MetaTCustomLabel.Instance;
             }
             
             public override object __n44d8890f883820620ec58307(Component AOwner)

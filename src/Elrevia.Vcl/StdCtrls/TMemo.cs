@@ -943,15 +943,15 @@ namespace Elrevia.Vcl.StdCtrls
     }
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public new class qt : TCustomMemo.qu
+    public new class MetaTMemo : TCustomMemo.MetaTCustomMemo
     {
-      public static qt apo = new qt();
-      public qt()
+      public static MetaTMemo Instance = new MetaTMemo();
+      public MetaTMemo()
       {
         FInstanceTypeHandle = typeof(TMemo).TypeHandle;
-        FClassParent = TCustomMemo.qu.app;
+        FClassParent = TCustomMemo.MetaTCustomMemo.Instance;
       }
-      static qt()
+      static MetaTMemo()
       {
         RuntimeHelpers.RunClassConstructor(typeof(TMemo).TypeHandle);
       }

@@ -224,18 +224,18 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 	// -- PUBLIC INSTANCE METAINFO FOR CLASS TTOOLDOCKFORM --
 	[System.Runtime.InteropServices.ComVisible(false)]
 	[System.CLSCompliant(false)]
-	public class mc : Elrevia.Vcl.Forms.TCustomDockForm.jf {
+	public class MetaTToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm.MetaTCustomDockForm {
 
-		public static TToolDockForm.mc ald;
+		public static TToolDockForm.MetaTToolDockForm Instance;
 
-		public mc() {
+		public MetaTToolDockForm() {
 			FInstanceTypeHandle = typeof(TToolDockForm).TypeHandle;
-			FClassParent = Elrevia.Vcl.Forms.TCustomDockForm.jf.aig;
+			FClassParent = Elrevia.Vcl.Forms.TCustomDockForm.MetaTCustomDockForm.Instance;
 		}
 
 		//class constructor - lazy loading
-		static mc() {
-			ald = new TToolDockForm.mc();
+		static MetaTToolDockForm() {
+			Instance = new TToolDockForm.MetaTToolDockForm();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TToolDockForm).TypeHandle);
 		}
 		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) => new TToolDockForm(AOwner);

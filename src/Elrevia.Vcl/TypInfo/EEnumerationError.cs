@@ -23,9 +23,9 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public class Meta : EPropertyError.el {
+    public class Meta : EPropertyError.MetaEPropertyError {
       public static Meta Instance;
-      public Meta() : base() { this.FInstanceTypeHandle = typeof(EEnumerationError).TypeHandle; this.FClassParent = EPropertyError.el.adq; }
+      public Meta() : base() { this.FInstanceTypeHandle = typeof(EEnumerationError).TypeHandle; this.FClassParent = EPropertyError.MetaEPropertyError.Instance; }
       static Meta()
       {
         Instance = new Meta();
@@ -57,9 +57,9 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public class Meta : EMethodPropertyError.eq {
+    public class Meta : EMethodPropertyError.MetaEMethodPropertyError {
       public static Meta Instance;
-      public Meta() : base() { this.FInstanceTypeHandle = typeof(EMethodPropertyDelegateError).TypeHandle; this.FClassParent = EMethodPropertyError.eq.adv; }
+      public Meta() : base() { this.FInstanceTypeHandle = typeof(EMethodPropertyDelegateError).TypeHandle; this.FClassParent = EMethodPropertyError.MetaEMethodPropertyError.Instance; }
       static Meta()
       {
         Instance = new Meta();

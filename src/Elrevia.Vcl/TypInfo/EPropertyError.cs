@@ -11,17 +11,17 @@ namespace Elrevia.Vcl.TypInfo
 {
   public class EPropertyError : Exception
   {
-    public static Exception CreateFmt(el Self, [In()] string Msg, [In()] params object[] Args)
+    public static Exception CreateFmt(MetaEPropertyError Self, [In()] string Msg, [In()] params object[] Args)
     {
       return ExceptionHelper.CreateFmt(Self, Msg, Args);
     }
     
-    public static Exception CreateHelp(el Self, [In()] string Msg, int AHelpContext)
+    public static Exception CreateHelp(MetaEPropertyError Self, [In()] string Msg, int AHelpContext)
     {
       return ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
     }
     
-    public static Exception CreateFmtHelp(el Self, [In()] string Msg, [In()] object[] Args, int AHelpContext)
+    public static Exception CreateFmtHelp(MetaEPropertyError Self, [In()] string Msg, [In()] object[] Args, int AHelpContext)
     {
       return ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
     }
@@ -37,38 +37,38 @@ namespace Elrevia.Vcl.TypInfo
       return Elrevia.Delphi.System.TObjectHelper.ClassType(this);
     }
     
-    public static string ClassName(el Self)
+    public static string ClassName(MetaEPropertyError Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
     }
     
-    public static bool ClassNameIs(el Self, [In()] string Name)
+    public static bool ClassNameIs(MetaEPropertyError Self, [In()] string Name)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
     
     [return: TAliasType(typeof(TClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(el Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaEPropertyError Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
     
-    public static Type ClassInfo(el Self)
+    public static Type ClassInfo(MetaEPropertyError Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
     
-    public static bool InheritsFrom(el Self, Elrevia.Delphi.System.TMetaClass AClass)
+    public static bool InheritsFrom(MetaEPropertyError Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
     
-    public static MemberInfo MethodAddress(el Self, [In()] string AName)
+    public static MemberInfo MethodAddress(MetaEPropertyError Self, [In()] string AName)
     {
       return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
     }
     
-    public static string MethodName(el Self, MemberInfo ACode)
+    public static string MethodName(MetaEPropertyError Self, MemberInfo ACode)
     {
       return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
     }
@@ -105,12 +105,12 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class el : Elrevia.Delphi.System.TMetaClass { 
-      public static new el adq; 
-      public el() : base() { FInstanceTypeHandle = typeof(EPropertyError).TypeHandle; }
-      static el() 
+    public new class MetaEPropertyError : Elrevia.Delphi.System.TMetaClass { 
+      public static new MetaEPropertyError Instance; 
+      public MetaEPropertyError() : base() { FInstanceTypeHandle = typeof(EPropertyError).TypeHandle; }
+      static MetaEPropertyError() 
       { 
-        adq=new el(); 
+        Instance=new MetaEPropertyError(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EPropertyError).TypeHandle); 
       }
       public new virtual object __n44d8890f883820620ec58307() { return new EPropertyError(); }

@@ -28,12 +28,12 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class ek : EPropertyError.el { 
-      public static new ek adp; 
-      public ek() : base() { this.FInstanceTypeHandle = typeof(EPropertyTypeInfoError).TypeHandle; this.FClassParent = EPropertyError.el.adq; }
-      static ek() 
+    public new class MetaEPropertyTypeInfoError : EPropertyError.MetaEPropertyError { 
+      public static new MetaEPropertyTypeInfoError Instance; 
+      public MetaEPropertyTypeInfoError() : base() { this.FInstanceTypeHandle = typeof(EPropertyTypeInfoError).TypeHandle; this.FClassParent = EPropertyError.MetaEPropertyError.Instance; }
+      static MetaEPropertyTypeInfoError() 
       { 
-        adp=new ek(); 
+        Instance=new MetaEPropertyTypeInfoError(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EPropertyTypeInfoError).TypeHandle); 
       }
       public override object __n44d8890f883820620ec58307() { return new EPropertyTypeInfoError(); }

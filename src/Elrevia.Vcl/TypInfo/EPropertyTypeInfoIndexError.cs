@@ -27,12 +27,12 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class em : EPropertyTypeInfoError.ek { 
-      public static new em adr; 
-      public em() : base() { this.FInstanceTypeHandle = typeof(EPropertyTypeInfoIndexError).TypeHandle; this.FClassParent = EPropertyTypeInfoError.ek.adp; }
-      static em() 
+    public new class MetaEPropertyTypeInfoIndexError : EPropertyTypeInfoError.MetaEPropertyTypeInfoError { 
+      public static new MetaEPropertyTypeInfoIndexError Instance; 
+      public MetaEPropertyTypeInfoIndexError() : base() { this.FInstanceTypeHandle = typeof(EPropertyTypeInfoIndexError).TypeHandle; this.FClassParent = EPropertyTypeInfoError.MetaEPropertyTypeInfoError.Instance; }
+      static MetaEPropertyTypeInfoIndexError() 
       { 
-        adr=new em(); 
+        Instance=new MetaEPropertyTypeInfoIndexError(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EPropertyTypeInfoIndexError).TypeHandle); 
       }
       public override object __n44d8890f883820620ec58307() { return new EPropertyTypeInfoIndexError(); }

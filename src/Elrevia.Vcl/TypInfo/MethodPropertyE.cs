@@ -21,12 +21,12 @@ namespace Elrevia.Vcl.TypInfo
     { }
 
     [ComVisible(false) , CLSCompliant(false)]
-    public new class eq : EPropertyError.el { 
-      public static new eq adv; 
-      public eq() : base() { this.FInstanceTypeHandle = typeof(EMethodPropertyError).TypeHandle; this.FClassParent = EPropertyError.el.adq; }
-      static eq() 
+    public new class MetaEMethodPropertyError : EPropertyError.MetaEPropertyError { 
+      public static new MetaEMethodPropertyError Instance; 
+      public MetaEMethodPropertyError() : base() { this.FInstanceTypeHandle = typeof(EMethodPropertyError).TypeHandle; this.FClassParent = EPropertyError.MetaEPropertyError.Instance; }
+      static MetaEMethodPropertyError() 
       { 
-        adv=new eq(); 
+        Instance=new MetaEMethodPropertyError(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EMethodPropertyError).TypeHandle); 
       }
       public override object __n44d8890f883820620ec58307() { return new EMethodPropertyError(); }

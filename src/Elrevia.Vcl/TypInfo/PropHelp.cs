@@ -64,12 +64,12 @@ namespace Elrevia.Vcl.TypInfo
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public new class eo : EPropertyError.el { 
-      public static new eo adt; 
-      public eo() : base() { this.FInstanceTypeHandle = typeof(EPropertyConvertError).TypeHandle; this.FClassParent = EPropertyError.el.adq; }
-      static eo() 
+    public new class MetaEPropertyConvertError : EPropertyError.MetaEPropertyError { 
+      public static new MetaEPropertyConvertError Instance; 
+      public MetaEPropertyConvertError() : base() { this.FInstanceTypeHandle = typeof(EPropertyConvertError).TypeHandle; this.FClassParent = EPropertyError.MetaEPropertyError.Instance; }
+      static MetaEPropertyConvertError() 
       { 
-        adt=new eo(); 
+        Instance=new MetaEPropertyConvertError(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (EPropertyConvertError).TypeHandle); 
       }
       public override object __n44d8890f883820620ec58307() { return new EPropertyConvertError(); }

@@ -29,7 +29,7 @@ namespace Elrevia.Vcl.TypInfo
     }
     internal void InvalidIndexError(int Index)
     {      
-      throw EPropertyError.CreateFmt(EPropertyTypeInfoIndexError.em.adr, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[] { Index });    
+      throw EPropertyError.CreateFmt(EPropertyTypeInfoIndexError.MetaEPropertyTypeInfoIndexError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), new object[] { Index });    
     }
     public TTypeData(Type ATypeInfo)
     {
@@ -235,7 +235,7 @@ namespace Elrevia.Vcl.TypInfo
         if (AParam.ParameterType.IsByRef)
           ARetVal=TParamFlags.pfVar; 
         else{
-          if (Unit.FindAttribute(AParam.ParameterType, TConstantParamAttribute.ep.adu, out A1))
+          if (Unit.FindAttribute(AParam.ParameterType, TConstantParamAttribute.MetaTConstantParamAttribute.Instance, out A1))
             ARetVal=TParamFlags.pfConst;
           else
             ARetVal=(TParamFlags)0;
@@ -308,38 +308,38 @@ namespace Elrevia.Vcl.TypInfo
       return this.UnitName();
     }    
     
-    public static string ClassName(ej Self)
+    public static string ClassName(MetaTTypeData Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassName(Self);
     }
     
-    public static bool ClassNameIs(ej Self, [In()] string Name)
+    public static bool ClassNameIs(MetaTTypeData Self, [In()] string Name)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
     }
     
     [return: TAliasType(typeof(TClass))]
-    public static Elrevia.Delphi.System.TMetaClass ClassParent(ej Self)
+    public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTTypeData Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassParent(Self);
     }
     
-    public static Type ClassInfo(ej Self)
+    public static Type ClassInfo(MetaTTypeData Self)
     {
       return Elrevia.Delphi.System.TObjectHelper.ClassInfo(Self);
     }
     
-    public static bool InheritsFrom(ej Self, Elrevia.Delphi.System.TMetaClass AClass)
+    public static bool InheritsFrom(MetaTTypeData Self, Elrevia.Delphi.System.TMetaClass AClass)
     {
       return Elrevia.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
     }
     
-    public static MemberInfo MethodAddress(ej Self, [In()] string AName)
+    public static MemberInfo MethodAddress(MetaTTypeData Self, [In()] string AName)
     {
       return Elrevia.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
     }
     
-    public static string MethodName(ej Self, MemberInfo ACode)
+    public static string MethodName(MetaTTypeData Self, MemberInfo ACode)
     {
       return Elrevia.Delphi.System.TObjectHelper.MethodName(Self, ACode);
     }
@@ -368,12 +368,12 @@ namespace Elrevia.Vcl.TypInfo
     [Browsable(false)]
     public ParameterInfo this[int Index] { get {return get_Param(Index);}}
     [ComVisible(false), CLSCompliant(false)]
-    public new class ej : Elrevia.Delphi.System.TMetaClass { 
-      public static new ej ado; 
-      public ej() : base() { FInstanceTypeHandle = typeof(TTypeData).TypeHandle; }
-      static ej() 
+    public new class MetaTTypeData : Elrevia.Delphi.System.TMetaClass { 
+      public static new MetaTTypeData Instance; 
+      public MetaTTypeData() : base() { FInstanceTypeHandle = typeof(TTypeData).TypeHandle; }
+      static MetaTTypeData() 
       { 
-        ado=new ej(); 
+        Instance=new MetaTTypeData(); 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TTypeData).TypeHandle); 
       }
       public new virtual object __n44d8890f883820620ec58307(Type ATypeInfo) { return new TTypeData(ATypeInfo); }
