@@ -50,7 +50,7 @@ namespace Elrevia.Vcl.Controls {
         return new TDragImageList(AOwner);
       }
 
-      public override object __nac2c6e581de7d46666fbfc87(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.re))] ImgList.re a) {
+      public override object __nac2c6e581de7d46666fbfc87(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.TCreateSizeMarker))] ImgList.TCreateSizeMarker a) {
         return new TDragImageList(AWidth, AHeight, a);
       }
     }
@@ -227,7 +227,7 @@ namespace Elrevia.Vcl.Controls {
 
     public TDragImageList(Component AOwner) : base(AOwner) { }
 
-    public TDragImageList(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.re))] ImgList.re a) : base(AWidth, AHeight, a) { }
+    public TDragImageList(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.TCreateSizeMarker))] ImgList.TCreateSizeMarker a) : base(AWidth, AHeight, a) { }
 
     #endregion Constructors
 
@@ -603,7 +603,7 @@ namespace Elrevia.Vcl.Forms {
   #region bs
 
   [StructLayout(LayoutKind.Sequential, Pack=1, Size=1)]
-  internal struct bs
+  internal struct TShowCommandsConst
   {
     internal static Int32[] ShowCommands = new Int32[] { 4, 7, 3 };
   }

@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.Dialogs
 {
 	#region Types
 	[System.ComponentModel.Design.Serialization.RootDesignerSerializer("", "", false)]
-	public abstract class TCommonDialog : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+	public abstract class TCommonDialog : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		#region Members
 		#region Introduced
@@ -360,7 +360,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.SetName(this, NewName);
 		}
-		void Elrevia.Vcl.Classes.q.SetName(string NewName)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.SetName(string NewName)
 		{
 			this.SetName(NewName);
 		}
@@ -409,7 +409,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);
 		}
-		void Elrevia.Vcl.Classes.ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -417,7 +417,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);
 		}
-		void Elrevia.Vcl.Classes.q.GetChildren(Elrevia.Vcl.Classes.TGetChildProc Proc, Component Root)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.GetChildren(Elrevia.Vcl.Classes.TGetChildProc Proc, Component Root)
 		{
 			this.GetChildren(Proc, Root);
 		}
@@ -425,7 +425,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Vcl.Classes.TComponentHelper.GetChildOwner(this);
 		}
-		Component Elrevia.Vcl.Classes.q.GetChildOwner()
+		Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildOwner()
 		{
 			return this.GetChildOwner();
 		}
@@ -433,7 +433,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Vcl.Classes.TComponentHelper.GetChildParent(this);
 		}
-		Component Elrevia.Vcl.Classes.q.GetChildParent()
+		Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildParent()
 		{
 			return this.GetChildParent();
 		}
@@ -441,7 +441,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			return Elrevia.Vcl.Classes.TComponentHelper.GetOwner(this);
 		}
-		System.MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+		System.MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
 		{
 			return this.GetOwner();
 		}
@@ -457,7 +457,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.Loaded(this);
 		}
-		void Elrevia.Vcl.Classes.q.Loaded()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Loaded()
 		{
 			this.Loaded();
 		}
@@ -465,7 +465,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
 		}
-		void Elrevia.Vcl.Classes.q.Notification(Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Notification(Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
 		{
 			this.Notification(AComponent, Operation);
 		}
@@ -473,7 +473,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.PaletteCreated(this);
 		}
-		void Elrevia.Vcl.Classes.q.PaletteCreated()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.PaletteCreated()
 		{
 			this.PaletteCreated();
 		}
@@ -481,7 +481,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.ReadState(this, Reader);
 		}
-		void Elrevia.Vcl.Classes.q.ReadState(Elrevia.Vcl.Classes.TReader Reader)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ReadState(Elrevia.Vcl.Classes.TReader Reader)
 		{
 			this.ReadState(Reader);
 		}
@@ -505,7 +505,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);
 		}
-		void Elrevia.Vcl.Classes.q.SetChildOrder(Component Child, int Order)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.SetChildOrder(Component Child, int Order)
 		{
 			this.SetChildOrder(Child, Order);
 		}
@@ -513,7 +513,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.Updating(this);
 		}
-		void Elrevia.Vcl.Classes.q.Updating()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Updating()
 		{
 			this.Updating();
 		}
@@ -521,7 +521,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.Updated(this);
 		}
-		void Elrevia.Vcl.Classes.q.Updated()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Updated()
 		{
 			this.Updated();
 		}
@@ -529,7 +529,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 		}
-		void Elrevia.Vcl.Classes.q.ValidateRename(Component AComponent, string CurName, string NewName)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
 		{
 			this.ValidateRename(AComponent, CurName, NewName);
 		}
@@ -537,7 +537,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);
 		}
-		void Elrevia.Vcl.Classes.q.ValidateContainer(Component AComponent)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateContainer(Component AComponent)
 		{
 			this.ValidateContainer(AComponent);
 		}
@@ -545,7 +545,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);
 		}
-		void Elrevia.Vcl.Classes.q.ValidateInsert(Component AComponent)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateInsert(Component AComponent)
 		{
 			this.ValidateInsert(AComponent);
 		}
@@ -553,7 +553,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TComponentHelper.WriteState(this, Writer);
 		}
-		void Elrevia.Vcl.Classes.q.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
 		{
 			this.WriteState(Writer);
 		}
@@ -633,7 +633,7 @@ namespace Elrevia.Vcl.Dialogs
 		{
 			Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
 		}
-		void Elrevia.Vcl.Classes.ac.AssignTo(System.MarshalByRefObject Dest)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}

@@ -13,7 +13,7 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
 namespace Elrevia.Vcl.Forms
 {
-	public class TControlScrollBar : System.MarshalByRefObject, Elrevia.Vcl.Classes.ac
+	public class TControlScrollBar : System.MarshalByRefObject, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		#region class TControlScrollBarClass
 		[CLSCompliant(false), ComVisible(false)]
@@ -542,19 +542,19 @@ namespace Elrevia.Vcl.Forms
 		protected internal virtual void AssignTo([In]System.MarshalByRefObject Dest) {
 			Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
 		}
-		void Elrevia.Vcl.Classes.ac.AssignTo([In]System.MarshalByRefObject Dest) {
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo([In]System.MarshalByRefObject Dest) {
 			this.AssignTo(Dest);
 		}
 		protected internal virtual void DefineProperties([In]Elrevia.Vcl.Classes.TFiler Filer) {
 			Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, (Elrevia.Vcl.Classes.TFiler)(Filer));
 		}
-		void Elrevia.Vcl.Classes.ac.DefineProperties([In]Elrevia.Vcl.Classes.TFiler Filer) {
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties([In]Elrevia.Vcl.Classes.TFiler Filer) {
 			this.DefineProperties(Filer);
 		}
 		protected internal virtual System.MarshalByRefObject GetOwner() {
 			return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
 		}
-		System.MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner() {
+		System.MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner() {
 			return this.GetOwner();
 		}
 		public virtual string GetNamePath() {

@@ -10,7 +10,7 @@ using Elrevia.Vcl.Types;
 using Elrevia.Vcl.Windows;
 
 namespace Elrevia.Vcl.Graphics {
-    public abstract class TGraphic : MarshalByRefObject, IStreamPersist, ac {
+    public abstract class TGraphic : MarshalByRefObject, IStreamPersist, IPersistentVirtuals {
         internal TNotifyEvent FOnChange;
         internal TProgressEvent FOnProgress;
         internal bool FModified;
@@ -222,17 +222,17 @@ namespace Elrevia.Vcl.Graphics {
 
         protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
 
-        void ac.AssignTo(MarshalByRefObject Dest) {
+        void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest) {
             AssignTo(Dest);
         }
 
         protected internal virtual MarshalByRefObject GetOwner() => TPersistentHelper.GetOwner(this);
 
-        MarshalByRefObject ac.GetOwner() {
+        MarshalByRefObject IPersistentVirtuals.GetOwner() {
             return GetOwner();
         }
 
-        void ac.DefineProperties(TFiler Filer) {
+        void IPersistentVirtuals.DefineProperties(TFiler Filer) {
             DefineProperties(Filer);
         }
 

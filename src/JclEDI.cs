@@ -58,7 +58,7 @@ namespace Elrevia.Vcl.Dialogs
 namespace Elrevia.Vcl.ExtCtrls
 {
 	[System.ComponentModel.Design.Serialization.RootDesignerSerializer("", "", false)]
-	public class TTimer : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+	public class TTimer : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		internal UInt32 FInterval;
 		internal UInt32 FWindowHandle;
@@ -199,7 +199,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal string GetName() {return Elrevia.Vcl.Classes.TComponentHelper.GetName(this);}
 
 
-		void Elrevia.Vcl.Classes.q.SetName(System.String NewName)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.SetName(System.String NewName)
 		{
 			this.SetName(NewName);
 		}
@@ -245,7 +245,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) {Elrevia.Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);}
 
 
-		void Elrevia.Vcl.Classes.ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -254,7 +254,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void GetChildren(Elrevia.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root) {Elrevia.Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);}
 
 
-		void Elrevia.Vcl.Classes.q.GetChildren(Elrevia.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.GetChildren(Elrevia.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root)
 		{
 			this.GetChildren(Proc, Root);
 		}
@@ -263,7 +263,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual System.ComponentModel.Component GetChildOwner() {return Elrevia.Vcl.Classes.TComponentHelper.GetChildOwner(this);}
 
 
-		System.ComponentModel.Component Elrevia.Vcl.Classes.q.GetChildOwner()
+		System.ComponentModel.Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildOwner()
 		{
 			return this.GetChildOwner();
 		}
@@ -272,7 +272,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual System.ComponentModel.Component GetChildParent() {return Elrevia.Vcl.Classes.TComponentHelper.GetChildParent(this);}
 
 
-		System.ComponentModel.Component Elrevia.Vcl.Classes.q.GetChildParent()
+		System.ComponentModel.Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildParent()
 		{
 			return this.GetChildParent();
 		}
@@ -281,7 +281,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual System.MarshalByRefObject GetOwner() {return Elrevia.Vcl.Classes.TComponentHelper.GetOwner(this);}
 
 
-		System.MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+		System.MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
 		{
 			return this.GetOwner();
 		}
@@ -296,7 +296,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void Loaded() {Elrevia.Vcl.Classes.TComponentHelper.Loaded(this);}
 
 
-		void Elrevia.Vcl.Classes.q.Loaded()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Loaded()
 		{
 			this.Loaded();
 		}
@@ -305,7 +305,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void Notification(System.ComponentModel.Component AComponent, Elrevia.Vcl.Classes.TOperation Operation) {Elrevia.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);}
 
 
-		void Elrevia.Vcl.Classes.q.Notification(System.ComponentModel.Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Notification(System.ComponentModel.Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
 		{
 			this.Notification(AComponent, Operation);
 		}
@@ -314,7 +314,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void PaletteCreated() {Elrevia.Vcl.Classes.TComponentHelper.PaletteCreated(this);}
 
 
-		void Elrevia.Vcl.Classes.q.PaletteCreated()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.PaletteCreated()
 		{
 			this.PaletteCreated();
 		}
@@ -323,7 +323,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void ReadState(Elrevia.Vcl.Classes.TReader Reader) {Elrevia.Vcl.Classes.TComponentHelper.ReadState(this, Reader);}
 
 
-		void Elrevia.Vcl.Classes.q.ReadState(Elrevia.Vcl.Classes.TReader Reader)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ReadState(Elrevia.Vcl.Classes.TReader Reader)
 		{
 			this.ReadState(Reader);
 		}
@@ -344,7 +344,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void SetChildOrder(System.ComponentModel.Component Child, System.Int32 Order) {Elrevia.Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);}
 
 
-		void Elrevia.Vcl.Classes.q.SetChildOrder(System.ComponentModel.Component Child, System.Int32 Order)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.SetChildOrder(System.ComponentModel.Component Child, System.Int32 Order)
 		{
 			this.SetChildOrder(Child, Order);
 		}
@@ -353,7 +353,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void Updating() {Elrevia.Vcl.Classes.TComponentHelper.Updating(this);}
 
 
-		void Elrevia.Vcl.Classes.q.Updating()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Updating()
 		{
 			this.Updating();
 		}
@@ -362,7 +362,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void Updated() {Elrevia.Vcl.Classes.TComponentHelper.Updated(this);}
 
 
-		void Elrevia.Vcl.Classes.q.Updated()
+		void Elrevia.Vcl.Classes.IComponentVirtuals.Updated()
 		{
 			this.Updated();
 		}
@@ -374,7 +374,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		}
 
 
-		void Elrevia.Vcl.Classes.q.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
 		{
 			this.ValidateRename(AComponent, CurName, NewName);
 		}
@@ -383,7 +383,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent) {Elrevia.Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);}
 
 
-		void Elrevia.Vcl.Classes.q.ValidateContainer(System.ComponentModel.Component AComponent)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateContainer(System.ComponentModel.Component AComponent)
 		{
 			this.ValidateContainer(AComponent);
 		}
@@ -392,7 +392,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent) {Elrevia.Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);}
 
 
-		void Elrevia.Vcl.Classes.q.ValidateInsert(System.ComponentModel.Component AComponent)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateInsert(System.ComponentModel.Component AComponent)
 		{
 			this.ValidateInsert(AComponent);
 		}
@@ -401,7 +401,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void WriteState(Elrevia.Vcl.Classes.TWriter Writer) {Elrevia.Vcl.Classes.TComponentHelper.WriteState(this, Writer);}
 
 
-		void Elrevia.Vcl.Classes.q.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
+		void Elrevia.Vcl.Classes.IComponentVirtuals.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
 		{
 			this.WriteState(Writer);
 		}
@@ -465,7 +465,7 @@ namespace Elrevia.Vcl.ExtCtrls
 		protected internal virtual void AssignTo(System.MarshalByRefObject Dest) {Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);}
 
 
-		void Elrevia.Vcl.Classes.ac.AssignTo(System.MarshalByRefObject Dest)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}
@@ -746,7 +746,7 @@ namespace Elrevia.Vcl.Forms
 				{
 					Child = Elrevia.Vcl.Classes.TComponentHelper.get_Components(this, Index);
                     					
-					if (!(Elrevia.Delphi.System.Unit.aql(Child, typeof(Elrevia.Vcl.Classes.TComponentHelper)) as Elrevia.Vcl.Classes.q).HasParent()) Proc(Child);
+					if (!(Elrevia.Delphi.System.Unit.aql(Child, typeof(Elrevia.Vcl.Classes.TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()) Proc(Child);
 				}
 			}
 		}

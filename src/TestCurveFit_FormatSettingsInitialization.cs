@@ -24,7 +24,7 @@ namespace Elrevia.Vcl.Classes
 {
     [ToolboxItem(false),
      RootDesignerSerializer("", "", false)]
-    public partial class TDataModule : System.ComponentModel.Component, System.IDisposable, q, ac
+    public partial class TDataModule : System.ComponentModel.Component, System.IDisposable, IComponentVirtuals, IPersistentVirtuals
     {
         internal TPoint FDesignSize;
         internal TPoint FDesignOffset;
@@ -119,7 +119,7 @@ namespace Elrevia.Vcl.Classes
         protected internal virtual void DefineProperties(TFiler Filer)
         {
             TComponentHelper.DefineProperties(this, Filer);
-            aw Frame;
+            TDataModuleDefinePropertiesLocals Frame;
             Frame.Ancestor = Filer.Ancestor as TDataModule;
             Filer.DefineProperty("Height", ReadHeight, WriteHeight, HeightStored(this, ref Frame));
             Filer.DefineProperty("HorizontalOffset", ReadHorizontalOffset, WriteHorizontalOffset, HorizontalOffsetStored(this, ref Frame));
@@ -128,7 +128,7 @@ namespace Elrevia.Vcl.Classes
             Filer.DefineProperty("Width", ReadWidth, WriteWidth, WidthStored(this, ref Frame));
         }
 
-        void ac.DefineProperties(TFiler Filer)
+        void IPersistentVirtuals.DefineProperties(TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -144,7 +144,7 @@ namespace Elrevia.Vcl.Classes
                 return false;
         }
 
-        private static bool WidthStored([In] TDataModule Self, [In] ref aw Frame)
+        private static bool WidthStored([In] TDataModule Self, [In] ref TDataModuleDefinePropertiesLocals Frame)
         {
             System.Boolean Result = true;
             if (Frame.Ancestor != null)
@@ -152,7 +152,7 @@ namespace Elrevia.Vcl.Classes
             return Result;
         }
 
-        private static bool HorizontalOffsetStored([In] TDataModule Self, [In] ref aw Frame)
+        private static bool HorizontalOffsetStored([In] TDataModule Self, [In] ref TDataModuleDefinePropertiesLocals Frame)
         {
             if (Frame.Ancestor != null)
                 return !(Self.FDesignOffset.X == Frame.Ancestor.FDesignOffset.X);
@@ -160,7 +160,7 @@ namespace Elrevia.Vcl.Classes
                 return Self.FDesignOffset.X != 0;
         }
 
-        private static bool VerticalOffsetStored([In] TDataModule Self, [In] ref aw Frame)
+        private static bool VerticalOffsetStored([In] TDataModule Self, [In] ref TDataModuleDefinePropertiesLocals Frame)
         {
             if (Frame.Ancestor != null)
                 return !(Self.FDesignOffset.Y == Frame.Ancestor.FDesignOffset.Y);
@@ -168,7 +168,7 @@ namespace Elrevia.Vcl.Classes
                 return Self.FDesignOffset.Y != 0;
         }
 
-        private static bool HeightStored([In] TDataModule Self, [In] ref aw Frame)
+        private static bool HeightStored([In] TDataModule Self, [In] ref TDataModuleDefinePropertiesLocals Frame)
         {
             System.Boolean Result = true;
             if (Frame.Ancestor != null)
@@ -176,7 +176,7 @@ namespace Elrevia.Vcl.Classes
             return Result;
         }
 
-        public TDataModule(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] System.Int32 Dummy, [In, DefaultParameterValue(default(rf))] rf Param)
+        public TDataModule(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] System.Int32 Dummy, [In, DefaultParameterValue(default(TCreateNewMarker))] TCreateNewMarker Param)
         {
             TComponentHelper.Create(this, AOwner);
             if (Unit.AddDataModule != null && Dummy >= 0)
@@ -215,7 +215,7 @@ namespace Elrevia.Vcl.Classes
                 {
                     System.ComponentModel.Component LComponent;
                     LComponent = TComponentHelper.get_Components(this, I);
-                    if (!((Elrevia.Delphi.System.Unit.aql(LComponent, typeof(TComponentHelper))) as q).HasParent())
+                    if (!((Elrevia.Delphi.System.Unit.aql(LComponent, typeof(TComponentHelper))) as IComponentVirtuals).HasParent())
                         Proc(LComponent);
                 }
 
@@ -329,7 +329,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.SetName(this, NewName);
         }
 
-        void q.SetName(System.String NewName)
+        void IComponentVirtuals.SetName(System.String NewName)
         {
             this.SetName(NewName);
         }
@@ -383,7 +383,7 @@ namespace Elrevia.Vcl.Classes
             return TComponentHelper.GetChildOwner(this);
         }
 
-        System.ComponentModel.Component q.GetChildOwner()
+        System.ComponentModel.Component IComponentVirtuals.GetChildOwner()
         {
             return this.GetChildOwner();
         }
@@ -393,7 +393,7 @@ namespace Elrevia.Vcl.Classes
             return TComponentHelper.GetChildParent(this);
         }
 
-        System.ComponentModel.Component q.GetChildParent()
+        System.ComponentModel.Component IComponentVirtuals.GetChildParent()
         {
             return this.GetChildParent();
         }
@@ -403,7 +403,7 @@ namespace Elrevia.Vcl.Classes
             return TComponentHelper.GetOwner(this);
         }
 
-        System.MarshalByRefObject ac.GetOwner()
+        System.MarshalByRefObject IPersistentVirtuals.GetOwner()
         {
             return this.GetOwner();
         }
@@ -423,7 +423,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.Loaded(this);
         }
 
-        void q.Loaded()
+        void IComponentVirtuals.Loaded()
         {
             this.Loaded();
         }
@@ -433,7 +433,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.Notification(this, AComponent, Operation);
         }
 
-        void q.Notification(System.ComponentModel.Component AComponent, TOperation Operation)
+        void IComponentVirtuals.Notification(System.ComponentModel.Component AComponent, TOperation Operation)
         {
             this.Notification(AComponent, Operation);
         }
@@ -443,7 +443,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.PaletteCreated(this);
         }
 
-        void q.PaletteCreated()
+        void IComponentVirtuals.PaletteCreated()
         {
             this.PaletteCreated();
         }
@@ -453,7 +453,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.ReadState(this, Reader);
         }
 
-        void q.ReadState(TReader Reader)
+        void IComponentVirtuals.ReadState(TReader Reader)
         {
             this.ReadState(Reader);
         }
@@ -483,7 +483,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.SetChildOrder(this, Child, Order);
         }
 
-        void q.SetChildOrder(System.ComponentModel.Component Child, System.Int32 Order)
+        void IComponentVirtuals.SetChildOrder(System.ComponentModel.Component Child, System.Int32 Order)
         {
             this.SetChildOrder(Child, Order);
         }
@@ -493,7 +493,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.Updating(this);
         }
 
-        void q.Updating()
+        void IComponentVirtuals.Updating()
         {
             this.Updating();
         }
@@ -503,7 +503,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.Updated(this);
         }
 
-        void q.Updated()
+        void IComponentVirtuals.Updated()
         {
             this.Updated();
         }
@@ -514,7 +514,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
 
-        void q.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
+        void IComponentVirtuals.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
         {
             this.ValidateRename(AComponent, CurName, NewName);
         }
@@ -524,7 +524,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.ValidateContainer(this, AComponent);
         }
 
-        void q.ValidateContainer(System.ComponentModel.Component AComponent)
+        void IComponentVirtuals.ValidateContainer(System.ComponentModel.Component AComponent)
         {
             this.ValidateContainer(AComponent);
         }
@@ -534,7 +534,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.ValidateInsert(this, AComponent);
         }
 
-        void q.ValidateInsert(System.ComponentModel.Component AComponent)
+        void IComponentVirtuals.ValidateInsert(System.ComponentModel.Component AComponent)
         {
             this.ValidateInsert(AComponent);
         }
@@ -544,7 +544,7 @@ namespace Elrevia.Vcl.Classes
             TComponentHelper.WriteState(this, Writer);
         }
 
-        void q.WriteState(TWriter Writer)
+        void IComponentVirtuals.WriteState(TWriter Writer)
         {
             this.WriteState(Writer);
         }
@@ -644,7 +644,7 @@ namespace Elrevia.Vcl.Classes
             TPersistentHelper.AssignTo(this, Dest);
         }
 
-        void ac.AssignTo(System.MarshalByRefObject Dest)
+        void IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }
@@ -745,7 +745,7 @@ namespace Elrevia.Vcl.Classes
             }
 
             public virtual System.Object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, 
-            [DefaultParameterValue(0)] System.Int32 Dummy, [In, DefaultParameterValue(default(rf))] rf Param)
+            [DefaultParameterValue(0)] System.Int32 Dummy, [In, DefaultParameterValue(default(TCreateNewMarker))] TCreateNewMarker Param)
             {
                 return new TDataModule(AOwner, Dummy, Param);
             }

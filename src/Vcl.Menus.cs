@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.Menus {
     using IsShortCutRec = Elrevia.Vcl.Menus.ShortCutState;
 
     [RootDesignerSerializerAttribute("", "", false)]
-    public partial class TMenu : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+    public partial class TMenu : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
     {
         internal Elrevia.Vcl.Classes.TBiDiMode FBiDiMode;
         internal Elrevia.Vcl.Menus.TMenuItem FItems;
@@ -352,7 +352,7 @@ namespace Elrevia.Vcl.Menus {
             TComponentHelper.Loaded(this);
             DoChange(null, false);
         }
-        void Vcl.Classes.q.Loaded()
+        void Vcl.Classes.IComponentVirtuals.Loaded()
         {
             this.Loaded();
         }
@@ -373,7 +373,7 @@ namespace Elrevia.Vcl.Menus {
                 Images = null;
             }
         }
-        void Vcl.Classes.q.Notification(System.ComponentModel.Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
+        void Vcl.Classes.IComponentVirtuals.Notification(System.ComponentModel.Component AComponent, Elrevia.Vcl.Classes.TOperation Operation)
         {
             this.Notification(AComponent, Operation);
         }
@@ -382,7 +382,7 @@ namespace Elrevia.Vcl.Menus {
         {
             FItems.SetChildOrder(Child, Order);
         }
-        void Vcl.Classes.q.SetChildOrder(System.ComponentModel.Component Child, Int32 Order)
+        void Vcl.Classes.IComponentVirtuals.SetChildOrder(System.ComponentModel.Component Child, Int32 Order)
         {
             this.SetChildOrder(Child, Order);
         }
@@ -820,7 +820,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.SetName(this, NewName);
         }
-        void Vcl.Classes.q.SetName(System.String NewName)
+        void Vcl.Classes.IComponentVirtuals.SetName(System.String NewName)
         {
             this.SetName(NewName);
         }
@@ -864,7 +864,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.DefineProperties(this, Filer);
         }
-        void Vcl.Classes.ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+        void Vcl.Classes.IPersistentVirtuals.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -873,7 +873,7 @@ namespace Elrevia.Vcl.Menus {
         {
             return TComponentHelper.GetChildOwner(this);
         }
-        System.ComponentModel.Component Vcl.Classes.q.GetChildOwner()
+        System.ComponentModel.Component Vcl.Classes.IComponentVirtuals.GetChildOwner()
         {
             return this.GetChildOwner();
         }
@@ -882,7 +882,7 @@ namespace Elrevia.Vcl.Menus {
         {
             return TComponentHelper.GetChildParent(this);
         }
-        System.ComponentModel.Component Vcl.Classes.q.GetChildParent()
+        System.ComponentModel.Component Vcl.Classes.IComponentVirtuals.GetChildParent()
         {
             return this.GetChildParent();
         }
@@ -891,7 +891,7 @@ namespace Elrevia.Vcl.Menus {
         {
             return TComponentHelper.GetOwner(this);
         }
-        System.MarshalByRefObject Vcl.Classes.ac.GetOwner()
+        System.MarshalByRefObject Vcl.Classes.IPersistentVirtuals.GetOwner()
         {
             return this.GetOwner();
         }
@@ -910,7 +910,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.PaletteCreated(this);
         }
-        void Vcl.Classes.q.PaletteCreated()
+        void Vcl.Classes.IComponentVirtuals.PaletteCreated()
         {
             this.PaletteCreated();
         }
@@ -919,7 +919,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.ReadState(this, Reader);
         }
-        void Vcl.Classes.q.ReadState(Elrevia.Vcl.Classes.TReader Reader)
+        void Vcl.Classes.IComponentVirtuals.ReadState(Elrevia.Vcl.Classes.TReader Reader)
         {
             this.ReadState(Reader);
         }
@@ -948,7 +948,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.Updating(this);
         }
-        void Vcl.Classes.q.Updating()
+        void Vcl.Classes.IComponentVirtuals.Updating()
         {
             this.Updating();
         }
@@ -957,7 +957,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.Updated(this);
         }
-        void Vcl.Classes.q.Updated()
+        void Vcl.Classes.IComponentVirtuals.Updated()
         {
             this.Updated();
         }
@@ -966,7 +966,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
-        void Vcl.Classes.q.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
+        void Vcl.Classes.IComponentVirtuals.ValidateRename(System.ComponentModel.Component AComponent, System.String CurName, System.String NewName)
         {
             this.ValidateRename(AComponent, CurName, NewName);
         }
@@ -975,7 +975,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.ValidateContainer(this, AComponent);
         }
-        void Vcl.Classes.q.ValidateContainer(System.ComponentModel.Component AComponent)
+        void Vcl.Classes.IComponentVirtuals.ValidateContainer(System.ComponentModel.Component AComponent)
         {
             this.ValidateContainer(AComponent);
         }
@@ -984,7 +984,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.ValidateInsert(this, AComponent);
         }
-        void Vcl.Classes.q.ValidateInsert(System.ComponentModel.Component AComponent)
+        void Vcl.Classes.IComponentVirtuals.ValidateInsert(System.ComponentModel.Component AComponent)
         {
             this.ValidateInsert(AComponent);
         }
@@ -993,7 +993,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TComponentHelper.WriteState(this, Writer);
         }
-        void Vcl.Classes.q.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
+        void Vcl.Classes.IComponentVirtuals.WriteState(Elrevia.Vcl.Classes.TWriter Writer)
         {
             this.WriteState(Writer);
         }
@@ -1092,7 +1092,7 @@ namespace Elrevia.Vcl.Menus {
         {
             TPersistentHelper.AssignTo(this, Dest);
         }
-        void Vcl.Classes.ac.AssignTo(System.MarshalByRefObject Dest)
+        void Vcl.Classes.IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }

@@ -18,7 +18,7 @@ using Elrevia.Vcl.ImgList;
 namespace Elrevia.Vcl.ActnList
 {
     [RootDesignerSerializer("", "", false)]
-    public class TCustomActionList : Component, IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+    public class TCustomActionList : Component, IDisposable, Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
     {
         internal TList FActions;
         internal TChangeLink FImageChangeLink;
@@ -135,7 +135,7 @@ namespace Elrevia.Vcl.ActnList
             }
         }
 
-        void Elrevia.Vcl.Classes.q.Notification(Component AComponent, TOperation Operation)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.Notification(Component AComponent, TOperation Operation)
         {
             this.Notification(AComponent, Operation);
         }
@@ -147,7 +147,7 @@ namespace Elrevia.Vcl.ActnList
                 ((TContainedAction)Component).Index = Order;
         }
 
-        void Elrevia.Vcl.Classes.q.SetChildOrder(Component Component, int Order)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.SetChildOrder(Component Component, int Order)
         {
             this.SetChildOrder(Component, Order);
         }
@@ -416,7 +416,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.SetName(this, NewName);
         }
 
-        void Elrevia.Vcl.Classes.q.SetName(string NewName)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.SetName(string NewName)
         {
             this.SetName(NewName);
         }
@@ -469,7 +469,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.DefineProperties(this, Filer);
         }
 
-        void Elrevia.Vcl.Classes.ac.DefineProperties(TFiler Filer)
+        void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -479,7 +479,7 @@ namespace Elrevia.Vcl.ActnList
             return TComponentHelper.GetChildOwner(this);
         }
 
-        Component Elrevia.Vcl.Classes.q.GetChildOwner()
+        Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildOwner()
         {
             return this.GetChildOwner();
         }
@@ -489,7 +489,7 @@ namespace Elrevia.Vcl.ActnList
             return TComponentHelper.GetChildParent(this);
         }
 
-        Component Elrevia.Vcl.Classes.q.GetChildParent()
+        Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildParent()
         {
             return this.GetChildParent();
         }
@@ -499,7 +499,7 @@ namespace Elrevia.Vcl.ActnList
             return TComponentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+        MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
         {
             return this.GetOwner();
         }
@@ -519,7 +519,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.Loaded(this);
         }
 
-        void Elrevia.Vcl.Classes.q.Loaded()
+        void Elrevia.Vcl.Classes.IComponentVirtuals.Loaded()
         {
             this.Loaded();
         }
@@ -529,7 +529,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.PaletteCreated(this);
         }
 
-        void Elrevia.Vcl.Classes.q.PaletteCreated()
+        void Elrevia.Vcl.Classes.IComponentVirtuals.PaletteCreated()
         {
             this.PaletteCreated();
         }
@@ -539,7 +539,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.ReadState(this, Reader);
         }
 
-        void Elrevia.Vcl.Classes.q.ReadState(TReader Reader)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.ReadState(TReader Reader)
         {
             this.ReadState(Reader);
         }
@@ -569,7 +569,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.Updating(this);
         }
 
-        void Elrevia.Vcl.Classes.q.Updating()
+        void Elrevia.Vcl.Classes.IComponentVirtuals.Updating()
         {
             this.Updating();
         }
@@ -579,7 +579,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.Updated(this);
         }
 
-        void Elrevia.Vcl.Classes.q.Updated()
+        void Elrevia.Vcl.Classes.IComponentVirtuals.Updated()
         {
             this.Updated();
         }
@@ -589,7 +589,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
 
-        void Elrevia.Vcl.Classes.q.ValidateRename(Component AComponent, string CurName, string NewName)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
         {
             this.ValidateRename(AComponent, CurName, NewName);
         }
@@ -599,7 +599,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.ValidateContainer(this, AComponent);
         }
 
-        void Elrevia.Vcl.Classes.q.ValidateContainer(Component AComponent)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateContainer(Component AComponent)
         {
             this.ValidateContainer(AComponent);
         }
@@ -609,7 +609,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.ValidateInsert(this, AComponent);
         }
 
-        void Elrevia.Vcl.Classes.q.ValidateInsert(Component AComponent)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateInsert(Component AComponent)
         {
             this.ValidateInsert(AComponent);
         }
@@ -619,7 +619,7 @@ namespace Elrevia.Vcl.ActnList
             TComponentHelper.WriteState(this, Writer);
         }
 
-        void Elrevia.Vcl.Classes.q.WriteState(TWriter Writer)
+        void Elrevia.Vcl.Classes.IComponentVirtuals.WriteState(TWriter Writer)
         {
             this.WriteState(Writer);
         }
@@ -709,7 +709,7 @@ namespace Elrevia.Vcl.ActnList
             TPersistentHelper.AssignTo(this, Dest);
         }
 
-        void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
+        void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }

@@ -898,7 +898,7 @@ namespace Elrevia.Vcl.Classes
 		#region Interface Members
 
 		void IVclComponent.set_Name([In, TComponentName] string NewName) => 
-			((q)this).SetName(NewName);
+			((IComponentVirtuals)this).SetName(NewName);
 
 		internal bool ReferenceInterface([In] object I, TOperation Operation) => 
 			ReferenceInterface(FInstance as Component, I, Operation);
@@ -906,13 +906,13 @@ namespace Elrevia.Vcl.Classes
 		internal bool IsImplementorOf([In] object I) => 
 			IsImplementorOf(FInstance as Component, I);
 
-		bool q.UpdateAction(TBasicAction Action) => FInstance is q ? ((q)FInstance).UpdateAction(Action) : 
+		bool IComponentVirtuals.UpdateAction(TBasicAction Action) => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).UpdateAction(Action) : 
 			UpdateAction(FInstance as Component, Action);
 
 		internal void SetSubComponent(bool IsSubComponent) => 
 			SetSubComponent(FInstance as Component, IsSubComponent);
 
-		void q.SetParentComponent(Component Value) { if (FInstance is q) ((q)FInstance).SetParentComponent(Value); else 
+		void IComponentVirtuals.SetParentComponent(Component Value) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).SetParentComponent(Value); else 
 			SetParentComponent(FInstance as Component, Value); }
 
 		internal void RemoveComponent(Component AComponent) => 
@@ -921,13 +921,13 @@ namespace Elrevia.Vcl.Classes
 		internal void InsertComponent(Component AComponent) => 
 			InsertComponent(FInstance as Component, AComponent);
 
-		bool q.HasParent() => FInstance is q ? ((q)FInstance).HasParent() : 
+		bool IComponentVirtuals.HasParent() => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).HasParent() : 
 			HasParent(FInstance as Component);
 
 		string IVclPersistent.GetNamePath() => 
 			((IPersistentHelper)this).GetNamePath();
 
-		Component q.GetParentComponent() => FInstance is q ? ((q)FInstance).GetParentComponent() : 
+		Component IComponentVirtuals.GetParentComponent() => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).GetParentComponent() : 
 			GetParentComponent(FInstance as Component);
 
 		internal void RemoveFreeNotification(Component AComponent) => 
@@ -939,7 +939,7 @@ namespace Elrevia.Vcl.Classes
 		internal Component FindComponent([In] string AName) => 
 			FindComponent(FInstance as Component, AName);
 
-		bool q.ExecuteAction(TBasicAction Action) => FInstance is q ? ((q)FInstance).ExecuteAction(Action) : 
+		bool IComponentVirtuals.ExecuteAction(TBasicAction Action) => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).ExecuteAction(Action) : 
 			ExecuteAction(FInstance as Component, Action);
 
 		internal void Destroying() => 
@@ -948,32 +948,32 @@ namespace Elrevia.Vcl.Classes
 		internal void DestroyComponents() => 
 			DestroyComponents(FInstance as Component);
 
-		void q.WriteState(TWriter Writer) { if (FInstance is q) ((q)FInstance).WriteState(Writer); else 
+		void IComponentVirtuals.WriteState(TWriter Writer) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).WriteState(Writer); else 
 			WriteState(FInstance as Component, Writer); }
 
-		void q.ValidateInsert(Component AComponent) { if (FInstance is q) ((q)FInstance).ValidateInsert(AComponent); else 
+		void IComponentVirtuals.ValidateInsert(Component AComponent) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).ValidateInsert(AComponent); else 
 			ValidateInsert(FInstance as Component, AComponent); }
 
-		void q.ValidateContainer(Component AComponent) { if (FInstance is q) ((q)FInstance).ValidateContainer(AComponent); else 
+		void IComponentVirtuals.ValidateContainer(Component AComponent) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).ValidateContainer(AComponent); else 
 			ValidateContainer(FInstance as Component, AComponent); }
 
-		void q.ValidateRename(Component AComponent, 
-			[In] string CurName, [In] string NewName) { if (FInstance is q) ((q)FInstance).ValidateRename(AComponent, CurName, NewName); else 
+		void IComponentVirtuals.ValidateRename(Component AComponent, 
+			[In] string CurName, [In] string NewName) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).ValidateRename(AComponent, CurName, NewName); else 
 			ValidateRename(FInstance as Component, AComponent, CurName, NewName); }
 
-		void q.Updated() { if (FInstance is q) ((q)FInstance).Updated(); else 
+		void IComponentVirtuals.Updated() { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).Updated(); else 
 			Updated(FInstance as Component); }
 
-		void q.Updating() { if (FInstance is q) ((q)FInstance).Updating(); else 
+		void IComponentVirtuals.Updating() { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).Updating(); else 
 			Updating(FInstance as Component); }
 
 		internal void SetTag([Variant] object Value) => 
 			SetTag(FInstance as Component, Value);
 
-		void q.SetChildOrder(Component Child, int Order) { if (FInstance is q) ((q)FInstance).SetChildOrder(Child, Order); else 
+		void IComponentVirtuals.SetChildOrder(Component Child, int Order) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).SetChildOrder(Child, Order); else 
 			SetChildOrder(FInstance as Component, Child, Order); }
 
-		void q.SetName([In, TComponentName] string NewName) { if (FInstance is q) ((q)FInstance).SetName(NewName); else 
+		void IComponentVirtuals.SetName([In, TComponentName] string NewName) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).SetName(NewName); else 
 			SetName(FInstance as Component, NewName); }
 
 		internal void SetDesignInstance(bool Value) => 
@@ -989,16 +989,16 @@ namespace Elrevia.Vcl.Classes
 		internal void SetAncestor(bool Value) => 
 			SetAncestor(FInstance as Component, Value);
 
-		void q.ReadState(TReader Reader) { if (FInstance is q) ((q)FInstance).ReadState(Reader); else 
+		void IComponentVirtuals.ReadState(TReader Reader) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).ReadState(Reader); else 
 			ReadState(FInstance as Component, Reader); }
 
-		void q.PaletteCreated() { if (FInstance is q) ((q)FInstance).PaletteCreated(); else 
+		void IComponentVirtuals.PaletteCreated() { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).PaletteCreated(); else 
 			PaletteCreated(FInstance as Component); }
 
-		void q.Notification(Component AComponent, TOperation Operation) { if (FInstance is q) ((q)FInstance).Notification(AComponent, Operation); else 
+		void IComponentVirtuals.Notification(Component AComponent, TOperation Operation) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).Notification(AComponent, Operation); else 
 			Notification(FInstance as Component, AComponent, Operation); }
 
-		void q.Loaded() { if (FInstance is q) ((q)FInstance).Loaded(); else 
+		void IComponentVirtuals.Loaded() { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).Loaded(); else 
 			Loaded(FInstance as Component); }
 
 		internal void HandleDisposed(object Sender, EventArgs Args) => 
@@ -1012,23 +1012,23 @@ namespace Elrevia.Vcl.Classes
 			GetSiteObject(FInstance as Component);
 
 		MarshalByRefObject IVclPersistent.GetOwner() => 
-			((ac)this).GetOwner();
+			((IPersistentVirtuals)this).GetOwner();
 
 		[return: TComponentName]
 		internal string GetName() => 
 			GetName(FInstance as Component);
 
-		Component q.GetChildParent() => FInstance is q ? ((q)FInstance).GetChildParent() : 
+		Component IComponentVirtuals.GetChildParent() => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).GetChildParent() : 
 			GetChildParent(FInstance as Component);
 
-		Component q.GetChildOwner() => FInstance is q ? ((q)FInstance).GetChildOwner() : 
+		Component IComponentVirtuals.GetChildOwner() => FInstance is IComponentVirtuals ? ((IComponentVirtuals)FInstance).GetChildOwner() : 
 			GetChildOwner(FInstance as Component);
 
-		void q.GetChildren(TGetChildProc Proc, Component Root) { if (FInstance is q) ((q)FInstance).GetChildren(Proc, Root); else 
+		void IComponentVirtuals.GetChildren(TGetChildProc Proc, Component Root) { if (FInstance is IComponentVirtuals) ((IComponentVirtuals)FInstance).GetChildren(Proc, Root); else 
 			GetChildren(FInstance as Component, Proc, Root); }
 
 		void IVclPersistent.DefineProperties(TFiler Filer) => 
-			((ac)this).DefineProperties(Filer);
+			((IPersistentVirtuals)this).DefineProperties(Filer);
 
 		internal void ChangeName([In, TComponentName] string NewName) => 
 			ChangeName(FInstance as Component, NewName);

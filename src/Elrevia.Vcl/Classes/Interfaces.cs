@@ -9,7 +9,7 @@ namespace Elrevia.Vcl.Classes
 	/// interface (the protected ones explicitly, the public ones by its public virtuals); TComponentHelper
 	/// implements it for every component and calls the component's own implementation when it has one.
 	/// </summary>
-	public interface q
+	public interface IComponentVirtuals
 	{
 		void Loaded();
 		void PaletteCreated();
@@ -37,7 +37,7 @@ namespace Elrevia.Vcl.Classes
 	/// The overridable members of TPersistent, implemented by persistent classes that override them and by
 	/// TPersistentHelper for every persistent object.
 	/// </summary>
-	public interface ac
+	public interface IPersistentVirtuals
 	{
 		void AssignTo(MarshalByRefObject Dest);
 		void DefineProperties(TFiler Filer);
@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.Classes
 	}
 
 	/// <summary>TComponent's virtuals as the component helper offers them, with the Name property writer.</summary>
-	public interface IVclComponent : q
+	public interface IVclComponent : IComponentVirtuals
 	{
 		void set_Name([In, TComponentName] string NewName);
 	}
@@ -59,7 +59,7 @@ namespace Elrevia.Vcl.Classes
 	}
 
 	/// <summary>TPersistent's methods as the persistent helper offers them.</summary>
-	public interface IPersistentHelper : ac
+	public interface IPersistentHelper : IPersistentVirtuals
 	{
 		void Assign(MarshalByRefObject Source);
 		string GetNamePath();

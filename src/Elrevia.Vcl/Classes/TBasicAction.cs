@@ -10,7 +10,7 @@ namespace Elrevia.Vcl.Classes {
 	[System.ComponentModel.Design.Serialization.RootDesignerSerializer("", "", false)]
 
 	[System.ComponentModel.ToolboxItem(false)]
-	public class TBasicAction : System.ComponentModel.Component, System.IDisposable, q, ac
+	public class TBasicAction : System.ComponentModel.Component, System.IDisposable, IComponentVirtuals, IPersistentVirtuals
 	{
 		[ComVisible(false)] [CLSCompliant(false)]
 		public class MetaTBasicAction : Delphi.System.TMetaClass {
@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Classes {
 			TComponentHelper.Notification(this, AComponent, Operation);
 			if (Operation == TOperation.opRemove && object.Equals(AComponent, ActionComponent)) FActionComponent = null;
 		}
-		void q.Notification(System.ComponentModel.Component AComponent, TOperation Operation) { Notification(AComponent, Operation); }
+		void IComponentVirtuals.Notification(System.ComponentModel.Component AComponent, TOperation Operation) { Notification(AComponent, Operation); }
 
 		/// <summary> Backing field:FClients </summary>
 		protected internal TList Clients {
@@ -158,7 +158,7 @@ namespace Elrevia.Vcl.Classes {
 
 		// procedure  SetName(__constref NewName : TComponentName); virtual;
 		protected internal virtual void SetName([In] [TComponentName] string NewName) { TComponentHelper.SetName(this, NewName); }
-		void q.SetName(string p0) { SetName(p0); }
+		void IComponentVirtuals.SetName(string p0) { SetName(p0); }
 		[System.Runtime.CompilerServices.SpecialName] public void set_Name([In] [TComponentName] string  NewName) { SetName(NewName); }
 
 		// function  stored_Name() : boolean;
@@ -181,22 +181,22 @@ namespace Elrevia.Vcl.Classes {
 
 		// procedure  DefineProperties(Filer : TFiler); virtual;
 		protected internal virtual void DefineProperties(TFiler Filer) { TComponentHelper.DefineProperties(this, Filer); }
-		void ac.DefineProperties(TFiler Filer) { DefineProperties(Filer); }
+		void IPersistentVirtuals.DefineProperties(TFiler Filer) { DefineProperties(Filer); }
 
 		// procedure  GetChildren(Proc : TGetChildProc; Root : TComponent); virtual;
 		protected internal virtual void GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root) { TComponentHelper.GetChildren(this, Proc, Root); }
-		void q.GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root) { GetChildren(Proc, Root); }
+		void IComponentVirtuals.GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root) { GetChildren(Proc, Root); }
 
 		// function  GetChildOwner() : TComponent; virtual;
 		protected internal virtual System.ComponentModel.Component GetChildOwner() { return TComponentHelper.GetChildOwner(this); }
-		System.ComponentModel.Component q. GetChildOwner() { return GetChildOwner(); }
+		System.ComponentModel.Component IComponentVirtuals. GetChildOwner() { return GetChildOwner(); }
 		// function  GetChildParent() : TComponent; virtual;
 		protected internal virtual System.ComponentModel.Component GetChildParent() { return TComponentHelper.GetChildParent(this); }
-		System.ComponentModel.Component q. GetChildParent() { return GetChildParent(); }
+		System.ComponentModel.Component IComponentVirtuals. GetChildParent() { return GetChildParent(); }
 
 		// function  GetOwner() : TPersistent; virtual;
 		protected internal virtual System.MarshalByRefObject GetOwner() { return TComponentHelper.GetOwner(this); }
-		System.MarshalByRefObject ac. GetOwner() { return GetOwner(); }
+		System.MarshalByRefObject IPersistentVirtuals. GetOwner() { return GetOwner(); }
 
 		// function  GetSiteObject() : TComponentSite;
 		protected internal TComponentSite GetSiteObject() { return TComponentHelper.GetSiteObject(this); }
@@ -206,15 +206,15 @@ namespace Elrevia.Vcl.Classes {
 
 		// procedure  Loaded(); virtual;
 		protected internal virtual void Loaded() { TComponentHelper.Loaded(this); }
-		void q.Loaded() { this.Loaded(); }
+		void IComponentVirtuals.Loaded() { this.Loaded(); }
 
 		// procedure  PaletteCreated(); virtual;
 		protected internal virtual void PaletteCreated() { TComponentHelper.PaletteCreated(this); }
-		void q.PaletteCreated() { PaletteCreated(); }
+		void IComponentVirtuals.PaletteCreated() { PaletteCreated(); }
 
 		// procedure  ReadState(Reader : TReader); virtual;
 		protected internal virtual void ReadState(TReader Reader) { TComponentHelper.ReadState(this, Reader); }
-		void q.ReadState(TReader Reader) { ReadState(Reader); }
+		void IComponentVirtuals.ReadState(TReader Reader) { ReadState(Reader); }
 
 		// procedure  SetAncestor(Value : Boolean);
 		protected internal void SetAncestor(bool Value) { TComponentHelper.SetAncestor(this, Value); }
@@ -230,31 +230,31 @@ namespace Elrevia.Vcl.Classes {
 
 		// procedure  SetChildOrder(Child : TComponent; Order : Integer); virtual;
 		protected internal virtual void SetChildOrder(System.ComponentModel.Component Child, int Order) { TComponentHelper.SetChildOrder(this, Child, Order); }
-		void q.SetChildOrder(System.ComponentModel.Component Child, int Order) { SetChildOrder(Child, Order); }
+		void IComponentVirtuals.SetChildOrder(System.ComponentModel.Component Child, int Order) { SetChildOrder(Child, Order); }
 
 		// procedure  Updating(); virtual;
 		protected internal virtual void Updating() { TComponentHelper.Updating(this); }
-		void q.Updating() { Updating(); }
+		void IComponentVirtuals.Updating() { Updating(); }
 
 		// procedure  Updated(); virtual;
 		protected internal virtual void Updated() { TComponentHelper.Updated(this); }
-		void q.Updated() { Updated(); }
+		void IComponentVirtuals.Updated() { Updated(); }
 
 		// procedure  ValidateRename(AComponent : TComponent; __constref CurName : WideString; __constref NewName : WideString); virtual;
 		protected internal virtual void ValidateRename(System.ComponentModel.Component AComponent, [In] string CurName, [In] string NewName) { TComponentHelper.ValidateRename(this, AComponent, CurName, NewName); }
-		void q.ValidateRename(System.ComponentModel.Component AComponent, string CurName, string NewName) { ValidateRename(AComponent, CurName, NewName); }
+		void IComponentVirtuals.ValidateRename(System.ComponentModel.Component AComponent, string CurName, string NewName) { ValidateRename(AComponent, CurName, NewName); }
 
 		// procedure  ValidateContainer(AComponent : TComponent); virtual;
 		protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent) { TComponentHelper.ValidateContainer(this, AComponent); }
-		void q.ValidateContainer(System.ComponentModel.Component AComponent) { ValidateContainer(AComponent); }
+		void IComponentVirtuals.ValidateContainer(System.ComponentModel.Component AComponent) { ValidateContainer(AComponent); }
 
 		// procedure  ValidateInsert(AComponent : TComponent); virtual;
 		protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent) { TComponentHelper.ValidateInsert(this, AComponent); }
-		void q.ValidateInsert(System.ComponentModel.Component AComponent) { ValidateInsert(AComponent); }
+		void IComponentVirtuals.ValidateInsert(System.ComponentModel.Component AComponent) { ValidateInsert(AComponent); }
 
 		// procedure  WriteState(Writer : TWriter); virtual;
 		protected internal virtual void WriteState(TWriter Writer) { TComponentHelper.WriteState(this, Writer); }
-		void q.WriteState(TWriter Writer) { WriteState(Writer); }
+		void IComponentVirtuals.WriteState(TWriter Writer) { WriteState(Writer); }
 
 		// procedure  DestroyComponents();
 		public void DestroyComponents() { TComponentHelper.DestroyComponents(this); }
@@ -297,7 +297,7 @@ namespace Elrevia.Vcl.Classes {
 
 		// procedure  AssignTo(Dest : TPersistent); virtual;
 		protected internal virtual void AssignTo(System.MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
-		void ac.AssignTo(System.MarshalByRefObject Dest) { AssignTo(Dest); }
+		void IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest) { AssignTo(Dest); }
 
 		// procedure  Assign(Source : TPersistent); virtual;
 		public virtual void Assign(System.MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }

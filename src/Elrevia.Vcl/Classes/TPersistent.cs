@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Classes
 	/// The base of the persistent classes of this unit (string lists, collections and their items): the
 	/// virtuals of TPersistent, offered to TPersistentHelper through ac.
 	/// </summary>
-	public class TPersistent : MarshalByRefObject, ac
+	public class TPersistent : MarshalByRefObject, IPersistentVirtuals
 	{
 		public virtual void Assign(MarshalByRefObject Source)
 		{
@@ -20,7 +20,7 @@ namespace Elrevia.Vcl.Classes
 			TPersistentHelper.AssignTo(this, Dest);
 		}
 
-		void ac.AssignTo(MarshalByRefObject Dest)
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
 			AssignTo(Dest);
 		}
@@ -29,7 +29,7 @@ namespace Elrevia.Vcl.Classes
 		{
 		}
 
-		void ac.DefineProperties(TFiler Filer)
+		void IPersistentVirtuals.DefineProperties(TFiler Filer)
 		{
 			DefineProperties(Filer);
 		}
@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Classes
 			return null;
 		}
 
-		MarshalByRefObject ac.GetOwner()
+		MarshalByRefObject IPersistentVirtuals.GetOwner()
 		{
 			return GetOwner();
 		}

@@ -29,29 +29,29 @@ namespace Elrevia.Vcl.Classes
 			TPersistentHelper.Assign(this.FInstance as MarshalByRefObject, Source);
 		}
 
-		MarshalByRefObject ac.GetOwner()
+		MarshalByRefObject IPersistentVirtuals.GetOwner()
 		{
-			if (this.FInstance is ac)
-				return (this.FInstance as ac).GetOwner();
+			if (this.FInstance is IPersistentVirtuals)
+				return (this.FInstance as IPersistentVirtuals).GetOwner();
 			if (this.FInstance is Component)
 				return TComponentHelper.GetOwner(this.FInstance as Component);
 			return TPersistentHelper.GetOwner(this.FInstance as MarshalByRefObject);
 		}
 
-		void ac.DefineProperties(TFiler Filer)
+		void IPersistentVirtuals.DefineProperties(TFiler Filer)
 		{
-			if (this.FInstance is ac)
-				(this.FInstance as ac).DefineProperties(Filer);
+			if (this.FInstance is IPersistentVirtuals)
+				(this.FInstance as IPersistentVirtuals).DefineProperties(Filer);
 			else if (this.FInstance is Component)
 				TComponentHelper.DefineProperties(this.FInstance as Component, Filer);
 			else
 				TPersistentHelper.DefineProperties(this.FInstance as MarshalByRefObject, Filer);
 		}
 
-		void ac.AssignTo(MarshalByRefObject Dest)
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
-			if (this.FInstance is ac)
-				(this.FInstance as ac).AssignTo(Dest);
+			if (this.FInstance is IPersistentVirtuals)
+				(this.FInstance as IPersistentVirtuals).AssignTo(Dest);
 			else
 				TPersistentHelper.AssignTo(this.FInstance as MarshalByRefObject, Dest);
 		}

@@ -80,7 +80,7 @@ namespace Elrevia.Vcl.Classes
 
 	/// <summary>TReader.ReadProperty's locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct ad
+	internal struct TReadPropertyLocals
 	{
 		public MarshalByRefObject AInstance;
 		public string PropPath;
@@ -88,21 +88,21 @@ namespace Elrevia.Vcl.Classes
 
 	/// <summary>TReader.ReadPropValue's locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct ae
+	internal struct TReadPropValueLocals
 	{
 		public MemberInfo PropInfo;
 		public MarshalByRefObject Instance;
 	}
 
 	/// <summary>TReader's constants.</summary>
-	internal static class af
+	internal static class TReaderConsts
 	{
 		public static readonly TMethod NilMethod = new TMethod();
 	}
 
 	/// <summary>TReader.ReadComponent's locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct ag
+	internal struct TReadComponentLocals
 	{
 		public Component Component;
 		public TFilerFlags Flags;
@@ -114,14 +114,14 @@ namespace Elrevia.Vcl.Classes
 
 	/// <summary>TReader.CopyValue's locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct ai
+	internal struct TCopyValueLocals
 	{
 		public TWriter Writer;
 	}
 
 	/// <summary>TWriter.WriteProperty's locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct u
+	internal struct TWritePropertyLocals
 	{
 		public MemberInfo PropInfo;
 		public MarshalByRefObject Instance;
@@ -131,15 +131,15 @@ namespace Elrevia.Vcl.Classes
 
 	/// <summary>TDataModule.DefineProperties' locals.</summary>
 	[StructLayout(LayoutKind.Auto)]
-	internal struct aw
+	internal struct TDataModuleDefinePropertiesLocals
 	{
 		public TDataModule Ancestor;
 	}
 
 	/// <summary>Marks TDataModule's constructor that creates the module without reading its resource (never instantiated).</summary>
-	public sealed class rf
+	public sealed class TCreateNewMarker
 	{
-		private rf()
+		private TCreateNewMarker()
 		{
 		}
 	}

@@ -200,10 +200,10 @@ namespace Elrevia.Vcl.Classes
 			ReadListEnd();
 			Component SaveParent = FParent;
 			Component SaveOwner = FOwner;
-			FParent = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as q).GetChildParent();
+			FParent = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildParent();
 			try
 			{
-				FOwner = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as q).GetChildOwner();
+				FOwner = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildOwner();
 				if (FOwner == null)
 					FOwner = Root;
 				while (!EndOfList()) ReadComponent(null);
@@ -318,7 +318,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		protected internal void ReadProperty(MarshalByRefObject AInstance)
 		{
-			ad Locals = default(ad);
+			TReadPropertyLocals Locals = default(TReadPropertyLocals);
 			Locals.AInstance = AInstance;
 			try
 			{
@@ -363,7 +363,7 @@ namespace Elrevia.Vcl.Classes
 					else
 					{
 						FCanHandleExcepts = false;
-						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as ac).DefineProperties(this);
+						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
 						FCanHandleExcepts = true;
 						if (Elrevia.Delphi.System.Unit.arf(FPropName, "") != 0)
 							PropertyError(FPropName);
@@ -394,7 +394,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		protected internal void ReadPropValue(MarshalByRefObject Instance, MemberInfo PropInfo)
 		{
-			ae Locals = default(ae);
+			TReadPropValueLocals Locals = default(TReadPropValueLocals);
 			Locals.PropInfo = PropInfo;
 			Locals.Instance = Instance;
 			if (!Elrevia.Vcl.TypInfo.Unit.CanWrite(Locals.PropInfo))
@@ -463,7 +463,7 @@ namespace Elrevia.Vcl.Classes
 						if (NextValue() == TValueType.vaNil)
 						{
 							ReadValue();
-							Elrevia.Vcl.TypInfo.Unit.SetMethodProp(Locals.Instance, Locals.PropInfo, af.NilMethod);
+							Elrevia.Vcl.TypInfo.Unit.SetMethodProp(Locals.Instance, Locals.PropInfo, TReaderConsts.NilMethod);
 						}
 						else
 						{
@@ -775,7 +775,7 @@ namespace Elrevia.Vcl.Classes
 			int Last = FLoaded.Count - 1;
 			for (int i = 0; i <= Last; i++)
 			{
-				(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as q).Loaded();
+				(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
 			}
 		}
 		public override void FlushBuffer()
@@ -1081,7 +1081,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		public Component ReadComponent(Component Component)
 		{
-			ag Locals = default(ag);
+			TReadComponentLocals Locals = default(TReadComponentLocals);
 			int ChildPos = default(int);
 			Locals.Component = Component;
 			ReadPrefix(ref Locals.Flags, ref ChildPos);
@@ -1115,11 +1115,11 @@ namespace Elrevia.Vcl.Classes
 							FLookupRoot = Locals.Result;
 						TComponentHelper.set_FComponentState(Locals.Result, TComponentHelper.get_FComponentState(Locals.Result) | TComponentState.csReading);
 						SetStateForSubComponents(ref Locals, TComponentState.csReading, true);
-						(Elrevia.Delphi.System.Unit.aql(Locals.Result, typeof(TComponentHelper)) as q).ReadState(this);
+						(Elrevia.Delphi.System.Unit.aql(Locals.Result, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
 						TComponentHelper.set_FComponentState(Locals.Result, TComponentHelper.get_FComponentState(Locals.Result) & ~TComponentState.csReading);
 						SetStateForSubComponents(ref Locals, TComponentState.csReading, false);
 						if ((Locals.Flags & TFilerFlags.ffChildPos) != 0)
-							(Elrevia.Delphi.System.Unit.aql(Parent, typeof(TComponentHelper)) as q).SetChildOrder(Locals.Result, ChildPos);
+							(Elrevia.Delphi.System.Unit.aql(Parent, typeof(TComponentHelper)) as IComponentVirtuals).SetChildOrder(Locals.Result, ChildPos);
 						if ((Locals.Flags & TFilerFlags.ffInherited) != 0 || (TComponentHelper.get_ComponentState(Locals.Result) & TComponentState.csInline) != 0)
 						{
 							if (FLoaded.IndexOf(Locals.Result) < 0)
@@ -1412,7 +1412,7 @@ namespace Elrevia.Vcl.Classes
 							CsState |= TComponentState.csLoading;
 							CsState |= TComponentState.csReading;
 							TComponentHelper.set_FComponentState(FRoot, CsState);
-							(Elrevia.Delphi.System.Unit.aql(FRoot, typeof(TComponentHelper)) as q).ReadState(this);
+							(Elrevia.Delphi.System.Unit.aql(FRoot, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
 							CsState = TComponentHelper.get_ComponentState(FRoot);
 							CsState &= ~TComponentState.csReading;
 							TComponentHelper.set_FComponentState(FRoot, CsState);
@@ -1421,7 +1421,7 @@ namespace Elrevia.Vcl.Classes
 								int Last = FLoaded.Count - 1;
 								for (int i = 0; i <= Last; i++)
 								{
-									(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as q).Loaded();
+									(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
 								}
 							}
 						}
@@ -1650,7 +1650,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		public void CopyValue(TWriter Writer)
 		{
-			ai Locals = default(ai);
+			TCopyValueLocals Locals = default(TCopyValueLocals);
 			Locals.Writer = Writer;
 			switch (NextValue())
 			{
@@ -2136,7 +2136,7 @@ namespace Elrevia.Vcl.Classes
 			return true;
 		}
 
-		private static void AddSubComponentsToLoaded(TReader Self, [In] ref ag a, Component Component)
+		private static void AddSubComponentsToLoaded(TReader Self, [In] ref TReadComponentLocals a, Component Component)
 		{
 			int Last = (a.SubComponents == null ? 0 : a.SubComponents.Length) - 1;
 			for (int i = 0; i <= Last; i++)
@@ -2145,7 +2145,7 @@ namespace Elrevia.Vcl.Classes
 			}
 		}
 
-		private static void CollectSubComponents([In] ref ag a, Component Component)
+		private static void CollectSubComponents([In] ref TReadComponentLocals a, Component Component)
 		{
 			int Last = TComponentHelper.get_ComponentCount(Component) - 1;
 			for (int i = 0; i <= Last; i++)
@@ -2164,7 +2164,7 @@ namespace Elrevia.Vcl.Classes
 		/// <summary>
 		/// <para>Adds or removes a component state on all collected subcomponents.</para>
 		/// </summary>
-		private static void SetStateForSubComponents([In] ref ag a, TComponentState State, [DefaultParameterValue(true)] bool Add)
+		private static void SetStateForSubComponents([In] ref TReadComponentLocals a, TComponentState State, [DefaultParameterValue(true)] bool Add)
 		{
 			int Last = (a.SubComponents == null ? 0 : a.SubComponents.Length) - 1;
 			for (int i = 0; i <= Last; i++)
@@ -2178,7 +2178,7 @@ namespace Elrevia.Vcl.Classes
 		/// <summary>
 		/// <para>Tells whether the component being read was created by the reader itself.</para>
 		/// </summary>
-		private static bool IsNewComponent([In] ref ag a)
+		private static bool IsNewComponent([In] ref TReadComponentLocals a)
 		{
 			return !((a.Flags & TFilerFlags.ffInherited) != 0 || a.Component != null);
 		}
@@ -2186,7 +2186,7 @@ namespace Elrevia.Vcl.Classes
 		/// <summary>
 		/// <para>Frees a newly created component, skips its data and reports the error; returns true when the error was handled.</para>
 		/// </summary>
-		private static bool HandleComponentError(TReader Self, [In] ref ag a, ref Component Component, Exception E)
+		private static bool HandleComponentError(TReader Self, [In] ref TReadComponentLocals a, ref Component Component, Exception E)
 		{
 			if (IsNewComponent(ref a))
 				TObjectHelper.Free(Component);
@@ -2194,7 +2194,7 @@ namespace Elrevia.Vcl.Classes
 			Self.SkipComponent(false);
 			return Self.Error(E.Message);
 		}
-		private static void CreateNotInheritedComponent([In] ref ag a, TReader Self)
+		private static void CreateNotInheritedComponent([In] ref TReadComponentLocals a, TReader Self)
 		{
 			try
 			{
@@ -2229,11 +2229,11 @@ namespace Elrevia.Vcl.Classes
 				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
-		private static void SetupNotInheritedComponent(TReader Self, [In] ref ag a)
+		private static void SetupNotInheritedComponent(TReader Self, [In] ref TReadComponentLocals a)
 		{
 			try
 			{
-				(Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as q).SetParentComponent(Self.Parent);
+				(Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).SetParentComponent(Self.Parent);
 				Self.SetName(a.Result, ref a.CompName);
 				if ((TComponentHelper.get_ComponentState(a.Result) & TComponentState.csDesigning) != 0 && Object.Equals(Unit.FindGlobalComponent(a.CompName), a.Result))
 					TComponentHelper.set_FComponentState(a.Result, TComponentHelper.get_FComponentState(a.Result) | TComponentState.csInline);
@@ -2247,12 +2247,12 @@ namespace Elrevia.Vcl.Classes
 				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
-		private static void FindInheritedComponent(TReader Self, [In] ref ag a)
+		private static void FindInheritedComponent(TReader Self, [In] ref TReadComponentLocals a)
 		{
 			try
 			{
 				a.Result = Self.FindAncestorComponent(a.CompName, Self.FindComponentClass(a.CompClass));
-				Self.Parent = (Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as q).GetParentComponent();
+				Self.Parent = (Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).GetParentComponent();
 				if (Self.Parent == null)
 					Self.Parent = Self.Root;
 			}
@@ -2265,7 +2265,7 @@ namespace Elrevia.Vcl.Classes
 				Elrevia.Delphi.System.Unit.FExceptObject = null;
 			}
 		}
-		private static void RaisePropertyException([In] ref ad a, Exception E)
+		private static void RaisePropertyException([In] ref TReadPropertyLocals a, Exception E)
 		{
 			String InstanceName = "";
 			if (a.AInstance is Component)
@@ -2292,11 +2292,11 @@ namespace Elrevia.Vcl.Classes
 		{
 			Self.FFixups.Add(new TPropFixup(Instance, Self.Root, PropInfo, string.Empty, Ident));
 		}
-		private static void ReadVariantProp(TReader Self, [In] ref ae a)
+		private static void ReadVariantProp(TReader Self, [In] ref TReadPropValueLocals a)
 		{
 			Elrevia.Vcl.TypInfo.Unit.SetVariantProp(a.Instance, a.PropInfo, Self.ReadVariant());
 		}
-		private static void ReadInterfaceProp([In] ref ae a, TReader Self)
+		private static void ReadInterfaceProp([In] ref TReadPropValueLocals a, TReader Self)
 		{
 			if (Self.NextValue() == TValueType.vaNil)
 				Self.SkipValue();
@@ -2343,7 +2343,7 @@ namespace Elrevia.Vcl.Classes
 			}
 			Self.ReadListEnd();
 		}
-		private static void CopySet(TReader Self, [In] ref ai a)
+		private static void CopySet(TReader Self, [In] ref TCopyValueLocals a)
 		{
 			a.Writer.WriteValue(Self.ReadValue());
 			String S;
@@ -2354,7 +2354,7 @@ namespace Elrevia.Vcl.Classes
 			}
 			while (!(string.CompareOrdinal(S, "") == 0));
 		}
-		private static void CopyList(TReader Self, [In] ref ai a)
+		private static void CopyList(TReader Self, [In] ref TCopyValueLocals a)
 		{
 			a.Writer.WriteValue(Self.ReadValue());
 			while (!Self.EndOfList())
@@ -2362,7 +2362,7 @@ namespace Elrevia.Vcl.Classes
 			Self.ReadListEnd();
 			a.Writer.WriteListEnd();
 		}
-		private static unsafe void CopyBytes([In] ref ai a, TReader Self, int Count)
+		private static unsafe void CopyBytes([In] ref TCopyValueLocals a, TReader Self, int Count)
 		{
 			byte[] Buffer = new byte[sizeof(IntPtr)];
 			for (; Count > sizeof(IntPtr); Count -= sizeof(IntPtr))
@@ -2376,7 +2376,7 @@ namespace Elrevia.Vcl.Classes
 				a.Writer.Write(Buffer, Count);
 			}
 		}
-		private static void CopyBinary(TReader Self, [In] ref ai a, int BytesPerUnit)
+		private static void CopyBinary(TReader Self, [In] ref TCopyValueLocals a, int BytesPerUnit)
 		{
 			a.Writer.WriteValue(Self.ReadValue());
 			int I = default(int);

@@ -85,10 +85,10 @@ namespace Elrevia.Vcl.Classes {
 						if ((object)FAncestor != null && (object)FAncestor is Component) {
 							if ((TComponentHelper.get_ComponentState((object)FAncestor as Component) & TComponentState.csInline) != 0) FRootAncestor = (object)FAncestor as Component;
 							FAncestorList = new TList();
-							(Elrevia.Delphi.System.Unit.aql((object)FAncestor as Component, typeof(TComponentHelper)) as q).GetChildren(new TGetChildProc(AddAncestor), FRootAncestor);
+							(Elrevia.Delphi.System.Unit.aql((object)FAncestor as Component, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(AddAncestor), FRootAncestor);
 						}
 						if ((TComponentHelper.get_ComponentState(Instance) & TComponentState.csInline) != 0) FRoot = Instance;
-						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as q).GetChildren(new TGetChildProc(WriteComponent), FRoot);
+						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(WriteComponent), FRoot);
 					} finally {
 						FAncestorList?.Free();
 					}
@@ -172,7 +172,7 @@ namespace Elrevia.Vcl.Classes {
 		}
 		protected internal void WriteProperty(MarshalByRefObject Instance,
 			MemberInfo PropInfo) {
-			u info = default(u);
+			TWritePropertyLocals info = default(TWritePropertyLocals);
 			info.PropInfo = PropInfo;
 			info.Instance = Instance;
 			if (TypInfo.Unit.CanRead(info.PropInfo)) {
@@ -230,7 +230,7 @@ namespace Elrevia.Vcl.Classes {
 					WriteProperty(Instance, propInfo);
 				}
 			}
-			(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as ac).DefineProperties(this);
+			(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
 		}
 		protected internal void WritePropName(string PropName) => WriteStr(FPropPath + PropName);
 		protected internal void WriteValue(TValueType Value) => Write((byte)Value, 1);
@@ -410,7 +410,7 @@ namespace Elrevia.Vcl.Classes {
 						Ancestor = ancestor;
 					}
 				}
-				(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as q).WriteState(this);
+				(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as IComponentVirtuals).WriteState(this);
 				TComponentHelper.set_FComponentState(Component, TComponentHelper.get_FComponentState(Component) & ~TComponentState.csWriting);
 				count = TComponentHelper.get_ComponentCount(Component);
 				for (int index = 0; index < count; index++) {
@@ -611,7 +611,7 @@ namespace Elrevia.Vcl.Classes {
 			}
 			return null;
 		}
-		private static void WriteInfoName([In] ref u info, [In] TWriter Self) {
+		private static void WriteInfoName([In] ref TWritePropertyLocals info, [In] TWriter Self) {
 			Self.WritePropName(info.PropInfo.Name);
 		}
 		private static void WriteIntProp([In] TWriter Self, Type IntType, int Value) {
@@ -620,7 +620,7 @@ namespace Elrevia.Vcl.Classes {
 			if ((object)intToIdent != null && intToIdent(Value, ref ident)) Self.WriteIdent(ident);
 			else Self.WriteInteger(Value);
 		}
-		private static void WriteCollectionProp([In] TWriter Self, [In] ref u info, TCollection Collection) {
+		private static void WriteCollectionProp([In] TWriter Self, [In] ref TWritePropertyLocals info, TCollection Collection) {
 			string oldPropPath;
 			TWriter.WriteInfoName(ref info, Self);
 			oldPropPath = Self.FPropPath;
@@ -631,7 +631,7 @@ namespace Elrevia.Vcl.Classes {
 				Self.FPropPath = oldPropPath;
 			}
 		}
-		private static void WriteSetProp([In] ref u info, [In] TWriter Self, int Value) {
+		private static void WriteSetProp([In] ref TWritePropertyLocals info, [In] TWriter Self, int Value) {
 			int bit;
 			Self.WriteValue(TValueType.vaSet);
 			bit = 0;
@@ -643,7 +643,7 @@ namespace Elrevia.Vcl.Classes {
 			}
 			Self.WriteStr("");
 		}
-		private static void WriteOrdProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteOrdProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			int value;
 			value = TypInfo.Unit.GetOrdProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
@@ -667,19 +667,19 @@ namespace Elrevia.Vcl.Classes {
 				break;
 			}
 		}
-		private static void WriteFloatProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteFloatProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			double value;
 			value = TypInfo.Unit.GetFloatProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
 			Self.WriteFloat(value);
 		}
-		private static void WriteInt64Prop([In] TWriter Self, [In] ref u info) {
+		private static void WriteInt64Prop([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			long value;
 			value = TypInfo.Unit.GetInt64Prop(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
 			Self.WriteInt64(value);
 		}
-		private static void WriteStrProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteStrProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			string value;
 			value = TypInfo.Unit.GetWideStrProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
@@ -695,7 +695,7 @@ namespace Elrevia.Vcl.Classes {
 			else if (Elrevia.Delphi.System.Unit.arf(TComponentHelper.get_Name(Component), "") != 0) return TComponentHelper.get_Name(Component) + ".Owner";
 			else return "";
 		}
-		private static void WriteObjectProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteObjectProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			object value = TypInfo.Unit.GetObjectProp(info.Instance, info.PropInfo, null);
 			if (value == null) {
 				TWriter.WriteInfoName(ref info, Self);
@@ -728,14 +728,14 @@ namespace Elrevia.Vcl.Classes {
 		}
 		private static void WriteInterfaceProp() {
 		}
-		private static void WriteMethodProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteMethodProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			TMethod method;
 			method = TypInfo.Unit.GetMethodProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);
 			if ((object)method.Code == null) Self.WriteValue(TValueType.vaNil);
 			else Self.WriteIdent(Self.FindMethodName(method));
 		}
-		private static void WriteVariantProp([In] TWriter Self, [In] ref u info) {
+		private static void WriteVariantProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
 			object value;
 			value = TypInfo.Unit.GetVariantProp(info.Instance, info.PropInfo);
 			TWriter.WriteInfoName(ref info, Self);

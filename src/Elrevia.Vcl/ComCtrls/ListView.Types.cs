@@ -15,7 +15,7 @@ using LongBool = Elrevia.Delphi.System.LongBool;
 namespace Elrevia.Vcl.ComCtrls
 {
 
-public partial class TListItem: MarshalByRefObject, IDisposable, ac
+public partial class TListItem: MarshalByRefObject, IDisposable, IPersistentVirtuals
 {
 	[ComVisible(false)]
 	[CLSCompliant(false)]
@@ -605,7 +605,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		TPersistentHelper.AssignTo(this, Dest);
 	}
-	void ac.AssignTo(MarshalByRefObject Dest)
+	void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 	{
 		this.AssignTo(Dest);
 	}
@@ -613,7 +613,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		TPersistentHelper.DefineProperties(this, Filer);
 	}
-	void ac.DefineProperties(TFiler Filer)
+	void IPersistentVirtuals.DefineProperties(TFiler Filer)
 	{
 		this.DefineProperties(Filer);
 	}
@@ -621,7 +621,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, ac
 	{
 		return TPersistentHelper.GetOwner(this);
 	}
-	MarshalByRefObject ac.GetOwner()
+	MarshalByRefObject IPersistentVirtuals.GetOwner()
 	{
 		return this.GetOwner();
 	}

@@ -3315,7 +3315,7 @@ return Result;
 		FUpdatingColumnOrder = false;
 		FOwnerDataCount = 0;
 		FHoverTime = -1;
-		FDragImage = new TDragImageList(32, 32, default(Elrevia.Vcl.ImgList.re));
+		FDragImage = new TDragImageList(32, 32, default(Elrevia.Vcl.ImgList.TCreateSizeMarker));
 		FLVInstances = new TLVInstances();
 		FLVInstances.FEditInstance = Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(new Elrevia.Vcl.WinUtils.TWndMethod(EditWndProc));
 		FLVInstances.FHeaderInstance = Elrevia.Vcl.WinUtils.Unit.MakeObjectInstance(new Elrevia.Vcl.WinUtils.TWndMethod(HeaderWndProc));

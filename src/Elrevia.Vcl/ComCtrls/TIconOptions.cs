@@ -8,7 +8,7 @@ using System.Resources;
 
 namespace Elrevia.Vcl.ComCtrls
 {
-	public class TIconOptions : MarshalByRefObject, Elrevia.Vcl.Classes.ac
+	public class TIconOptions : MarshalByRefObject, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		internal TCustomListView FListView;
 		internal TIconArrangement FArrangement;
@@ -79,21 +79,21 @@ namespace Elrevia.Vcl.ComCtrls
 
 		protected internal virtual void AssignTo(MarshalByRefObject Dest) => Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
 
-		void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
 			AssignTo(Dest);
 		}
 
 		protected internal virtual void DefineProperties(Elrevia.Vcl.Classes.TFiler Filer) => Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
 
-		void Elrevia.Vcl.Classes.ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
 		{
 			DefineProperties(Filer);
 		}
 
 		protected internal virtual MarshalByRefObject GetOwner() => Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
 
-		MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+		MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
 		{
 			return GetOwner();
 		}

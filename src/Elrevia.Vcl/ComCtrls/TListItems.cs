@@ -14,7 +14,7 @@ namespace Elrevia.Vcl.ComCtrls
 	/// The items of a list view. The items live in the list view control: an item's index is its row there, and the
 	/// control keeps the item's hash code as its lParam, the key of FItemHashTable.
 	/// </summary>
-	public class TListItems : MarshalByRefObject, IDisposable, ac
+	public class TListItems : MarshalByRefObject, IDisposable, IPersistentVirtuals
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
@@ -303,7 +303,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			TPersistentHelper.AssignTo(this, Dest);
 		}
-		void ac.AssignTo(MarshalByRefObject Dest)
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}
@@ -311,7 +311,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			TPersistentHelper.DefineProperties(this, Filer);
 		}
-		void ac.DefineProperties(TFiler Filer)
+		void IPersistentVirtuals.DefineProperties(TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -319,7 +319,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			return FOwner;
 		}
-		MarshalByRefObject ac.GetOwner()
+		MarshalByRefObject IPersistentVirtuals.GetOwner()
 		{
 			return this.GetOwner();
 		}

@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace Elrevia.Vcl.ComCtrls {
-	public class TTreeNode : MarshalByRefObject, IDisposable, ac {
+	public class TTreeNode : MarshalByRefObject, IDisposable, IPersistentVirtuals {
 		internal TTreeNodes FOwner;
 		internal string FText;
 		internal object FData;
@@ -101,7 +101,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		void ac.AssignTo(MarshalByRefObject Dest) {
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest) {
 			AssignTo(Dest);
 		}
 
@@ -109,7 +109,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			TPersistentHelper.DefineProperties(this, Filer);
 		}
 
-		void ac.DefineProperties(TFiler Filer) {
+		void IPersistentVirtuals.DefineProperties(TFiler Filer) {
 			DefineProperties(Filer);
 		}
 
@@ -141,7 +141,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			return TPersistentHelper.GetOwner(this);
 		}
 
-		MarshalByRefObject ac.GetOwner() {
+		MarshalByRefObject IPersistentVirtuals.GetOwner() {
 			return GetOwner();
 		}
 

@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.ComCtrls
 	/// its lParam, and FNodeHashTable maps that handle to the node (InternalMove clears the lParam of an item it is
 	/// about to delete, so that the control's deletion notice finds no node for it).
 	/// </summary>
-	public class TTreeNodes : MarshalByRefObject, IDisposable, ac
+	public class TTreeNodes : MarshalByRefObject, IDisposable, IPersistentVirtuals
 	{
 		[ComVisible(false)]
 		[CLSCompliant(false)]
@@ -453,7 +453,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			TPersistentHelper.AssignTo(this, Dest);
 		}
-		void ac.AssignTo(MarshalByRefObject Dest)
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}
@@ -461,7 +461,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			TPersistentHelper.DefineProperties(this, Filer);
 		}
-		void ac.DefineProperties(TFiler Filer)
+		void IPersistentVirtuals.DefineProperties(TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -469,7 +469,7 @@ namespace Elrevia.Vcl.ComCtrls
 		{
 			return FOwner;
 		}
-		MarshalByRefObject ac.GetOwner()
+		MarshalByRefObject IPersistentVirtuals.GetOwner()
 		{
 			return this.GetOwner();
 		}

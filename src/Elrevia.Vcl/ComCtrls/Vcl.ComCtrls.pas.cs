@@ -1954,7 +1954,7 @@ namespace Elrevia.Vcl.ComCtrls {
             FShowRoot = true;
             FShowLines = true;
             FHideSelection = true;
-            FDragImage = new TDragImageList(32, 32, default(Elrevia.Vcl.ImgList.re));
+            FDragImage = new TDragImageList(32, 32, default(Elrevia.Vcl.ImgList.TCreateSizeMarker));
             FSaveIndent = -1;
             FSelections = new TList();
             FMultiSelect = false;

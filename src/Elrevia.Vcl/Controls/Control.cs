@@ -2931,7 +2931,7 @@ namespace Elrevia.Vcl.Controls
             }
             else if ((WindowHandle != 0))
             {
-                Windows.SetWindowPos(WindowHandle, ca.WindowPos[TopMost ? 1 : 0], 0, 0, 0, 0, (SWP_NOMOVE | SWP_NOSIZE));
+                Windows.SetWindowPos(WindowHandle, TZOrderWindowPosConst.WindowPos[TopMost ? 1 : 0], 0, 0, 0, 0, (SWP_NOMOVE | SWP_NOSIZE));
             }
 
         }

@@ -19,7 +19,7 @@ namespace Elrevia.Vcl.Controls
 {
 	[ToolboxItem(false), RootDesignerSerializer("", "", false)]
 	public partial class TControl : System.ComponentModel.Component, IControl, IDisposable,
-		Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+		Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
         #region Converted Fields
         
@@ -1676,7 +1676,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void ac.AssignTo(MarshalByRefObject Dest)
+        void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
         {
             AssignTo(Dest);
         }
@@ -1880,7 +1880,7 @@ namespace Elrevia.Vcl.Controls
             Filer.DefineProperty("IsControl", new TReaderProc(ReadIsControl), new TWriterProc(WriteIsControl), DoWriteIsControl(Filer));
         }
 
-        void ac.DefineProperties(TFiler Filer)
+        void IPersistentVirtuals.DefineProperties(TFiler Filer)
         {
             DefineProperties(Filer);
         }
@@ -2246,7 +2246,7 @@ namespace Elrevia.Vcl.Controls
             UpdateAnchorRules();
         }
 
-        void q.Loaded()
+        void IComponentVirtuals.Loaded()
         {
             Loaded();
         }
@@ -2295,7 +2295,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void q.Notification(Component AComponent, TOperation Operation)
+        void IComponentVirtuals.Notification(Component AComponent, TOperation Operation)
         {
             Notification(AComponent, Operation);
         }
@@ -2349,7 +2349,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void q.ReadState(TReader Reader)
+        void IComponentVirtuals.ReadState(TReader Reader)
         {
             ReadState(Reader);
         }
@@ -2458,7 +2458,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        void q.SetName(string Value)
+        void IComponentVirtuals.SetName(string Value)
         {
             SetName(Value);
         }
@@ -4137,7 +4137,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.GetChildren(this, Proc, Root);
         }
 
-        void q.GetChildren(TGetChildProc Proc, Component Root)
+        void IComponentVirtuals.GetChildren(TGetChildProc Proc, Component Root)
         {
             GetChildren(Proc, Root);
         }
@@ -4147,7 +4147,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetChildOwner(this);
         }
 
-        Component q.GetChildOwner()
+        Component IComponentVirtuals.GetChildOwner()
         {
             return GetChildOwner();
         }
@@ -4157,7 +4157,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetChildParent(this);
         }
 
-        Component q.GetChildParent()
+        Component IComponentVirtuals.GetChildParent()
         {
             return GetChildParent();
         }
@@ -4167,7 +4167,7 @@ namespace Elrevia.Vcl.Controls
             return TComponentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject ac.GetOwner()
+        MarshalByRefObject IPersistentVirtuals.GetOwner()
         {
             return GetOwner();
         }
@@ -4187,7 +4187,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.PaletteCreated(this);
         }
 
-        void q.PaletteCreated()
+        void IComponentVirtuals.PaletteCreated()
         {
             PaletteCreated();
         }
@@ -4217,7 +4217,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.SetChildOrder(this, Child, Order);
         }
 
-        void q.SetChildOrder(Component Child, int Order)
+        void IComponentVirtuals.SetChildOrder(Component Child, int Order)
         {
             SetChildOrder(Child, Order);
         }
@@ -4227,7 +4227,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.Updating(this);
         }
 
-        void q.Updating()
+        void IComponentVirtuals.Updating()
         {
             Updating();
         }
@@ -4237,7 +4237,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.Updated(this);
         }
 
-        void q.Updated()
+        void IComponentVirtuals.Updated()
         {
             Updated();
         }
@@ -4247,7 +4247,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
 
-        void q.ValidateRename(Component AComponent, string CurName, string NewName)
+        void IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
         {
             ValidateRename(AComponent, CurName, NewName);
         }
@@ -4257,7 +4257,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateContainer(this, AComponent);
         }
 
-        void q.ValidateContainer(Component AComponent)
+        void IComponentVirtuals.ValidateContainer(Component AComponent)
         {
             ValidateContainer(AComponent);
         }
@@ -4267,7 +4267,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.ValidateInsert(this, AComponent);
         }
 
-        void q.ValidateInsert(Component AComponent)
+        void IComponentVirtuals.ValidateInsert(Component AComponent)
         {
             ValidateInsert(AComponent);
         }
@@ -4277,7 +4277,7 @@ namespace Elrevia.Vcl.Controls
             TComponentHelper.WriteState(this, Writer);
         }
 
-        void q.WriteState(TWriter Writer)
+        void IComponentVirtuals.WriteState(TWriter Writer)
         {
             WriteState(Writer);
         }

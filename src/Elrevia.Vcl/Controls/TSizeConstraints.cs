@@ -10,7 +10,7 @@ using AppString = System.String;
 
 namespace Elrevia.Vcl.Controls
 {
-	public class TSizeConstraints : MarshalByRefObject, Elrevia.Vcl.Classes.ac
+	public class TSizeConstraints : MarshalByRefObject, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		internal TControl FControl;
 		internal TConstraintSize FMaxHeight;
@@ -114,7 +114,7 @@ namespace Elrevia.Vcl.Controls
 			}
 		}
 
-		void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
 		{
 			AssignTo(Dest);
 		}
@@ -229,7 +229,7 @@ namespace Elrevia.Vcl.Controls
 			TPersistentHelper.DefineProperties(this, Filer);
 		}
 
-		void Elrevia.Vcl.Classes.ac.DefineProperties(TFiler Filer)
+		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(TFiler Filer)
 		{
 			DefineProperties(Filer);
 		}
@@ -239,7 +239,7 @@ namespace Elrevia.Vcl.Controls
 			return TPersistentHelper.GetOwner(this);
 		}
 
-		MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+		MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
 		{
 			return GetOwner();
 		}

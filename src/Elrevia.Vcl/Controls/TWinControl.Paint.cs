@@ -204,7 +204,7 @@ namespace Elrevia.Vcl.Controls
 
 	// The z-order SetZOrder puts a top-level window at: [false] bottom, [true] top.
 	[StructLayout(LayoutKind.Sequential, Pack = 1, Size = 1)]
-	internal struct ca
+	internal struct TZOrderWindowPosConst
 	{
 		internal static uint[] WindowPos = new uint[] { 1, 0 };
 	}

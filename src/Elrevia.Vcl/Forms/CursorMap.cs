@@ -8,11 +8,11 @@ namespace Elrevia.Vcl.Forms
 	/// (-12 .. -17) and crHandPoint (-21) the program's cursor resources 1 .. 7.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Pack = 1, Size = 1)]
-	internal struct bb
+	internal struct TCursorMapConst
 	{
 		internal static int[] CursorMap;
 
-		static bb()
+		static TCursorMapConst()
 		{
 			CursorMap = new int[] {
 				32646 /* crSizeAll: IDC_SIZEALL */, 7 /* crHandPoint */, 32651 /* crHelp: IDC_HELP */,

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using Elrevia.Vcl;
 
 namespace Elrevia.Vcl.Forms {
-	public partial class TApplication : Component, IDisposable, Vcl.Classes.q, Vcl.Classes.ac {
+	public partial class TApplication : Component, IDisposable, Vcl.Classes.IComponentVirtuals, Vcl.Classes.IPersistentVirtuals {
 		internal TApplicationResources? FResources;
 		internal Vcl.Classes.TBiDiMode FBiDiMode;
 		internal string? FBiDiKeyboard;
@@ -1556,7 +1556,7 @@ namespace Elrevia.Vcl.Forms {
 		[return: Vcl.Classes.TComponentName]
 		public string get_Name() => GetName();
 		protected internal virtual void SetName([Vcl.Classes.TComponentName] string NewName) => Vcl.Classes.TComponentHelper.SetName(this, NewName);
-		void Vcl.Classes.q.SetName(string NewName) => this.SetName(NewName);
+		void Vcl.Classes.IComponentVirtuals.SetName(string NewName) => this.SetName(NewName);
 		[SpecialName]
 		public void set_Name([Vcl.Classes.TComponentName] string NewName) => SetName(NewName);
 		public bool stored_Name() => Vcl.Classes.TComponentHelper.stored_Name(this);
@@ -1572,43 +1572,43 @@ namespace Elrevia.Vcl.Forms {
 		protected internal void SetTag([Vcl.Variants.Variant] object Value) => Vcl.Classes.TComponentHelper.SetTag(this, Value);
 		protected internal void ChangeName([Vcl.Classes.TComponentName] string NewName) => Vcl.Classes.TComponentHelper.ChangeName(this, NewName);
 		protected internal virtual void DefineProperties(Vcl.Classes.TFiler Filer) => Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);
-		void Vcl.Classes.ac.DefineProperties(Vcl.Classes.TFiler Filer) => this.DefineProperties(Filer);
+		void Vcl.Classes.IPersistentVirtuals.DefineProperties(Vcl.Classes.TFiler Filer) => this.DefineProperties(Filer);
 		protected internal virtual void GetChildren(Vcl.Classes.TGetChildProc Proc, Component? Root) => Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);
-		void Vcl.Classes.q.GetChildren(Vcl.Classes.TGetChildProc Proc, Component Root) => this.GetChildren(Proc, Root);
+		void Vcl.Classes.IComponentVirtuals.GetChildren(Vcl.Classes.TGetChildProc Proc, Component Root) => this.GetChildren(Proc, Root);
 		protected internal virtual Component? GetChildOwner() => Vcl.Classes.TComponentHelper.GetChildOwner(this);
-		Component Vcl.Classes.q.GetChildOwner() => this.GetChildOwner()!;
+		Component Vcl.Classes.IComponentVirtuals.GetChildOwner() => this.GetChildOwner()!;
 		protected internal virtual Component? GetChildParent() => Vcl.Classes.TComponentHelper.GetChildParent(this);
-		Component Vcl.Classes.q.GetChildParent() => this.GetChildParent()!;
+		Component Vcl.Classes.IComponentVirtuals.GetChildParent() => this.GetChildParent()!;
 		protected internal virtual MarshalByRefObject? GetOwner() => Vcl.Classes.TComponentHelper.GetOwner(this);
-		MarshalByRefObject Vcl.Classes.ac.GetOwner() => this.GetOwner()!;
+		MarshalByRefObject Vcl.Classes.IPersistentVirtuals.GetOwner() => this.GetOwner()!;
 		protected internal Vcl.Classes.TComponentSite? GetSiteObject() => Vcl.Classes.TComponentHelper.GetSiteObject(this);
 		protected internal void HandleDisposed(object? Sender, System.EventArgs Args) => Vcl.Classes.TComponentHelper.HandleDisposed(this, Sender, Args);
 		protected internal virtual void Loaded() => Vcl.Classes.TComponentHelper.Loaded(this);
-		void Vcl.Classes.q.Loaded() => this.Loaded();
+		void Vcl.Classes.IComponentVirtuals.Loaded() => this.Loaded();
 		protected internal virtual void Notification(Component AComponent, Vcl.Classes.TOperation Operation) => Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
-		void Vcl.Classes.q.Notification(Component AComponent, Vcl.Classes.TOperation Operation) => this.Notification(AComponent, Operation);
+		void Vcl.Classes.IComponentVirtuals.Notification(Component AComponent, Vcl.Classes.TOperation Operation) => this.Notification(AComponent, Operation);
 		protected internal virtual void PaletteCreated() => Vcl.Classes.TComponentHelper.PaletteCreated(this);
-		void Vcl.Classes.q.PaletteCreated() => this.PaletteCreated();
+		void Vcl.Classes.IComponentVirtuals.PaletteCreated() => this.PaletteCreated();
 		protected internal virtual void ReadState(Vcl.Classes.TReader Reader) => Vcl.Classes.TComponentHelper.ReadState(this, Reader);
-		void Vcl.Classes.q.ReadState(Vcl.Classes.TReader Reader) => this.ReadState(Reader);
+		void Vcl.Classes.IComponentVirtuals.ReadState(Vcl.Classes.TReader Reader) => this.ReadState(Reader);
 		protected internal void SetAncestor(bool Value) => Vcl.Classes.TComponentHelper.SetAncestor(this, Value);
 		protected internal void SetDesigning(bool Value, bool SetChildren = true) => Vcl.Classes.TComponentHelper.SetDesigning(this, Value, SetChildren);
 		protected internal void SetInline(bool Value) => Vcl.Classes.TComponentHelper.SetInline(this, Value);
 		protected internal void SetDesignInstance(bool Value) => Vcl.Classes.TComponentHelper.SetDesignInstance(this, Value);
 		protected internal virtual void SetChildOrder(Component Child, int Order) => Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);
-		void Vcl.Classes.q.SetChildOrder(Component Child, int Order) => this.SetChildOrder(Child, Order);
+		void Vcl.Classes.IComponentVirtuals.SetChildOrder(Component Child, int Order) => this.SetChildOrder(Child, Order);
 		protected internal virtual void Updating() => Vcl.Classes.TComponentHelper.Updating(this);
-		void Vcl.Classes.q.Updating() => this.Updating();
+		void Vcl.Classes.IComponentVirtuals.Updating() => this.Updating();
 		protected internal virtual void Updated() => Vcl.Classes.TComponentHelper.Updated(this);
-		void Vcl.Classes.q.Updated() => this.Updated();
+		void Vcl.Classes.IComponentVirtuals.Updated() => this.Updated();
 		protected internal virtual void ValidateRename(Component? AComponent, string CurName, string NewName) => Vcl.Classes.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-		void Vcl.Classes.q.ValidateRename(Component AComponent, string CurName, string NewName) => this.ValidateRename(AComponent, CurName, NewName);
+		void Vcl.Classes.IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName) => this.ValidateRename(AComponent, CurName, NewName);
 		protected internal virtual void ValidateContainer(Component AComponent) => Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);
-		void Vcl.Classes.q.ValidateContainer(Component AComponent) => this.ValidateContainer(AComponent);
+		void Vcl.Classes.IComponentVirtuals.ValidateContainer(Component AComponent) => this.ValidateContainer(AComponent);
 		protected internal virtual void ValidateInsert(Component AComponent) => Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);
-		void Vcl.Classes.q.ValidateInsert(Component AComponent) => this.ValidateInsert(AComponent);
+		void Vcl.Classes.IComponentVirtuals.ValidateInsert(Component AComponent) => this.ValidateInsert(AComponent);
 		protected internal virtual void WriteState(Vcl.Classes.TWriter Writer) => Vcl.Classes.TComponentHelper.WriteState(this, Writer);
-		void Vcl.Classes.q.WriteState(Vcl.Classes.TWriter Writer) => this.WriteState(Writer);
+		void Vcl.Classes.IComponentVirtuals.WriteState(Vcl.Classes.TWriter Writer) => this.WriteState(Writer);
 		public void DestroyComponents() => Vcl.Classes.TComponentHelper.DestroyComponents(this);
 		public void Destroying() => Vcl.Classes.TComponentHelper.Destroying(this);
 		public Component? FindComponent(string AName) => Vcl.Classes.TComponentHelper.FindComponent(this, AName);
@@ -1626,7 +1626,7 @@ namespace Elrevia.Vcl.Forms {
 		public static void ChangeComponentName(Component Instance, string NewName) => Vcl.Classes.TComponentHelper.ChangeComponentName(Instance, NewName);
 		public static void SetComponentParent(Component Instance, Component Parent) => Vcl.Classes.TComponentHelper.SetComponentParent(Instance, Parent);
 		protected internal virtual void AssignTo(MarshalByRefObject Dest) => Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
-		void Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest) => this.AssignTo(Dest);
+		void Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest) => this.AssignTo(Dest);
 		public virtual void Assign(MarshalByRefObject? Source) => Vcl.Classes.TPersistentHelper.Assign(this, Source);
 		public virtual Vcl.Classes.IDesignerNotify? GetRootDesigner() => Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
 		public void Free() => Elrevia.Delphi.System.TObjectHelper.Free(this);

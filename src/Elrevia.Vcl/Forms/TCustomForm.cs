@@ -3905,7 +3905,7 @@ namespace Elrevia.Vcl.Forms
 				for (int I = 0, Count = TComponentHelper.get_ComponentCount(this); I < Count; I++)
 				{
 					Component OwnedComponent = TComponentHelper.get_Components(this, I);
-					if (!(Elrevia.Delphi.System.Unit.aql(OwnedComponent, typeof(TComponentHelper)) as Elrevia.Vcl.Classes.q).HasParent())
+					if (!(Elrevia.Delphi.System.Unit.aql(OwnedComponent, typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent())
 						Proc(OwnedComponent);
 				}
 			}
@@ -4126,7 +4126,7 @@ namespace Elrevia.Vcl.Forms
 				int C = -1;
 				for (int I = 0, Count = TComponentHelper.get_ComponentCount(this); I < Count; I++)
 				{
-					if (!((Elrevia.Delphi.System.Unit.aql(TComponentHelper.get_Components(this, I), typeof(TComponentHelper)) as Elrevia.Vcl.Classes.q).HasParent()))
+					if (!((Elrevia.Delphi.System.Unit.aql(TComponentHelper.get_Components(this, I), typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()))
 					{
 						C++;
 						if (C == Order)

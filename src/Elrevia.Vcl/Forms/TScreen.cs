@@ -13,7 +13,7 @@ using Elrevia.Vcl.Windows;
 
 namespace Elrevia.Vcl.Forms
 {
-    public partial class TScreen : Component, IDisposable, q, ac
+    public partial class TScreen : Component, IDisposable, IComponentVirtuals, IPersistentVirtuals
     {
         internal TStrings FFonts;
         internal TStrings FImes;
@@ -236,7 +236,7 @@ namespace Elrevia.Vcl.Forms
                     hInst = WinUtils.Unit.HInstance();
                 else
                     hInst = 0;
-                InsertCursor(i, Windows.Unit.LoadCursor(hInst, bb.CursorMap[i - -22]));
+                InsertCursor(i, Windows.Unit.LoadCursor(hInst, TCursorMapConst.CursorMap[i - -22]));
             }
         }
 
@@ -1207,7 +1207,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.SetName(this, NewName);
         }
 
-        void q.SetName(string NewName)
+        void IComponentVirtuals.SetName(string NewName)
         {
             this.SetName(NewName);
         }
@@ -1260,7 +1260,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.DefineProperties(this, Filer);
         }
 
-        void ac.DefineProperties(TFiler Filer)
+        void IPersistentVirtuals.DefineProperties(TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -1270,7 +1270,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.GetChildren(this, Proc, Root);
         }
 
-        void q.GetChildren(TGetChildProc Proc, Component Root)
+        void IComponentVirtuals.GetChildren(TGetChildProc Proc, Component Root)
         {
             this.GetChildren(Proc, Root);
         }
@@ -1280,7 +1280,7 @@ namespace Elrevia.Vcl.Forms
             return TComponentHelper.GetChildOwner(this);
         }
 
-        Component q.GetChildOwner()
+        Component IComponentVirtuals.GetChildOwner()
         {
             return this.GetChildOwner();
         }
@@ -1290,7 +1290,7 @@ namespace Elrevia.Vcl.Forms
             return TComponentHelper.GetChildParent(this);
         }
 
-        Component q.GetChildParent()
+        Component IComponentVirtuals.GetChildParent()
         {
             return this.GetChildParent();
         }
@@ -1300,7 +1300,7 @@ namespace Elrevia.Vcl.Forms
             return TComponentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject ac.GetOwner()
+        MarshalByRefObject IPersistentVirtuals.GetOwner()
         {
             return this.GetOwner();
         }
@@ -1320,7 +1320,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.Loaded(this);
         }
 
-        void q.Loaded()
+        void IComponentVirtuals.Loaded()
         {
             this.Loaded();
         }
@@ -1330,7 +1330,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.Notification(this, AComponent, Operation);
         }
 
-        void q.Notification(Component AComponent, TOperation Operation)
+        void IComponentVirtuals.Notification(Component AComponent, TOperation Operation)
         {
             this.Notification(AComponent, Operation);
         }
@@ -1340,7 +1340,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.PaletteCreated(this);
         }
 
-        void q.PaletteCreated()
+        void IComponentVirtuals.PaletteCreated()
         {
             this.PaletteCreated();
         }
@@ -1350,7 +1350,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.ReadState(this, Reader);
         }
 
-        void q.ReadState(TReader Reader)
+        void IComponentVirtuals.ReadState(TReader Reader)
         {
             this.ReadState(Reader);
         }
@@ -1380,7 +1380,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.SetChildOrder(this, Child, Order);
         }
 
-        void q.SetChildOrder(Component Child, int Order)
+        void IComponentVirtuals.SetChildOrder(Component Child, int Order)
         {
             this.SetChildOrder(Child, Order);
         }
@@ -1390,7 +1390,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.Updating(this);
         }
 
-        void q.Updating()
+        void IComponentVirtuals.Updating()
         {
             this.Updating();
         }
@@ -1400,7 +1400,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.Updated(this);
         }
 
-        void q.Updated()
+        void IComponentVirtuals.Updated()
         {
             this.Updated();
         }
@@ -1410,7 +1410,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
 
-        void q.ValidateRename(Component AComponent, string CurName, string NewName)
+        void IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
         {
             this.ValidateRename(AComponent, CurName, NewName);
         }
@@ -1420,7 +1420,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.ValidateContainer(this, AComponent);
         }
 
-        void q.ValidateContainer(Component AComponent)
+        void IComponentVirtuals.ValidateContainer(Component AComponent)
         {
             this.ValidateContainer(AComponent);
         }
@@ -1430,7 +1430,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.ValidateInsert(this, AComponent);
         }
 
-        void q.ValidateInsert(Component AComponent)
+        void IComponentVirtuals.ValidateInsert(Component AComponent)
         {
             this.ValidateInsert(AComponent);
         }
@@ -1440,7 +1440,7 @@ namespace Elrevia.Vcl.Forms
             TComponentHelper.WriteState(this, Writer);
         }
 
-        void q.WriteState(TWriter Writer)
+        void IComponentVirtuals.WriteState(TWriter Writer)
         {
             this.WriteState(Writer);
         }
@@ -1540,7 +1540,7 @@ namespace Elrevia.Vcl.Forms
             TPersistentHelper.AssignTo(this, Dest);
         }
 
-        void ac.AssignTo(MarshalByRefObject Dest)
+        void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }

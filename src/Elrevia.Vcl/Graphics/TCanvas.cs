@@ -13,7 +13,7 @@ namespace Elrevia.Vcl.Graphics
 	/// <summary>
 	/// TCanvas abstracts the drawing surface.
 	/// </summary>
-	public partial class TCanvas : MarshalByRefObject, System.IDisposable, Elrevia.Vcl.Classes.ac
+	public partial class TCanvas : MarshalByRefObject, System.IDisposable, Elrevia.Vcl.Classes.IPersistentVirtuals
 	{
 		#region Property Accessors
 
@@ -903,7 +903,7 @@ namespace Elrevia.Vcl.Graphics
         internal int FTextFlags;
         protected internal bool Disposed_;
 
-        void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
+        void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
         {
             AssignTo(Dest);
         }
@@ -914,7 +914,7 @@ namespace Elrevia.Vcl.Graphics
             TPersistentHelper.AssignTo(this, Dest);
         }
 
-        void Elrevia.Vcl.Classes.ac.DefineProperties(TFiler Filer)
+        void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(TFiler Filer)
         {
             DefineProperties(Filer);
         }
@@ -925,7 +925,7 @@ namespace Elrevia.Vcl.Graphics
             TPersistentHelper.DefineProperties(this, Filer);
         }
 
-        MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+        MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
         {
             return GetOwner();
         }

@@ -624,7 +624,7 @@ namespace Elrevia.Vcl.Graphics
 		}
 	}
 
-	public class TGraphicsObject : MarshalByRefObject, ac
+	public class TGraphicsObject : MarshalByRefObject, IPersistentVirtuals
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
@@ -717,7 +717,7 @@ namespace Elrevia.Vcl.Graphics
 			Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
 		}
 		
-		void ac.AssignTo(System.MarshalByRefObject Dest)
+		void IPersistentVirtuals.AssignTo(System.MarshalByRefObject Dest)
 		{
 			this.AssignTo(Dest);
 		}
@@ -727,7 +727,7 @@ namespace Elrevia.Vcl.Graphics
 			Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
 		}
 		
-		void ac.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
+		void IPersistentVirtuals.DefineProperties(Elrevia.Vcl.Classes.TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -736,7 +736,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			return Elrevia.Vcl.Classes.TPersistentHelper.GetOwner(this);
 		}
-		System.MarshalByRefObject ac.GetOwner()
+		System.MarshalByRefObject IPersistentVirtuals.GetOwner()
 		{
 			return this.GetOwner();
 		}

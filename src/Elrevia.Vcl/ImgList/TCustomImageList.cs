@@ -15,7 +15,7 @@ namespace Elrevia.Vcl.ImgList
   #region Pad
   [System.ComponentModel.Design.Serialization.RootDesignerSerializerAttribute("", "", false)]
   public class TCustomImageList
-    : Component, IDisposable, Elrevia.Vcl.Classes.q, Elrevia.Vcl.Classes.ac
+    : Component, IDisposable, Elrevia.Vcl.Classes.IComponentVirtuals, Elrevia.Vcl.Classes.IPersistentVirtuals
   {
     #region Variables
 
@@ -564,7 +564,7 @@ namespace Elrevia.Vcl.ImgList
       }
       else Elrevia.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
     }
-    void Elrevia.Vcl.Classes.ac.AssignTo(MarshalByRefObject Dest)
+    void Elrevia.Vcl.Classes.IPersistentVirtuals.AssignTo(MarshalByRefObject Dest)
     {
       this.AssignTo(Dest);
     }
@@ -589,7 +589,7 @@ namespace Elrevia.Vcl.ImgList
       Elrevia.Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);
       Filer.DefineBinaryProperty("Bitmap", new TStreamProc(ReadData), new TStreamProc(WriteData), DoWrite(this, Filer));
     }
-    void Elrevia.Vcl.Classes.ac.DefineProperties(TFiler Filer)
+    void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties(TFiler Filer)
     {
       this.DefineProperties(Filer);
     }
@@ -730,7 +730,7 @@ namespace Elrevia.Vcl.ImgList
       FHeight = 16;
       Initialize();
     }
-    public TCustomImageList(int AWidth, int AHeight, re Dummy = 0)
+    public TCustomImageList(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
     {
       Elrevia.Vcl.Classes.TComponentHelper.Create(this, null);
       FHandle = new TImageListHandle();
@@ -1306,7 +1306,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.SetName(this, NewName);
     }
-    void Elrevia.Vcl.Classes.q.SetName(string NewName)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.SetName(string NewName)
     {
       this.SetName(NewName);
     }
@@ -1352,7 +1352,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);
     }
-    void Elrevia.Vcl.Classes.q.GetChildren(TGetChildProc Proc, Component Root)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.GetChildren(TGetChildProc Proc, Component Root)
     {
       this.GetChildren(Proc, Root);
     }
@@ -1361,7 +1361,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetChildOwner(this);
     }
-    Component Elrevia.Vcl.Classes.q.GetChildOwner()
+    Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildOwner()
     {
       return this.GetChildOwner();
     }
@@ -1370,7 +1370,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetChildParent(this);
     }
-    Component Elrevia.Vcl.Classes.q.GetChildParent()
+    Component Elrevia.Vcl.Classes.IComponentVirtuals.GetChildParent()
     {
       return this.GetChildParent();
     }
@@ -1379,7 +1379,7 @@ namespace Elrevia.Vcl.ImgList
     {
       return Elrevia.Vcl.Classes.TComponentHelper.GetOwner(this);
     }
-    MarshalByRefObject Elrevia.Vcl.Classes.ac.GetOwner()
+    MarshalByRefObject Elrevia.Vcl.Classes.IPersistentVirtuals.GetOwner()
     {
       return this.GetOwner();
     }
@@ -1398,7 +1398,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Loaded(this);
     }
-    void Elrevia.Vcl.Classes.q.Loaded()
+    void Elrevia.Vcl.Classes.IComponentVirtuals.Loaded()
     {
       this.Loaded();
     }
@@ -1407,7 +1407,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
     }
-    void Elrevia.Vcl.Classes.q.Notification(Component AComponent, TOperation Operation)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.Notification(Component AComponent, TOperation Operation)
     {
       this.Notification(AComponent, Operation);
     }
@@ -1416,7 +1416,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.PaletteCreated(this);
     }
-    void Elrevia.Vcl.Classes.q.PaletteCreated()
+    void Elrevia.Vcl.Classes.IComponentVirtuals.PaletteCreated()
     {
       this.PaletteCreated();
     }
@@ -1425,7 +1425,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ReadState(this, Reader);
     }
-    void Elrevia.Vcl.Classes.q.ReadState(TReader Reader)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.ReadState(TReader Reader)
     {
       this.ReadState(Reader);
     }
@@ -1454,7 +1454,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);
     }
-    void Elrevia.Vcl.Classes.q.SetChildOrder(Component Child, int Order)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.SetChildOrder(Component Child, int Order)
     {
       this.SetChildOrder(Child, Order);
     }
@@ -1463,7 +1463,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Updating(this);
     }
-    void Elrevia.Vcl.Classes.q.Updating()
+    void Elrevia.Vcl.Classes.IComponentVirtuals.Updating()
     {
       this.Updating();
     }
@@ -1472,7 +1472,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.Updated(this);
     }
-    void Elrevia.Vcl.Classes.q.Updated()
+    void Elrevia.Vcl.Classes.IComponentVirtuals.Updated()
     {
       this.Updated();
     }
@@ -1481,7 +1481,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
     }
-    void Elrevia.Vcl.Classes.q.ValidateRename(Component AComponent, string CurName, string NewName)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName)
     {
       this.ValidateRename(AComponent, CurName, NewName);
     }
@@ -1490,7 +1490,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);
     }
-    void Elrevia.Vcl.Classes.q.ValidateContainer(Component AComponent)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateContainer(Component AComponent)
     {
       this.ValidateContainer(AComponent);
     }
@@ -1499,7 +1499,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);
     }
-    void Elrevia.Vcl.Classes.q.ValidateInsert(Component AComponent)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.ValidateInsert(Component AComponent)
     {
       this.ValidateInsert(AComponent);
     }
@@ -1508,7 +1508,7 @@ namespace Elrevia.Vcl.ImgList
     {
       Elrevia.Vcl.Classes.TComponentHelper.WriteState(this, Writer);
     }
-    void Elrevia.Vcl.Classes.q.WriteState(TWriter Writer)
+    void Elrevia.Vcl.Classes.IComponentVirtuals.WriteState(TWriter Writer)
     {
       this.WriteState(Writer);
     }
@@ -1708,7 +1708,7 @@ namespace Elrevia.Vcl.ImgList
       {
         return new TCustomImageList(AOwner);
       }
-      public virtual object __nac2c6e581de7d46666fbfc87(int AWidth, int AHeight, re Dummy = 0)
+      public virtual object __nac2c6e581de7d46666fbfc87(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
       {
         return new TCustomImageList(AWidth, AHeight, Dummy);
       }

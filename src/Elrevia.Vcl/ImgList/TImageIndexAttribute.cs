@@ -20,7 +20,7 @@ namespace Elrevia.Vcl.ImgList
 	/// The marker parameter of the TCustomImageList constructor that takes a width and height (Delphi's
 	/// TCreateSizeMarker), so that overload differs from the one taking an owner; its only value is the default.
 	/// </summary>
-	public enum re : byte
+	public enum TCreateSizeMarker : byte
 	{
 		MinValue = 0
 	}

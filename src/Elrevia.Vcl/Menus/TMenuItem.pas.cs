@@ -18,7 +18,7 @@ using Elrevia.Vcl.Variants;
 using Elrevia.Vcl.Windows;
 using Component = System.ComponentModel.Component;
 namespace Elrevia.Vcl.Menus {
-	public partial class TMenuItem : Component, IMenuItem, IDisposable, q, ac {
+	public partial class TMenuItem : Component, IMenuItem, IDisposable, IComponentVirtuals, IPersistentVirtuals {
 		internal string FCaption;
 		internal TMenuHandle FHandle;
 		internal bool FChecked;
@@ -486,14 +486,14 @@ namespace Elrevia.Vcl.Menus {
 			else TPersistentHelper.AssignTo(this, Dest);
 		}
 
-		void ac.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
+		void IPersistentVirtuals.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
 
 		protected internal virtual void DefineProperties(TFiler Filer) {
 			TComponentHelper.DefineProperties(this, Filer);
 			Filer.DefineProperty("ShortCutText", ReadShortCutText, null, false);
 		}
 
-		void ac.DefineProperties(TFiler Filer) => DefineProperties(Filer);
+		void IPersistentVirtuals.DefineProperties(TFiler Filer) => DefineProperties(Filer);
 
 		protected internal void DoDrawText(TCanvas ACanvas, [In] string ACaption, ref TRect Rect, bool Selected, int Flags) {
 			TMenu MenuForm = GetParentMenu();
@@ -657,7 +657,7 @@ namespace Elrevia.Vcl.Menus {
 			if (FStreamedRebuild) RebuildHandle();
 		}
 
-		void q.Loaded() => Loaded();
+		void IComponentVirtuals.Loaded() => Loaded();
 
 		protected internal virtual void Notification(Component AComponent, TOperation Operation) {
 			TComponentHelper.Notification(this, AComponent, Operation);
@@ -668,7 +668,7 @@ namespace Elrevia.Vcl.Menus {
 			}
 		}
 
-		void q.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
+		void IComponentVirtuals.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
 
 		protected internal void SetBreak(TMenuBreak Value) {
 			if (FBreak != Value) {
@@ -695,7 +695,7 @@ namespace Elrevia.Vcl.Menus {
 
 		protected internal virtual void SetChildOrder(Component Child, int Order) => ((TMenuItem)Child).MenuIndex = Order;
 
-		void q.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
+		void IComponentVirtuals.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
 
 		protected internal void SetDefault(bool Value) {
 			if (FDefault != Value) {
@@ -1226,7 +1226,7 @@ namespace Elrevia.Vcl.Menus {
 
 		protected internal virtual void SetName([In] [TComponentName] string NewName) => TComponentHelper.SetName(this, NewName);
 
-		void q.SetName(string NewName) => SetName(NewName);
+		void IComponentVirtuals.SetName(string NewName) => SetName(NewName);
 
 		public bool stored_Name() => TComponentHelper.stored_Name(this);
 
@@ -1245,36 +1245,36 @@ namespace Elrevia.Vcl.Menus {
 		protected internal void SetTag([Variant] object Value) => TComponentHelper.SetTag(this, Value);
 		protected internal void ChangeName([In] [TComponentName] string NewName) => TComponentHelper.ChangeName(this, NewName);
 		protected internal virtual Component GetChildOwner() => TComponentHelper.GetChildOwner(this);
-		Component q.GetChildOwner() => GetChildOwner();
+		Component IComponentVirtuals.GetChildOwner() => GetChildOwner();
 		protected internal virtual Component GetChildParent() => TComponentHelper.GetChildParent(this);
-		Component q.GetChildParent() => GetChildParent();
+		Component IComponentVirtuals.GetChildParent() => GetChildParent();
 		protected internal virtual MarshalByRefObject GetOwner() => TComponentHelper.GetOwner(this);
-		MarshalByRefObject ac.GetOwner() => GetOwner();
+		MarshalByRefObject IPersistentVirtuals.GetOwner() => GetOwner();
 		protected internal TComponentSite GetSiteObject() => TComponentHelper.GetSiteObject(this);
 		protected internal void HandleDisposed(object Sender, EventArgs Args) => TComponentHelper.HandleDisposed(this, Sender, Args);
 		protected internal virtual void PaletteCreated() => TComponentHelper.PaletteCreated(this);
-		void q.PaletteCreated() => PaletteCreated();
+		void IComponentVirtuals.PaletteCreated() => PaletteCreated();
 		protected internal virtual void ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
-		void q.ReadState(TReader Reader) => ReadState(Reader);
+		void IComponentVirtuals.ReadState(TReader Reader) => ReadState(Reader);
 		protected internal void SetAncestor(bool Value) => TComponentHelper.SetAncestor(this, Value);
 		protected internal void SetDesigning(bool Value, [DefaultParameterValue(true)] bool SetChildren) => TComponentHelper.SetDesigning(this, Value, SetChildren);
 		protected internal void SetInline(bool Value) => TComponentHelper.SetInline(this, Value);
 		protected internal void SetDesignInstance(bool Value) => TComponentHelper.SetDesignInstance(this, Value);
 		protected internal virtual void Updating() => TComponentHelper.Updating(this);
-		void q.Updating() => Updating();
+		void IComponentVirtuals.Updating() => Updating();
 		protected internal virtual void Updated() => TComponentHelper.Updated(this);
-		void q.Updated() => Updated();
+		void IComponentVirtuals.Updated() => Updated();
 
 		protected internal virtual void ValidateRename(Component AComponent, [In] string CurName, [In] string NewName) =>
 			TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 
-		void q.ValidateRename(Component AComponent, string CurName, string NewName) => ValidateRename(AComponent, CurName, NewName);
+		void IComponentVirtuals.ValidateRename(Component AComponent, string CurName, string NewName) => ValidateRename(AComponent, CurName, NewName);
 		protected internal virtual void ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-		void q.ValidateContainer(Component AComponent) => ValidateContainer(AComponent);
+		void IComponentVirtuals.ValidateContainer(Component AComponent) => ValidateContainer(AComponent);
 		protected internal virtual void ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
-		void q.ValidateInsert(Component AComponent) => ValidateInsert(AComponent);
+		void IComponentVirtuals.ValidateInsert(Component AComponent) => ValidateInsert(AComponent);
 		protected internal virtual void WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
-		void q.WriteState(TWriter Writer) => WriteState(Writer);
+		void IComponentVirtuals.WriteState(TWriter Writer) => WriteState(Writer);
 		public void DestroyComponents() => TComponentHelper.DestroyComponents(this);
 		public void Destroying() => TComponentHelper.Destroying(this);
 		public virtual bool ExecuteAction(TBasicAction Action) => TComponentHelper.ExecuteAction(this, Action);
