@@ -118,7 +118,7 @@ namespace Elrevia.Vcl.SysUtils
 		{
 			System.Reflection.PropertyInfo propertyInfo1;
 
-			propertyInfo1 = TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(Self)).GetProperty("HResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			propertyInfo1 = TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.GetMetaFromObject(Self)).GetProperty("HResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			if (propertyInfo1 == (System.Reflection.PropertyInfo) null)
 				return -1;
 			else
@@ -317,7 +317,7 @@ namespace Elrevia.Vcl.Classes
 		protected internal void Put(int Index, object Item)
 		{
 			if (Index < 0 || Index >= Count)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
+				Error(Elrevia.Delphi.System.Unit.GetMetaFromObject(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), Index);
 			if (!object.Equals(Item, this.FList[Index]))
 			{
 				object OldItem1;
@@ -338,7 +338,7 @@ namespace Elrevia.Vcl.Classes
 		protected internal void SetCapacity(int NewCapacity)
 		{
 			if (NewCapacity < Count)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCapacityError"), NewCapacity);
+				Error(Elrevia.Delphi.System.Unit.GetMetaFromObject(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCapacityError"), NewCapacity);
 			this.FList.Capacity = NewCapacity;
 		}
 
@@ -347,7 +347,7 @@ namespace Elrevia.Vcl.Classes
 			int iLoop1;
 
 			if (NewCount < 0)
-				Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCountError"), NewCount);
+				Error(Elrevia.Delphi.System.Unit.GetMetaFromObject(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListCountError"), NewCount);
 			int NewCapacity1 = this.FList.Count;
 			if (NewCount > NewCapacity1)
 			{
@@ -496,7 +496,7 @@ namespace Elrevia.Vcl.Classes
 			if (CurIndex != NewIndex)
 			{
 				if (NewIndex < 0 || NewIndex >= Count)
-					Error(Elrevia.Delphi.System.Unit.aqo(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), NewIndex);
+					Error(Elrevia.Delphi.System.Unit.GetMetaFromObject(this) as MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SListIndexError"), NewIndex);
 				Item1 = Get(CurIndex);
 				this.FList.RemoveAt(CurIndex);
 				this.FList.Insert(NewIndex, Item1);

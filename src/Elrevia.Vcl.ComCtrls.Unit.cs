@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.ComCtrls
 			{
 				ComboBoxExStyles = new uint[]{2, 1, 3};
 			}
-			Elrevia.Delphi.System.Unit.arz(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.AddFinalization(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
 			Initialization();
 		}
 	}

@@ -72,7 +72,7 @@ namespace Elrevia.Vcl.TypInfo
 
     internal static void EnumerationNotFound([In] string AElement)
     {
-      if (Elrevia.Delphi.System.Unit.arf(AElement, "") != 0)
+      if (Elrevia.Delphi.System.Unit.WStrCmp(AElement, "") != 0)
       {
         throw EPropertyError.CreateFmt(EEnumerationError.Meta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SUnknownEnumName"), new object[1]
         {
@@ -920,10 +920,10 @@ namespace Elrevia.Vcl.TypInfo
             (object) APropInfo.Name
           });
         }
-        MethodInfo method = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetMethod("get_" + APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+        MethodInfo method = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.GetMetaFromObject(AInstance)).GetMethod("get_" + APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
         if (method == null)
         {
-          EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+          EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.GetMetaFromObject(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
           if (AEvent == null)
           {
             throw EPropertyError.CreateFmt(EMethodPropertyAccessError.MetaEMethodPropertyAccessError.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof (Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SInvalidMethodPropertyAccessor"), new object[1]
@@ -963,7 +963,7 @@ namespace Elrevia.Vcl.TypInfo
           (object) APropInfo.Name
         });
       }
-      EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+      EventInfo AEvent = Elrevia.Delphi.System.TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.GetMetaFromObject(AInstance)).GetEvent(APropInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
       if (AEvent != null)
       {
         AEvent.AddEventHandler(AInstance, delegate1);

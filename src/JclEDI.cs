@@ -727,7 +727,7 @@ namespace Elrevia.Vcl.Forms
 			if (!System.Object.Equals(this.ClassType(), Elrevia.Vcl.Forms.TFrame.MetaTFrame.Instance) && (Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesignInstance) == 0)
 			{
 				if (Elrevia.Vcl.Classes.Unit.InitInheritedComponent(this, Elrevia.Vcl.Forms.TFrame.MetaTFrame.Instance)) return;
-				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.aqo(this) as Elrevia.Vcl.Forms.TCustomFrame.MetaTCustomFrame)});
+				throw Elrevia.Vcl.Classes.EResNotFound.CreateFmt(Elrevia.Vcl.Classes.EResNotFound.MetaEResNotFound.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SResNotFound"), new System.Object[] {Elrevia.Vcl.Controls.TControl.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(this) as Elrevia.Vcl.Forms.TCustomFrame.MetaTCustomFrame)});
 			}
 			
 			this.Width = 320;
@@ -746,7 +746,7 @@ namespace Elrevia.Vcl.Forms
 				{
 					Child = Elrevia.Vcl.Classes.TComponentHelper.get_Components(this, Index);
                     					
-					if (!(Elrevia.Delphi.System.Unit.aql(Child, typeof(Elrevia.Vcl.Classes.TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()) Proc(Child);
+					if (!(Elrevia.Delphi.System.Unit.GetClassHelper(Child, typeof(Elrevia.Vcl.Classes.TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()) Proc(Child);
 				}
 			}
 		}

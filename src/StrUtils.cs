@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.StrUtils
             bool result;
             bool LIsEqual;
 
-            if ((Elrevia.Delphi.System.Unit.arf(AText, null) == 0) || !(AText.StartsWith(ASubText)))
+            if ((Elrevia.Delphi.System.Unit.WStrCmp(AText, null) == 0) || !(AText.StartsWith(ASubText)))
                 LIsEqual = false;
             else
                 LIsEqual = true;
@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.StrUtils
             bool result;
             bool LIsEqual;
 
-            if ((Elrevia.Delphi.System.Unit.arf(AText, null) == 0) || !(AText.EndsWith(ASubText)))
+            if ((Elrevia.Delphi.System.Unit.WStrCmp(AText, null) == 0) || !(AText.EndsWith(ASubText)))
                 LIsEqual = false;
             else
                 LIsEqual = true;
@@ -76,7 +76,7 @@ namespace Elrevia.Vcl.StrUtils
         public static int PosEx([In] string SubStr, [In] string S, [DefaultParameterValue(1)] int Offset)
         {
             int result;
-            if ((Offset <= 0) || (Elrevia.Delphi.System.Unit.arf(S, null) == 0) || (Offset > (S?.Length ?? 0)))
+            if ((Offset <= 0) || (Elrevia.Delphi.System.Unit.WStrCmp(S, null) == 0) || (Offset > (S?.Length ?? 0)))
                 return 0;
 
             result = (S?.IndexOf(SubStr, Offset - 1) ?? 0) + 1;
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.StrUtils
             int LPrevChar;
 
             string LResult = "";
-            if (Elrevia.Delphi.System.Unit.arf(AText, "") != 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(AText, "") != 0)
             {
                 LResult = Convert.ToChar((uint)(Elrevia.Delphi.System.Unit.UpCase(AText[0]))).ToString();
                 LPrevChar = SoundexCode(AText[0]);
@@ -143,7 +143,7 @@ namespace Elrevia.Vcl.StrUtils
         public static bool SoundexSimilar([In] string AText, [In] string AOther, [DefaultParameterValue(TSoundexLength.lgFourChars)] TSoundexLength ALength)
         {
             bool result;
-            result = Elrevia.Delphi.System.Unit.arf(Elrevia.Vcl.StrUtils.Unit.Soundex(AText, ALength), Elrevia.Vcl.StrUtils.Unit.Soundex(AOther, ALength)) == 0;
+            result = Elrevia.Delphi.System.Unit.WStrCmp(Elrevia.Vcl.StrUtils.Unit.Soundex(AText, ALength), Elrevia.Vcl.StrUtils.Unit.Soundex(AOther, ALength)) == 0;
             return result;
         }
 
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl.StrUtils
         public static char[] CharArrayOf([In] string AText)
         {
             char[] result = default;
-            if (Elrevia.Delphi.System.Unit.arf(AText, null) != 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(AText, null) != 0)
                 result = AText.ToCharArray();
             else
             {

@@ -638,7 +638,7 @@ namespace Elrevia.Vcl.Variants {
 		[System.Runtime.CompilerServices.SpecialName]
 		[return: Variant]
 		public static object op_Implicit([System.Runtime.InteropServices.In] Elrevia.Delphi.System.AnsiString AValue) {
-			object result = VariantHelper.op_Implicit(Elrevia.Delphi.System.Unit.arv(AValue.Data));
+			object result = VariantHelper.op_Implicit(Elrevia.Delphi.System.Unit.StringOf(AValue.Data));
 			return result;
 		}
 		
@@ -766,7 +766,7 @@ namespace Elrevia.Vcl.Variants {
 		[System.Runtime.CompilerServices.SpecialName]
 		public static Elrevia.Delphi.System.AnsiString op_ImplicitToAnsiString([System.Runtime.InteropServices.In, Variant] object AValue) {
 			Elrevia.Delphi.System.AnsiString result;
-			(result.Data) = Elrevia.Delphi.System.Unit.aru(VariantHelper.ToString(AValue));
+			(result.Data) = Elrevia.Delphi.System.Unit.BytesOf(VariantHelper.ToString(AValue));
 			return result;
 		}
 		

@@ -215,7 +215,7 @@ namespace Elrevia.Vcl.Classes
                 {
                     System.ComponentModel.Component LComponent;
                     LComponent = TComponentHelper.get_Components(this, I);
-                    if (!((Elrevia.Delphi.System.Unit.aql(LComponent, typeof(TComponentHelper))) as IComponentVirtuals).HasParent())
+                    if (!((Elrevia.Delphi.System.Unit.GetClassHelper(LComponent, typeof(TComponentHelper))) as IComponentVirtuals).HasParent())
                         Proc(LComponent);
                 }
 

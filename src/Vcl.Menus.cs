@@ -187,7 +187,7 @@ namespace Elrevia.Vcl.Menus {
             for (I = 0; I < Count; I++)
             {
                 Text = DoGetMenuString(Menu, (UInt32)I, 1024);
-                Str = Elrevia.Delphi.System.Unit.aru(Text);
+                Str = Elrevia.Delphi.System.Unit.BytesOf(Text);
                 StrLen = (Str != null) ? (Str.Length) : (0);
                 if ((Pos + StrLen + 4) > Size)
                 {

@@ -15,42 +15,42 @@ namespace Elrevia.Delphi.System {
       Data = AData;
     }
 
-    public override string ToString() { return Elrevia.Delphi.System.Unit.arv(Data); }
+    public override string ToString() { return Elrevia.Delphi.System.Unit.StringOf(Data); }
     [Browsable(false), IndexerName("Chars")]
     public AnsiChar this[int At]
     {
       get { return (AnsiChar) Data[At-1]; }
-      set { Elrevia.Delphi.System.Unit.arm(ref Data, At, value); }
+      set { Elrevia.Delphi.System.Unit.AnsiStrSetChar(ref Data, At, value); }
     }
-    public int Length() { return Elrevia.Delphi.System.Unit.aqy(Data);}
+    public int Length() { return Elrevia.Delphi.System.Unit.AnsiStrLength(Data);}
     public static AnsiString operator +([In()] AnsiString Left, [In()] AnsiString Right)
     {
       AnsiString return_value_ ;
-      return_value_.Data = Elrevia.Delphi.System.Unit.ari(Left.Data, Right.Data);
+      return_value_.Data = Elrevia.Delphi.System.Unit.AnsiStrCat(Left.Data, Right.Data);
       return return_value_ ;
     }
-    public static bool operator ==([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)==0; }
-    public static bool operator !=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)!=0; }
-    public static bool operator <([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)<0; }
-    public static bool operator <=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)<=0; }
-    public static bool operator >([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)>0; }
-    public static bool operator >=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.are((byte[])Left, (byte[])Right)>=0; }
+    public static bool operator ==([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)==0; }
+    public static bool operator !=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)!=0; }
+    public static bool operator <([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<0; }
+    public static bool operator <=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<=0; }
+    public static bool operator >([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>0; }
+    public static bool operator >=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>=0; }
     public static implicit operator AnsiString(string Value)
     {
       AnsiString return_value_ ;
-      return_value_.Data = Elrevia.Delphi.System.Unit.aru(Value);
+      return_value_.Data = Elrevia.Delphi.System.Unit.BytesOf(Value);
       return return_value_ ;
     }
     public static implicit operator AnsiString(char Value)
     {
       AnsiString return_value_ ;
-      return_value_.Data = Elrevia.Delphi.System.Unit.arr(Value);
+      return_value_.Data = Elrevia.Delphi.System.Unit.AnsiStrFromWChar(Value);
       return return_value_ ;
     }
     public static implicit operator AnsiString(AnsiChar Value)
     {
       AnsiString return_value_ ;
-      return_value_.Data = Elrevia.Delphi.System.Unit.arp(Value);
+      return_value_.Data = Elrevia.Delphi.System.Unit.AnsiStrFromChar(Value);
       return return_value_ ;
     }
     public static implicit operator AnsiString(byte[] Value)
@@ -59,7 +59,7 @@ namespace Elrevia.Delphi.System {
       return_value_.Data = Value;
       return return_value_ ;
     }
-    public static implicit operator string(AnsiString Value) { return Elrevia.Delphi.System.Unit.arv((byte[]) Value.Data);}
+    public static implicit operator string(AnsiString Value) { return Elrevia.Delphi.System.Unit.StringOf((byte[]) Value.Data);}
     public static implicit operator byte[](AnsiString Value) { return Value.Data;}
     public string ToString(global::System.String AFormat, IFormatProvider AProvider)
     {
@@ -71,7 +71,7 @@ namespace Elrevia.Delphi.System {
     public int CompareTo(object AValue)
     {
       if (AValue is AnsiString)
-        return (int)Elrevia.Delphi.System.Unit.are(Data, ((AnsiString)AValue).Data);
+        return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp(Data, ((AnsiString)AValue).Data);
       else
         {
         Elrevia.Delphi.System.Unit.InvalidCastError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidCastString"));

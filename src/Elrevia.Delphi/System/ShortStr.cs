@@ -18,8 +18,8 @@ namespace Elrevia.Delphi.System {
       return return_value_ ;
     }
     public static implicit operator byte[] (ShortString Value) { return Value.Data; }
-    public override string ToString() { return Elrevia.Delphi.System.Unit.art(Data); }
-    public string ToString(global::System.String AFormat, IFormatProvider AProvider){ return Elrevia.Delphi.System.Unit.ary(Data, AFormat, AProvider);}
+    public override string ToString() { return Elrevia.Delphi.System.Unit.ShortStrToStr(Data); }
+    public string ToString(global::System.String AFormat, IFormatProvider AProvider){ return Elrevia.Delphi.System.Unit.ShortStrFormat(Data, AFormat, AProvider);}
   }
 
   [AttributeUsage(AttributeTargets.Struct)]

@@ -41,7 +41,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Registers a unit's finalization, run at the end of the program, last registered first.</summary>
-		public static void arz(_FinalizeHandler AHandler)
+		public static void AddFinalization(_FinalizeHandler AHandler)
 		{
 			FFinalizations.Add(AHandler);
 		}
@@ -133,13 +133,13 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>The class of an object (Delphi's ClassType).</summary>
-		public static TMetaClass aqo(object AObject)
+		public static TMetaClass GetMetaFromObject(object AObject)
 		{
 			return AObject == null ? null : TMetaClass.ClassOf(AObject.GetType());
 		}
 
 		/// <summary>The class helper of AHelperType bound to AInstance.</summary>
-		public static object aql(object AInstance, Type AHelperType)
+		public static object GetClassHelper(object AInstance, Type AHelperType)
 		{
 			TClassHelperBase Helper = (TClassHelperBase)Activator.CreateInstance(AHelperType);
 			Helper.FInstance = AInstance;
@@ -149,7 +149,7 @@ namespace Elrevia.Delphi.System
 		// -- strings --
 
 		/// <summary>Compares two strings ordinally, nil as empty.</summary>
-		public static int arf(string S1, string S2)
+		public static int WStrCmp(string S1, string S2)
 		{
 			return string.CompareOrdinal(S1 ?? "", S2 ?? "");
 		}
@@ -168,7 +168,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Delphi's Delete: removes Count characters from the 1-based Index.</summary>
-		public static void arl(ref string S, int Index, int Count)
+		public static void Delete(ref string S, int Index, int Count)
 		{
 			int Len = S == null ? 0 : S.Length;
 			if (Index < 1 || Index > Len || Count <= 0)
@@ -179,7 +179,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Delphi's Insert: puts Source into S before the 1-based Index.</summary>
-		public static void aro(string Source, ref string S, int Index)
+		public static void Insert(string Source, ref string S, int Index)
 		{
 			string Dest = S ?? "";
 			if (Index < 1)
@@ -215,13 +215,13 @@ namespace Elrevia.Delphi.System
 		// -- byte strings --
 
 		/// <summary>A string's bytes in the ANSI encoding.</summary>
-		public static byte[] aru(string S)
+		public static byte[] BytesOf(string S)
 		{
 			return AnsiEncoding.GetBytes(S ?? "");
 		}
 
 		/// <summary>A string from bytes in the ANSI encoding.</summary>
-		public static string arv(byte[] B)
+		public static string StringOf(byte[] B)
 		{
 			return B == null ? "" : AnsiEncoding.GetString(B);
 		}
@@ -239,53 +239,53 @@ namespace Elrevia.Delphi.System
 		/// <summary>A string's bytes as the platform's API takes them (one or two bytes a character).</summary>
 		public static byte[] PlatformBytesOf(string S)
 		{
-			return Marshal.SystemDefaultCharSize == 1 ? aru(S) : WideBytesOf(S);
+			return Marshal.SystemDefaultCharSize == 1 ? BytesOf(S) : WideBytesOf(S);
 		}
 
 		public static string PlatformStringOf(byte[] B)
 		{
-			return Marshal.SystemDefaultCharSize == 1 ? arv(B) : WideStringOf(B);
+			return Marshal.SystemDefaultCharSize == 1 ? StringOf(B) : WideStringOf(B);
 		}
 
 		/// <summary>AnsiString from a char.</summary>
-		public static byte[] arr(char C)
+		public static byte[] AnsiStrFromWChar(char C)
 		{
-			return aru(CharToStr(C));
+			return BytesOf(CharToStr(C));
 		}
 
 		/// <summary>AnsiString from an AnsiChar.</summary>
-		public static byte[] arp(AnsiChar C)
+		public static byte[] AnsiStrFromChar(AnsiChar C)
 		{
 			return new byte[] { (byte)C };
 		}
 
 		/// <summary>An AnsiChar as a string.</summary>
-		public static string arq(AnsiChar C)
+		public static string AnsiCharToStr(AnsiChar C)
 		{
-			return arv(arp(C));
+			return StringOf(AnsiStrFromChar(C));
 		}
 
 		/// <summary>AnsiString length.</summary>
-		public static int aqy(byte[] B)
+		public static int AnsiStrLength(byte[] B)
 		{
 			return B == null ? 0 : B.Length;
 		}
 
 		/// <summary>AnsiString concatenation.</summary>
-		public static byte[] ari(byte[] Left, byte[] Right)
+		public static byte[] AnsiStrCat(byte[] Left, byte[] Right)
 		{
-			byte[] Result = new byte[aqy(Left) + aqy(Right)];
+			byte[] Result = new byte[AnsiStrLength(Left) + AnsiStrLength(Right)];
 			if (Left != null)
 				Left.CopyTo(Result, 0);
 			if (Right != null)
-				Right.CopyTo(Result, aqy(Left));
+				Right.CopyTo(Result, AnsiStrLength(Left));
 			return Result;
 		}
 
 		/// <summary>AnsiString comparison, byte by byte.</summary>
-		public static int are(byte[] Left, byte[] Right)
+		public static int AnsiStrCmp(byte[] Left, byte[] Right)
 		{
-			int L1 = aqy(Left), L2 = aqy(Right);
+			int L1 = AnsiStrLength(Left), L2 = AnsiStrLength(Right);
 			for (int I = 0; I < L1 && I < L2; I++)
 				if (Left[I] != Right[I])
 					return Left[I] - Right[I];
@@ -293,7 +293,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Sets the 1-based character At of an AnsiString, copying it first.</summary>
-		public static void arm(ref byte[] Data, int At, AnsiChar Value)
+		public static void AnsiStrSetChar(ref byte[] Data, int At, AnsiChar Value)
 		{
 			byte[] Copy = (byte[])Data.Clone();
 			Copy[At - 1] = (byte)Value;
@@ -301,39 +301,39 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>ShortString as a string: the length byte, then the characters.</summary>
-		public static string art(byte[] Data)
+		public static string ShortStrToStr(byte[] Data)
 		{
 			return Data == null || Data.Length == 0 ? "" : AnsiEncoding.GetString(Data, 1, Math.Min(Data[0], Data.Length - 1));
 		}
 
-		public static string ary(byte[] Data, string AFormat, IFormatProvider AProvider)
+		public static string ShortStrFormat(byte[] Data, string AFormat, IFormatProvider AProvider)
 		{
-			string S = art(Data);
+			string S = ShortStrToStr(Data);
 			return AFormat != null ? string.Format(AProvider, AFormat, S) : S;
 		}
 
 		// -- Val: a string as an integer, with Delphi's error position --
 
 		/// <summary>Delphi's Val for an Integer: Code is 0, else the 1-based position of the first bad character.</summary>
-		public static int aqg(string S, ref int Code)
+		public static int ValLong(string S, ref int Code)
 		{
 			return unchecked((int)ValSigned(S, ref Code, int.MinValue, int.MaxValue, uint.MaxValue));
 		}
 
 		/// <summary>Delphi's Val for a Cardinal (LongWord).</summary>
-		public static uint aqh(string S, ref int Code)
+		public static uint ValLongWord(string S, ref int Code)
 		{
 			return unchecked((uint)ValUnsigned(S, ref Code, uint.MaxValue));
 		}
 
 		/// <summary>Delphi's Val for an Int64.</summary>
-		public static long aqi(string S, ref int Code)
+		public static long ValInt64(string S, ref int Code)
 		{
 			return ValSigned(S, ref Code, long.MinValue, long.MaxValue, ulong.MaxValue);
 		}
 
 		/// <summary>Delphi's Val for a UInt64.</summary>
-		public static ulong aqj(string S, ref int Code)
+		public static ulong ValUInt64(string S, ref int Code)
 		{
 			return ValUnsigned(S, ref Code, ulong.MaxValue);
 		}
@@ -423,7 +423,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Sets the character at the 0-based Index of S (SysUtils: Msg[Length(Msg)] := ':' is arn(ref Msg, Msg.Length - 1, ':')).</summary>
-		public static void arn(ref string S, int Index, char C)
+		public static void StrSetChar(ref string S, int Index, char C)
 		{
 			char[] Chars = S.ToCharArray();
 			Chars[Index] = C;
@@ -431,7 +431,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Include(ASet, AElement) on a set held as ASize bytes (bit AElement mod 8 of byte AElement div 8).</summary>
-		public static void aqv(ref byte[] ASet, byte AElement, int ASize)
+		public static void SetInclude(ref byte[] ASet, byte AElement, int ASize)
 		{
 			if (ASet == null || ASet.Length < ASize)
 			{
@@ -444,20 +444,20 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>The exception of a failed "as" cast of AInstance to AType (thrown by the caller).</summary>
-		public static object aqp(object AInstance, Type AType)
+		public static object CreateInvalidCastError(object AInstance, Type AType)
 		{
 			return new InvalidCastException(LoadResString(typeof(Unit), "Elrevia.Delphi.System:SInvalidCastString"));
 		}
 
 		/// <summary>The I/O result check after a Write: Text raises its own errors, so nothing is pending.</summary>
-		public static void aqk()
+		public static void IOTest()
 		{
 		}
 
 		// -- numbers --
 
 		/// <summary>The integral part of a real (Delphi's Int).</summary>
-		public static double aqf(double X)
+		public static double Int(double X)
 		{
 			return Math.Truncate(X);
 		}
@@ -468,7 +468,7 @@ namespace Elrevia.Delphi.System
 		}
 
 		/// <summary>Moves the elements of a set value between set types of other sizes and lower bounds.</summary>
-		public static uint aqt(uint Value, int DestSize, int DestLow, int SourceSize, int SourceLow)
+		public static uint SetConvert(uint Value, int DestSize, int DestLow, int SourceSize, int SourceLow)
 		{
 			int Shift = SourceLow - DestLow;
 			ulong Bits = Shift >= 0 ? (ulong)Value << Shift : (ulong)Value >> -Shift;

@@ -40,7 +40,7 @@ namespace Elrevia.Vcl.ActnList
 
 		internal void SetCategory([In] string Value)
 		{
-			if (Elrevia.Delphi.System.Unit.arf(Value, FCategory) != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, FCategory) != 0)
 			{
 				FCategory = Value;
 				if (FActionList != null)
@@ -215,7 +215,7 @@ namespace Elrevia.Vcl.ActnList
 
 		internal void SetCaption([In] string Value)
 		{
-			if (Elrevia.Delphi.System.Unit.arf(Value, FCaption) != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, FCaption) != 0)
 			{
 				for (int I = 0; I <= FClients.Count - 1; I++)
 					if (FClients[I] is TActionLink)
@@ -305,7 +305,7 @@ namespace Elrevia.Vcl.ActnList
 
 		internal void SetHelpKeyword([In] string Value)
 		{
-			if (Elrevia.Delphi.System.Unit.arf(Value, FHelpKeyword) != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, FHelpKeyword) != 0)
 			{
 				for (int I = 0; I <= FClients.Count - 1; I++)
 					if (FClients[I] is TActionLink)
@@ -329,7 +329,7 @@ namespace Elrevia.Vcl.ActnList
 
 		internal void SetHint([In] string Value)
 		{
-			if (Elrevia.Delphi.System.Unit.arf(Value, FHint) != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, FHint) != 0)
 			{
 				for (int I = 0; I <= FClients.Count - 1; I++)
 					if (FClients[I] is TActionLink)

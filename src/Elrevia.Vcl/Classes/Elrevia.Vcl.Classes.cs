@@ -274,15 +274,15 @@ namespace Elrevia.Vcl.Classes
 				DesignInfoAncestor = GetSiteObject(Ancestor).FDesignInfo;  
 
 			Filer.DefineProperty("Left", 
-				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
+				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetClassHelper(
 					Self, typeof(TComponentHelper))).ReadLeft), 
-				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
+				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetClassHelper(
 					Self, typeof(TComponentHelper))).WriteLeft), 
 				(int)((uint)DesignInfo >> 16) != (int)((uint)DesignInfoAncestor >> 16) );  
 			Filer.DefineProperty("Top", 
-				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
+				new TReaderProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetClassHelper(
 					Self, typeof(TComponentHelper))).ReadTop), 
-				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
+				new TWriterProc(((TComponentHelper)Elrevia.Delphi.System.Unit.GetClassHelper(
 					Self, typeof(TComponentHelper))).WriteTop), 
 				(DesignInfo & 0xFFFF) != (DesignInfoAncestor & 0xFFFF) );
 		}
@@ -333,7 +333,7 @@ namespace Elrevia.Vcl.Classes
 			if (get_FFreeNotifies(Self) != null)
 			  while(get_FFreeNotifies(Self) != null && 
 				get_FFreeNotifies(Self).Count > 0)
-				(Elrevia.Delphi.System.Unit.aql(
+				(Elrevia.Delphi.System.Unit.GetClassHelper(
 					get_FFreeNotifies(Self)[get_FFreeNotifies(Self).Count - 1] as 
 					Component, typeof(TComponentHelper)) as IVclComponent).Notification(
 						Self, TOperation.opRemove);
@@ -367,7 +367,7 @@ namespace Elrevia.Vcl.Classes
 				{ 
 					do 
 					{ 
-						(Elrevia.Delphi.System.Unit.aql(
+						(Elrevia.Delphi.System.Unit.GetClassHelper(
 							site.FComponents[AIndex] as Component, 
 							typeof(TComponentHelper)) as IVclComponent).Notification(
 								AComponent, Operation); 
@@ -470,9 +470,9 @@ namespace Elrevia.Vcl.Classes
 		public static void SetName([In] 
 			Component Self, [In, TComponentName] string NewName) 
 		{
-			if (Elrevia.Delphi.System.Unit.arf(get_Name(Self), NewName) != 0) 
+			if (Elrevia.Delphi.System.Unit.WStrCmp(get_Name(Self), NewName) != 0) 
 			{ 
-				if (Elrevia.Delphi.System.Unit.arf(NewName, "") != 0 && 
+				if (Elrevia.Delphi.System.Unit.WStrCmp(NewName, "") != 0 && 
 					!Elrevia.Vcl.SysUtils.Unit.IsValidIdent(NewName, false)) 
 				throw EComponentError.CreateFmt( 
 					EComponentError.ClassOf.Instance, 
@@ -481,11 +481,11 @@ namespace Elrevia.Vcl.Classes
 						"Elrevia.Vcl.RTLConsts:SInvalidName"), 
 					new object[] { NewName });
 				if (get_Owner(Self) != null)
-					(Elrevia.Delphi.System.Unit.aql(
+					(Elrevia.Delphi.System.Unit.GetClassHelper(
 						get_Owner(Self), typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 						Self, get_Name(Self), NewName); 
 				else
-					(Elrevia.Delphi.System.Unit.aql(
+					(Elrevia.Delphi.System.Unit.GetClassHelper(
 						Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 						null, get_Name(Self), NewName); 
 				SetReference(Self, false); 
@@ -553,7 +553,7 @@ namespace Elrevia.Vcl.Classes
 			if ((get_ComponentState(Self) & 
 				TComponentState.csDesigning) != 0 &&
 				get_Owner(Self) != null) 
-				(Elrevia.Delphi.System.Unit.aql(
+				(Elrevia.Delphi.System.Unit.GetClassHelper(
 					get_Owner(Self), typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 					AComponent, CurName, NewName);
 		}
@@ -564,7 +564,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		public static void ValidateContainer(
 			[In] Component Self, [In] Component AComponent) => 
-		   (Elrevia.Delphi.System.Unit.aql(
+		   (Elrevia.Delphi.System.Unit.GetClassHelper(
 			   AComponent, typeof(TComponentHelper)) as IVclComponent).ValidateInsert(Self);
 
 		/// <summary>
@@ -597,7 +597,7 @@ namespace Elrevia.Vcl.Classes
 			if (AOwner != null) 
 				InsertComponent(AOwner, Self); 
 
-			Self.Disposed += ((TComponentHelper)Elrevia.Delphi.System.Unit.aql(
+			Self.Disposed += ((TComponentHelper)Elrevia.Delphi.System.Unit.GetClassHelper(
 				Self, typeof(TComponentHelper))).HandleDisposed; 
 
 			return Self;
@@ -662,7 +662,7 @@ namespace Elrevia.Vcl.Classes
 			Component Self, [In] string AName)
 		{
 			Component LResult;
-			if (Elrevia.Delphi.System.Unit.arf(AName, "") != 0) 
+			if (Elrevia.Delphi.System.Unit.WStrCmp(AName, "") != 0) 
 			{ 
 				int Count, I;
 				TComponentSite LSite = GetSiteObject(Self);
@@ -724,9 +724,9 @@ namespace Elrevia.Vcl.Classes
 		public static void InsertComponent([In] 
 			Component Self, [In] Component AComponent)
 		{
-			(Elrevia.Delphi.System.Unit.aql(
+			(Elrevia.Delphi.System.Unit.GetClassHelper(
 				AComponent, typeof(TComponentHelper)) as IVclComponent).ValidateContainer(Self);
-			(Elrevia.Delphi.System.Unit.aql(
+			(Elrevia.Delphi.System.Unit.GetClassHelper(
 				Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename(
 				AComponent, "", get_Name(AComponent));
 			Insert(Self, AComponent); 
@@ -735,17 +735,17 @@ namespace Elrevia.Vcl.Classes
 			if ((get_ComponentState(Self) & TComponentState.csDesigning) != 0)
 				SetDesigning(AComponent, true, true);
 
-			(Elrevia.Delphi.System.Unit.aql(
+			(Elrevia.Delphi.System.Unit.GetClassHelper(
 				Self, typeof(TComponentHelper)) as IVclComponent).Notification( 
 				AComponent, TOperation.opInsert ); 
 		}
 
 		public static void RemoveComponent([In] Component Self, [In] Component AComponent)
 		{
-			(Elrevia.Delphi.System.Unit.aql(
+			(Elrevia.Delphi.System.Unit.GetClassHelper(
 				Self, typeof(TComponentHelper)) as IVclComponent).ValidateRename( 
 				AComponent, get_Name(AComponent), "" ); 
-			(Elrevia.Delphi.System.Unit.aql(
+			(Elrevia.Delphi.System.Unit.GetClassHelper(
 				Self, typeof(TComponentHelper)) as IVclComponent).Notification( 
 				AComponent, TOperation.opRemove ); 
 			SetReference(AComponent, false ); 
@@ -801,7 +801,7 @@ namespace Elrevia.Vcl.Classes
 
 		public static void SetComponentParent([In] 
 			Component Instance, [In] Component Parent) => 
-		   (Elrevia.Delphi.System.Unit.aql(
+		   (Elrevia.Delphi.System.Unit.GetClassHelper(
 			   Instance, typeof(TComponentHelper)) as IVclComponent).SetParentComponent( Parent );
 		#endregion
 

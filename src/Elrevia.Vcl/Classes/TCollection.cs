@@ -316,7 +316,7 @@ namespace Elrevia.Vcl.Classes
 			MarshalByRefObject AOwner = GetOwner();
 			if (AOwner == null)
 				return TObjectHelper.ClassName(this);
-			string Result = (Elrevia.Delphi.System.Unit.aql(AOwner, typeof(TPersistentHelper)) as IPersistentHelper).GetNamePath();
+			string Result = (Elrevia.Delphi.System.Unit.GetClassHelper(AOwner, typeof(TPersistentHelper)) as IPersistentHelper).GetNamePath();
 			if (string.IsNullOrEmpty(Result))
 				return TObjectHelper.ClassName(this);
 			string APropName = GetPropName();

@@ -39,7 +39,7 @@ namespace Elrevia.Vcl.Classes {
         }
     protected internal void Add(System.ComponentModel.IComponent Component, string Name) {            
             System.ComponentModel.Component o = (Component as System.ComponentModel.Component);
-            (Elrevia.Delphi.System.Unit.aql(o, typeof(TComponentHelper)) as IVclComponent).set_Name(Name);
+            (Elrevia.Delphi.System.Unit.GetClassHelper(o, typeof(TComponentHelper)) as IVclComponent).set_Name(Name);
             Add(Component);
         }
         

@@ -61,7 +61,7 @@ namespace Elrevia.Vcl.Classes
 			string vm;
 			if (Source != null)
 			{
-				vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(Source));
+				vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Source));
 			}
 			else
 			{
@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.Classes
 			}
 			throw Elrevia.Vcl.SysUtils.ExceptionHelper.CreateFmt(Elrevia.Delphi.System.EConvertError.MetaClass.Instance,
 				Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SAssignError"),
-				new object[] {vm, TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(Self))});
+				new object[] {vm, TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Self))});
 		}
 
 		public static void AssignTo(MarshalByRefObject Self, MarshalByRefObject Dest)
@@ -95,7 +95,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			if (Source != null)
 			{
-				(Elrevia.Delphi.System.Unit.aql(Source, typeof(TPersistentHelper)) as IPersistentHelper).AssignTo(Self);
+				(Elrevia.Delphi.System.Unit.GetClassHelper(Source, typeof(TPersistentHelper)) as IPersistentHelper).AssignTo(Self);
 			}
 			else
 			{
@@ -105,13 +105,13 @@ namespace Elrevia.Vcl.Classes
 
 		public static string GetNamePath(MarshalByRefObject Self)
 		{
-			string vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(Self));
-			MarshalByRefObject owner = (Elrevia.Delphi.System.Unit.aql(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
+			string vm = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Self));
+			MarshalByRefObject owner = (Elrevia.Delphi.System.Unit.GetClassHelper(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
 			if (owner != null)
 			{
 				string aa;
-				aa = (Elrevia.Delphi.System.Unit.aql(owner, typeof(TPersistentHelper)) as IPersistentHelper).GetNamePath();
-				if (Elrevia.Delphi.System.Unit.arf(aa, "") != 0)
+				aa = (Elrevia.Delphi.System.Unit.GetClassHelper(owner, typeof(TPersistentHelper)) as IPersistentHelper).GetNamePath();
+				if (Elrevia.Delphi.System.Unit.WStrCmp(aa, "") != 0)
 				{
 					vm = aa + "." + vm;
 				}
@@ -122,10 +122,10 @@ namespace Elrevia.Vcl.Classes
 		public static IDesignerNotify GetRootDesigner(MarshalByRefObject Self)
 		{
 			MarshalByRefObject vm;
-			vm = (Elrevia.Delphi.System.Unit.aql(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
+			vm = (Elrevia.Delphi.System.Unit.GetClassHelper(Self, typeof(TPersistentHelper)) as IPersistentHelper).GetOwner();
 			if (vm is Component && (TComponentHelper.get_ComponentState(vm as Component) & TComponentState.csDesigning) != 0)
 			{
-				return (Elrevia.Delphi.System.Unit.aql(vm, typeof(TPersistentHelper)) as IPersistentHelper)
+				return (Elrevia.Delphi.System.Unit.GetClassHelper(vm, typeof(TPersistentHelper)) as IPersistentHelper)
 						.GetRootDesigner();
 			}
 			else

@@ -162,7 +162,7 @@ namespace Elrevia.Vcl.Classes
 		[return: TAliasType(typeof(TPersistentClass))]
 		internal Elrevia.Delphi.System.TMetaClass GetFieldClass(Object Instance, [In] String AClassName)
 		{
-			FieldInfo[] fields = TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.aqo(Instance)).GetFields();
+			FieldInfo[] fields = TObjectHelper.ClassInfo(Elrevia.Delphi.System.Unit.GetMetaFromObject(Instance)).GetFields();
 			int Last = (fields == null ? 0 : fields.Length) - 1;
 			for (int i = 0; i <= Last; i++)
 			{
@@ -200,10 +200,10 @@ namespace Elrevia.Vcl.Classes
 			ReadListEnd();
 			Component SaveParent = FParent;
 			Component SaveOwner = FOwner;
-			FParent = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildParent();
+			FParent = (Elrevia.Delphi.System.Unit.GetClassHelper(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildParent();
 			try
 			{
-				FOwner = (Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildOwner();
+				FOwner = (Elrevia.Delphi.System.Unit.GetClassHelper(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildOwner();
 				if (FOwner == null)
 					FOwner = Root;
 				while (!EndOfList()) ReadComponent(null);
@@ -271,7 +271,7 @@ namespace Elrevia.Vcl.Classes
 			bool Error;
 			if (FOnFindMethodInstance != null)
 			{
-				Result.Code = TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.aqo(Root), MethodName);
+				Result.Code = TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.GetMetaFromObject(Root), MethodName);
 				Result.Data = Root;
 				Error = (Result.Code == null);
 				FOnFindMethodInstance(this, MethodName, ref Result, ref Error);
@@ -293,7 +293,7 @@ namespace Elrevia.Vcl.Classes
 		/// </summary>
 		protected internal virtual MemberInfo FindMethod(Component Root, [In] String MethodName)
 		{
-			MemberInfo Result = TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.aqo(Root), MethodName);
+			MemberInfo Result = TObjectHelper.MethodAddress(Elrevia.Delphi.System.Unit.GetMetaFromObject(Root), MethodName);
 			bool Error = (Result == null);
 			if (FOnFindMethod != null)
 				FOnFindMethod(this, MethodName, ref Result, ref Error);
@@ -311,7 +311,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			if (FOnSetName != null)
 				FOnSetName(this, Component, ref Name);
-			(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as IVclComponent).set_Name(Name);
+			(Elrevia.Delphi.System.Unit.GetClassHelper(Component, typeof(TComponentHelper)) as IVclComponent).set_Name(Name);
 		}
 		/// <summary>
 		/// <para>Reads a property and its value.</para>
@@ -363,9 +363,9 @@ namespace Elrevia.Vcl.Classes
 					else
 					{
 						FCanHandleExcepts = false;
-						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
+						(Elrevia.Delphi.System.Unit.GetClassHelper(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
 						FCanHandleExcepts = true;
-						if (Elrevia.Delphi.System.Unit.arf(FPropName, "") != 0)
+						if (Elrevia.Delphi.System.Unit.WStrCmp(FPropName, "") != 0)
 							PropertyError(FPropName);
 					}
 				}
@@ -427,7 +427,7 @@ namespace Elrevia.Vcl.Classes
 				case TTypeKind.tkLString:
 					{
 						AnsiString AnsiValue = default(AnsiString);
-						AnsiValue.Data = Elrevia.Delphi.System.Unit.aru(ReadString());
+						AnsiValue.Data = Elrevia.Delphi.System.Unit.BytesOf(ReadString());
 						Elrevia.Vcl.TypInfo.Unit.SetAnsiStrProp(Locals.Instance, Locals.PropInfo, AnsiValue);
 						break;
 					}
@@ -775,7 +775,7 @@ namespace Elrevia.Vcl.Classes
 			int Last = FLoaded.Count - 1;
 			for (int i = 0; i <= Last; i++)
 			{
-				(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
+				(Elrevia.Delphi.System.Unit.GetClassHelper(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
 			}
 		}
 		public override void FlushBuffer()
@@ -1115,11 +1115,11 @@ namespace Elrevia.Vcl.Classes
 							FLookupRoot = Locals.Result;
 						TComponentHelper.set_FComponentState(Locals.Result, TComponentHelper.get_FComponentState(Locals.Result) | TComponentState.csReading);
 						SetStateForSubComponents(ref Locals, TComponentState.csReading, true);
-						(Elrevia.Delphi.System.Unit.aql(Locals.Result, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
+						(Elrevia.Delphi.System.Unit.GetClassHelper(Locals.Result, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
 						TComponentHelper.set_FComponentState(Locals.Result, TComponentHelper.get_FComponentState(Locals.Result) & ~TComponentState.csReading);
 						SetStateForSubComponents(ref Locals, TComponentState.csReading, false);
 						if ((Locals.Flags & TFilerFlags.ffChildPos) != 0)
-							(Elrevia.Delphi.System.Unit.aql(Parent, typeof(TComponentHelper)) as IComponentVirtuals).SetChildOrder(Locals.Result, ChildPos);
+							(Elrevia.Delphi.System.Unit.GetClassHelper(Parent, typeof(TComponentHelper)) as IComponentVirtuals).SetChildOrder(Locals.Result, ChildPos);
 						if ((Locals.Flags & TFilerFlags.ffInherited) != 0 || (TComponentHelper.get_ComponentState(Locals.Result) & TComponentState.csInline) != 0)
 						{
 							if (FLoaded.IndexOf(Locals.Result) < 0)
@@ -1347,7 +1347,7 @@ namespace Elrevia.Vcl.Classes
 			Flags = default(TFilerFlags);
 			if (((byte)NextValue() & 0xF0) == 0xF0)
 			{
-				Flags = (TFilerFlags)(byte)Elrevia.Delphi.System.Unit.aqt((uint)((byte)ReadValue() & 0x0F), 1, 0, 1, 0);
+				Flags = (TFilerFlags)(byte)Elrevia.Delphi.System.Unit.SetConvert((uint)((byte)ReadValue() & 0x0F), 1, 0, 1, 0);
 				if ((Flags & TFilerFlags.ffChildPos) != 0)
 					AChildPos = ReadInteger();
 			}
@@ -1376,7 +1376,7 @@ namespace Elrevia.Vcl.Classes
 					if (Root == null)
 					{
 						Result = CreateComponentFromType(Unit.FindClass(ReadStr()), null);
-						(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(ReadStr());
+						(Elrevia.Delphi.System.Unit.GetClassHelper(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(ReadStr());
 					}
 					else
 					{
@@ -1390,7 +1390,7 @@ namespace Elrevia.Vcl.Classes
 							CsState |= TComponentState.csLoading;
 							CsState |= TComponentState.csReading;
 							TComponentHelper.set_FComponentState(Result, CsState);
-							(Elrevia.Delphi.System.Unit.aql(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(GetUniqueName(ReadStr()));
+							(Elrevia.Delphi.System.Unit.GetClassHelper(Result, typeof(TComponentHelper)) as IVclComponent).set_Name(GetUniqueName(ReadStr()));
 						}
 					}
 					FRoot = Result;
@@ -1412,7 +1412,7 @@ namespace Elrevia.Vcl.Classes
 							CsState |= TComponentState.csLoading;
 							CsState |= TComponentState.csReading;
 							TComponentHelper.set_FComponentState(FRoot, CsState);
-							(Elrevia.Delphi.System.Unit.aql(FRoot, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
+							(Elrevia.Delphi.System.Unit.GetClassHelper(FRoot, typeof(TComponentHelper)) as IComponentVirtuals).ReadState(this);
 							CsState = TComponentHelper.get_ComponentState(FRoot);
 							CsState &= ~TComponentState.csReading;
 							TComponentHelper.set_FComponentState(FRoot, CsState);
@@ -1421,7 +1421,7 @@ namespace Elrevia.Vcl.Classes
 								int Last = FLoaded.Count - 1;
 								for (int i = 0; i <= Last; i++)
 								{
-									(Elrevia.Delphi.System.Unit.aql(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
+									(Elrevia.Delphi.System.Unit.GetClassHelper(FLoaded[i] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
 								}
 							}
 						}
@@ -2233,7 +2233,7 @@ namespace Elrevia.Vcl.Classes
 		{
 			try
 			{
-				(Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).SetParentComponent(Self.Parent);
+				(Elrevia.Delphi.System.Unit.GetClassHelper(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).SetParentComponent(Self.Parent);
 				Self.SetName(a.Result, ref a.CompName);
 				if ((TComponentHelper.get_ComponentState(a.Result) & TComponentState.csDesigning) != 0 && Object.Equals(Unit.FindGlobalComponent(a.CompName), a.Result))
 					TComponentHelper.set_FComponentState(a.Result, TComponentHelper.get_FComponentState(a.Result) | TComponentState.csInline);
@@ -2252,7 +2252,7 @@ namespace Elrevia.Vcl.Classes
 			try
 			{
 				a.Result = Self.FindAncestorComponent(a.CompName, Self.FindComponentClass(a.CompClass));
-				Self.Parent = (Elrevia.Delphi.System.Unit.aql(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).GetParentComponent();
+				Self.Parent = (Elrevia.Delphi.System.Unit.GetClassHelper(a.Result, typeof(TComponentHelper)) as IComponentVirtuals).GetParentComponent();
 				if (Self.Parent == null)
 					Self.Parent = Self.Root;
 			}
@@ -2270,8 +2270,8 @@ namespace Elrevia.Vcl.Classes
 			String InstanceName = "";
 			if (a.AInstance is Component)
 				InstanceName = TComponentHelper.get_Name(a.AInstance as Component);
-			if (Elrevia.Delphi.System.Unit.arf(InstanceName, "") == 0)
-				InstanceName = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(a.AInstance));
+			if (Elrevia.Delphi.System.Unit.WStrCmp(InstanceName, "") == 0)
+				InstanceName = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(a.AInstance));
 			throw EStreamError.CreateFmt(EReadError.EReadErrorMeta.Instance, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SPropertyException"), new Object[] { InstanceName, Elrevia.Vcl.TypInfo.Unit.DotSep, a.PropPath, E.Message });
 		}
 		private static void InvalidPropertyPath(TReader Self)

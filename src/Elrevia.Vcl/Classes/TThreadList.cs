@@ -60,7 +60,7 @@ namespace Elrevia.Vcl.Classes
 					FList.Add(Item);
 				else
 					if ((Duplicates == TDuplicates.dupError))
-						TList.Error(Elrevia.Delphi.System.Unit.aqo(FList) as TList.MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), ((int)(Item)));
+						TList.Error(Elrevia.Delphi.System.Unit.GetMetaFromObject(FList) as TList.MetaTList, Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.RTLConsts.Unit), "Elrevia.Vcl.RTLConsts:SDuplicateItem"), ((int)(Item)));
 			}
 			finally
 			{

@@ -44,7 +44,7 @@ namespace Elrevia.Vcl.Classes {
 		internal virtual void WriteData(Component Instance) {
 			var buffer = FBuffer;
 			var bufferFree = (buffer != null ? buffer.Length : 0) - FBufPos;
-			var className = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(Instance));
+			var className = TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(Instance));
 			var classNameLength = className?.Length ?? 0;
 			var name = TComponentHelper.get_Name(Instance);
 			if (bufferFree < classNameLength + (name?.Length ?? 0) + 1 + 5 + 3) WriteBuffer();
@@ -85,10 +85,10 @@ namespace Elrevia.Vcl.Classes {
 						if ((object)FAncestor != null && (object)FAncestor is Component) {
 							if ((TComponentHelper.get_ComponentState((object)FAncestor as Component) & TComponentState.csInline) != 0) FRootAncestor = (object)FAncestor as Component;
 							FAncestorList = new TList();
-							(Elrevia.Delphi.System.Unit.aql((object)FAncestor as Component, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(AddAncestor), FRootAncestor);
+							(Elrevia.Delphi.System.Unit.GetClassHelper((object)FAncestor as Component, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(AddAncestor), FRootAncestor);
 						}
 						if ((TComponentHelper.get_ComponentState(Instance) & TComponentState.csInline) != 0) FRoot = Instance;
-						(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(WriteComponent), FRoot);
+						(Elrevia.Delphi.System.Unit.GetClassHelper(Instance, typeof(TComponentHelper)) as IComponentVirtuals).GetChildren(new TGetChildProc(WriteComponent), FRoot);
 					} finally {
 						FAncestorList?.Free();
 					}
@@ -143,7 +143,7 @@ namespace Elrevia.Vcl.Classes {
 		protected internal virtual string FindMethodName(TMethod Method) {
 			var methodName = "";
 			if ((object)FOnFindMethodName != null) FOnFindMethodName(this, Method, ref methodName);
-			if (Elrevia.Delphi.System.Unit.arf(methodName, "") == 0) methodName = TObjectHelper.MethodName(Elrevia.Delphi.System.Unit.aqo(FLookupRoot), Method.Code);
+			if (Elrevia.Delphi.System.Unit.WStrCmp(methodName, "") == 0) methodName = TObjectHelper.MethodName(Elrevia.Delphi.System.Unit.GetMetaFromObject(FLookupRoot), Method.Code);
 			return methodName;
 		}
 		protected internal override void SetRoot(Component Value) {
@@ -230,7 +230,7 @@ namespace Elrevia.Vcl.Classes {
 					WriteProperty(Instance, propInfo);
 				}
 			}
-			(Elrevia.Delphi.System.Unit.aql(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
+			(Elrevia.Delphi.System.Unit.GetClassHelper(Instance, typeof(TPersistentHelper)) as IPersistentVirtuals).DefineProperties(this);
 		}
 		protected internal void WritePropName(string PropName) => WriteStr(FPropPath + PropName);
 		protected internal void WriteValue(TValueType Value) => Write((byte)Value, 1);
@@ -410,7 +410,7 @@ namespace Elrevia.Vcl.Classes {
 						Ancestor = ancestor;
 					}
 				}
-				(Elrevia.Delphi.System.Unit.aql(Component, typeof(TComponentHelper)) as IComponentVirtuals).WriteState(this);
+				(Elrevia.Delphi.System.Unit.GetClassHelper(Component, typeof(TComponentHelper)) as IComponentVirtuals).WriteState(this);
 				TComponentHelper.set_FComponentState(Component, TComponentHelper.get_FComponentState(Component) & ~TComponentState.csWriting);
 				count = TComponentHelper.get_ComponentCount(Component);
 				for (int index = 0; index < count; index++) {
@@ -423,7 +423,7 @@ namespace Elrevia.Vcl.Classes {
 				FRootAncestor = oldRootAncestor;
 			}
 		}
-		public void WriteChar(AnsiChar Value) => WriteString(Elrevia.Delphi.System.Unit.arq(Value));
+		public void WriteChar(AnsiChar Value) => WriteString(Elrevia.Delphi.System.Unit.AnsiCharToStr(Value));
 		public void WriteChar(char Value) => WriteString(Elrevia.Delphi.System.Unit.CharToStr(Value));
 		public void WriteDescendent(Component Root, Component AAncestor) {
 			FRootAncestor = AAncestor;
@@ -688,11 +688,11 @@ namespace Elrevia.Vcl.Classes {
 		private static string GetComponentValue([In] TWriter Self, Component Component) {
 			if (object.Equals(TComponentHelper.get_Owner(Component), Self.LookupRoot)) return TComponentHelper.get_Name(Component);
 			else if (object.Equals(Component, Self.LookupRoot)) return "Owner";
-			else if ((object)TComponentHelper.get_Owner(Component) != null && Elrevia.Delphi.System.Unit.arf(TComponentHelper.get_Name(TComponentHelper.get_Owner(Component)), "") != 0 && Elrevia.Delphi.System.Unit.arf(TComponentHelper.get_Name(Component), "") != 0) {
+			else if ((object)TComponentHelper.get_Owner(Component) != null && Elrevia.Delphi.System.Unit.WStrCmp(TComponentHelper.get_Name(TComponentHelper.get_Owner(Component)), "") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(TComponentHelper.get_Name(Component), "") != 0) {
 				if (Unit.OwnedBy(TComponentHelper.get_Owner(Component), Self.LookupRoot)) return TWriter.GetComponentValue(Self, TComponentHelper.get_Owner(Component)) + "." + TComponentHelper.get_Name(Component);
 				else return TComponentHelper.get_Name(TComponentHelper.get_Owner(Component)) + "." + TComponentHelper.get_Name(Component);
 			}
-			else if (Elrevia.Delphi.System.Unit.arf(TComponentHelper.get_Name(Component), "") != 0) return TComponentHelper.get_Name(Component) + ".Owner";
+			else if (Elrevia.Delphi.System.Unit.WStrCmp(TComponentHelper.get_Name(Component), "") != 0) return TComponentHelper.get_Name(Component) + ".Owner";
 			else return "";
 		}
 		private static void WriteObjectProp([In] TWriter Self, [In] ref TWritePropertyLocals info) {
@@ -703,7 +703,7 @@ namespace Elrevia.Vcl.Classes {
 			} else if (value is MarshalByRefObject) {
 				if (value is Component && (TComponentHelper.get_ComponentStyle(value as Component) & TComponentStyle.csSubComponent) == 0) {
 					string componentValue = TWriter.GetComponentValue(Self, value as Component);
-					if (Elrevia.Delphi.System.Unit.arf(componentValue, "") != 0) {
+					if (Elrevia.Delphi.System.Unit.WStrCmp(componentValue, "") != 0) {
 						TWriter.WriteInfoName(ref info, Self);
 						Self.WriteIdent(componentValue);
 					}

@@ -511,7 +511,7 @@ namespace Elrevia.Vcl.Classes
 					if (SaveLoaded == null)
 					{
 						for (int I = 0; I < GlobalLoaded.Count; I++)
-							(Elrevia.Delphi.System.Unit.aql(GlobalLoaded[I] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
+							(Elrevia.Delphi.System.Unit.GetClassHelper(GlobalLoaded[I] as Component, typeof(TComponentHelper)) as IComponentVirtuals).Loaded();
 					}
 				}
 				catch

@@ -127,7 +127,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, IPersistentVirt
 	internal bool IsEqual(TListItem Item)
 	{
 		int result;
-		if ((Elrevia.Delphi.System.Unit.arf(Caption, Item.Caption) == 0) && Object.Equals(Data, Item.Data))
+		if ((Elrevia.Delphi.System.Unit.WStrCmp(Caption, Item.Caption) == 0) && Object.Equals(Data, Item.Data))
 			result = 1;
 		else
 			result = 0;
@@ -147,7 +147,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, IPersistentVirt
 	internal void SetCaption([In] string Value)
 	{
 		TSortType sortType;
-		if (Elrevia.Delphi.System.Unit.arf(Value, Caption) != 0)
+		if (Elrevia.Delphi.System.Unit.WStrCmp(Value, Caption) != 0)
 		{
 			FCaption = Value;
 			if (!Owner.Owner.OwnerData)

@@ -125,7 +125,7 @@ public class TListColumn: TCollectionItem
 	}
 	internal void SetCaption([In] string Value)
 	{
-		if (!Elrevia.Delphi.System.Unit.arf(FCaption, Value).Equals(0))
+		if (!Elrevia.Delphi.System.Unit.WStrCmp(FCaption, Value).Equals(0))
 		{
 			FCaption = Value;
 			DoChange();
@@ -182,7 +182,7 @@ public class TListColumn: TCollectionItem
 	{
 		string name;
 		name = Caption;
-		if (Elrevia.Delphi.System.Unit.arf(name, "").Equals(0))
+		if (Elrevia.Delphi.System.Unit.WStrCmp(name, "").Equals(0))
 			name = base.GetDisplayName();
 		return name;
 	}

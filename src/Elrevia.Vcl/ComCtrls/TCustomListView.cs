@@ -1664,7 +1664,7 @@ Elrevia.Vcl.Windows.tagDRAWITEMSTRUCT DrawItemStruct = default(Elrevia.Vcl.Windo
 			if (FCanvas != null)
 			{
 				DrawItemStruct = Message.DrawItemStruct;
-				State = (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)Elrevia.Delphi.System.Unit.aqt((ushort)DrawItemStruct.itemState, 2, 0, 2, 0);
+				State = (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)Elrevia.Delphi.System.Unit.SetConvert((ushort)DrawItemStruct.itemState, 2, 0, 2, 0);
 				SaveIndex = SaveDC(DrawItemStruct.hDC);
 				FCanvas.Lock();
 				try

@@ -458,7 +458,7 @@ namespace Elrevia.Vcl.ComCtrls {
 		}
 
 		internal bool IsEqual(TTreeNode Node) {
-			return (Elrevia.Delphi.System.Unit.arf(Text, Node.Text) != 0 || !object.Equals(Data, Node.Data)) ? false : true;
+			return (Elrevia.Delphi.System.Unit.WStrCmp(Text, Node.Text) != 0 || !object.Equals(Data, Node.Data)) ? false : true;
 		}
 
 		public int IndexOf(TTreeNode Value) {
@@ -597,7 +597,7 @@ namespace Elrevia.Vcl.ComCtrls {
 			}
 			byte[] textBytes = new byte[Info.TextLen];
 			Array.Copy(buffer, size - Info.TextLen, textBytes, 0, Info.TextLen);
-			Text = Elrevia.Delphi.System.Unit.arv(textBytes);
+			Text = Elrevia.Delphi.System.Unit.StringOf(textBytes);
 			ImageIndex = Info.ImageIndex;
 			SelectedIndex = Info.SelectedIndex;
 			StateIndex = Info.StateIndex;
@@ -1034,7 +1034,7 @@ namespace Elrevia.Vcl.ComCtrls {
 		internal void SetText([In] string S)
 		{
 			tagTVITEM lpItem = default(tagTVITEM);
-			if (!Deleting && Elrevia.Delphi.System.Unit.arf(S, Text) != 0)
+			if (!Deleting && Elrevia.Delphi.System.Unit.WStrCmp(S, Text) != 0)
 			{
 				FText = S;
 				lpItem.mask = 1u;

@@ -2137,7 +2137,7 @@ namespace Elrevia.Vcl.Controls
             Params.WindowClass.hbrBackground = 0;
             Params.WindowClass.hInstance = WinUtils.HInstance();
             Params.WndProc = Unit.WindowProcDelegate;
-            Params.WinClassName = TObjectHelper.ClassName(DelphiSystem.aqo(this));
+            Params.WinClassName = TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(this));
         }
 
         void IWinControl.CreateParams(ref TCreateParams Params)
@@ -2803,9 +2803,9 @@ namespace Elrevia.Vcl.Controls
                 if (!string.IsNullOrEmpty(FImeName))
                 {
                     AnsiString vImeName;
-                    vImeName.Data = DelphiSystem.aru(FImeName);
+                    vImeName.Data = DelphiSystem.BytesOf(FImeName);
                     AnsiString vDefaultIme;
-                    vDefaultIme.Data = DelphiSystem.aru(Forms.Screen.DefaultIme);
+                    vDefaultIme.Data = DelphiSystem.BytesOf(Forms.Screen.DefaultIme);
                     if ((SysUtils.AnsiCompareText(vImeName, vDefaultIme) != 0))
                         Windows.ActivateKeyboardLayout(Forms.Screen.DefaultKbLayout, 1);
                 }

@@ -6,7 +6,7 @@ using Elrevia.Vcl.Classes;
 public class TCMMouseWheel : Elrevia.Vcl.Messages.TWMPosition {
 
 	// -- PROTECTED INTERNAL PROPERTY READERS --
-	protected internal TShiftState GetShiftState() => (TShiftState)(byte)Elrevia.Delphi.System.Unit.aqt(GetWParamLo(), 1, 0, 2, 0);
+	protected internal TShiftState GetShiftState() => (TShiftState)(byte)Elrevia.Delphi.System.Unit.SetConvert(GetWParamLo(), 1, 0, 2, 0);
 
 
 

@@ -1577,7 +1577,7 @@ namespace Elrevia.Vcl.Controls
 
         public virtual void SetText(string Value)
         {
-            if (Elrevia.Delphi.System.Unit.arf(GetText(), Value) != 0)
+            if (Elrevia.Delphi.System.Unit.WStrCmp(GetText(), Value) != 0)
             {
                 FText = Value;
                 Perform(Unit.CM_TEXTCHANGED, 0, 0);
@@ -1621,8 +1621,8 @@ namespace Elrevia.Vcl.Controls
             if (Sender is TCustomAction)
             {
                 NewAction = Sender as TCustomAction;
-                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.arf(Caption, "") == 0)
-                    || (Elrevia.Delphi.System.Unit.arf(Caption, Name) == 0))
+                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.WStrCmp(Caption, "") == 0)
+                    || (Elrevia.Delphi.System.Unit.WStrCmp(Caption, Name) == 0))
                 {
                     Caption = NewAction.Caption;
                 }
@@ -1632,7 +1632,7 @@ namespace Elrevia.Vcl.Controls
                     Enabled = NewAction.Enabled;
                 }
 
-                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.arf(Hint, "") == 0))
+                if (!CheckDefaults || (Elrevia.Delphi.System.Unit.WStrCmp(Hint, "") == 0))
                 {
                     Hint = NewAction.Hint;
                 }
@@ -2440,7 +2440,7 @@ namespace Elrevia.Vcl.Controls
 
             if (((ControlStyle & TControlStyle.csSetCaption) == 0)
                 || ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0)
-                || (Elrevia.Delphi.System.Unit.arf(Name, Text) != 0)
+                || (Elrevia.Delphi.System.Unit.WStrCmp(Name, Text) != 0)
                 || ((TComponentHelper.get_Owner(this) != null) && (TComponentHelper.get_Owner(this) is TControl)
                 && ((TComponentHelper.get_ComponentState(TComponentHelper.get_Owner(this) as TControl) & TComponentState.csLoading) != 0)))
             {

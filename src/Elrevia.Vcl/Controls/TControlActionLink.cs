@@ -36,7 +36,7 @@ namespace Elrevia.Vcl.Controls
 
 		protected internal override bool IsCaptionLinked()
 		{
-			return CustomAction != null && Elrevia.Delphi.System.Unit.arf(FClient.Caption, CustomAction.Caption) == 0;
+			return CustomAction != null && Elrevia.Delphi.System.Unit.WStrCmp(FClient.Caption, CustomAction.Caption) == 0;
 		}
 
 		protected internal override bool IsEnabledLinked()
@@ -52,12 +52,12 @@ namespace Elrevia.Vcl.Controls
 		protected internal override bool IsHelpLinked()
 		{
 			return CustomAction != null && FClient.HelpType == CustomAction.HelpType
-				&& Elrevia.Delphi.System.Unit.arf(FClient.HelpKeyword, CustomAction.HelpKeyword) == 0;
+				&& Elrevia.Delphi.System.Unit.WStrCmp(FClient.HelpKeyword, CustomAction.HelpKeyword) == 0;
 		}
 
 		protected internal override bool IsHintLinked()
 		{
-			return CustomAction != null && Elrevia.Delphi.System.Unit.arf(FClient.Hint, CustomAction.Hint) == 0;
+			return CustomAction != null && Elrevia.Delphi.System.Unit.WStrCmp(FClient.Hint, CustomAction.Hint) == 0;
 		}
 
 		protected internal override bool IsVisibleLinked()

@@ -1592,7 +1592,7 @@ namespace Elrevia.Vcl.Controls
 			{
 				byte[] CtlName = new byte[NameLength];
 				A.Stream.Read(ref CtlName, NameLength);
-				ControlName = Elrevia.Delphi.System.Unit.arv(CtlName);
+				ControlName = Elrevia.Delphi.System.Unit.StringOf(CtlName);
 			}
 		}
 
@@ -1642,7 +1642,7 @@ namespace Elrevia.Vcl.Controls
 		private static void StoreHiddenControl([In] ref SaveParams A, string ControlName)
 		{
 			int NameLength;
-			byte[] CtlName = Elrevia.Delphi.System.Unit.aru(ControlName);
+			byte[] CtlName = Elrevia.Delphi.System.Unit.BytesOf(ControlName);
 			NameLength = CtlName != null ? CtlName.Length : 0;
 			A.Stream.Write(NameLength, 4);
 			if (NameLength > 0)

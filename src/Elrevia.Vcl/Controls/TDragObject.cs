@@ -289,7 +289,7 @@ namespace Elrevia.Vcl.Controls {
 
     public virtual System.String GetName
     () {
-      return TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.aqo(this));
+      return TObjectHelper.ClassName(Elrevia.Delphi.System.Unit.GetMetaFromObject(this));
     }
 
     public virtual void HideDragImage

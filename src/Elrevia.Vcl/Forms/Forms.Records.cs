@@ -146,7 +146,7 @@ namespace Elrevia.Vcl.Forms
         {
             int Result = 0;
             string FaceName = LogFont.lfFaceName;
-            if (FStrings.Count == 0 || Elrevia.Delphi.System.Unit.arf(FStrings[FStrings.Count - 1], FaceName) != 0)
+            if (FStrings.Count == 0 || Elrevia.Delphi.System.Unit.WStrCmp(FStrings[FStrings.Count - 1], FaceName) != 0)
             {
                 FStrings.Add(FaceName);
             }

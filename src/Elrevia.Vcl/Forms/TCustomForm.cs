@@ -3905,7 +3905,7 @@ namespace Elrevia.Vcl.Forms
 				for (int I = 0, Count = TComponentHelper.get_ComponentCount(this); I < Count; I++)
 				{
 					Component OwnedComponent = TComponentHelper.get_Components(this, I);
-					if (!(Elrevia.Delphi.System.Unit.aql(OwnedComponent, typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent())
+					if (!(Elrevia.Delphi.System.Unit.GetClassHelper(OwnedComponent, typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent())
 						Proc(OwnedComponent);
 				}
 			}
@@ -4126,7 +4126,7 @@ namespace Elrevia.Vcl.Forms
 				int C = -1;
 				for (int I = 0, Count = TComponentHelper.get_ComponentCount(this); I < Count; I++)
 				{
-					if (!((Elrevia.Delphi.System.Unit.aql(TComponentHelper.get_Components(this, I), typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()))
+					if (!((Elrevia.Delphi.System.Unit.GetClassHelper(TComponentHelper.get_Components(this, I), typeof(TComponentHelper)) as Elrevia.Vcl.Classes.IComponentVirtuals).HasParent()))
 					{
 						C++;
 						if (C == Order)
@@ -4279,7 +4279,7 @@ namespace Elrevia.Vcl.Forms
 							{
 								Canvas.Handle = DrawItem.hDC;
 								Canvas.Font = Unit.Screen.MenuFont;
-								Elrevia.Vcl.Menus.Unit.DrawMenuItem(MenuItem, Canvas, DrawItem.rcItem, (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)Elrevia.Delphi.System.Unit.aqt(DrawItem.itemState, 2, 0, 4, 0));
+								Elrevia.Vcl.Menus.Unit.DrawMenuItem(MenuItem, Canvas, DrawItem.rcItem, (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)Elrevia.Delphi.System.Unit.SetConvert(DrawItem.itemState, 2, 0, 4, 0));
 							}
 							finally
 							{
@@ -4477,7 +4477,7 @@ namespace Elrevia.Vcl.Forms
 			bool Result = false;
 			if (Control.HelpType == Elrevia.Vcl.Classes.THelpType.htContext && (int)Control.HelpContext != 0)
 				Result = true;
-			else if (Control.HelpType == Elrevia.Vcl.Classes.THelpType.htKeyword && Elrevia.Delphi.System.Unit.arf(Control.HelpKeyword, "") != 0)
+			else if (Control.HelpType == Elrevia.Vcl.Classes.THelpType.htKeyword && Elrevia.Delphi.System.Unit.WStrCmp(Control.HelpKeyword, "") != 0)
 				Result = true;
 			return Result;
 		}

@@ -393,7 +393,7 @@ public class Unit {
     internal static string GetHint(Elrevia.Vcl.Controls.TControl Control) {
         if (Control != null) {
             do {
-                if (Elrevia.Delphi.System.Unit.arf(Control.Hint, "") == 0) {
+                if (Elrevia.Delphi.System.Unit.WStrCmp(Control.Hint, "") == 0) {
                     Control = Control.Parent;
                 }
                 else {

@@ -48,7 +48,7 @@ namespace Elrevia.Vcl.Graphics
                 return;
             PaletteNeeded();
             tagDIBSECTION LDIB = LInfo.FDIB;
-            LDIB.yj();
+            LDIB.UniqueBitfields();
             if (LDIB.dsBmih.biSize == 0)
             {
                 LDIB.dsBmih.biSize = (uint)sizeof(tagBITMAPINFOHEADER);
@@ -110,7 +110,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 HandleNeeded();
                 tagDIBSECTION LDIB = LInfo.FDIB;
-                LDIB.yj();
+                LDIB.UniqueBitfields();
                 LDIB.dsBmih.biSize = 0;
                 LDIB.dsBm.bmBits = IntPtr.Zero;
                 if (Value)
@@ -187,7 +187,7 @@ namespace Elrevia.Vcl.Graphics
                 Elrevia.Vcl.Graphics.Unit.InvalidGraphic(Elrevia.Delphi.System.Unit.LoadResString(typeof(global::Elrevia.Vcl.Consts.Unit), "Elrevia.Vcl.Consts:SInvalidPixelFormat"));
             HandleNeeded();
             tagDIBSECTION LDIB = FImage.FDIB;
-            LDIB.yj();
+            LDIB.UniqueBitfields();
             LDIB.dsBm.bmBits = IntPtr.Zero;
             LDIB.dsBmih.biSize = (uint)sizeof(tagBITMAPINFOHEADER);
             LDIB.dsBmih.biWidth = LDIB.dsBm.bmWidth;

@@ -191,7 +191,7 @@ namespace Elrevia.Vcl.Graphics
 		
 		protected internal void SetName([In] [TFontName] string Value)
 		{
-			if (Elrevia.Delphi.System.Unit.arf(Value, "") != 0)
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Value, "") != 0)
 			{
 				TFontData fontData = GetFontData();
 				fontData.Name = Value;
@@ -527,7 +527,7 @@ namespace Elrevia.Vcl.Graphics
 			{
 				TFontData other = Value as TFontData;
 				int equal;
-				if (Height != other.Height || Pitch != other.Pitch || Style != other.Style || Charset != other.Charset || Elrevia.Delphi.System.Unit.arf(Name, other.Name) != 0 || Orientation != other.Orientation)
+				if (Height != other.Height || Pitch != other.Pitch || Style != other.Style || Charset != other.Charset || Elrevia.Delphi.System.Unit.WStrCmp(Name, other.Name) != 0 || Orientation != other.Orientation)
 					equal = 0;
 				else
 					equal = 1;

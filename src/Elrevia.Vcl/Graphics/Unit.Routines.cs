@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.Graphics
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Registry.Unit).TypeHandle);
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.StrUtils.Unit).TypeHandle);
             global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Consts.Unit).TypeHandle);
-            Elrevia.Delphi.System.Unit.arz(new global::Elrevia.Delphi.System._FinalizeHandler(global::Elrevia.Vcl.Graphics.Unit.Finalization));
+            Elrevia.Delphi.System.Unit.AddFinalization(new global::Elrevia.Delphi.System._FinalizeHandler(global::Elrevia.Vcl.Graphics.Unit.Finalization));
             global::Elrevia.Vcl.Graphics.Unit.Init();
         }
         
@@ -765,7 +765,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 Registry.Free();
             } 
-            if (global::Elrevia.Delphi.System.Unit.arf(S, "") != 0)
+            if (global::Elrevia.Delphi.System.Unit.WStrCmp(S, "") != 0)
             {
                 DefFontData.Name = S;
             }

@@ -66,7 +66,7 @@ namespace Elrevia.Vcl.Graphics
         /// </summary>
         internal void CopyImage([Elrevia.Vcl.Windows.HBITMAP] uint AHandle, [Elrevia.Vcl.Windows.HPALETTE] uint APalette, tagDIBSECTION DIB)
         {
-            DIB.yj();
+            DIB.UniqueBitfields();
             FreeContext();
             uint LCopy_5;
             uint LBitmap_6 = 0;
@@ -355,7 +355,7 @@ namespace Elrevia.Vcl.Graphics
                         FreeContext();
                         PaletteNeeded();
                         LNewDIB_7 = LInfo_3.FDIB;
-                        LNewDIB_7.yj();
+                        LNewDIB_7.UniqueBitfields();
                         LNewDIB_7.dsBmih.biSize = 0;
                         LOldRef_6 = LInfo_3.FRefCount == 1;
                         if (LOldRef_6)
@@ -706,7 +706,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 HandleNeeded();
                 LDIB_4 = LInfo_3.FDIB;
-                LDIB_4.yj();
+                LDIB_4.UniqueBitfields();
                 LDIB_4.dsBm.bmHeight = Value;
                 LDIB_4.dsBmih.biHeight = Value;
                 CopyImage(LInfo_3.FHandle, LInfo_3.FPalette, LDIB_4);
@@ -736,7 +736,7 @@ namespace Elrevia.Vcl.Graphics
                     FreeContext();
                     HandleNeeded();
                     LDIB_5 = LInfo_3.FDIB;
-                    LDIB_5.yj();
+                    LDIB_5.UniqueBitfields();
                     LBitmap_4 = Elrevia.Vcl.Graphics.Unit.CopyBitmap(LInfo_3.FHandle, LInfo_3.FPalette, Value, ref LDIB_5, null);
                     try
                     {
@@ -770,7 +770,7 @@ namespace Elrevia.Vcl.Graphics
             {
                 HandleNeeded();
                 LDIB_4 = LInfo_3.FDIB;
-                LDIB_4.yj();
+                LDIB_4.UniqueBitfields();
                 LDIB_4.dsBm.bmWidth = Value;
                 LDIB_4.dsBmih.biWidth = Value;
                 CopyImage(LInfo_3.FHandle, LInfo_3.FPalette, LDIB_4);
@@ -860,7 +860,7 @@ namespace Elrevia.Vcl.Graphics
             SaveToStream(LStream_3);
             LStream_3.Size = LStream_3.Size;
             LDIB_4 = FImage.FDIB;
-            LDIB_4.yj();
+            LDIB_4.UniqueBitfields();
             LDIB_4.dsBm.bmBits = global::System.IntPtr.Zero;
             FreeContext();
             object LCanvas = FCanvas;
@@ -1098,7 +1098,7 @@ namespace Elrevia.Vcl.Graphics
             HandleNeeded();
             LInfo_5 = FImage;
             LDIB_6 = LInfo_5.FDIB;
-            LDIB_6.yj();
+            LDIB_6.UniqueBitfields();
             LDIB_6.dsBmih.biSize = 0;
             LDIB_6.dsBm.bmBits = global::System.IntPtr.Zero;
             AData = (int)Elrevia.Vcl.Graphics.Unit.CopyBitmap(LInfo_5.FHandle, LInfo_5.FPalette, LInfo_5.FPalette, ref LDIB_6, FCanvas);

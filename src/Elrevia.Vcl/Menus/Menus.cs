@@ -183,7 +183,7 @@ namespace Elrevia.Vcl.Menus
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.WinUtils.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StrUtils.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
-			Elrevia.Delphi.System.Unit.arz(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
+			Elrevia.Delphi.System.Unit.AddFinalization(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
 avd();
 		}
 		internal static TControl FindPopupControl([In] TPoint Pos)
@@ -376,7 +376,7 @@ avd();
 			if (((localText != null ? localText.Length : 0) >= (Front != null ? Front.Length : 0)) && Elrevia.Vcl.StrUtils.Unit.StartsText(Front, Text))
 			{
 				Result = true;
-				Elrevia.Delphi.System.Unit.arl(ref Text, 1, Front != null ? Front.Length : 0);
+				Elrevia.Delphi.System.Unit.Delete(ref Text, 1, Front != null ? Front.Length : 0);
 			}
 			return Result;
 		}
@@ -565,9 +565,9 @@ MenuItem.FMerged, MenuItem);
 				{
 					if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast && i > 1 &&
 						(Result != null ? Result.Length : 0) - i >= 2 && Result[i - 1 - 1] == '(' && Result[i + 2 - 1] == ')')
-						Elrevia.Delphi.System.Unit.arl(ref Result, i - 1, 4);
+						Elrevia.Delphi.System.Unit.Delete(ref Result, i - 1, 4);
 					else
-						Elrevia.Delphi.System.Unit.arl(ref Result, i, 1);
+						Elrevia.Delphi.System.Unit.Delete(ref Result, i, 1);
 				}
 				i++;
 			}

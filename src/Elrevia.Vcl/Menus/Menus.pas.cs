@@ -41,7 +41,7 @@ namespace Elrevia.Vcl.Menus {
 			else a.Alignment = TPopupAlignment.paLeft;
 			a.GlyphRect.Left = a.ARect.Left + 1;
 			a.GlyphRect.Top = a.ARect.Top + 1;
-			if (Elrevia.Delphi.System.Unit.arf(Self.Caption, "-") == 0) {
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Self.Caption, "-") == 0) {
 				a.ACanvas.FillRect(a.ARect);
 				a.GlyphRect.Left = 0;
 				a.GlyphRect.Right = -4;
@@ -211,7 +211,7 @@ namespace Elrevia.Vcl.Menus {
 			else a.Alignment = TPopupAlignment.paLeft;
 			a.GlyphRect.Right = a.ARect.Right - 1;
 			a.GlyphRect.Top = a.ARect.Top + 1;
-			if (Elrevia.Delphi.System.Unit.arf(Self.Caption, "-") == 0) {
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Self.Caption, "-") == 0) {
 				a.ACanvas.FillRect(a.ARect);
 				a.GlyphRect.Left = a.GlyphRect.Right + 2;
 				a.GlyphRect.Right = 0;
@@ -377,7 +377,7 @@ namespace Elrevia.Vcl.Menus {
 		private static bool ReserveHotkey(ref HotkeyState a, [In] string AHotkey) {
 			int i = Elrevia.Delphi.System.Unit.Pos(AHotkey, a.LAvailable);
 			bool Result = i != 0;
-			if (Result) Elrevia.Delphi.System.Unit.arl(ref a.LAvailable, i, 1);
+			if (Result) Elrevia.Delphi.System.Unit.Delete(ref a.LAvailable, i, 1);
 			return Result;
 		}
 		private static void SaveThisAttempt(ref HotkeyState a) {
@@ -391,7 +391,7 @@ namespace Elrevia.Vcl.Menus {
 			a.LBestAvailable = a.LAvailable;
 		}
 		private static void AddHotkey(ref string ACaption, [In] string AHotKey, int AColumn) {
-			if (AColumn != 0) Elrevia.Delphi.System.Unit.aro("&", ref ACaption, AColumn);
+			if (AColumn != 0) Elrevia.Delphi.System.Unit.Insert("&", ref ACaption, AColumn);
 		}
 	}
 	#endregion

@@ -43,7 +43,7 @@ namespace Elrevia.Vcl.Menus
 
 		protected internal override bool IsCaptionLinked()
 		{
-			return CustomAction != null && Elrevia.Delphi.System.Unit.arf(FClient.Caption, CustomAction.Caption) == 0;
+			return CustomAction != null && Elrevia.Delphi.System.Unit.WStrCmp(FClient.Caption, CustomAction.Caption) == 0;
 		}
 
 		protected internal override bool IsCheckedLinked()
@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.Menus
 
 		protected internal override bool IsHintLinked()
 		{
-			return CustomAction != null && Elrevia.Delphi.System.Unit.arf(FClient.Hint, CustomAction.Hint) == 0;
+			return CustomAction != null && Elrevia.Delphi.System.Unit.WStrCmp(FClient.Hint, CustomAction.Hint) == 0;
 		}
 
 		protected internal override bool IsImageIndexLinked()

@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.Menus {
 					MII.fMask = 63U;
 					var Menu1 = GetParentMenu();
 					var OwnerDraw = !((Menu1 == null || !Menu1.OwnerDraw && GetImageList() == null) && (FBitmap == null || FBitmap.Empty));
-					MII.fType = Unit.IRadios[FRadioItem ? 1 : 0] | Unit.IBreaks[((byte)FBreak)] | Unit.ISeparators[Elrevia.Delphi.System.Unit.arf(FCaption, "-") == 0 ? 1 : 0] | Unit.IRTL[ARightToLeft ? 1 : 0] | Unit.IOwnerDraw[OwnerDraw ? 1 : 0];
+					MII.fType = Unit.IRadios[FRadioItem ? 1 : 0] | Unit.IBreaks[((byte)FBreak)] | Unit.ISeparators[Elrevia.Delphi.System.Unit.WStrCmp(FCaption, "-") == 0 ? 1 : 0] | Unit.IRTL[ARightToLeft ? 1 : 0] | Unit.IOwnerDraw[OwnerDraw ? 1 : 0];
 					MII.fState = Unit.IChecks[FChecked ? 1 : 0] | Unit.IEnables[FEnabled ? 1 : 0] | Unit.IDefaults[FDefault ? 1 : 0];
 					MII.wID = Command;
 					MII.hSubMenu = 0U;
@@ -94,7 +94,7 @@ namespace Elrevia.Vcl.Menus {
 					}
 				}
 				else {
-					var Flags = (int)(Unit.Breaks[((byte)FBreak)] | Unit.Checks[FChecked ? 1 : 0] | Unit.Enables[FEnabled ? 1 : 0] | Unit.Separators[Elrevia.Delphi.System.Unit.arf(FCaption, "-") == 0 ? 1 : 0]) | 0x00000400;
+					var Flags = (int)(Unit.Breaks[((byte)FBreak)] | Unit.Checks[FChecked ? 1 : 0] | Unit.Enables[FEnabled ? 1 : 0] | Unit.Separators[Elrevia.Delphi.System.Unit.WStrCmp(FCaption, "-") == 0 ? 1 : 0]) | 0x00000400;
 					if (GetCount() > 0) Elrevia.Vcl.Windows.Unit.InsertMenu(Menu, 0xFFFFFFFF, (uint)(0x00000010 | Flags), GetHandle(), FCaption);
 					else Elrevia.Vcl.Windows.Unit.InsertMenu(Menu, 0xFFFFFFFF, (uint)Flags, Command, Caption);
 				}
@@ -287,9 +287,9 @@ namespace Elrevia.Vcl.Menus {
 					int stop2 = Count - 1;
 					if (stop2 >= index2) do
 						{
-							if (this[index2].Visible && Elrevia.Delphi.System.Unit.arf(this[index2].FCaption, "-") != 0 && Elrevia.Delphi.System.Unit.arf(this[index2].FCaption, "") != 0) {
+							if (this[index2].Visible && Elrevia.Delphi.System.Unit.WStrCmp(this[index2].FCaption, "-") != 0 && Elrevia.Delphi.System.Unit.WStrCmp(this[index2].FCaption, "") != 0) {
 								var Temp = Elrevia.Vcl.SysUtils.Unit.UpperCase(Unit.GetHotkey(this[index2].FCaption));
-								if (Elrevia.Delphi.System.Unit.arf(Temp, "") == 0) NoHotkeys.InsertObject(0, this[index2].FCaption, this[index2]);
+								if (Elrevia.Delphi.System.Unit.WStrCmp(Temp, "") == 0) NoHotkeys.InsertObject(0, this[index2].FCaption, this[index2]);
 								else if (Elrevia.Delphi.System.Unit.Pos(Temp, Unit.ValidMenuHotkeys) != 0) {
 									if (!ReserveHotkey(ref AlreadyDid, Temp)) {
 										this[index2].FCaption = Unit.StripHotkey(this[index2].FCaption);
@@ -316,7 +316,7 @@ namespace Elrevia.Vcl.Menus {
 									var Temp = Elrevia.Vcl.SysUtils.Unit.UpperCase(Elrevia.Delphi.System.Unit.Copy(Item, i, 1));
 									if (ReserveHotkey(ref AlreadyDid, Temp)) {
 										if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast) AddHotkey(ref Item, Temp, i);
-										else Elrevia.Delphi.System.Unit.aro("&", ref Item, i);
+										else Elrevia.Delphi.System.Unit.Insert("&", ref Item, i);
 										AlreadyDid.LDid.AddObject(Item, AlreadyDid.LDoing.get_Objects(index4));
 										AlreadyDid.LDoing.Delete(index4);
 										break;
@@ -347,9 +347,9 @@ namespace Elrevia.Vcl.Menus {
 					int stop6 = AlreadyDid.LBest.Count - 1;
 					if (stop6 >= index6) do {
 						var Item = AlreadyDid.LBest.get_Strings(index6);
-						if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0 && Elrevia.Delphi.System.Unit.arf(AlreadyDid.LBestAvailable, "") != 0 && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0) {
+						if (Elrevia.Vcl.SysUtils.Unit.SysLocale.FarEast && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0 && Elrevia.Delphi.System.Unit.WStrCmp(AlreadyDid.LBestAvailable, "") != 0 && Elrevia.Vcl.SysUtils.Unit.AnsiPos("&", Item) == 0) {
 							AddHotkey(ref Item, Elrevia.Delphi.System.Unit.Copy(AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1), 0);
-							Elrevia.Delphi.System.Unit.arl(ref AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1);
+							Elrevia.Delphi.System.Unit.Delete(ref AlreadyDid.LBestAvailable, AlreadyDid.LBestAvailable?.Length ?? 0, 1);
 						}
 						(AlreadyDid.LBest.get_Objects(index6) as TMenuItem).FCaption = Item;
 					} while (index6++ != stop6);
@@ -433,11 +433,11 @@ namespace Elrevia.Vcl.Menus {
 			if (Sender is TCustomAction) {
 				var Action = Sender as TCustomAction;
 				if (!CheckDefaults || !AutoCheck) AutoCheck = Action.AutoCheck;
-				if (!CheckDefaults || Elrevia.Delphi.System.Unit.arf(Caption, "") == 0) Caption = Action.Caption;
+				if (!CheckDefaults || Elrevia.Delphi.System.Unit.WStrCmp(Caption, "") == 0) Caption = Action.Caption;
 				if (!CheckDefaults || !Checked) Checked = Action.Checked;
 				if (!CheckDefaults || Enabled == Checking) Enabled = Action.Enabled;
 				if (!CheckDefaults || (int)HelpContext == 0) HelpContext = Action.HelpContext;
-				if (!CheckDefaults || Elrevia.Delphi.System.Unit.arf(Hint, "") == 0) Hint = Action.Hint;
+				if (!CheckDefaults || Elrevia.Delphi.System.Unit.WStrCmp(Hint, "") == 0) Hint = Action.Hint;
 				if (RadioItem) {
 					if (!CheckDefaults || GroupIndex == 0) GroupIndex = ((byte)Action.GroupIndex);
 				}
@@ -504,8 +504,8 @@ namespace Elrevia.Vcl.Menus {
 			}
 			var Caption = ACaption;
 			if ((Flags & 0x00000400) != 0)
-				if (Elrevia.Delphi.System.Unit.arf(Caption, "") == 0 || Caption[0] == '&' && Caption.Length == 1) Caption += " ";
-			if (Elrevia.Delphi.System.Unit.arf(Caption, "-") == 0) {
+				if (Elrevia.Delphi.System.Unit.WStrCmp(Caption, "") == 0 || Caption[0] == '&' && Caption.Length == 1) Caption += " ";
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Caption, "-") == 0) {
 				if ((Flags & 0x00000400) == 0) {
 					TRect Temp = Rect;
 					Temp.Top += 4;
@@ -607,7 +607,7 @@ namespace Elrevia.Vcl.Menus {
 			bool HaveImages;
 			TPopupAlignment Alignment;
 			var UseImages = GetImageList();
-			if (Elrevia.Delphi.System.Unit.arf(Caption, "-") == 0) {
+			if (Elrevia.Delphi.System.Unit.WStrCmp(Caption, "-") == 0) {
 				Height = 5;
 				Width = -2;
 				HaveImages = false;
@@ -678,7 +678,7 @@ namespace Elrevia.Vcl.Menus {
 		}
 
 		protected internal void SetCaption([In] string Value) {
-			if (Elrevia.Delphi.System.Unit.arf(FCaption, Value) != 0) {
+			if (Elrevia.Delphi.System.Unit.WStrCmp(FCaption, Value) != 0) {
 				FCaption = Value;
 				MenuChanged(true);
 			}
@@ -893,7 +893,7 @@ namespace Elrevia.Vcl.Menus {
 			return Result;
 		}
 
-		public bool IsLine() => Elrevia.Delphi.System.Unit.arf(FCaption, "-") == 0;
+		public bool IsLine() => Elrevia.Delphi.System.Unit.WStrCmp(FCaption, "-") == 0;
 
 		public virtual void GetChildren(TGetChildProc Proc, Component Root) {
 			int Index;

@@ -775,7 +775,7 @@ namespace Elrevia.Vcl.Menus
                                 {
                                     Canvas.Handle = DIS.hDC;
                                     Canvas.Font = Forms.Unit.Screen.MenuFont;
-                                    Unit.DrawMenuItem(Item, Canvas, DIS.rcItem, (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)(Elrevia.Delphi.System.Unit.aqt(DIS.itemState & 65535u, 2, 0, 4, 0)));
+                                    Unit.DrawMenuItem(Item, Canvas, DIS.rcItem, (Elrevia.Vcl.Windows.TOwnerDrawState)(ushort)(Elrevia.Delphi.System.Unit.SetConvert(DIS.itemState & 65535u, 2, 0, 4, 0)));
                                 }
                                 #region Finally
                                 finally

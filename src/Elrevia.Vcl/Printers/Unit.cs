@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Printers
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.WinSpool.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Types.Unit).TypeHandle);
-            Elrevia.Delphi.System.Unit.arz(new _FinalizeHandler(Finalization));
+            Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(Finalization));
         }
 
         internal static int FetchStr(string Str, int CurPos, out string OutStr)

@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Registry
         internal static bool IsRelative([In] string Value)
         {
             int Result;
-            if (Elrevia.Delphi.System.Unit.arf(Value, "") != 0 && Value[0] == '\\')
+            if (Elrevia.Delphi.System.Unit.WStrCmp(Value, "") != 0 && Value[0] == '\\')
                 Result = 0;
             else
                 Result = 1;

@@ -139,7 +139,7 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(sKey);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			Result = 0;
 			Windows.Unit.RegOpenKeyEx(GetBaseKey(Relative), sKey, 0, FAccess, out Result);
@@ -210,7 +210,7 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(sKey);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			uint dwDummy;
 			Result = Windows.Unit.RegCreateKeyEx(GetBaseKey(Relative), sKey, 0, IntPtr.Zero, 0, KEY_ALL_ACCESS, IntPtr.Zero, out Key2, out dwDummy) == 0;
@@ -237,7 +237,7 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(S);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref S, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref S, 1, 1);
 			}
 			SaveKey = CurrentKey;
 			CurKey = GetKey(Key);
@@ -407,7 +407,7 @@ namespace Elrevia.Vcl.Registry
 			string sKey = Key;
 			if (!Unit.IsRelative(sKey))
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			Result = Windows.Unit.RegLoadKey(RootKey, sKey, FileName) == 0;
 			return Result;
@@ -460,10 +460,10 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(sKey);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			uint Key2 = 0;
-			if (!CanCreate || (Elrevia.Delphi.System.Unit.arf(sKey, "") == 0))
+			if (!CanCreate || (Elrevia.Delphi.System.Unit.WStrCmp(sKey, "") == 0))
 			{
 				Result = Windows.Unit.RegOpenKeyEx(GetBaseKey(Relative), sKey, 0, FAccess, out Key2) == 0;
 			}
@@ -491,7 +491,7 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(LKey);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref LKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref LKey, 1, 1);
 			}
 			Result = Windows.Unit.RegOpenKeyEx(GetBaseKey(Relative), LKey, 0, KEY_READ, out LHKey) == 0;
 			if (Result)
@@ -692,7 +692,7 @@ namespace Elrevia.Vcl.Registry
 			Relative = Unit.IsRelative(sKey);
 			if (!Relative)
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			Result = Windows.Unit.RegReplaceKey(GetBaseKey(Relative), sKey, FileName, BackUpFileName) == 0;
 			return Result;
@@ -744,7 +744,7 @@ namespace Elrevia.Vcl.Registry
 			string sKey = Key;
 			if (!Unit.IsRelative(sKey))
 			{
-				Elrevia.Delphi.System.Unit.arl(ref sKey, 1, 1);
+				Elrevia.Delphi.System.Unit.Delete(ref sKey, 1, 1);
 			}
 			Result = Windows.Unit.RegUnLoadKey(RootKey, sKey) == 0;
 			return Result;

@@ -115,7 +115,7 @@ namespace Elrevia.Vcl.StdCtrls {
 				DefaultHandler(ref tempRef_ref);
 				Message = ((Elrevia.Vcl.Messages.TWMCreate) tempRef_ref);
 			};
-			if (Elrevia.Delphi.System.Unit.arf(WindowText, "") != 0) Elrevia.Vcl.Windows.Unit.SetWindowText(Handle, WindowText);
+			if (Elrevia.Delphi.System.Unit.WStrCmp(WindowText, "") != 0) Elrevia.Vcl.Windows.Unit.SetWindowText(Handle, WindowText);
 		}
 		[Elrevia.Delphi.System.MessageMethod(CM_CANCELMODE)]
 		public virtual void CMCancelMode(ref Elrevia.Vcl.Controls.TCMCancelMode Message) {

@@ -209,7 +209,7 @@ namespace Elrevia.Vcl.StdCtrls
 
 			Text = GetLabelText();
 
-			if((Flags & Elrevia.Vcl.Windows.Unit.DT_CALCRECT) != 0 && ((Elrevia.Delphi.System.Unit.arf(Text, "") == 0) || ((FShowAccelChar && Text[0] == '&') && (Text.Length == 1 || Text[1] == '\0'))))
+			if((Flags & Elrevia.Vcl.Windows.Unit.DT_CALCRECT) != 0 && ((Elrevia.Delphi.System.Unit.WStrCmp(Text, "") == 0) || ((FShowAccelChar && Text[0] == '&') && (Text.Length == 1 || Text[1] == '\0'))))
 				Text = Text + " ";
 
 			if(!FShowAccelChar)
@@ -251,10 +251,10 @@ namespace Elrevia.Vcl.StdCtrls
 						Text = Elrevia.Delphi.System.Unit.Copy(Text, 1, J);
 						EndEllipsis = Text + "...";
 					}
-					while(Elrevia.Delphi.System.Unit.arf(Text, "") != 0);
+					while(Elrevia.Delphi.System.Unit.WStrCmp(Text, "") != 0);
 				}
 
-				if(EndEllipsis != null && Elrevia.Delphi.System.Unit.arf(Text, "") != 0)
+				if(EndEllipsis != null && Elrevia.Delphi.System.Unit.WStrCmp(Text, "") != 0)
 					Text = EndEllipsis;
 			}
 

@@ -81,7 +81,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <seealso cref="LowerCase"/>
     public static String UpperCase([In] String S)
     {
-      if (D.arf(S, null) != 0) return S.ToUpper();
+      if (D.WStrCmp(S, null) != 0) return S.ToUpper();
       else return "";
     }
 
@@ -94,7 +94,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <seealso cref="WideLowerCase"/>
     public static String LowerCase([In] String S)
     {
-      if (D.arf(S, null) != 0) return S.ToLower();
+      if (D.WStrCmp(S, null) != 0) return S.ToLower();
       else return "";
     }
 
@@ -218,7 +218,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <seealso cref="WideCompareText"/>
     public static int AnsiCompareText([In] AnsiString S1, [In] AnsiString S2)
     {
-      return WideCompareText(D.arv(S1.Data), D.arv(S2.Data));
+      return WideCompareText(D.StringOf(S1.Data), D.StringOf(S2.Data));
     }
 
     /// <summary>
@@ -263,7 +263,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <seealso cref="AnsiLowerCaseFileName"/>
     public static String WideLowerCase([In] String S)
     {
-      if (D.arf(S, null) != 0) return S.ToLower();
+      if (D.WStrCmp(S, null) != 0) return S.ToLower();
       else return "";
     }
 
@@ -378,7 +378,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <see cref="QuotedStr(string, char)"/>
     public static String DequotedStr([In] String S, char QuoteChar, ref int p)
     {
-      if (D.arf(S, "") == 0 || S[p - 1] != QuoteChar)
+      if (D.WStrCmp(S, "") == 0 || S[p - 1] != QuoteChar)
         return "";
 
       int len = (S != null ? S.Length : 0);
@@ -552,7 +552,7 @@ namespace Elrevia.Vcl.SysUtils {
     public static bool TryStrToInt([In] String S, out int Value)
     {
       int Code = default;
-      Value = D.aqg(S, ref Code);
+      Value = D.ValLong(S, ref Code);
       return Code == 0;
     }
 
@@ -565,7 +565,7 @@ namespace Elrevia.Vcl.SysUtils {
     public static bool TryStrToLongWord([In] String S, out UInt32 Value)
     {
       int Code = default;
-      Value = D.aqh(S, ref Code);
+      Value = D.ValLongWord(S, ref Code);
       return Code == 0;
     }
 
@@ -578,7 +578,7 @@ namespace Elrevia.Vcl.SysUtils {
     public static bool TryStrToInt64([In] String S, out Int64 Value)
     {
       int Code = default;
-      Value = D.aqi(S, ref Code);
+      Value = D.ValInt64(S, ref Code);
       return Code == 0;
     }
 
@@ -591,7 +591,7 @@ namespace Elrevia.Vcl.SysUtils {
     public static bool TryStrToUInt64([In] String S, out UInt64 Value)
     {
       int Code = default;
-      Value = D.aqj(S, ref Code);
+      Value = D.ValUInt64(S, ref Code);
       return Code == 0;
     }
 
@@ -619,7 +619,7 @@ namespace Elrevia.Vcl.SysUtils {
 
       Str = S;
       Result = new StringBuilder();
-      while (D.arf(SFilled, "") != 0) {
+      while (D.WStrCmp(SFilled, "") != 0) {
         I = D.Pos(OldPatternMapped, SFilled);
         if (I == 0) {
           Result.Append(Str);
@@ -1300,7 +1300,7 @@ namespace Elrevia.Vcl.SysUtils {
         if (Ext < Precision)
         {
           digits = false;
-          n = (int)(Precision - D.aqf(Ext) - 1);
+          n = (int)(Precision - D.Int(Ext) - 1);
           if (Format == TFloatFormat.ffGeneral)
           {
             Result = D.StringOfChar('#', n);
@@ -1930,8 +1930,8 @@ namespace Elrevia.Vcl.SysUtils {
           {
             break;
           }
-          if (D.arf(Msg, "") != 0 && Msg[Msg.Length - 1] == '.')
-            D.arn(ref Msg, (((Msg != null ? Msg.Length : 0)) - 1), ':');
+          if (D.WStrCmp(Msg, "") != 0 && Msg[Msg.Length - 1] == '.')
+            D.StrSetChar(ref Msg, (((Msg != null ? Msg.Length : 0)) - 1), ':');
           Msg = Format("%s\r\n%s", new object[] {Msg, Base.Message});
           E = Base;
         }
@@ -1958,7 +1958,7 @@ namespace Elrevia.Vcl.SysUtils {
       if (D.IsConsole)
       {
         Elrevia.Delphi.System.TextOutput.Output.WriteWideString(Msg, 0).WriteLn();
-        D.aqk();
+        D.IOTest();
       } else
         // MB_TASKMODAL | MB_ICONSTOP
         Elrevia.Vcl.Windows.Unit.MessageBox(0u, Msg, D.LoadResString(typeof(SysConst.Unit), "Elrevia.Vcl.SysConst:SExceptTitle"), 8208u);
@@ -1986,7 +1986,7 @@ namespace Elrevia.Vcl.SysUtils {
         byte First = This.AnsiCPInfo.LeadByte[i];
         byte Last = This.AnsiCPInfo.LeadByte[i + 1];
         for (int C = First; C <= Last; C++) {
-          D.aqv(ref LeadBytes, (byte)C, 32);
+          D.SetInclude(ref LeadBytes, (byte)C, 32);
         }
       }
     }
@@ -2102,7 +2102,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <returns>Returns the 1-based position of the last delimiter in S, or 0 if none was found.</returns>
     public static int LastDelimiter([In] String Delimiters, [In] String S)
     {
-      if (D.arf(S, null) != 0)
+      if (D.WStrCmp(S, null) != 0)
         return S.LastIndexOfAny(StrUtils.Unit.CharArrayOf(Delimiters)) + 1;
       else return 0;
     }
@@ -2225,7 +2225,7 @@ namespace Elrevia.Vcl.SysUtils {
       if (Result)
       {
         Type T = Type.GetTypeFromHandle(IID);
-        if (!T.IsInstanceOfType(Instance)) throw (Exception)D.aqp(Instance, T);
+        if (!T.IsInstanceOfType(Instance)) throw (Exception)D.CreateInvalidCastError(Instance, T);
         Intf = (Instance as object);
       }
       return Result;

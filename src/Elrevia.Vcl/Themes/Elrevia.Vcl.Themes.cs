@@ -45,7 +45,7 @@ namespace Elrevia.Vcl.Themes
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.ComCtrls.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Types.Unit).TypeHandle);
 			
-			global::Elrevia.Delphi.System.Unit.arz(new _FinalizeHandler(global::Elrevia.Vcl.Themes.Unit.Finalization));
+			global::Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(global::Elrevia.Vcl.Themes.Unit.Finalization));
 			
 			auo();
 		}

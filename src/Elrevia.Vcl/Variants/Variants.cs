@@ -498,7 +498,7 @@ namespace Elrevia.Vcl.Variants
 				{
 					VariantHelper.VarDivideByZeroError();
 				}
-				result = (object)Elrevia.Delphi.System.Unit.aqf(VariantHelper.ToDouble(ALeft) / LR);
+				result = (object)Elrevia.Delphi.System.Unit.Int(VariantHelper.ToDouble(ALeft) / LR);
 			}
 			catch (Exception E)
 			{

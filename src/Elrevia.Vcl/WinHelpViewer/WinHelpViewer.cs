@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.WinHelpViewer
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.SysUtils.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Windows.Unit).TypeHandle);
 			
-			global::Elrevia.Delphi.System.Unit.arz(new _FinalizeHandler(global::Elrevia.Vcl.WinHelpViewer.Unit.Finalization));
+			global::Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(global::Elrevia.Vcl.WinHelpViewer.Unit.Finalization));
 			
 			aus();
 		}

@@ -87,7 +87,7 @@ namespace Elrevia.Vcl.Windows
 		/// Gives this copy its own bit-field array (records copy by value): called on a fresh copy
 		/// before it is changed, so that the original keeps its masks.
 		/// </summary>
-		public void yj()
+		public void UniqueBitfields()
 		{
 			if (dsBitfields != null)
 				dsBitfields = (uint[])dsBitfields.Clone();
