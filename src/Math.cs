@@ -44,7 +44,7 @@ namespace Elrevia.Vcl.Math
 
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.SysConst.Unit).TypeHandle);
 
-                asf();
+                Initialization();
             }
 
             private static bool IsFinite(double value)
@@ -126,7 +126,7 @@ namespace Elrevia.Vcl.Math
                 return System.Math.IEEERemainder(X, Y);
             }
 
-            public static void asf()
+            public static void Initialization()
             {
             }
         }

@@ -28,7 +28,7 @@ namespace Elrevia.Vcl.Messages
 
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.SysConst.Unit).TypeHandle);
 
-                ase();
+                Initialization();
             }
 
             public static TMessage UnwrapMessage(object Message)
@@ -123,7 +123,7 @@ namespace Elrevia.Vcl.Messages
 
                 return result;
             }
-            public static void ase()
+            public static void Initialization()
             {
             }
         }

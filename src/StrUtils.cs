@@ -179,7 +179,7 @@ namespace Elrevia.Vcl.StrUtils
             }
             return result;
         }
-        public static void asi()
+        public static void Initialization()
         {
         }
     }

@@ -43,10 +43,10 @@ namespace Elrevia.Vcl.SysConst
             {
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
 
-                asd();
+                Initialization();
             }
 
-            public static void asd()
+            public static void Initialization()
             {
             }
         }

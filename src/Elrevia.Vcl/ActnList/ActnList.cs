@@ -39,9 +39,9 @@ namespace Elrevia.Vcl.ActnList
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Graphics.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Controls.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
-auz();
+Initialization();
 		}
-		public static void auz()
+		public static void Initialization()
 		{
 		}
 	}

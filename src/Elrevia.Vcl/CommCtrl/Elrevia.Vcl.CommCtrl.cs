@@ -220,7 +220,7 @@ namespace Elrevia.Vcl.CommCtrl
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ActiveX.Unit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.WinUtils.Unit).TypeHandle);
 
-            att();
+            Initialization();
         }
 
         internal static void InitComCtl()
@@ -982,7 +982,7 @@ namespace Elrevia.Vcl.CommCtrl
             return Result;
         }
 
-        public static void att()
+        public static void Initialization()
         {
         }
     }

@@ -277,10 +277,10 @@ namespace Elrevia.Vcl.Consts
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
 
-            ato();
+            Initialization();
         }
 
-        public static void ato()
+        public static void Initialization()
         {
         }
     }

@@ -24,9 +24,9 @@ namespace Elrevia.Vcl.Contnrs
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Math.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.RTLConsts.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Variants.Unit).TypeHandle);
-			ats();
+			Initialization();
 		}
-		public static void ats()
+		public static void Initialization()
 		{
 		}
 	}

@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.Dialogs
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.ExtCtrls.Unit).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StrUtils.Unit).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
-      aui();
+      Initialization();
     }
     internal static void CenterWindow([Elrevia.Vcl.Windows.HWND] uint Wnd)
     {
@@ -97,7 +97,7 @@ namespace Elrevia.Vcl.Dialogs
       Elrevia.Vcl.Dialogs.TCommonDialog.HelpMsg = Elrevia.Vcl.Windows.Unit.RegisterWindowMessage("commdlg_help");
       FindMsg = Elrevia.Vcl.Windows.Unit.RegisterWindowMessage("commdlg_FindReplace");
     }
-    public static void aui()
+    public static void Initialization()
     {
       InitGlobals();
       Elrevia.Vcl.Classes.Unit.StartClassGroup(Elrevia.Vcl.Controls.TControl.TControlClass.Instance);

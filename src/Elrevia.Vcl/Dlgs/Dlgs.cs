@@ -5,9 +5,9 @@ namespace Elrevia.Vcl.Dlgs
     static Unit()
     {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
-      auh();
+      Initialization();
     }
-    public static void auh()
+    public static void Initialization()
     {
     }
   }

@@ -57,7 +57,7 @@ namespace Elrevia.Vcl.ImgList
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.WinUtils.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Types.Unit).TypeHandle);
-ava();
+Initialization();
 		}
 		internal static uint GetRGBColor(TColor Value)
 		{
@@ -85,7 +85,7 @@ ava();
 			}
 			return (TColor)Value;
 		}
-		public static void ava()
+		public static void Initialization()
 		{
 		}
 	}

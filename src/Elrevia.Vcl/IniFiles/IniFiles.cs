@@ -28,10 +28,10 @@ namespace Elrevia.Vcl.IniFiles
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Windows.Unit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.RTLConsts.Unit).TypeHandle);
 
-            atm();
+            Initialization();
         }
 
-        public static void atm()
+        public static void Initialization()
         {
         }
     }

@@ -184,7 +184,7 @@ namespace Elrevia.Vcl.Menus
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.StrUtils.Unit).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Consts.Unit).TypeHandle);
 			Elrevia.Delphi.System.Unit.AddFinalization(new Elrevia.Delphi.System._FinalizeHandler(Finalization));
-avd();
+Initialization();
 		}
 		internal static TControl FindPopupControl([In] TPoint Pos)
 		{
@@ -612,7 +612,7 @@ return Result;
 			{
 			}
 		}
-		public static void  avd ()
+		public static void  Initialization ()
 		{
 			Elrevia.Vcl.Classes.Unit.StartClassGroup ( TControl.TControlClass.Instance);
 			Elrevia.Vcl.Classes.Unit.ActivateClassGroup ( TControl.TControlClass.Instance);

@@ -31,7 +31,7 @@ namespace Elrevia.Vcl.Registry
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.IniFiles.Unit).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.RTLConsts.Unit).TypeHandle);
 
-            atn();
+            Initialization();
         }
 
         internal static void ReadError([In] string Name)
@@ -106,7 +106,7 @@ namespace Elrevia.Vcl.Registry
             return Result;
         }
 
-        public static void atn()
+        public static void Initialization()
         {
         }
     }

@@ -49,10 +49,10 @@ namespace Elrevia.Vcl.StdActns
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Controls.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Types.Unit).TypeHandle);
 			
-			aur();
+			Initialization();
 		}
 
-		public static void aur()
+		public static void Initialization()
 		{
 		}
 	}

@@ -318,7 +318,7 @@ namespace Elrevia.Vcl.StdCtrls
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Consts.Unit).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.RTLConsts.Unit).TypeHandle);
 			
-			aup();
+			Initialization();
 		}
 		
 		/// <summary>
@@ -345,7 +345,7 @@ namespace Elrevia.Vcl.StdCtrls
 			return HasPopup;
 		}
 		
-		public static void aup()
+		public static void Initialization()
 		{
 		}
 	}

@@ -19,7 +19,7 @@ namespace Elrevia.Vcl.SysUtils {
       ShortDayNames = new String[7];
       LongDayNames = new String[7];
 
-      asq();
+      Initialization();
     }
   }
 }

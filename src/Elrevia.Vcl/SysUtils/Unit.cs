@@ -2335,7 +2335,7 @@ namespace Elrevia.Vcl.SysUtils {
     /// <summary>
     /// Initializes the unit: platform information, file name characters and format settings.
     /// </summary>
-    public static void asq()
+    public static void Initialization()
     {
       Elrevia.Delphi.System.Unit.TraditionalClassNames = true;
       Elrevia.Delphi.System.Unit.VCLInitLocaleOverride = new Elrevia.Delphi.System.TVCLInitLocaleOverride(InitLocaleOverride);

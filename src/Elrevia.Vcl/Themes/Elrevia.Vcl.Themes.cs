@@ -47,7 +47,7 @@ namespace Elrevia.Vcl.Themes
 			
 			global::Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(global::Elrevia.Vcl.Themes.Unit.Finalization));
 			
-			auo();
+			Initialization();
 		}
 		
 		internal static String ThemeDataNames(TThemedElement Element)
@@ -126,7 +126,7 @@ namespace Elrevia.Vcl.Themes
 			}
 		}
 		
-		public static void auo()
+		public static void Initialization()
 		{
 		}
 	}

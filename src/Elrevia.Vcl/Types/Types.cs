@@ -16,7 +16,7 @@ namespace Elrevia.Vcl.Types {
 			r.Bottom = 0;
 			EmptyRect = r;
 			RuntimeHelpers.RunClassConstructor (typeof (Elrevia.Delphi.System.Unit).TypeHandle);
-			asb ();
+			Initialization ();
 		}
 
 		////
@@ -72,7 +72,7 @@ namespace Elrevia.Vcl.Types {
 			return(At.IsInvalid ());
 		}
 
-		public	static	void	asb() {
+		public	static	void	Initialization() {
 		}
 	}
 }

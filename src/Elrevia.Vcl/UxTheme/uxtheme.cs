@@ -79,7 +79,7 @@ namespace Elrevia.Vcl.UxTheme
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Windows.Unit).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.CommCtrl.Unit).TypeHandle);
-      aud();
+      Initialization();
     }
     public static int OpenThemeData([Elrevia.Vcl.Windows.HWND] uint hwnd, string pszClassList)
     {
@@ -227,7 +227,7 @@ namespace Elrevia.Vcl.UxTheme
       else
         return false;
     }
-    public static void aud()
+    public static void Initialization()
     {
     }
   }

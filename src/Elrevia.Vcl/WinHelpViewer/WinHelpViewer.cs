@@ -34,7 +34,7 @@ namespace Elrevia.Vcl.WinHelpViewer
 			
 			global::Elrevia.Delphi.System.Unit.AddFinalization(new _FinalizeHandler(global::Elrevia.Vcl.WinHelpViewer.Unit.Finalization));
 			
-			aus();
+			Initialization();
 		}
 		
 		internal static TWinHelpFinder FindWinHelp()
@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.WinHelpViewer
 			}
 		}
 		
-		public static void aus()
+		public static void Initialization()
 		{
 
 			Unit.HelpViewer = new TWinHelpViewer();

@@ -1068,7 +1068,7 @@ namespace Elrevia.Vcl.Windows
 
     public static uint GetLastError() => (uint)Elrevia.Delphi.System.Unit.GetLastError();
 
-    public static void asc()
+    public static void Initialization()
     {
     }
 
@@ -1076,7 +1076,7 @@ namespace Elrevia.Vcl.Windows
     {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.System.Unit).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Types.Unit).TypeHandle);
-      asc();
+      Initialization();
     }
 
   }
