@@ -50,7 +50,7 @@ namespace Elrevia.Vcl.Controls {
         return new TDragImageList(AOwner);
       }
 
-      public override object __nac2c6e581de7d46666fbfc87(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.TCreateSizeMarker))] ImgList.TCreateSizeMarker a) {
+      public override object CreateSize(Int32 AWidth, Int32 AHeight, [In, DefaultParameterValue(default(ImgList.TCreateSizeMarker))] ImgList.TCreateSizeMarker a) {
         return new TDragImageList(AWidth, AHeight, a);
       }
     }

@@ -448,7 +448,7 @@ namespace TestCurveFitForm
 				return new TFormMain(AOwner);
 			}
 			
-			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone)] Elrevia.Vcl.Forms.TBorderStyle a)
+			public override object CreateNew(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone)] Elrevia.Vcl.Forms.TBorderStyle a)
 			{
 				return new TFormMain(AOwner, Dummy, a);
 			}

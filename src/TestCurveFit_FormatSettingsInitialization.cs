@@ -744,7 +744,7 @@ namespace Elrevia.Vcl.Classes
                 return new TDataModule(AOwner);
             }
 
-            public virtual System.Object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, 
+            public virtual System.Object CreateNew(System.ComponentModel.Component AOwner, 
             [DefaultParameterValue(0)] System.Int32 Dummy, [In, DefaultParameterValue(default(TCreateNewMarker))] TCreateNewMarker Param)
             {
                 return new TDataModule(AOwner, Dummy, Param);

@@ -197,7 +197,7 @@ namespace Elrevia.Vcl.Forms
 				return new TCustomDockForm(AOwner);
 			}
 
-			public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle Dummy2)
+			public override object CreateNew(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle Dummy2)
 			{
 				return new TCustomDockForm(AOwner, Dummy, Dummy2);
 			}

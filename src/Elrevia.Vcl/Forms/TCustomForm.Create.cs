@@ -162,7 +162,7 @@ namespace Elrevia.Vcl.Forms
 				return new TCustomForm(AOwner);
 			}
 
-			public virtual object __n031d950c2947446590b0e203(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle a)
+			public virtual object CreateNew(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue((TBorderStyle)0)] TBorderStyle a)
 			{
 				return new TCustomForm(AOwner, Dummy, a);
 			}

@@ -1356,7 +1356,7 @@ namespace Elrevia.Vcl.Forms
         return (object) new Elrevia.Vcl.Forms.TForm(AOwner);
       }
 
-      public override object __n031d950c2947446590b0e203(
+      public override object CreateNew(
         System.ComponentModel.Component AOwner,
         [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy,
         [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default (TBorderStyle))] TBorderStyle a)

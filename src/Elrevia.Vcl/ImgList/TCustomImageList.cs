@@ -1708,7 +1708,7 @@ namespace Elrevia.Vcl.ImgList
       {
         return new TCustomImageList(AOwner);
       }
-      public virtual object __nac2c6e581de7d46666fbfc87(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
+      public virtual object CreateSize(int AWidth, int AHeight, TCreateSizeMarker Dummy = 0)
       {
         return new TCustomImageList(AWidth, AHeight, Dummy);
       }

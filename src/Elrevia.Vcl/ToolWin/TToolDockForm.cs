@@ -240,7 +240,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 		}
 		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner) => new TToolDockForm(AOwner);
 
-		public override object __n031d950c2947446590b0e203(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone)] Elrevia.Vcl.Forms.TBorderStyle bsDummy) => new TToolDockForm(AOwner, Dummy, bsDummy);
+		public override object CreateNew(System.ComponentModel.Component AOwner, [DefaultParameterValue(0)] int Dummy, [In] [DefaultParameterValue(Elrevia.Vcl.Forms.TBorderStyle.bsNone)] Elrevia.Vcl.Forms.TBorderStyle bsDummy) => new TToolDockForm(AOwner, Dummy, bsDummy);
 	}
 }
 }

@@ -39,10 +39,10 @@ namespace Elrevia.Vcl.TypInfo
     {
       return TypeInfo(Self);
     }
-    internal  Type __n01fdb34f7ee50f221d18e372() { return PropType(FInstance as MemberInfo); }
-    internal  Elrevia.Vcl.TypInfo.TTypeData __nb6a5145872503201e85a3dc5() { return TypeData(FInstance as MemberInfo); }
-    internal  TTypeKind __n2acbf6e837bdb570839183e4() { return TypeKind(FInstance as MemberInfo); }
-    internal  Type __n2d6c44c096adeafc35b62e85() { return TypeInfo(FInstance as MemberInfo); }
+    internal  Type GetPropType() { return PropType(FInstance as MemberInfo); }
+    internal  Elrevia.Vcl.TypInfo.TTypeData GetTypeData() { return TypeData(FInstance as MemberInfo); }
+    internal  TTypeKind GetTypeKind() { return TypeKind(FInstance as MemberInfo); }
+    internal  Type GetTypeInfo() { return TypeInfo(FInstance as MemberInfo); }
   }
 
 

@@ -30,10 +30,10 @@ namespace Elrevia.Vcl.TypInfo
     {
       return TypeKind(Self);
     }
-    internal  TTypeKind __nd5b922822d03ca3fec711e49() { return Kind(FInstance as Type); }
-    internal  TTypeData __nb6a5145872503201e85a3dc5() { return TypeData(FInstance as Type); }
-    internal  TTypeKind __n2acbf6e837bdb570839183e4() { return TypeKind(FInstance as Type); }
-    internal  string __n50cf25e114cb4e6180fac7c3() { return DelphiTypeName(FInstance as Type); }
+    internal  TTypeKind GetKind() { return Kind(FInstance as Type); }
+    internal  TTypeData GetTypeData() { return TypeData(FInstance as Type); }
+    internal  TTypeKind GetTypeKind() { return TypeKind(FInstance as Type); }
+    internal  string GetDelphiTypeName() { return DelphiTypeName(FInstance as Type); }
   
   }
 }
