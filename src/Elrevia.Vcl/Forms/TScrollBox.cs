@@ -1,4 +1,3 @@
-using fd = System.ComponentModel;
 using Elrevia.Vcl.Windows;
 using Elrevia.Vcl.SysUtils;
 using Elrevia.Vcl.Messages;
@@ -55,7 +54,7 @@ namespace Elrevia.Vcl.Forms
 			base.CMCtl3DChanged(ref Message);
 		}
 		
-		public TScrollBox(fd.Component AOwner) : base(AOwner)
+		public TScrollBox(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
 			ControlStyle = TControlStyle.csAcceptsControls | TControlStyle.csCaptureMouse | TControlStyle.csClickEvents | TControlStyle.csSetCaption | TControlStyle.csDoubleClicks;
 			Width = 185;
@@ -1424,7 +1423,7 @@ namespace Elrevia.Vcl.Forms
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TScrollBox).TypeHandle);
 			}
 			
-			public override object __n44d8890f883820620ec58307(fd.Component AOwner)
+			public override object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
 			{
 				return new TScrollBox(AOwner);
 			}

@@ -24,7 +24,6 @@ namespace Elrevia.Vcl.Menus
 	using Elrevia.Vcl.WinUtils;
 	using Elrevia.Vcl.StrUtils;
 	using Elrevia.Vcl.Consts;
-	using bf = Elrevia.Vcl.Menus.IteratorState;
 	public class Unit
 	{
 		public static TPopupList PopupList = null;
@@ -426,7 +425,7 @@ Initialization();
 			CommandPool[Result] = true;
 			return Result;
 		}
-		internal static bool DoSelectItem([In] ref bf Data, ref int I, TMenuItem MenuItem, TIterator AFunc)
+		internal static bool DoSelectItem([In] ref IteratorState Data, ref int I, TMenuItem MenuItem, TIterator AFunc)
 		{
 			TMenuItem AItem;
 			bool Result = false;
@@ -445,7 +444,7 @@ Initialization();
 		}
 		internal static void IterateMenus(TIterator Func, TMenuItem Menu1, TMenuItem Menu2)
 		{
-			bf Data = default(bf);
+			IteratorState Data = default(IteratorState);
 			int i;
 			int C1;
 			int C2;
