@@ -422,7 +422,7 @@ namespace Elrevia.Delphi.System
 			return Code == 0 ? Result : 0;
 		}
 
-		/// <summary>Sets the character at the 0-based Index of S (SysUtils: Msg[Length(Msg)] := ':' is arn(ref Msg, Msg.Length - 1, ':')).</summary>
+		/// <summary>Sets the character at the 0-based Index of S (SysUtils: Msg[Length(Msg)] := ':' is StrSetChar(ref Msg, Msg.Length - 1, ':')).</summary>
 		public static void StrSetChar(ref string S, int Index, char C)
 		{
 			char[] Chars = S.ToCharArray();
