@@ -8,7 +8,7 @@ namespace Elrevia.Vcl.Dialogs
 		internal TCommonDialog FCommonDialog; // TCommonDialog;
 		internal Int32 FFormHandle; // Integer;
 	
-		[Elrevia.Delphi.System.MessageMethod(0xB021)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_RELEASE)]
 		internal virtual void CMRelease(ref Object Message) {Free();}
 
 		protected internal override void CreateParams(ref Elrevia.Vcl.Controls.TCreateParams Params) 

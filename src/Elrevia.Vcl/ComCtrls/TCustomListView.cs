@@ -394,7 +394,7 @@ return Result;
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(45069)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_COLORCHANGED)]
         internal virtual void CMColorChanged(ref Elrevia.Vcl.Messages.TMessage Message)
         {
 			base.CMColorChanged(ref Message);
@@ -405,7 +405,7 @@ return Result;
 
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(45072)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_CTL3DCHANGED)]
         internal virtual void CMCtl3DChanged(ref Elrevia.Vcl.Messages.TMessage Message)
         {
 
@@ -475,7 +475,7 @@ int RCount = default(int);
             }
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(45070)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
         internal virtual void CMFontChanged(ref Elrevia.Vcl.Messages.TMessage Message)
         {
 			base.CMFontChanged(ref Message);
@@ -1474,7 +1474,7 @@ bool Result = default(bool);
 return Result;
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(513)]
+		[Elrevia.Delphi.System.MessageMethod(WM_LBUTTONDOWN)]
         internal virtual void WMLButtonDown(ref Elrevia.Vcl.Messages.TWMMouse Message)
 		{
 Elrevia.Vcl.Classes.TShiftState ShiftState = default(Elrevia.Vcl.Classes.TShiftState);
@@ -1520,7 +1520,7 @@ Elrevia.Vcl.Types.TSmallPoint Mouse = default(Elrevia.Vcl.Types.TSmallPoint);
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(78)]
+		[Elrevia.Delphi.System.MessageMethod(WM_NOTIFY)]
         internal virtual void WMNotify(ref Elrevia.Vcl.CommCtrl.TWMNotifyLV Message)
 		{
 Elrevia.Vcl.CommCtrl.tagNMHEADER PHEADER = default(Elrevia.Vcl.CommCtrl.tagNMHEADER);
@@ -1592,7 +1592,7 @@ Elrevia.Vcl.Types.TPoint P = default(Elrevia.Vcl.Types.TPoint);
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(528)]
+		[Elrevia.Delphi.System.MessageMethod(WM_PARENTNOTIFY)]
         internal virtual void WMParentNotify(ref Elrevia.Vcl.Messages.TWMParentNotify Message)
 		{
             if (Message.Event == WM_CREATE && FHeaderHandle == 0)
@@ -1604,7 +1604,7 @@ Elrevia.Vcl.Types.TPoint P = default(Elrevia.Vcl.Types.TPoint);
             base.WMParentNotify(ref Message);
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(15)]
+		[Elrevia.Delphi.System.MessageMethod(WM_PAINT)]
         internal virtual void WMPaint(ref Elrevia.Vcl.Messages.TWMPaint Message)
 		{
 Elrevia.Vcl.ComCtrls.TViewStyle V = default(Elrevia.Vcl.ComCtrls.TViewStyle);
@@ -1620,7 +1620,7 @@ Elrevia.Vcl.ComCtrls.TViewStyle V = default(Elrevia.Vcl.ComCtrls.TViewStyle);
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(277)]
+		[Elrevia.Delphi.System.MessageMethod(WM_VSCROLL)]
         internal virtual void WMVScroll(ref Elrevia.Vcl.Messages.TWMScroll Message)
 		{
 int OldValue = default(int);
@@ -1642,7 +1642,7 @@ int NewValue = default(int);
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(71)]
+		[Elrevia.Delphi.System.MessageMethod(WM_WINDOWPOSCHANGED)]
         internal virtual void WMWindowPosChanged(ref Elrevia.Vcl.Messages.TWMWindowPosMsg Message)
 		{
 			if (!((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csReading) != 0))
@@ -1654,7 +1654,7 @@ int NewValue = default(int);
 			base.WMWindowPosChanged(ref Message);
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(48171)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CN_DRAWITEM)]
         internal virtual void CNDrawItem(ref Elrevia.Vcl.Messages.TWMDrawItem Message)
 		{
 int SaveIndex = default(int);
@@ -1691,7 +1691,7 @@ Elrevia.Vcl.Windows.tagDRAWITEMSTRUCT DrawItemStruct = default(Elrevia.Vcl.Windo
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(45360)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_HINTSHOW)]
         internal virtual void CMHintShow(ref Elrevia.Vcl.Controls.TCMHintInfo Message)
 		{
 Elrevia.Vcl.ComCtrls.TListItem Item = default(Elrevia.Vcl.ComCtrls.TListItem);
@@ -1731,7 +1731,7 @@ Elrevia.Vcl.Types.TRect T = default(Elrevia.Vcl.Types.TRect);
 			}
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(123)]
+		[Elrevia.Delphi.System.MessageMethod(WM_CONTEXTMENU)]
         internal virtual void WMContextMenu(ref Elrevia.Vcl.Messages.TWMContextMenu Message)
 		{
 

@@ -255,7 +255,7 @@ namespace Elrevia.Vcl.ComCtrls
 				FPosition = Message.Pos;
 			}
 		}
-		[MessageMethod(5 /* WM_SIZE */)]
+		[MessageMethod(WM_SIZE)]
 		internal virtual void WMSize(ref TWMSize Message)
 		{
 			TRect R;

@@ -765,7 +765,7 @@ namespace Elrevia.Vcl.ComCtrls
             return Result;
         }
 
-        [MessageMethod(533)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_CAPTURECHANGED)]
         internal virtual void WMCaptureChanged(ref TMessage Message) {
             object Msg = Message;
             DefaultHandler(ref Msg);
@@ -774,7 +774,7 @@ namespace Elrevia.Vcl.ComCtrls
                 CancelMenu();
         }
 
-        [MessageMethod(20)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND)]
         internal virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) {
             if (!Transparent) {
                 base.WMEraseBkgnd(ref Message);
@@ -786,13 +786,13 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [MessageMethod(135)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_GETDLGCODE)]
         internal virtual void WMGetDlgCode(ref TWMNoParams Message) {
             if (FInMenuLoop)
                 Message.Result = 1;
         }
 
-        [MessageMethod(13)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_GETTEXT)]
         internal virtual void WMGetText(ref TWMGetText Message) {
             string s = FCaption;
             if ((s?.Length ?? 0) > Message.TextMax - 1) {
@@ -804,12 +804,12 @@ namespace Elrevia.Vcl.ComCtrls
             Message.Result = s?.Length ?? 0;
         }
 
-        [MessageMethod(14)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_GETTEXTLENGTH)]
         internal virtual void WMGetTextLength(ref TWMNoParams Message) {
             Message.Result = FCaption?.Length ?? 0;
         }
 
-        [MessageMethod(256)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_KEYDOWN)]
         internal virtual void WMKeyDown(ref TWMKey Message) {
             if (FInMenuLoop) {
                 int Index = Perform(1095u, 0, 0);
@@ -836,12 +836,12 @@ namespace Elrevia.Vcl.ComCtrls
             Message.Result = Unit.DefWindowProc(Handle, Message.Msg, (int)Message.From, Message.Command);
         }
 
-        [MessageMethod(12)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SETTEXT)]
         internal virtual void WMSetText(ref TWMSetText Message) {
             FCaption = Message.Text;
         }
 
-        [MessageMethod(5)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
         internal virtual void WMSize(ref TWMSize Message) {
             base.WMSize(ref Message);
             if (!AutoSize) {
@@ -862,7 +862,7 @@ namespace Elrevia.Vcl.ComCtrls
             Message = Msg as TWMKey;
         }
 
-        [MessageMethod(274)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SYSCOMMAND)]
         internal virtual void WMSysCommand(ref TWMSysCommand Message) {
             TToolButton Button;
             if (!FInMenuLoop && Enabled && Showing && ShowCaptions && HasMenuItemButtons(this) && (Message.CmdType & 65520) == 61696 && Message.Key != 32 && Message.Key != 45 && Windows.Unit.GetCapture() == 0u) {
@@ -874,7 +874,7 @@ namespace Elrevia.Vcl.ComCtrls
             }
         }
 
-        [MessageMethod(71)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_WINDOWPOSCHANGED)]
         internal virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message) {
             if (Flat && HandleAllocated() && Parent != null) {
                 uint OldRgn;
@@ -900,7 +900,7 @@ namespace Elrevia.Vcl.ComCtrls
                 base.WMWindowPosChanged(ref Message);
         }
 
-        [MessageMethod(70)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_WINDOWPOSCHANGING)]
         internal virtual void WMWindowPosChanging(ref TWMWindowPosMsg Message) {
             if (Transparent) {
                 TRect R;
@@ -912,13 +912,13 @@ namespace Elrevia.Vcl.ComCtrls
             base.WMWindowPosChanging(ref Message);
         }
 
-        [MessageMethod(45069)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_COLORCHANGED)]
         internal virtual void CMColorChanged(ref TMessage Message) {
             base.CMColorChanged(ref Message);
             RecreateWnd();
         }
 
-        [MessageMethod(45062)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DIALOGCHAR)]
         internal virtual void CMDialogChar(ref TWMKey Message) {
             if (Enabled && Showing && ShowCaptions) {
                 TToolButton Button = FindButtonFromAccel(Message.CharCode);
@@ -935,7 +935,7 @@ namespace Elrevia.Vcl.ComCtrls
             base.CMDialogChar(ref Message);
         }
 
-        [MessageMethod(45068)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_ENABLEDCHANGED)]
         internal virtual void CMEnabledChanged(ref TMessage Message) {
             base.CMEnabledChanged(ref Message);
             object Msg = Message;
@@ -943,7 +943,7 @@ namespace Elrevia.Vcl.ComCtrls
             Message = Msg as TMessage;
         }
 
-        [MessageMethod(45070)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
         internal virtual void CMFontChanged(ref TMessage Message) {
             if (HandleAllocated() && FShowCaptions) {
                 Perform(48u, (int)Font.Handle, 0);
@@ -953,26 +953,26 @@ namespace Elrevia.Vcl.ComCtrls
             NotifyControls(45320);
         }
 
-        [MessageMethod(45065)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_PARENTCOLORCHANGED)]
         internal virtual void CMParentColorChanged(ref TMessage Message) {
             base.CMParentColorChanged(ref Message);
             if (Transparent) Invalidate();
         }
 
-        [MessageMethod(48386)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_CHAR)]
         internal virtual void CNChar(ref TWMKey Message) {
             if (FInMenuLoop && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0 && Perform(45062u, (int)Message.CharCode, Message.KeyData) != 0)
                 Message.Result = 1;
         }
 
-        [MessageMethod(48388)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_SYSKEYDOWN)]
         internal virtual void CNSysKeyDown(ref TWMKey Message) {
             base.CNSysKeyDown(ref Message);
             if (Message.CharCode == 18)
                 CancelMenu();
         }
 
-        [MessageMethod(45109)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSFONTCHANGED)]
         internal virtual void CMSysFontChanged(ref TMessage Message) {
             base.CMSysFontChanged(ref Message);
             RecreateWnd();
@@ -987,7 +987,7 @@ namespace Elrevia.Vcl.ComCtrls
             FCaptureChangeCancels = true;
         }
 
-        [MessageMethod(48206)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_NOTIFY)]
         internal virtual void CNNotify(ref TWMNotifyTLB Message) {
             TTBCustomDrawFlags BtnDrawFlags = default(TTBCustomDrawFlags);
             tagLOGFONT LogFont = new tagLOGFONT();

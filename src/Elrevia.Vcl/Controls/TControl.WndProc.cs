@@ -83,7 +83,7 @@ namespace Elrevia.Vcl.Controls
 			WndProc(ref Msg);
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(513)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDOWN)]
 		public virtual void WMLButtonDown(ref TWMMouse Message)
 		{
 			object Msg;
@@ -105,7 +105,7 @@ namespace Elrevia.Vcl.Controls
 			DoMouseDown(ref Message, TMouseButton.mbLeft, default(TShiftState));
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(514)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONUP)]
 		public virtual void WMLButtonUp(ref TWMMouse Message)
 		{
 			object Msg = Message;

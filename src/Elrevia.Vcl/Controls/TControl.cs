@@ -1129,7 +1129,7 @@ namespace Elrevia.Vcl.Controls
             RestoreWndProc();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(161)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN)]
         public virtual void WMNCLButtonDown(ref TWMNCHitMessage Message)
         {
             object Msg;
@@ -1140,7 +1140,7 @@ namespace Elrevia.Vcl.Controls
             Message = Msg as TWMNCHitMessage;
         }
 
-        [Elrevia.Delphi.System.MessageMethod(516)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_RBUTTONDOWN)]
         public virtual void WMRButtonDown(ref TWMMouse Message)
         {
             object Msg = Message;
@@ -1158,7 +1158,7 @@ namespace Elrevia.Vcl.Controls
             DoMouseDown(ref Message, TMouseButton.mbMiddle, default(TShiftState));
         }
 
-        [Elrevia.Delphi.System.MessageMethod(515)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_LBUTTONDBLCLK)]
         public virtual void WMLButtonDblClk(ref TWMMouse Message)
         {
             object Msg;
@@ -1180,7 +1180,7 @@ namespace Elrevia.Vcl.Controls
             DoMouseDown(ref Message, TMouseButton.mbLeft, TShiftState.ssDouble);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(518)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_RBUTTONDBLCLK)]
         public virtual void WMRButtonDblClk(ref TWMMouse Message)
         {
             object Msg = Message;
@@ -1189,7 +1189,7 @@ namespace Elrevia.Vcl.Controls
             DoMouseDown(ref Message, TMouseButton.mbRight, TShiftState.ssDouble);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(521)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_MBUTTONDBLCLK)]
         public virtual void WMMButtonDblClk(ref TWMMouse Message)
         {
             object Msg = Message;
@@ -1198,7 +1198,7 @@ namespace Elrevia.Vcl.Controls
             DoMouseDown(ref Message, TMouseButton.mbMiddle, TShiftState.ssDouble);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(512)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE)]
         public virtual void WMMouseMove(ref TWMMouse Message)
         {
             TPoint Pos;
@@ -1220,7 +1220,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(517)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_RBUTTONUP)]
         public virtual void WMRButtonUp(ref TWMMouse Message)
         {
             object Msg = Message;
@@ -1238,7 +1238,7 @@ namespace Elrevia.Vcl.Controls
             DoMouseUp(ref Message, TMouseButton.mbMiddle);
         }
 
-        [Elrevia.Delphi.System.MessageMethod(522)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_MOUSEWHEEL)]
         public virtual void WMMouseWheel(ref TWMMouseWheel Message)
         {
             TMessage Original;
@@ -1261,7 +1261,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(71)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_WINDOWPOSCHANGED)]
         public virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message)
         {
             TSizeConstraints C;
@@ -1304,7 +1304,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45067)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_VISIBLECHANGED)]
         public virtual void CMVisibleChanged(ref TMessage Message)
         {
             if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
@@ -1314,25 +1314,25 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45068)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_ENABLEDCHANGED)]
         public virtual void CMEnabledChanged(ref TMessage Message)
         {
             Invalidate();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45070)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
         public virtual void CMFontChanged(ref TMessage Message)
         {
             Invalidate();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45069)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_COLORCHANGED)]
         public virtual void CMColorChanged(ref TMessage Message)
         {
             Invalidate();
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45320)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_PARENTFONTCHANGED)]
         public virtual void CMParentFontChanged(ref TCMParentFontChanged Message)
         {
             if (FParentFont)
@@ -1350,7 +1350,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45109)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_SYSFONTCHANGED)]
         public virtual void CMSysFontChanged(ref TMessage Message)
         {
             if (FDesktopFont)
@@ -1360,7 +1360,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45065)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_PARENTCOLORCHANGED)]
         public virtual void CMParentColorChanged(ref TMessage Message)
         {
             if (FParentColor)
@@ -1378,7 +1378,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45091)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_PARENTSHOWHINTCHANGED)]
         public virtual void CMParentShowHintChanged(ref TMessage Message)
         {
             if (FParentShowHint)
@@ -1388,7 +1388,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45360)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_HINTSHOW)]
         public virtual void CMHintShow(ref TCMHintInfo Message)
         {
             THintInfo Info;
@@ -1405,13 +1405,13 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45066)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_HITTEST)]
         public virtual void CMHitTest(ref TWMPosition Message)
         {
             Message.Result = 1;
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45075)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSEENTER)]
         public virtual void CMMouseEnter(ref TMessage Message)
         {
             if (FParent != null)
@@ -1427,7 +1427,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45076)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSELEAVE)]
         public virtual void CMMouseLeave(ref TMessage Message)
         {
             if (FParent != null)
@@ -1443,13 +1443,13 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45084)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DESIGNHITTEST)]
         public virtual void CMDesignHitTest(ref TWMMouse Message)
         {
             Message.Result = 0;
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45116)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_BIDIMODECHANGED)]
         public virtual void CMBiDiModeChanged(ref TMessage Message)
         {
             if (Elrevia.Vcl.SysUtils.Unit.SysLocale.MiddleEast && (Message.WParam == 0))
@@ -1458,7 +1458,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45117)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_PARENTBIDIMODECHANGED)]
         public virtual void CMParentBiDiModeChanged(ref TMessage Message)
         {
             if (FParentBiDiMode)
@@ -1472,7 +1472,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(45123)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSEWHEEL)]
         public virtual void CMMouseWheel(ref TCMMouseWheel Message)
         {
             TMessage UMessage;
@@ -1489,7 +1489,7 @@ namespace Elrevia.Vcl.Controls
             }
         }
 
-        [Elrevia.Delphi.System.MessageMethod(123)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_CONTEXTMENU)]
         public virtual void WMContextMenu(ref TWMContextMenu Message)
         {
             TPopupMenu Menu;

@@ -99,7 +99,7 @@ namespace Elrevia.Vcl.Forms {
             }
         }
         
-        [Elrevia.Delphi.System.MessageMethod(5)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
         public virtual void WMSize(ref TWMSize Message) {
             FAutoRangeCount++;
             try {
@@ -135,7 +135,7 @@ namespace Elrevia.Vcl.Forms {
             }
         }
         
-        [Elrevia.Delphi.System.MessageMethod(276)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_HSCROLL)]
         public virtual void WMHScroll(ref TWMScroll Message) {
             if (((Message.ScrollBar == 0u) 
                         && FHorzScrollBar.Visible)) {
@@ -146,7 +146,7 @@ namespace Elrevia.Vcl.Forms {
             }
         }
         
-        [Elrevia.Delphi.System.MessageMethod(277)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_VSCROLL)]
         public virtual void WMVScroll(ref TWMScroll Message) {
             if (((Message.ScrollBar == 0u) 
                         && FVertScrollBar.Visible)) {
@@ -157,14 +157,14 @@ namespace Elrevia.Vcl.Forms {
             }
         }
         
-        [Elrevia.Delphi.System.MessageMethod(131)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCCALCSIZE)]
         public virtual void WMNCCalcSize(ref TWMNCCalcSize Message) {
             object BoxedMessage = Message as object;
             DefaultHandler(ref BoxedMessage);
             Message = BoxedMessage as TWMNCCalcSize;
         }
         
-        [Elrevia.Delphi.System.MessageMethod(45116)]
+        [Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_BIDIMODECHANGED)]
         public virtual void CMBiDiModeChanged(ref TMessage Message) {
             int MessageFix = Message.WParam;
             try {

@@ -75,7 +75,7 @@ namespace Elrevia.Vcl.Forms {
 
 		internal bool CheckIniChange(ref Vcl.Messages.TMessage Message) {
 			bool result = false;
-			if ((Message.Msg == Vcl.Forms.Unit.RM_TaskbarCreated) || (Message.Msg == 26/*WM_SETTINGCHANGE*/)) {
+			if ((Message.Msg == Vcl.Forms.Unit.RM_TaskbarCreated) || (Message.Msg == Elrevia.Vcl.Messages.Unit.WM_SETTINGCHANGE)) {
 				if (UpdateFormatSettings) {
 					Vcl.Windows.Unit.SetThreadLocale(1024u/*LOCALE_USER_DEFAULT*/);
 					Vcl.SysUtils.Unit.GetFormatSettings();
@@ -259,9 +259,9 @@ namespace Elrevia.Vcl.Forms {
 
 		internal bool ProcessMessage(ref Vcl.Windows.tagMSG Msg) {
 			bool result = false;
-			if ((int)Vcl.Windows.Unit.PeekMessage(out Msg, 0, 0, 0, 1/*PM_REMOVE*/) != 0) {
+			if ((int)Vcl.Windows.Unit.PeekMessage(out Msg, 0, 0, 0, Elrevia.Vcl.Windows.Unit.PM_REMOVE) != 0) {
 				result = true;
-				if (Msg.message != 18/*WM_QUIT*/) {
+				if (Msg.message != Elrevia.Vcl.Messages.Unit.WM_QUIT) {
 					bool Handled = false;
 					if (FOnMessage != null) FOnMessage(ref Msg, ref Handled);
 					if (!IsPreProcessMessage(ref Msg) && !IsHintMsg(ref Msg) && !Handled && !IsMDIMsg(ref Msg) && !IsKeyMsg(ref Msg) && !IsDlgMsg(ref Msg)) {
@@ -387,7 +387,7 @@ namespace Elrevia.Vcl.Forms {
 				}
 				CheckIniChange(ref Message);
 				switch (Message.Msg) {
-					case 274/*WM_SYSCOMMAND*/:
+					case Elrevia.Vcl.Messages.Unit.WM_SYSCOMMAND:
 						switch (Message.WParam & 65520) {
 							case 61472/*SC_MINIMIZE*/:
 								Minimize();
@@ -400,15 +400,15 @@ namespace Elrevia.Vcl.Forms {
 								break;
 						}
 						break;
-					case 16/*WM_CLOSE*/: if (MainForm != null) MainForm.Close(); break;
-					case 15/*WM_PAINT*/: if ((int)Vcl.Windows.Unit.IsIconic(Handle) != 0) PaintIcon(this); else DefaultHandler(this, ref Message); break;
-					case 20/*WM_ERASEBKGND*/: Message.Msg = 39/*WM_ICONERASEBKGND*/; DefaultHandler(this, ref Message); break;
-					case 55/*WM_QUERYDRAGICON*/: Message.Result = (int)GetIconHandle(); break;
-					case 7/*WM_SETFOCUS*/:
+					case Elrevia.Vcl.Messages.Unit.WM_CLOSE: if (MainForm != null) MainForm.Close(); break;
+					case Elrevia.Vcl.Messages.Unit.WM_PAINT: if ((int)Vcl.Windows.Unit.IsIconic(Handle) != 0) PaintIcon(this); else DefaultHandler(this, ref Message); break;
+					case Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND: Message.Msg = Elrevia.Vcl.Messages.Unit.WM_ICONERASEBKGND; DefaultHandler(this, ref Message); break;
+					case Elrevia.Vcl.Messages.Unit.WM_QUERYDRAGICON: Message.Result = (int)GetIconHandle(); break;
+					case Elrevia.Vcl.Messages.Unit.WM_SETFOCUS:
 						Vcl.Windows.Unit.PostMessage(Handle, 45082u, 0, 0);
 						DefaultHandler(this, ref Message);
 						break;
-					case 28/*WM_ACTIVATEAPP*/:
+					case Elrevia.Vcl.Messages.Unit.WM_ACTIVATEAPP:
 						DefaultHandler(this, ref Message);
 						Vcl.Messages.TWMActivateApp LActivateApp = new Vcl.Messages.TWMActivateApp(Message);
 						FActive = (int)LActivateApp.Active != 0;
@@ -420,7 +420,7 @@ namespace Elrevia.Vcl.Forms {
 							Vcl.Windows.Unit.PostMessage(Handle, 45057u, 0, 0);
 						}
 						break;
-					case 10/*WM_ENABLE*/:
+					case Elrevia.Vcl.Messages.Unit.WM_ENABLE:
 						Vcl.Messages.TWMEnable LEnable = new Vcl.Messages.TWMEnable(Message);
 						if ((int)LEnable.Enabled != 0) {
 							if (!Vcl.Forms.Unit.DisablingWindows) {
@@ -440,31 +440,31 @@ namespace Elrevia.Vcl.Forms {
 					case 306: case 307: case 308: case 309: case 310: case 311: case 312:
 						Message.Result = Vcl.Forms.Unit.SendMessage((uint)Message.LParam, (uint)(48128 + Message.Msg), Message.WParam, Message.LParam);
 						break;
-					case 22/*WM_ENDSESSION*/:
+					case Elrevia.Vcl.Messages.Unit.WM_ENDSESSION:
 						Vcl.Messages.TWMEndSession LEndSession = new Vcl.Messages.TWMEndSession(Message);
 						if ((int)LEndSession.EndSession == 0) break;
 						FTerminate = true;
 						break;
 					case 17/*WM_QUERYOPEN*/:
 						Message.Result = 1; break;
-					case 83/*WM_HELP*/:
+					case Elrevia.Vcl.Messages.Unit.WM_HELP:
 					case 45087:
 						InvokeHelp((ushort)Message.WParam, Message.LParam);
 						break;
-					case 26/*WM_SETTINGCHANGE*/:
+					case Elrevia.Vcl.Messages.Unit.WM_SETTINGCHANGE:
 						Vcl.Controls.Unit.Mouse.SettingChanged(Message.WParam);
 						Vcl.Messages.TWMSettingChange LSettingChange = new Vcl.Messages.TWMSettingChange(Message);
 						SettingChange(ref LSettingChange);
 						DefaultHandler(this, ref Message);
 						break;
-					case 29/*WM_FONTCHANGE*/:
+					case Elrevia.Vcl.Messages.Unit.WM_FONTCHANGE:
 						Vcl.Forms.Unit.Screen.ResetFonts();
 						DefaultHandler(this, ref Message);
 						break;
-					case 0/*WM_NULL*/:
+					case Elrevia.Vcl.Messages.Unit.WM_NULL:
 						Vcl.Classes.Unit.CheckSynchronize(0);
 						break;
-					case 794/*WM_THEMECHANGED*/: if (Vcl.Themes.Unit.ThemeServices().ThemesEnabled) Vcl.Themes.Unit.ThemeServices().ApplyThemeChange();
+					case Elrevia.Vcl.Messages.Unit.WM_THEMECHANGED: if (Vcl.Themes.Unit.ThemeServices().ThemesEnabled) Vcl.Themes.Unit.ThemeServices().ApplyThemeChange();
 						break;
 					case 45078:
 						Vcl.Messages.TWMKey LKey = new Vcl.Messages.TWMKey(Message);
@@ -534,7 +534,7 @@ namespace Elrevia.Vcl.Forms {
 		}
 
 		internal void WakeMainThread(Object Sender) {
-			Vcl.Windows.Unit.PostMessage(Handle, 0/*WM_NULL*/, 0, 0);
+			Vcl.Windows.Unit.PostMessage(Handle, Elrevia.Vcl.Messages.Unit.WM_NULL, 0, 0);
 		}
 
 		protected internal void Idle(Vcl.Windows.tagMSG Msg) {
@@ -608,7 +608,7 @@ namespace Elrevia.Vcl.Forms {
 		public bool IsKeyMsg(ref Vcl.Windows.tagMSG Msg) {
 			uint M;
 			bool result = false;
-			if ((Msg.message >= 256/*WM_KEYFIRST*/) && (Msg.message <= 264/*WM_KEYLAST*/)) {
+			if ((Msg.message >= Elrevia.Vcl.Messages.Unit.WM_KEYFIRST) && (Msg.message <= Elrevia.Vcl.Messages.Unit.WM_KEYLAST)) {
 				M = Vcl.Windows.Unit.GetCapture();
 				if (M == 0) {
 					M = Msg.hwnd;
@@ -805,7 +805,7 @@ namespace Elrevia.Vcl.Forms {
 		public void DoApplicationIdle() {
 			Vcl.Windows.tagMSG Msg;
 			Msg = new Vcl.Windows.tagMSG();
-			Msg.message = 0/*WM_NULL*/;
+			Msg.message = Elrevia.Vcl.Messages.Unit.WM_NULL;
 			Msg.hwnd = 0;
 			Msg.wParam = 0;
 			Msg.lParam = 0;
@@ -950,9 +950,9 @@ namespace Elrevia.Vcl.Forms {
 				Vcl.Windows.Unit.SetActiveWindow(Handle);
 				DoShowOwnedPopups(false);
 				if ((MainForm != null) && (FShowMainForm || MainForm.Visible) && ((int)Vcl.Windows.Unit.IsWindowEnabled(MainForm.Handle) != 0)) {
-					Vcl.Windows.Unit.SetWindowPos(Handle, MainForm.Handle, MainForm.Left, MainForm.Top, MainForm.Width, 0, 64/*SWP_SHOWWINDOW*/);
-					Vcl.Forms.Unit.DefWindowProc(Handle, 274/*WM_SYSCOMMAND*/, 61472/*SC_MINIMIZE*/, 0);
-				} else Vcl.Forms.Unit.ShowWinNoAnimate(Handle, 6/*SW_MINIMIZE*/);
+					Vcl.Windows.Unit.SetWindowPos(Handle, MainForm.Handle, MainForm.Left, MainForm.Top, MainForm.Width, 0, Elrevia.Vcl.Windows.Unit.SWP_SHOWWINDOW);
+					Vcl.Forms.Unit.DefWindowProc(Handle, Elrevia.Vcl.Messages.Unit.WM_SYSCOMMAND, 61472/*SC_MINIMIZE*/, 0);
+				} else Vcl.Forms.Unit.ShowWinNoAnimate(Handle, Elrevia.Vcl.Windows.Unit.SW_MINIMIZE);
 				if (FOnMinimize != null) FOnMinimize(this);
 			}
 		}
@@ -991,8 +991,8 @@ namespace Elrevia.Vcl.Forms {
 		public void Restore() {
 			if ((int)Vcl.Windows.Unit.IsIconic(Handle) != 0) {
 				Vcl.Windows.Unit.SetActiveWindow(Handle);
-				if ((MainForm != null) && (FShowMainForm || MainForm.Visible) && ((int)Vcl.Windows.Unit.IsWindowEnabled(MainForm.Handle) != 0)) Vcl.Forms.Unit.DefWindowProc(Handle, 274/*WM_SYSCOMMAND*/, 61728/*SC_RESTORE*/, 0); else Vcl.Forms.Unit.ShowWinNoAnimate(Handle, 9/*SW_RESTORE*/);
-				Vcl.Windows.Unit.SetWindowPos(Handle, 0, Vcl.MultiMon.Unit.GetSystemMetrics(0/*SM_CXSCREEN*/) / 2, Vcl.MultiMon.Unit.GetSystemMetrics(1/*SM_CYSCREEN*/) / 2, 0, 0, 64/*SWP_SHOWWINDOW*/);
+				if ((MainForm != null) && (FShowMainForm || MainForm.Visible) && ((int)Vcl.Windows.Unit.IsWindowEnabled(MainForm.Handle) != 0)) Vcl.Forms.Unit.DefWindowProc(Handle, Elrevia.Vcl.Messages.Unit.WM_SYSCOMMAND, 61728/*SC_RESTORE*/, 0); else Vcl.Forms.Unit.ShowWinNoAnimate(Handle, 9/*SW_RESTORE*/);
+				Vcl.Windows.Unit.SetWindowPos(Handle, 0, Vcl.MultiMon.Unit.GetSystemMetrics(0/*SM_CXSCREEN*/) / 2, Vcl.MultiMon.Unit.GetSystemMetrics(1/*SM_CYSCREEN*/) / 2, 0, 0, Elrevia.Vcl.Windows.Unit.SWP_SHOWWINDOW);
 				if ((FMainForm != null) && (FMainForm.FWindowState == TWindowState.wsMinimized) && !FMainForm.Visible) {
 					FMainForm.WindowState = TWindowState.wsNormal;
 					FMainForm.Show();
@@ -1650,7 +1650,7 @@ namespace Elrevia.Vcl.Forms {
 		private static void DefaultHandler(TApplication Self, ref Vcl.Messages.TMessage Message) => Message.Result = Vcl.Forms.Unit.DefWindowProc(Self.Handle, (uint)Message.Msg, Message.WParam, Message.LParam);
 		private static void PaintIcon(TApplication Self) { uint DC; Vcl.Windows.tagPAINTSTRUCT PS; PS = new Vcl.Windows.tagPAINTSTRUCT(); PS.__Initialize__(); DC = Vcl.Windows.Unit.BeginPaint(Self.Handle, out PS); Vcl.Windows.Unit.DrawIcon(DC, 0, 0, Self.GetIconHandle()); Vcl.Windows.Unit.EndPaint(Self.Handle, ref PS); }
 		private static void SetAppVisible(TApplication Self, bool Value) { if ((((int)Vcl.Windows.Unit.IsWindowVisible(Self.Handle) != 0) == Vcl.Forms.Unit.AppVisible) && (Vcl.Forms.Unit.AppVisible != Value)) { Vcl.Windows.Unit.SetWindowPos(Self.Handle, 0, 0, 0, 0, 0, ShowFlagTable.ShowFlags[Value ? 1 : 0]); Vcl.Forms.Unit.AppVisible = Value;} }
-		private static int GetCursorHeight() => Vcl.MultiMon.Unit.GetSystemMetrics(14/*SM_CYCURSOR*/);
+		private static int GetCursorHeight() => Vcl.MultiMon.Unit.GetSystemMetrics(Elrevia.Vcl.Windows.Unit.SM_CYCURSOR);
 		private static void CreateHintWindow(TApplication Self, [Elrevia.Delphi.System.TAliasType(typeof(Vcl.Controls.THintWindowClass))] Vcl.Controls.THintWindow.MetaTHintWindow HintClass) { if (HintClass == null) HintClass = Vcl.Forms.Unit.HintWindowClass; if ((Self.FHintWindow == null) || !Equals(Self.FHintWindow.ClassType(), HintClass)) { Self.FHintWindow!.Free(); Self.FHintWindow = HintClass.__n44d8890f883820620ec58307(Self) as Vcl.Controls.THintWindow; } }
 		private static int GetHintTextWidth(TApplication Self, string? Value) { int Result = 0, W, Eol; int I; int StrLen = Value?.Length ?? 0; I = 1; if ((String.Compare(Value ?? String.Empty, String.Empty, StringComparison.Ordinal) != 0) && (I <= StrLen)) do { Eol = I; while ((I <= StrLen) && (Value![I - 1] != '\n') && (Value[I - 1] != '\r')) I++; string S = Value!.Substring(Eol - 1, I - Eol); W = Self.FHintWindow!.Canvas.TextWidth(S); if (W > Result) Result = W; if ((I <= StrLen) && (Value[I - 1] == '\r')) I++; if ((I <= StrLen) && (Value[I - 1] == '\n')) I++; } while (!(I > StrLen)); return Result; }
 

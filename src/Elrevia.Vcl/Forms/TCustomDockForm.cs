@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Forms
 			}
 		}
 
-		[MessageMethod(45378)]
+		[MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DOCKNOTIFICATION)]
 		internal virtual void CMDockNotification(ref TCMDockNotification Message)
 		{
 			object LMessage;
@@ -82,7 +82,7 @@ namespace Elrevia.Vcl.Forms
 			}
 		}
 
-		[MessageMethod(45067)]
+		[MessageMethod(Elrevia.Vcl.Controls.Unit.CM_VISIBLECHANGED)]
 		internal virtual void CMVisibleChanged(ref TMessage Message)
 		{
 			int I;

@@ -46,7 +46,7 @@ namespace Elrevia.Vcl.Forms
 			Message = tempRefVar as TWMPosition;
 		}
 		
-		[Elrevia.Delphi.System.MessageMethod(0xB010)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_CTL3DCHANGED)]
 		public virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			if (Elrevia.Vcl.Controls.Unit.NewStyleControls && FBorderStyle == TBorderStyle.bsSingle)

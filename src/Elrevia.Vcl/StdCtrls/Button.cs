@@ -22,7 +22,7 @@ namespace Elrevia.Vcl.StdCtrls {
             }
         }
 
-        [MessageMethod(45061)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DIALOGKEY)]
         public virtual void CMDialogKey(ref Elrevia.Vcl.Messages.TWMKey Message) {
             if (Message.CharCode == 13 && FActive || Message.CharCode == 27 && FCancel)
                 if (Elrevia.Vcl.Forms.Unit.KeyDataToShiftState(Message.KeyData) == (Elrevia.Vcl.Classes.TShiftState)0 && CanFocus())
@@ -34,7 +34,7 @@ namespace Elrevia.Vcl.StdCtrls {
             base.CMDialogKey(ref Message);
         }
 
-        [MessageMethod(45062)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DIALOGCHAR)]
         public virtual void CMDialogChar(ref Elrevia.Vcl.Messages.TWMKey Message) {
             if (Elrevia.Vcl.Forms.Unit.IsAccel(Message.CharCode, this.Caption) && CanFocus())
             {
@@ -45,12 +45,12 @@ namespace Elrevia.Vcl.StdCtrls {
                 base.CMDialogChar(ref Message);
         }
 
-        [MessageMethod(48401)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_COMMAND)]
         public virtual void CNCommand(ref Elrevia.Vcl.Messages.TWMCommand Message) {
             if (Message.NotifyCode == 0) Click();
         }
 
-        [MessageMethod(48437)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_CTLCOLORBTN)]
         public virtual void CNCtlColorBtn(ref Elrevia.Vcl.Messages.TWMCtlColor Message) {
             Elrevia.Vcl.Themes.TThemeServices themeServices = Elrevia.Vcl.Themes.Unit.ThemeServices();
             if (themeServices.ThemesEnabled) {
@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.StdCtrls {
             }
         }
 
-        [MessageMethod(20)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND)]
         public virtual void WMEraseBkgnd(ref Elrevia.Vcl.Messages.TWMEraseBkgnd Message) {
             if (Elrevia.Vcl.Themes.Unit.ThemeServices().ThemesEnabled)
                 Message.Result = 1;
@@ -668,7 +668,7 @@ namespace Elrevia.Vcl.StdCtrls {
             }
         }
 
-        [MessageMethod(48440)]
+        [MessageMethod(Elrevia.Vcl.Controls.Unit.CN_CTLCOLORSTATIC)]
         public virtual void CNCtlColorStatic(ref Elrevia.Vcl.Messages.TWMCtlColor Message) {
             Elrevia.Vcl.Themes.TThemeServices themeServices = Elrevia.Vcl.Themes.Unit.ThemeServices();
             if (themeServices.ThemesEnabled) {
@@ -682,7 +682,7 @@ namespace Elrevia.Vcl.StdCtrls {
             }
         }
 
-        [MessageMethod(20)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_ERASEBKGND)]
         public virtual void WMEraseBkGnd(ref Elrevia.Vcl.Messages.TWMEraseBkgnd Message) {
             if (Elrevia.Vcl.Themes.Unit.ThemeServices().ThemesEnabled)
                 Message.Result = 1;

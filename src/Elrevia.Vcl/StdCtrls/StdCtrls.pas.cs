@@ -19,7 +19,7 @@ namespace Elrevia.Vcl.StdCtrls
     
     public class TCustomMemo : TCustomEdit
     {
-        [MessageMethod(135)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_GETDLGCODE)]
         public virtual void WMGetDlgCode(ref TWMNoParams Message)
         {
             object argMessage = Message as object;
@@ -33,7 +33,7 @@ namespace Elrevia.Vcl.StdCtrls
                 Message.Result = Message.Result & ~(4);
         }
         
-        [MessageMethod(130)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCDESTROY)]
         public virtual new void WMNCDestroy(ref TWMNoParams Message)
         {
             base.WMNCDestroy(ref Message);
@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.StdCtrls
         
         protected internal override void CreateWindowHandle([In] TCreateParams Params)
         {
-            if (SysUtils.Unit.SysLocale.FarEast && SysUtils.Unit.Win32Platform != 2 /* VER_PLATFORM_WIN32_NT */ && (Params.Style & 2048u /* ES_READONLY */) != 0)
+            if (SysUtils.Unit.SysLocale.FarEast && SysUtils.Unit.Win32Platform != Elrevia.Vcl.Windows.Unit.VER_PLATFORM_WIN32_NT && (Params.Style & 2048u /* ES_READONLY */) != 0)
             {
                 WindowHandle = Windows.Unit.CreateWindowEx(Params.ExStyle, Params.WinClassName, "", Params.Style & ~2048u /* ES_READONLY */, Params.X, Params.Y, Params.Width, Params.Height, Params.WndParent, 0, WinUtils.Unit.HInstance(), Params.Param);
                 if (WindowHandle != 0)
@@ -77,7 +77,7 @@ namespace Elrevia.Vcl.StdCtrls
             else
                 WindowHandle = Windows.Unit.CreateWindowEx(Params.ExStyle, Params.WinClassName, "", Params.Style, Params.X, Params.Y, Params.Width, Params.Height, Params.WndParent, 0, WinUtils.Unit.HInstance(), Params.Param);
             
-            Messages.Unit.SendTextMessage(WindowHandle, 12 /* WM_SETTEXT */, 0, Params.Caption);
+            Messages.Unit.SendTextMessage(WindowHandle, Elrevia.Vcl.Messages.Unit.WM_SETTEXT, 0, Params.Caption);
         }
         
         protected internal override void KeyPress(ref char Key)
@@ -338,7 +338,7 @@ namespace Elrevia.Vcl.StdCtrls
             string s = SysUtils.Unit.AdjustLineBreaks(Value, TTextLineBreakStyle.tlbsCRLF);
             if ((s?.Length ?? 0) != Memo.GetTextLen() || (s ?? "") != (Memo.Text ?? ""))
             {
-                if (Messages.Unit.SendTextMessage(Memo.Handle, 12 /* WM_SETTEXT */, 0, s) == 0)
+                if (Messages.Unit.SendTextMessage(Memo.Handle, Elrevia.Vcl.Messages.Unit.WM_SETTEXT, 0, s) == 0)
                     throw new EInvalidOperation(Consts.Unit.SInvalidMemoSize);
                 Memo.Perform(45074 /* CN_COMMAND */, 0, 0);
             }
@@ -348,10 +348,10 @@ namespace Elrevia.Vcl.StdCtrls
         {
             if (Memo.HandleAllocated())
             {
-                Unit.SendMessage(Memo.Handle, 11 /* WM_SETREDRAW */, !Updating ? 1 : 0, 0);
+                Unit.SendMessage(Memo.Handle, Elrevia.Vcl.Messages.Unit.WM_SETREDRAW, !Updating ? 1 : 0, 0);
                 if (!Updating)
                 {
-                    Memo.Perform(45074 /* CM_TEXTCHANGED */, 0, 0);
+                    Memo.Perform(Elrevia.Vcl.Controls.Unit.CM_TEXTCHANGED, 0, 0);
                     Memo.Refresh();
                 }
             }

@@ -53,7 +53,7 @@ namespace Elrevia.Vcl.StdCtrls
 			Params.Style = Params.Style | 0xC0u /* ES_AUTOHSCROLL | ES_AUTOVSCROLL */ | Unit.BorderStyles[(int)FBorderStyle] | Unit.ReadOnlys[FReadOnly ? 1 : 0] | Unit.EditCharCases[(int)FCharCase] | Unit.HideSelections[FHideSelection ? 1 : 0] | Unit.OEMConverts[FOEMConvert ? 1 : 0];
 			if (Elrevia.Vcl.Controls.Unit.NewStyleControls && Ctl3D && FBorderStyle == TBorderStyle.bsSingle)
 			{
-				Params.Style = Params.Style & ~0x00800000u /* WS_BORDER */;
+				Params.Style = Params.Style & ~Elrevia.Vcl.Windows.Unit.WS_BORDER;
 				Params.ExStyle = Params.ExStyle | 0x00000200u /* WS_EX_CLIENTEDGE */;
 			}
 		}
@@ -101,7 +101,7 @@ namespace Elrevia.Vcl.StdCtrls
 		[MessageMethod(Elrevia.Vcl.Controls.Unit.CM_ENTER)]
 		public override void CMEnter(ref TWMNoParams Message)
 		{
-			if (FAutoSelect && (Elrevia.Vcl.Windows.Unit.GetKeyState(1 /* VK_LBUTTON */) >= 0))
+			if (FAutoSelect && (Elrevia.Vcl.Windows.Unit.GetKeyState(Elrevia.Vcl.Windows.Unit.VK_LBUTTON) >= 0))
 				SelectAll();
 			base.CMEnter(ref Message);
 		}

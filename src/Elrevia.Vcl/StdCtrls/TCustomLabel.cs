@@ -131,21 +131,21 @@ namespace Elrevia.Vcl.StdCtrls
 			}
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(45074)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_TEXTCHANGED)]
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			Invalidate();
 			AdjustBounds();
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(45070)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_FONTCHANGED)]
 		public virtual void CMFontChanged(ref TMessage Message)
 		{
 			base.CMFontChanged(ref Message);
 			AdjustBounds();
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(45062)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_DIALOGCHAR)]
 		public virtual void CMDialogChar(ref TWMKey Message)
 		{
 			if(FFocusControl != null && Enabled && ShowAccelChar && Elrevia.Vcl.Forms.Unit.IsAccel(Message.CharCode, Caption))
@@ -156,7 +156,7 @@ namespace Elrevia.Vcl.StdCtrls
 				}
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(45075)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSEENTER)]
 		public virtual void CMMouseEnter(ref TMessage Message)
 		{
 			base.CMMouseEnter(ref Message);
@@ -164,7 +164,7 @@ namespace Elrevia.Vcl.StdCtrls
 				FOnMouseEnter(this);
 		}
 
-		[Elrevia.Delphi.System.MessageMethod(45076)]
+		[Elrevia.Delphi.System.MessageMethod(Elrevia.Vcl.Controls.Unit.CM_MOUSELEAVE)]
 		public virtual void CMMouseLeave(ref TMessage Message)
 		{
 			base.CMMouseLeave(ref Message);

@@ -95,14 +95,14 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 		AutoSize = true;
 	}
 
-	[MessageMethod(129)]
+	[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCCREATE)]
 	protected internal virtual void WMNCCreate(ref Elrevia.Vcl.Messages.TWMNCCreate Message) {
 		base.WMNCCreate(ref Message);
 		if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.Classes.TComponentState.csDesigning) == 0)
 			RemoveWindowStateMenuItems(this);
 	}
 
-	[MessageMethod(132)]
+	[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCHITTEST)]
 	protected internal virtual void WMNCHitTest(ref Elrevia.Vcl.Messages.TWMPosition Message) {
 		base.WMNCHitTest(ref Message);
 		int lSMCxFrame;
@@ -142,7 +142,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 
 	}
 
-	[MessageMethod(161)]
+	[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCLBUTTONDOWN)]
 	protected internal virtual void WMNCLButtonDown(ref Elrevia.Vcl.Messages.TWMNCHitMessage Message) {
 		FSizingOrientation = TSizingOrientation.soNone;
 
@@ -161,7 +161,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 		base.WMNCLButtonDown(ref Message);
 	}
 
-	[MessageMethod(5)]
+	[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SIZE)]
 	protected internal virtual void WMSize(ref Elrevia.Vcl.Messages.TWMSize Message) {
 		base.WMSize(ref Message);
 		switch (FSizingOrientation) {
@@ -175,7 +175,7 @@ public class TToolDockForm : Elrevia.Vcl.Forms.TCustomDockForm {
 
 	}
 
-	[MessageMethod(274)]
+	[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_SYSCOMMAND)]
 	protected internal virtual void WMSysCommand(ref Elrevia.Vcl.Messages.TWMSysCommand Message) {
 		if ((Message.CmdType & 0xFFF0) == SC_SIZE) {
 			FSizingAdjustW = 0;

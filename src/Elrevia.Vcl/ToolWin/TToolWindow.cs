@@ -85,7 +85,7 @@ namespace Elrevia.Vcl.ToolWin
 			Elrevia.Vcl.Windows.Unit.FillRect(DC, ref R, Brush.Handle);
 		}
 
-		[MessageMethod(133)]
+		[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCPAINT)]
 		protected internal virtual void WMNCPaint(ref TWMNCPaint Message)
 		{
 			uint DC;
@@ -101,13 +101,13 @@ namespace Elrevia.Vcl.ToolWin
 			}
 		}
 
-		[MessageMethod(45115)]
+		[MessageMethod(Elrevia.Vcl.Controls.Unit.CM_BORDERCHANGED)]
 		protected internal virtual void CMBorderChanged(ref TMessage Message)
 		{
     		RecreateWnd(); base.CMBorderChanged(ref Message);
 		}
 
-		[MessageMethod(45072)]
+		[MessageMethod(Elrevia.Vcl.Controls.Unit.CM_CTL3DCHANGED)]
 		protected internal virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			base.CMCtl3DChanged(ref Message);
