@@ -340,7 +340,7 @@ namespace Elrevia.Vcl.StdCtrls
             {
                 if (Messages.Unit.SendTextMessage(Memo.Handle, Elrevia.Vcl.Messages.Unit.WM_SETTEXT, 0, s) == 0)
                     throw new EInvalidOperation(Consts.Unit.SInvalidMemoSize);
-                Memo.Perform(45074 /* CN_COMMAND */, 0, 0);
+                Memo.Perform(Elrevia.Vcl.Controls.Unit.CM_TEXTCHANGED, 0, 0);
             }
         }
         
