@@ -656,7 +656,7 @@ namespace Elrevia.Vcl.Messages {
     {
       get
       {
-        return (UInt16)GetWParamLo();
+        return GetWParamLo();
       }
       [param: In]
       set
@@ -670,7 +670,7 @@ namespace Elrevia.Vcl.Messages {
     {
       get
       {
-        return (UInt16)GetWParamHi();
+        return GetWParamHi();
       }
       [param: In]
       set
@@ -732,7 +732,7 @@ namespace Elrevia.Vcl.Messages {
     {
       get
       {
-        return (UInt16)GetWParamLo();
+        return GetWParamLo();
       }
       [param: In]
       set

@@ -68,7 +68,7 @@ namespace Elrevia.Vcl.Dialogs
 		public abstract bool Execute([Elrevia.Vcl.Windows.HWND] uint ParentWnd);
 		#endregion
 		#region Introduced
-		[MessageMethod((int) Elrevia.Vcl.Messages.Unit.WM_DESTROY)]
+		[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_DESTROY)]
 		internal virtual void WMDestroy(ref Elrevia.Vcl.Messages.TWMNoParams Message)
 		{
 			object Msg = Message;
@@ -76,13 +76,13 @@ namespace Elrevia.Vcl.Dialogs
 			Message = Msg as Elrevia.Vcl.Messages.TWMNoParams;
 			DoClose();
 		}
-		[MessageMethod((int) Elrevia.Vcl.Messages.Unit.WM_INITDIALOG)]
+		[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_INITDIALOG)]
 		internal virtual void WMInitDialog(ref Elrevia.Vcl.Messages.TWMInitDialog Message)
 		{
 			DoShow();
 			Message.Result = 0;
 		}
-		[MessageMethod((int) Elrevia.Vcl.Messages.Unit.WM_NCDESTROY)]
+		[MessageMethod(Elrevia.Vcl.Messages.Unit.WM_NCDESTROY)]
 		internal virtual void WMNCDestroy(ref Elrevia.Vcl.Messages.TWMNoParams Message)
 		{
 			object Msg = Message;

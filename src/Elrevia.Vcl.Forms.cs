@@ -162,9 +162,9 @@ namespace Elrevia.Vcl.Forms
 			Frame.ControlSB = ControlSB;
 			Frame.BorderAdjust = ((Elrevia.Vcl.Windows.Unit.GetWindowLong(FControl.Handle, -16) & 8650752) != 0 ? 1 : 0);
 			if (Kind == TScrollBarKind.sbVertical)
-				return ((int)(FControl.ClientHeight) + Adjustment(this, ref Frame, 0, 21));
+				return (FControl.ClientHeight + Adjustment(this, ref Frame, 0, 21));
 			else
-				return ((int)(FControl.ClientWidth) + Adjustment(this, ref Frame, 1, 20));
+				return (FControl.ClientWidth + Adjustment(this, ref Frame, 1, 20));
 		}
 
 		internal void DoSetRange([In]int Value) {
@@ -208,8 +208,8 @@ namespace Elrevia.Vcl.Forms
 							case 2:
 							case 3:
 								Step = (int)((ushort)(FPageIncrement));
-								Remainder = (int)(Step % FPageDiv);
-								Step = (int)(Step / FPageDiv);
+								Remainder = (Step % FPageDiv);
+								Step = (Step / FPageDiv);
 								Passes = FPageDiv;
 								break;
 							default:
@@ -546,7 +546,7 @@ namespace Elrevia.Vcl.Forms
 			this.AssignTo(Dest);
 		}
 		protected internal virtual void DefineProperties([In]Elrevia.Vcl.Classes.TFiler Filer) {
-			Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, (Elrevia.Vcl.Classes.TFiler)(Filer));
+			Elrevia.Vcl.Classes.TPersistentHelper.DefineProperties(this, Filer);
 		}
 		void Elrevia.Vcl.Classes.IPersistentVirtuals.DefineProperties([In]Elrevia.Vcl.Classes.TFiler Filer) {
 			this.DefineProperties(Filer);
@@ -571,7 +571,7 @@ namespace Elrevia.Vcl.Forms
 			return TObjectHelper.ClassName((object)Self);
 		}
 		public static bool ClassNameIs(MetaTControlScrollBar Self, [In]string Name) {
-			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
+			return TObjectHelper.ClassNameIs((object)Self, Name);
 		}
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTControlScrollBar Self) {
@@ -584,13 +584,13 @@ namespace Elrevia.Vcl.Forms
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
 		public static System.Reflection.MemberInfo MethodAddress(MetaTControlScrollBar Self, [In]string AName) {
-			return TObjectHelper.MethodAddress((object)Self, (string)(AName));
+			return TObjectHelper.MethodAddress((object)Self, AName);
 		}
 		public static string MethodName(MetaTControlScrollBar Self, System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName((object)Self, ACode);
 		}
 		public Object FieldAddress([In]string AName) {
-			return TObjectHelper.FieldAddress(this, (string)(AName));
+			return TObjectHelper.FieldAddress(this, AName);
 		}
 		public void Dispatch([In, Out]ref Object Message) {
 			TObjectHelper.Dispatch(this, ref Message);
@@ -671,7 +671,7 @@ namespace Elrevia.Vcl.Controls
 			return TObjectHelper.ClassName((object)Self);
 		}
 		public static bool ClassNameIs(MetaTHwndWrapper Self, [In]string Name) {
-			return TObjectHelper.ClassNameIs((object)Self, (string)(Name));
+			return TObjectHelper.ClassNameIs((object)Self, Name);
 		}
 		[return: TAliasType(typeof(Elrevia.Delphi.System.TMetaClass))]
 		public static Elrevia.Delphi.System.TMetaClass ClassParent(MetaTHwndWrapper Self) {
@@ -684,13 +684,13 @@ namespace Elrevia.Vcl.Controls
 			return TObjectHelper.InheritsFrom((object)Self, AClass);
 		}
 		public static System.Reflection.MemberInfo MethodAddress(MetaTHwndWrapper Self, [In]string AName) {
-			return TObjectHelper.MethodAddress((object)Self, (string)(AName));
+			return TObjectHelper.MethodAddress((object)Self, AName);
 		}
 		public static string MethodName(MetaTHwndWrapper Self, System.Reflection.MemberInfo ACode) {
 			return TObjectHelper.MethodName((object)Self, ACode);
 		}
 		public Object FieldAddress([In]string AName) {
-			return TObjectHelper.FieldAddress(this, (string)(AName));
+			return TObjectHelper.FieldAddress(this, AName);
 		}
 		public void Dispatch([In, Out]ref Object Message) {
 			TObjectHelper.Dispatch(this, ref Message);
@@ -756,12 +756,12 @@ namespace Elrevia.Vcl.Messages
 
 		[System.ComponentModel.Browsable(false)]
 		public short ScrollCode {
-			get { return unchecked((short)(GetWParamLoSmall())); }
+			get { return unchecked(GetWParamLoSmall()); }
 			set { SetWParamLoSmall(value); }
 		}
 		[System.ComponentModel.Browsable(false)]
 		public short Pos {
-			get { return unchecked((short)(GetWParamHiSmall())); }
+			get { return unchecked(GetWParamHiSmall()); }
 			set { SetWParamHiSmall(value); }
 		}
 		[System.ComponentModel.Browsable(false)]
@@ -870,12 +870,12 @@ namespace Elrevia.Vcl.Messages
 		}
 		[System.ComponentModel.Browsable(false)]
 		public ushort Width {
-			get { return unchecked((ushort)(GetLParamLo())); }
+			get { return unchecked(GetLParamLo()); }
 			set { SetLParamLo(value); }
 		}
 		[System.ComponentModel.Browsable(false)]
 		public ushort Height {
-			get { return unchecked((ushort)(GetLParamHi())); }
+			get { return unchecked(GetLParamHi()); }
 			set { SetLParamHi(value); }
 		}
 	}

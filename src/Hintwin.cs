@@ -54,7 +54,7 @@ namespace Elrevia.Vcl.Controls
 			const uint CS_DROPSHADOW = 0x20000;
 			base.CreateParams(ref Params);
 			Params.Style = Elrevia.Vcl.Windows.Unit.WS_POPUP | Elrevia.Vcl.Windows.Unit.WS_BORDER;
-			Params.WindowClass.style = Params.WindowClass.style | (uint)Elrevia.Vcl.Windows.Unit.CS_SAVEBITS;
+			Params.WindowClass.style = Params.WindowClass.style | Elrevia.Vcl.Windows.Unit.CS_SAVEBITS;
 			if (Unit.NewStyleControls)
 			{
 				Params.ExStyle = (uint)Elrevia.Vcl.Windows.Unit.WS_EX_TOOLWINDOW;
@@ -236,7 +236,7 @@ namespace Elrevia.Vcl.Controls
 					}
 				}
 				ParentWindow = Forms.Unit.Application.Handle;
-				Elrevia.Vcl.Windows.Unit.ShowWindow(Handle, (int)Elrevia.Vcl.Windows.Unit.SW_SHOWNOACTIVATE);
+				Elrevia.Vcl.Windows.Unit.ShowWindow(Handle, Elrevia.Vcl.Windows.Unit.SW_SHOWNOACTIVATE);
 				Invalidate();
 			}
 			finally

@@ -140,7 +140,7 @@ namespace Elrevia.Vcl.Menus {
             {
                 oldImage = BuildMenuImage(Handle);
             }
-            if (!Vcl.Menus.Unit.ImageEqual(FMenuImage, ((Byte[])(oldImage))))
+            if (!Vcl.Menus.Unit.ImageEqual(FMenuImage, (oldImage)))
             {
                 result = true;
                 FMenuImage = oldImage;
@@ -252,7 +252,7 @@ namespace Elrevia.Vcl.Menus {
 
         protected internal virtual void DoChange(Elrevia.Vcl.Menus.TMenuItem Source, Boolean Rebuild)
         {
-            if (FOnChange != null) FOnChange(this, (TMenuItem)Source, Rebuild);
+            if (FOnChange != null) FOnChange(this, Source, Rebuild);
         }
 
         protected internal void DoBiDiModeChanged()
@@ -548,7 +548,7 @@ namespace Elrevia.Vcl.Menus {
 
         public Boolean IsRightToLeft()
         {
-            return ((((Boolean)(Elrevia.Vcl.SysUtils.Unit.SysLocale.MiddleEast)) && ((Boolean)(BiDiMode != Elrevia.Vcl.Classes.TBiDiMode.bdLeftToRight))) ? 1 : 0) != 0;
+            return (((Elrevia.Vcl.SysUtils.Unit.SysLocale.MiddleEast) && ((BiDiMode != Elrevia.Vcl.Classes.TBiDiMode.bdLeftToRight))) ? 1 : 0) != 0;
         }
 
         public virtual Boolean IsShortCut(ref Elrevia.Vcl.Messages.TWMKey Message)
@@ -638,7 +638,7 @@ namespace Elrevia.Vcl.Menus {
             Int32 FirstSelectable;
             Int32 ExactChar;
             FirstItem = -1;
-            ItemCount = ((Int32)(Elrevia.Vcl.Windows.Unit.GetMenuItemCount(Message.Menu)));
+            ItemCount = (Elrevia.Vcl.Windows.Unit.GetMenuItemCount(Message.Menu));
             FirstSelectable = -1;
             ExactChar = -1;
             for (I = 0; I <= ItemCount - 1; I++)

@@ -29,12 +29,12 @@ namespace Elrevia.Delphi.System {
       return_value_.Data = Elrevia.Delphi.System.Unit.AnsiStrCat(Left.Data, Right.Data);
       return return_value_ ;
     }
-    public static bool operator ==([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)==0; }
-    public static bool operator !=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)!=0; }
-    public static bool operator <([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<0; }
-    public static bool operator <=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<=0; }
-    public static bool operator >([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>0; }
-    public static bool operator >=([In()] AnsiString Left, [In()] AnsiString Right) { return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>=0; }
+    public static bool operator ==([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)==0; }
+    public static bool operator !=([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)!=0; }
+    public static bool operator <([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<0; }
+    public static bool operator <=([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)<=0; }
+    public static bool operator >([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>0; }
+    public static bool operator >=([In()] AnsiString Left, [In()] AnsiString Right) { return Elrevia.Delphi.System.Unit.AnsiStrCmp((byte[])Left, (byte[])Right)>=0; }
     public static implicit operator AnsiString(string Value)
     {
       AnsiString return_value_ ;
@@ -59,7 +59,7 @@ namespace Elrevia.Delphi.System {
       return_value_.Data = Value;
       return return_value_ ;
     }
-    public static implicit operator string(AnsiString Value) { return Elrevia.Delphi.System.Unit.StringOf((byte[]) Value.Data);}
+    public static implicit operator string(AnsiString Value) { return Elrevia.Delphi.System.Unit.StringOf(Value.Data);}
     public static implicit operator byte[](AnsiString Value) { return Value.Data;}
     public string ToString(global::System.String AFormat, IFormatProvider AProvider)
     {
@@ -71,7 +71,7 @@ namespace Elrevia.Delphi.System {
     public int CompareTo(object AValue)
     {
       if (AValue is AnsiString)
-        return (int)Elrevia.Delphi.System.Unit.AnsiStrCmp(Data, ((AnsiString)AValue).Data);
+        return Elrevia.Delphi.System.Unit.AnsiStrCmp(Data, ((AnsiString)AValue).Data);
       else
         {
         Elrevia.Delphi.System.Unit.InvalidCastError(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Delphi.System.Unit), "Elrevia.Delphi.System:SInvalidCastString"));

@@ -186,7 +186,7 @@ public partial class TListItem: MarshalByRefObject, IDisposable, IPersistentVirt
 					if (!Owner.Owner.OwnerData)
 					{
 						item.mask = (uint) (CommCtrlUnit.LVIF_IMAGE);
-						item.iImage = (int) CommCtrlUnit.I_IMAGECALLBACK;
+						item.iImage = CommCtrlUnit.I_IMAGECALLBACK;
 						item.iItem = this.Index;
 						item.iSubItem = 0;
 						CommCtrlUnit.ListView_SetItem(Handle, item);

@@ -119,10 +119,10 @@ namespace Elrevia.Vcl.ComCtrls {
         case Elrevia.Vcl.Classes.TCollectionNotification.cnAdded: 
         {
           Elrevia.Vcl.ComCtrls.TComboExItem ComboItem = Item as Elrevia.Vcl.ComCtrls.TComboExItem;
-          ComboItem.FImageIndex = (int)-1;
-          ComboItem.FSelectedImageIndex = (int)-1;
-          ComboItem.FIndent = (int)-1;
-          ComboItem.FOverlayImageIndex = (int)-1;
+          ComboItem.FImageIndex = -1;
+          ComboItem.FSelectedImageIndex = -1;
+          ComboItem.FIndent = -1;
+          ComboItem.FOverlayImageIndex = -1;
           ComboItem.FData = null;
           ComboItem.FCaption = "";
           break;
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl.ComCtrls {
         case Elrevia.Vcl.Classes.TCollectionNotification.cnDeleting: 
         {
           if ((Elrevia.Vcl.Classes.TComponentHelper.get_ComponentState(this.Owner() as Elrevia.Vcl.Controls.TWinControl) & Elrevia.Vcl.Classes.TComponentState.csDestroying) == 0)
-          Elrevia.Vcl.Windows.Unit.SendMessage(((Elrevia.Vcl.Controls.TWinControl)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, 324, Item.Index, (int)0);
+          Elrevia.Vcl.Windows.Unit.SendMessage(((this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, 324, Item.Index, (int)0);
           break;
         }
       }
@@ -144,11 +144,11 @@ namespace Elrevia.Vcl.ComCtrls {
       XItem.iItem = Index;
       XItem.cchTextMax = (int)0;
       object BoxedItem = (object)(XItem);
-      GetResult = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(((Elrevia.Vcl.Controls.TWinControl)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_GETITEM, 0, ref BoxedItem, true);
+      GetResult = Elrevia.Vcl.Messages.Unit.SendGetStructMessage(((this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_GETITEM, 0, ref BoxedItem, true);
       XItem = (Elrevia.Vcl.CommCtrl.tagCOMBOBOXEXITEM)BoxedItem;
       UpdateItem = (Elrevia.Delphi.System.LongBool)(-((GetResult == 0 != false ? 1 : 0)));
       Item = this[Index];
-      XItem.mask = (uint)((int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_TEXT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_IMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_SELECTEDIMAGE | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_OVERLAY | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_INDENT | (int)Elrevia.Vcl.CommCtrl.Unit.CBEIF_LPARAM);
+      XItem.mask = (uint)(Elrevia.Vcl.CommCtrl.Unit.CBEIF_TEXT | Elrevia.Vcl.CommCtrl.Unit.CBEIF_IMAGE | Elrevia.Vcl.CommCtrl.Unit.CBEIF_SELECTEDIMAGE | Elrevia.Vcl.CommCtrl.Unit.CBEIF_OVERLAY | Elrevia.Vcl.CommCtrl.Unit.CBEIF_INDENT | Elrevia.Vcl.CommCtrl.Unit.CBEIF_LPARAM);
       XItem.pszText = Item.Caption;
       XItem.iItem = Item.Index;
       string Caption = Item.Caption;
@@ -158,9 +158,9 @@ namespace Elrevia.Vcl.ComCtrls {
       XItem.iOverlay = Item.OverlayImageIndex;
       XItem.iIndent = Item.Indent;
       if ((int)UpdateItem != 0)
-      Elrevia.Vcl.Messages.Unit.SendStructMessage(((Elrevia.Vcl.Controls.TWinControl)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_INSERTITEM, Index, (object)XItem);
+      Elrevia.Vcl.Messages.Unit.SendStructMessage(((this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_INSERTITEM, Index, (object)XItem);
       else
-      Elrevia.Vcl.Messages.Unit.SendStructMessage(((Elrevia.Vcl.Controls.TWinControl)(this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_SETITEM, Index, (object)XItem);
+      Elrevia.Vcl.Messages.Unit.SendStructMessage(((this.Owner() as Elrevia.Vcl.Controls.TWinControl)).Handle, (uint)Elrevia.Vcl.CommCtrl.Unit._CBEM_SETITEM, Index, (object)XItem);
     }
     public new Elrevia.Vcl.ComCtrls.TComboExItem Add() {
       return base.Add() as Elrevia.Vcl.ComCtrls.TComboExItem;

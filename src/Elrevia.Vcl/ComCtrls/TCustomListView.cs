@@ -430,7 +430,7 @@ int RCount = default(int);
 
             base.CMDrag(ref Message);
             DragRec = Message.DragRec;
-            switch ((Elrevia.Vcl.Controls.TDragMessage)Message.DragMessage)
+            switch (Message.DragMessage)
             {
             	case Elrevia.Vcl.Controls.TDragMessage.dmDragMove: 
             		Point = ScreenToClient(DragRec.Pos);
@@ -447,7 +447,7 @@ int RCount = default(int);
             		FLastDropTarget = null;
             		if (OwnerData)
             		{
-            			switch ((Elrevia.Vcl.ComCtrls.TViewStyle)ViewStyle)
+            			switch (ViewStyle)
             			{
             				case Elrevia.Vcl.ComCtrls.TViewStyle.vsIcon: case Elrevia.Vcl.ComCtrls.TViewStyle.vsSmallIcon: 
             					Item = GetNearestItem(Elrevia.Vcl.Types.Unit.Point(0, 0), Elrevia.Vcl.ComCtrls.TSearchDirection.sdAll);
@@ -887,7 +887,7 @@ TListItem Result = default(Elrevia.Vcl.ComCtrls.TListItem);
 int Index = default(int);
 
 			Result = null;
-			switch ((Elrevia.Vcl.ComCtrls.TViewStyle)ViewStyle)
+			switch (ViewStyle)
 			{
 				case Elrevia.Vcl.ComCtrls.TViewStyle.vsList: case Elrevia.Vcl.ComCtrls.TViewStyle.vsReport: 
 					Index = ListView_GetTopIndex(Handle);
@@ -915,7 +915,7 @@ return Result;
 int Result = default(int);
 
             Result = 0;
-            switch ((Elrevia.Vcl.ComCtrls.TViewStyle)ViewStyle)
+            switch (ViewStyle)
             {
                 case Elrevia.Vcl.ComCtrls.TViewStyle.vsList: case Elrevia.Vcl.ComCtrls.TViewStyle.vsReport:
                     Result = ListView_GetCountPerPage(Handle);
@@ -1260,7 +1260,7 @@ int Last = default(int);
             if (SortType != Value)
             {
             	FSortType = Value;
-            	switch ((Elrevia.Vcl.ComCtrls.TSortType)SortType)
+            	switch (SortType)
             	{
             		case Elrevia.Vcl.ComCtrls.TSortType.stData: 
             			if (get_OnCompare() != null)
@@ -1876,15 +1876,15 @@ return Result;
 			Elrevia.Vcl.ComCtrls.Unit.InitCommonControl(ICC_LISTVIEW_CLASSES);
 			base.CreateParams(ref Params);
 			CreateSubClass(ref Params, WC_LISTVIEW);
-			Params.Style = Params.Style | WS_CLIPCHILDREN | Unit.LVViewStyles[(int)(System.Byte)ViewStyle] | Unit.LVBorderStyles[(int)(System.Byte)BorderStyle] | Unit.LVArrangements[(int)(System.Byte)IconOptions.Arrangement] | Unit.LVEditStyles[(int)(ReadOnly ? 1 : 0)] | Unit.LVMultiSelections[(int)(MultiSelect ? 1 : 0)] | Unit.LVHideSelections[(int)(HideSelection ? 1 : 0)] | Unit.LVAutoArrange[(int)(IconOptions.AutoArrange ? 1 : 0)] | Unit.LVWrapText[(int)(IconOptions.WrapText ? 1 : 0)] | Unit.LVShowColumns[(int)(ShowColumnHeaders ? 1 : 0)] | Unit.LVColumnClicks[(int)(ColumnClick ? 1 : 0)] | LVS_SHAREIMAGELISTS;
+			Params.Style = Params.Style | WS_CLIPCHILDREN | Unit.LVViewStyles[(int)(System.Byte)ViewStyle] | Unit.LVBorderStyles[(int)(System.Byte)BorderStyle] | Unit.LVArrangements[(int)(System.Byte)IconOptions.Arrangement] | Unit.LVEditStyles[(ReadOnly ? 1 : 0)] | Unit.LVMultiSelections[(MultiSelect ? 1 : 0)] | Unit.LVHideSelections[(HideSelection ? 1 : 0)] | Unit.LVAutoArrange[(IconOptions.AutoArrange ? 1 : 0)] | Unit.LVWrapText[(IconOptions.WrapText ? 1 : 0)] | Unit.LVShowColumns[(ShowColumnHeaders ? 1 : 0)] | Unit.LVColumnClicks[(ColumnClick ? 1 : 0)] | LVS_SHAREIMAGELISTS;
 			if (FOwnerData) Params.Style = Params.Style | LVS_OWNERDATA;
 			if (FOwnerDraw) Params.Style = Params.Style | LVS_OWNERDRAWFIXED;
 			if (Ctl3D && Elrevia.Vcl.Controls.Unit.NewStyleControls && (FBorderStyle == Elrevia.Vcl.Forms.TBorderStyle.bsSingle))
 			{
-				Params.Style = Params.Style & ~(uint)WS_BORDER;
+				Params.Style = Params.Style & ~WS_BORDER;
 				Params.ExStyle = Params.ExStyle | WS_EX_CLIENTEDGE;
 			}
-			Params.WindowClass.style = Params.WindowClass.style & ~(uint)(CS_VREDRAW | CS_HREDRAW);
+			Params.WindowClass.style = Params.WindowClass.style & ~(CS_VREDRAW | CS_HREDRAW);
 		}
 		
 		protected internal override void CreateWnd()
@@ -2261,7 +2261,7 @@ int NewStyle = default(int);
 					NewStyle = NewStyle | (int)Unit.LVViewStyles[(int)(System.Byte)FViewStyle];
 					SetWindowLong(Handle, GWL_STYLE, NewStyle);
 					UpdateColumns();
-					switch ((Elrevia.Vcl.ComCtrls.TViewStyle)ViewStyle)
+					switch (ViewStyle)
 					{
 						case Elrevia.Vcl.ComCtrls.TViewStyle.vsIcon: case Elrevia.Vcl.ComCtrls.TViewStyle.vsSmallIcon:
 							if ((int)IconOptions.Arrangement == 0)
@@ -3452,7 +3452,7 @@ TListItem Result = default(Elrevia.Vcl.ComCtrls.TListItem);
 tagLVFINDINFO FindInfo = default(Elrevia.Vcl.CommCtrl.tagLVFINDINFO);
 int I = default(int);
 
-            FindInfo.flags = (uint)(LVFI_STRING | Unit.LVFullString[(int)(Partial ? 1 : 0)] | Unit.LVWraps[(int)(Wrap ? 1 : 0)]);
+            FindInfo.flags = (uint)(LVFI_STRING | Unit.LVFullString[(Partial ? 1 : 0)] | Unit.LVWraps[(Wrap ? 1 : 0)]);
             FindInfo.psz = Marshal.StringToHGlobalAuto(Value);
             try
             {
@@ -3579,7 +3579,7 @@ int I = default(int);
 			if (HandleAllocated())
 			{
 				Flags = 0;
-				switch ((Elrevia.Vcl.ComCtrls.TSearchDirection)Direction)
+				switch (Direction)
 				{
 					case Elrevia.Vcl.ComCtrls.TSearchDirection.sdAbove:  
 						Flags = LVNI_ABOVE;

@@ -53,7 +53,7 @@ namespace Elrevia.Vcl.ComCtrls
 			int LDeltaX;
 			LAutoW = Value.Width;
 			LAutoL = Value.Left;
-			SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)(uint)Value.Handle, 0);
+			SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)Value.Handle, 0);
 			LDelta = LAutoW - Value.Width;
 			LDeltaX = Value.Left - LAutoL;
 			Value.Width = LAutoW + LDelta;
@@ -92,7 +92,7 @@ namespace Elrevia.Vcl.ComCtrls
 					if (HandleAllocated())
 					{
 						UndoAutoResizing(Value);
-						SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)(uint)Value.Handle, 0);
+						SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)Value.Handle, 0);
 					}
 					FAssociate = Value;
 					if (Value is TCustomEdit)
@@ -339,7 +339,7 @@ namespace Elrevia.Vcl.ComCtrls
 			if (FAssociate != null)
 			{
 				UndoAutoResizing(FAssociate);
-				SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)(uint)FAssociate.Handle, 0);
+				SendMessage(Handle, (uint)UDM.UDM_SETBUDDY, (int)FAssociate.Handle, 0);
 			}
 
 			Width = LWidth;

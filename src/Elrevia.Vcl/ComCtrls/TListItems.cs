@@ -170,7 +170,7 @@ namespace Elrevia.Vcl.ComCtrls
 				lvItem.iItem = Index;
 				lvItem.iSubItem = 0;
 				lvItem.pszText = new IntPtr(-1);
-				lvItem.iImage = (int) CommCtrlUnit.I_IMAGECALLBACK;
+				lvItem.iImage = CommCtrlUnit.I_IMAGECALLBACK;
 				lvItem.lParam = Item.GetHashCode();
 				if (CommCtrlUnit.ListView_InsertItem(Handle, lvItem) < 0)
 					throw new EOutOfResources(Elrevia.Delphi.System.Unit.LoadResString(typeof(Elrevia.Vcl.ComStrs.Unit), "Elrevia.Vcl.ComStrs:sInsertError"));

@@ -287,7 +287,7 @@ namespace Elrevia.Vcl.ComCtrls
 			item.hItem = ItemId;
 			if (CommCtrlUnit.TreeView_GetItem(Handle, ref item) != 0)
 			{
-				int lParam = (int) item.lParam;
+				int lParam = item.lParam;
 				if (lParam != 0)
 					return FNodeHashTable[(IntPtr) lParam] as TTreeNode;
 			}

@@ -1788,10 +1788,10 @@ namespace Elrevia.Vcl.Controls
 			int Dim = Self.FGrabberSize;
 			if (Self.FSizingZone.FParentZone.FOrientation == TDockOrientation.doHorizontal)
 			{
-				L = (int)Self.FSizingZone.Top + Dim;
+				L = Self.FSizingZone.Top + Dim;
 				if (Self.FSizePos.Y <= L)
 					Self.FSizePos.Y = L;
-				L = (int)Self.GetNextLimit(Self.FSizingZone) - Dim;
+				L = Self.GetNextLimit(Self.FSizingZone) - Dim;
 				if (Self.FSizePos.Y >= L)
 					Self.FSizePos.Y = L;
 			}
@@ -1800,7 +1800,7 @@ namespace Elrevia.Vcl.Controls
 				L = Self.FSizingZone.Left + Dim;
 				if (Self.FSizePos.X <= L)
 					Self.FSizePos.X = L;
-				L = (int)Self.GetNextLimit(Self.FSizingZone) - Dim;
+				L = Self.GetNextLimit(Self.FSizingZone) - Dim;
 				if (Self.FSizePos.X >= L)
 					Self.FSizePos.X = L;
 			}

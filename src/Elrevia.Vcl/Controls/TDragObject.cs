@@ -202,7 +202,7 @@ namespace Elrevia.Vcl.Controls {
     [System.Runtime.InteropServices.Out()]
     ref Elrevia.Vcl.Messages.TMessage Msg) {
       try {
-        switch ((System.Int32) Msg.Msg) {
+        switch (Msg.Msg) {
           case Elrevia.Vcl.Messages.Unit.WM_MOUSEMOVE : {
             TPoint Pt;
             Pt = Elrevia.Vcl.Windows.Unit.SmallPointToPoint(new Elrevia.Vcl.Messages.TWMMouse(Msg).Pos);
@@ -225,18 +225,18 @@ namespace Elrevia.Vcl.Controls {
             break;
           }
           case CN_KEYUP : {
-            if ((System.Int32) Msg.WParam == (System.Int32) Elrevia.Vcl.Windows.Unit.VK_CONTROL) {
+            if (Msg.WParam == Elrevia.Vcl.Windows.Unit.VK_CONTROL) {
               Unit.DragTo(Unit.DragObject.DragPos);
             }
             break;
           }
           case CN_KEYDOWN : {
-            switch ((System.Int32) Msg.WParam) {
-              case (System.Int32) Elrevia.Vcl.Windows.Unit.VK_CONTROL : {
+            switch (Msg.WParam) {
+              case Elrevia.Vcl.Windows.Unit.VK_CONTROL : {
                 Unit.DragTo(Unit.DragObject.DragPos);
                 break;
               }
-              case (System.Int32) Elrevia.Vcl.Windows.Unit.VK_ESCAPE : {
+              case Elrevia.Vcl.Windows.Unit.VK_ESCAPE : {
                 Msg.Result = 1;
                 Unit.DragDone(false);
                 break;

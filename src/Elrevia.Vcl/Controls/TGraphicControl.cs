@@ -18,7 +18,7 @@ namespace Elrevia.Vcl.Controls {
         /// <summary>
         /// Message handler method for WM_PAINT.
         /// </summary>
-        [MessageMethod((Int32)Elrevia.Vcl.Messages.Unit.WM_PAINT)]
+        [MessageMethod(Elrevia.Vcl.Messages.Unit.WM_PAINT)]
         internal virtual void WMPaint(ref TWMPaint Message) {
             if ((Message.DC != ((UInt32)(0)))) {
                 Canvas.Lock();

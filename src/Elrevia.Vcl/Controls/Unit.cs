@@ -240,7 +240,7 @@ namespace Elrevia.Vcl.Controls
 					};
 					while(Temp0.Parent != null)
 					{
-						Temp0 = (TWinControl)Temp0.Parent;
+						Temp0 = Temp0.Parent;
 					};
 					CheckInfo.CurrentWnd = Temp0.Handle;
 				};
@@ -250,7 +250,7 @@ namespace Elrevia.Vcl.Controls
 				Temp0 = Target;
 				while(Temp0.Parent != null)
 				{
-					Temp0 = (TWinControl)Temp0.Parent;
+					Temp0 = Temp0.Parent;
 				};
 				CheckInfo.TargetWnd = Temp0.Handle;
 				if(CheckInfo.CurrentWnd != CheckInfo.TargetWnd)
@@ -260,7 +260,7 @@ namespace Elrevia.Vcl.Controls
 						Temp0 = DragRec.Client.Parent;
 						while(Temp0.Parent != null)
 						{
-							Temp0 = (TWinControl)Temp0.Parent;
+							Temp0 = Temp0.Parent;
 						};
 						CheckInfo.ClientWnd = Temp0.Handle;
 					}

@@ -43,7 +43,7 @@ public class Unit {
     internal static Elrevia.Vcl.Forms.TTaskWindow TaskWindowList = null;
     internal static readonly int[] SysXConsts = new int[]{21, 2};
     internal static readonly int[] SysYConsts = new int[]{3, 20};
-    internal static readonly int[] ShowCommands = new int[]{(int)Elrevia.Vcl.Windows.Unit.SW_SHOWNORMAL, (int)Elrevia.Vcl.Windows.Unit.SW_MINIMIZE, (int)Elrevia.Vcl.Windows.Unit.SW_SHOWMAXIMIZED};
+    internal static readonly int[] ShowCommands = new int[]{Elrevia.Vcl.Windows.Unit.SW_SHOWNORMAL, Elrevia.Vcl.Windows.Unit.SW_MINIMIZE, Elrevia.Vcl.Windows.Unit.SW_SHOWMAXIMIZED};
     internal static readonly ushort[] TileParams = new ushort[]{(ushort)Elrevia.Vcl.Windows.Unit.MDITILE_HORIZONTAL, (ushort)Elrevia.Vcl.Windows.Unit.MDITILE_VERTICAL};
     internal static uint HintThreadID;
     internal static Elrevia.Vcl.Forms.THintDoneEvent HintDoneEvent;
@@ -128,13 +128,13 @@ public class Unit {
         }
         object _Unit_temp_1 = (object)(Application.FIcon);
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref _Unit_temp_1);
-        Application.FIcon = ((object)_Unit_temp_1 as Elrevia.Vcl.Graphics.TIcon);
+        Application.FIcon = (_Unit_temp_1 as Elrevia.Vcl.Graphics.TIcon);
         object _Unit_temp_2 = (object)(Screen);
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref _Unit_temp_2);
-        Screen = ((object)_Unit_temp_2 as Elrevia.Vcl.Forms.TScreen);
+        Screen = (_Unit_temp_2 as Elrevia.Vcl.Forms.TScreen);
         object _Unit_temp_3 = (object)(Elrevia.Vcl.Controls.Unit.Mouse);
         Elrevia.Vcl.SysUtils.Unit.FreeAndNil(ref _Unit_temp_3);
-        Elrevia.Vcl.Controls.Unit.Mouse = ((object)_Unit_temp_3 as Elrevia.Vcl.Controls.TMouse);
+        Elrevia.Vcl.Controls.Unit.Mouse = (_Unit_temp_3 as Elrevia.Vcl.Controls.TMouse);
         Application.UnhookMainWindow(new TWindowHook(Application.CheckIniChange));
     }
     

@@ -22,7 +22,7 @@ namespace Elrevia.Vcl.Graphics
 			RequiredState(TCanvasState.csHandleValid);
 			TRect result;
 			// get the clipping region bounding rectangle
-			Windows.Unit.GetClipBox((uint)FHandle, out result);
+			Windows.Unit.GetClipBox(FHandle, out result);
 			return result;
 		}
 
@@ -41,14 +41,14 @@ namespace Elrevia.Vcl.Graphics
 		{
 			RequiredState(TCanvasState.csHandleValid);
 			TPoint result; // current position
-			Windows.Unit.GetCurrentPositionEx((uint)FHandle, out result);
+			Windows.Unit.GetCurrentPositionEx(FHandle, out result);
 			return result;
 		}
 
 		internal TColor GetPixel(int X, int Y)
 		{
 			RequiredState(TCanvasState.csHandleValid);
-			return (TColor)Windows.Unit.GetPixel((uint)FHandle, X, Y);
+			return (TColor)Windows.Unit.GetPixel(FHandle, X, Y);
 		}
 
 		internal TCanvasOrientation GetCanvasOrientation()
@@ -171,16 +171,16 @@ namespace Elrevia.Vcl.Graphics
 		internal void CreateBrush()
 		{
 			Windows.Unit.UnrealizeObject(Brush.Handle);
-			Windows.Unit.SelectObject((uint)FHandle, Brush.Handle);
+			Windows.Unit.SelectObject(FHandle, Brush.Handle);
 			if (Brush.Style == TBrushStyle.bsSolid)
 			{
-				Windows.Unit.SetBkColor((uint)FHandle, (uint)Unit.ColorToRGB(Brush.Color));
-				Windows.Unit.SetBkMode((uint)FHandle, Windows.Unit.OPAQUE);
+				Windows.Unit.SetBkColor(FHandle, (uint)Unit.ColorToRGB(Brush.Color));
+				Windows.Unit.SetBkMode(FHandle, Windows.Unit.OPAQUE);
 			}
 			else
 			{
-				Windows.Unit.SetBkColor((uint)FHandle, (uint)(~Unit.ColorToRGB(Brush.Color)));
-				Windows.Unit.SetBkMode((uint)FHandle, Windows.Unit.TRANSPARENT);
+				Windows.Unit.SetBkColor(FHandle, (uint)(~Unit.ColorToRGB(Brush.Color)));
+				Windows.Unit.SetBkMode(FHandle, Windows.Unit.TRANSPARENT);
 			}
 		}
 
@@ -189,8 +189,8 @@ namespace Elrevia.Vcl.Graphics
 		/// </summary>
 		internal void CreateFont()
 		{
-			Windows.Unit.SelectObject((uint)FHandle, Font.GetHandle());
-			Windows.Unit.SetTextColor((uint)FHandle, (uint)Unit.ColorToRGB(Font.Color));
+			Windows.Unit.SelectObject(FHandle, Font.GetHandle());
+			Windows.Unit.SetTextColor(FHandle, (uint)Unit.ColorToRGB(Font.Color));
 		}
 
 		/// <summary>
@@ -198,8 +198,8 @@ namespace Elrevia.Vcl.Graphics
 		/// </summary>
 		internal void CreatePen()
 		{
-			Windows.Unit.SelectObject((uint)FHandle, Pen.GetHandle());
-			Windows.Unit.SetROP2((uint)FHandle, Unit.PenModes[(int)Pen.Mode]);
+			Windows.Unit.SelectObject(FHandle, Pen.GetHandle());
+			Windows.Unit.SetROP2(FHandle, Unit.PenModes[(int)Pen.Mode]);
 		}
 
 		/// <summary>
@@ -210,9 +210,9 @@ namespace Elrevia.Vcl.Graphics
 		{
 			if (FHandle != 0 && (((int)State & ~(int)(TCanvasState.csFontValid | TCanvasState.csPenValid | TCanvasState.csBrushValid))) != (int)State)
 			{
-				Windows.Unit.SelectObject((uint)FHandle, Elrevia.Vcl.Graphics.Unit.StockPen);
-				Windows.Unit.SelectObject((uint)FHandle, Elrevia.Vcl.Graphics.Unit.StockBrush);
-				Windows.Unit.SelectObject((uint)FHandle, Elrevia.Vcl.Graphics.Unit.StockFont);
+				Windows.Unit.SelectObject(FHandle, Elrevia.Vcl.Graphics.Unit.StockPen);
+				Windows.Unit.SelectObject(FHandle, Elrevia.Vcl.Graphics.Unit.StockBrush);
+				Windows.Unit.SelectObject(FHandle, Elrevia.Vcl.Graphics.Unit.StockFont);
 				State = (TCanvasState)((int)State & ~(int) (TCanvasState.csFontValid | TCanvasState.csPenValid | TCanvasState.csBrushValid));
 			}
 		}
@@ -245,7 +245,7 @@ namespace Elrevia.Vcl.Graphics
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid);
 
-			Windows.Unit.SetPixel((uint)FHandle, X, Y, (uint)Unit.ColorToRGB(Value));
+			Windows.Unit.SetPixel(FHandle, X, Y, (uint)Unit.ColorToRGB(Value));
 			Changed();
 		}
 
@@ -296,7 +296,7 @@ namespace Elrevia.Vcl.Graphics
             FBrush = new TBrush();
 			FBrush.set_OnChange(new TNotifyEvent(BrushChanged));
 			FBrush.OwnerLock = this;
-			FCopyMode = (int)Windows.Unit.SRCCOPY;
+			FCopyMode = Windows.Unit.SRCCOPY;
 			State = 0;
 			Unit.CanvasList.Add(this);
 		}
@@ -319,7 +319,7 @@ namespace Elrevia.Vcl.Graphics
 			Changing();
 
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Arc((uint)FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
+			Windows.Unit.Arc(FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
 
 			Changed();
 		}
@@ -423,7 +423,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Chord((uint)FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
+			Windows.Unit.Chord(FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
 			Changed();
 		}
 
@@ -451,8 +451,8 @@ namespace Elrevia.Vcl.Graphics
 			{
 				Changing();
 				RequiredState(TCanvasState.csHandleValid);
-				Windows.Unit.SetBkColor((uint)FHandle, (uint)Unit.ColorToRGB(FBrush.Color));
-				Windows.Unit.SetTextColor((uint)FHandle, (uint)Unit.ColorToRGB(FFont.Color));
+				Windows.Unit.SetBkColor(FHandle, (uint)Unit.ColorToRGB(FBrush.Color));
+				Windows.Unit.SetTextColor(FHandle, (uint)Unit.ColorToRGB(FFont.Color));
 				Graphic.Draw(this,
 					Elrevia.Vcl.Types.Unit.Rect(X, Y, X + Graphic.Width, Y + Graphic.Height));
 				Changed();
@@ -466,7 +466,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csBrushValid);
-			Windows.Unit.DrawFocusRect((uint) FHandle, ref Rect);
+			Windows.Unit.DrawFocusRect(FHandle, ref Rect);
 			Changed();
 		}
 
@@ -477,7 +477,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Ellipse((uint)FHandle, X1, Y1, X2, Y2);
+			Windows.Unit.Ellipse(FHandle, X1, Y1, X2, Y2);
 			Changed();
 		}
 
@@ -496,7 +496,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csBrushValid);
-			Windows.Unit.FillRect((uint)FHandle, ref Rect, Brush.GetHandle());
+			Windows.Unit.FillRect(FHandle, ref Rect, Brush.GetHandle());
 			Changed();
 		}
 
@@ -507,7 +507,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csBrushValid);
-			Windows.Unit.ExtFloodFill((uint)FHandle, X, Y, (uint)Color, Unit.FillStyles[(int)FillStyle]);
+			Windows.Unit.ExtFloodFill(FHandle, X, Y, (uint)Color, Unit.FillStyles[(int)FillStyle]);
 			Changed();
 		}
 
@@ -518,7 +518,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csBrushValid);
-			Windows.Unit.FrameRect((uint)FHandle, ref Rect, Brush.GetHandle());
+			Windows.Unit.FrameRect(FHandle, ref Rect, Brush.GetHandle());
 			Changed();
 		}
 
@@ -537,7 +537,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.LineTo((uint)FHandle, X, Y);
+			Windows.Unit.LineTo(FHandle, X, Y);
 			Changed();
 		}
 
@@ -556,7 +556,7 @@ namespace Elrevia.Vcl.Graphics
 		public void MoveTo(int X, int Y)
 		{
 			RequiredState(TCanvasState.csHandleValid);
-			Windows.Unit.MoveToEx((uint)FHandle, X, Y, System.IntPtr.Zero);
+			Windows.Unit.MoveToEx(FHandle, X, Y, System.IntPtr.Zero);
 		}
 
 		/// <summary>
@@ -566,7 +566,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Pie((uint)FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
+			Windows.Unit.Pie(FHandle, X1, Y1, X2, Y2, X3, Y3, X4, Y4);
 			Changed();
 		}
 
@@ -577,7 +577,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Polygon((uint)FHandle, Points, (Points == null ? 0 : Points.Length) -1+1);
+			Windows.Unit.Polygon(FHandle, Points, (Points == null ? 0 : Points.Length) -1+1);
 			Changed();
 		}
 
@@ -588,7 +588,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Polyline((uint)FHandle, Points, (Points == null ? 0 : Points.Length) -1+1);
+			Windows.Unit.Polyline(FHandle, Points, (Points == null ? 0 : Points.Length) -1+1);
 			Changed();
 		}
 
@@ -599,7 +599,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.PolyBezier((uint)FHandle, Points, (uint) ((Points == null ? 0 : Points.Length) -1+1));
+			Windows.Unit.PolyBezier(FHandle, Points, (uint) ((Points == null ? 0 : Points.Length) -1+1));
 			Changed();
 		}
 
@@ -610,7 +610,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.PolyBezierTo((uint)FHandle, Points, (uint) ((Points == null ? 0 : Points.Length) -1+1));
+			Windows.Unit.PolyBezierTo(FHandle, Points, (uint) ((Points == null ? 0 : Points.Length) -1+1));
 			Changed();
 		}
 
@@ -621,7 +621,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.Rectangle((uint)FHandle, X1, Y1, X2, Y2);
+			Windows.Unit.Rectangle(FHandle, X1, Y1, X2, Y2);
 			Changed();
 		}
 
@@ -648,7 +648,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			Changing();
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csPenValid | TCanvasState.csBrushValid);
-			Windows.Unit.RoundRect((uint)FHandle, X1, Y1, X2, Y2, X3, Y3);
+			Windows.Unit.RoundRect(FHandle, X1, Y1, X2, Y2, X3, Y3);
 			Changed();
 		}
 
@@ -673,7 +673,7 @@ namespace Elrevia.Vcl.Graphics
 		{
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csFontValid);
 			TSize Result = TSize.Empty(); // same as TSize()
-			Windows.Unit.GetTextExtentPoint32((uint)FHandle, Text, Text == null ? 0 : Text.Length, out Result);
+			Windows.Unit.GetTextExtentPoint32(FHandle, Text, Text == null ? 0 : Text.Length, out Result);
 			return Result;
 		}
 
@@ -694,7 +694,7 @@ namespace Elrevia.Vcl.Graphics
 			RequiredState(TCanvasState.csHandleValid | TCanvasState.csFontValid | TCanvasState.csBrushValid);
 			if (CanvasOrientation == TCanvasOrientation.coRightToLeft) 
 				X += TextWidth(Text) + 1;
-			Windows.Unit.ExtTextOut((uint) FHandle, X, Y, FTextFlags, System.IntPtr.Zero,
+			Windows.Unit.ExtTextOut(FHandle, X, Y, FTextFlags, System.IntPtr.Zero,
 				Text, Text == null ? 0 : Text.Length, null);
 			MoveTo(X + TextWidth(Text), Y);
 			Changed();

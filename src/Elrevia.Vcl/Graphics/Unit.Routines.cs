@@ -210,7 +210,7 @@ namespace Elrevia.Vcl.Graphics
         {
             uint ErrCode = 0;
             System.Text.StringBuilder Buffer = new System.Text.StringBuilder(256);
-            ErrCode = ((uint)(global::Elrevia.Vcl.Windows.Unit.GetLastError()));
+            ErrCode = (global::Elrevia.Vcl.Windows.Unit.GetLastError());
             if (((ErrCode != 0) && (global::Elrevia.Vcl.Windows.Unit.FormatMessage(4096, System.IntPtr.Zero, ErrCode, 1024, Buffer, 256, System.IntPtr.Zero) != 0)))
             {
                 throw new  EOutOfResources(Buffer.ToString());
@@ -252,7 +252,7 @@ namespace Elrevia.Vcl.Graphics
                 Bitmap = global::Elrevia.Vcl.Windows.Unit.SelectObject(MaskDC, Bitmap);
                 try
                 {
-                    global::Elrevia.Vcl.Windows.Unit.MaskBlt(DstDC, DstX, DstY, DstW, DstH, SrcDC, SrcX, SrcY, Bitmap, MaskX, MaskY, ((uint)(global::Elrevia.Vcl.Windows.Unit.MakeROP4(11141161, 13369376))));
+                    global::Elrevia.Vcl.Windows.Unit.MaskBlt(DstDC, DstX, DstY, DstW, DstH, SrcDC, SrcX, SrcY, Bitmap, MaskX, MaskY, (global::Elrevia.Vcl.Windows.Unit.MakeROP4(11141161, 13369376)));
                 }
                 finally
                 {
@@ -474,7 +474,7 @@ namespace Elrevia.Vcl.Graphics
         internal static int PaletteToDIBColorTable(uint /* HPALETTE */ Pal, ref uint[] ColorTable)
         {
             int Result = 0;
-            if (((Pal != 0) && (global::Elrevia.Vcl.Windows.Unit.GetObject(((uint)(Pal)), 4, out Result) != 0)) && (Result != 0))
+            if (((Pal != 0) && (global::Elrevia.Vcl.Windows.Unit.GetObject((Pal), 4, out Result) != 0)) && (Result != 0))
             {
                 if (Result > ((((ColorTable != null) ? ColorTable.Length : 0) - 1) + 1))
                 {
@@ -494,7 +494,7 @@ namespace Elrevia.Vcl.Graphics
                 fixed (_SMALL_RECT* Box = &WMF.Box)
                 {
                     Result = ((ushort)(((int)(Result) ^ (ushort)(WMF.Key))));
-                    Result = ((ushort)(((int)(Result) ^ (ushort)(global::Elrevia.Vcl.Windows.Unit.HiWord(((uint)(WMF.Key)))))));
+                    Result = ((ushort)(((int)(Result) ^ (ushort)(global::Elrevia.Vcl.Windows.Unit.HiWord((WMF.Key))))));
                     Result = ((ushort)(((int)(Result) ^ (ushort)(WMF.Handle))));
                     Result = ((ushort)(((int)(Result) ^ (ushort)((*Box).Left))));
                     Result = ((ushort)(((int)(Result) ^ (ushort)((*Box).Top))));
@@ -502,7 +502,7 @@ namespace Elrevia.Vcl.Graphics
                     Result = ((ushort)(((int)(Result) ^ (ushort)((*Box).Bottom))));
                     Result = ((ushort)(((int)(Result) ^ (ushort)(WMF.Inch))));
                     Result = ((ushort)(((int)(Result) ^ (ushort)(WMF.Reserved))));
-                    Result = ((ushort)(((int)(Result) ^ (ushort)(global::Elrevia.Vcl.Windows.Unit.HiWord(((uint)(WMF.Reserved)))))));
+                    Result = ((ushort)(((int)(Result) ^ (ushort)(global::Elrevia.Vcl.Windows.Unit.HiWord((WMF.Reserved))))));
                     return Result;
                 }
             }
@@ -649,7 +649,7 @@ namespace Elrevia.Vcl.Graphics
                             Item = ((TBitmapCanvas)(LockedList[I]));
                             if (Item.FBitmap != null)
                             {
-                                if (((uint)(Item.FBitmap.FImage.FHandle)) == AHandle)
+                                if ((Item.FBitmap.FImage.FHandle) == AHandle)
                                 {
                                     Item.FreeContext();
                                 } 
@@ -724,7 +724,7 @@ namespace Elrevia.Vcl.Graphics
             if (Palette != 0)
             {
                 EntryCount = 0;
-                if (((global::Elrevia.Vcl.Windows.Unit.GetObject(((uint)(Palette)), 4, out EntryCount) != 0) && (EntryCount != 0)))
+                if (((global::Elrevia.Vcl.Windows.Unit.GetObject((Palette), 4, out EntryCount) != 0) && (EntryCount != 0)))
                 {
                     LogPal.palVersion = 768;
                     LogPal.palNumEntries = ((ushort)(EntryCount));
@@ -816,7 +816,7 @@ namespace Elrevia.Vcl.Graphics
             StockPen = global::Elrevia.Vcl.Windows.Unit.GetStockObject(7);
             StockBrush = global::Elrevia.Vcl.Windows.Unit.GetStockObject(5);
             StockFont = global::Elrevia.Vcl.Windows.Unit.GetStockObject(13);
-            StockIcon = ((uint)(global::Elrevia.Vcl.Windows.Unit.LoadIcon(0, 32512)));
+            StockIcon = (global::Elrevia.Vcl.Windows.Unit.LoadIcon(0, 32512));
             InitScreenLogPixels();
             BitmapImageLock = new object();
             InitDefFontData();

@@ -190,7 +190,7 @@ Initialization();
 			TControl Result;
 			TWinControl Wnd;
 			Result = null;
-			Wnd = (TWinControl)Elrevia.Vcl.Controls.Unit.FindVCLWindow(Pos);
+			Wnd = Elrevia.Vcl.Controls.Unit.FindVCLWindow(Pos);
 			if (Wnd != null)
 			{
 				Result = Wnd.ControlAtPos(Wnd.ScreenToClient(Pos), false, false);

@@ -392,7 +392,7 @@ namespace Elrevia.Vcl.Menus {
 				FoundItem = Item;
 				found = true;
 			} else {
-				int first = (int)(0);
+				int first = (0);
 				last = (Item.GetCount()) - 1;
 				index = first;
 				if (last >= index) {
@@ -557,12 +557,12 @@ namespace Elrevia.Vcl.Menus {
 			int last, index;
 			TOleMenuPopulator populator;
 			int[] widthList = Widths;
-			last = (int)((widthList == null ? (int)0 : widthList.Length)) - 1;
-			index = (int)(0);
+			last = (widthList == null ? (int)0 : widthList.Length) - 1;
+			index = (0);
 			if (last >= index) {
 				last++;
 				do {
-					Widths[index] = (int)(0);
+					Widths[index] = (0);
 					index++;
 				} while (index != last);
 			}

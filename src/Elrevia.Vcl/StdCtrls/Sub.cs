@@ -143,9 +143,9 @@ namespace Elrevia.Vcl.StdCtrls {
       while (Values_.MoveNext())
       {
         Item = (System.Runtime.InteropServices.GCHandle)Values_.Current;
-        if ((System.IntPtr)Item != (System.IntPtr)System.IntPtr.Zero)
-        if (((System.Runtime.InteropServices.GCHandle)Item).IsAllocated)
-        ((System.Runtime.InteropServices.GCHandle)Item).Free();
+        if ((System.IntPtr)Item != System.IntPtr.Zero)
+        if ((Item).IsAllocated)
+        (Item).Free();
       }
     }
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -527,7 +527,7 @@ namespace Elrevia.Vcl.StdCtrls {
 			}
 			[param: In()]
 			set {
-				SetDropDownCount((System.Int32) value);
+				SetDropDownCount(value);
 			}
 		}
 		[System.ComponentModel.BrowsableAttribute(false)]

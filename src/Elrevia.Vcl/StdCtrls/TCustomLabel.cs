@@ -261,13 +261,13 @@ namespace Elrevia.Vcl.StdCtrls
 			if(!Enabled)
 			{
 				Elrevia.Vcl.Types.Unit.OffsetRect(ref Rect, 1, 1);
-				Canvas.Font.Color = (TColor)(Elrevia.Vcl.Graphics.Unit.clBtnHighlight);
+				Canvas.Font.Color = Elrevia.Vcl.Graphics.Unit.clBtnHighlight;
 
 				Elrevia.Vcl.Windows.Unit.DrawText(Canvas.Handle, Text, Text == null ? 0 : Text.Length
 , ref Rect, (uint)(Flags));
 
 				Elrevia.Vcl.Types.Unit.OffsetRect(ref Rect, -1, -1);
-				Canvas.Font.Color = (TColor)(Elrevia.Vcl.Graphics.Unit.clBtnShadow);
+				Canvas.Font.Color = Elrevia.Vcl.Graphics.Unit.clBtnShadow;
 
 				Elrevia.Vcl.Windows.Unit.DrawText(Canvas.Handle, Text, Text == null ? 0 : Text.Length
 , ref Rect, (uint)(Flags));

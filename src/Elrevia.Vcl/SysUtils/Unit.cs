@@ -1343,11 +1343,11 @@ namespace Elrevia.Vcl.SysUtils {
         {
           if (n == 0)
           {
-            ArgStr = ArgStr + DecimalSeparator + D.StringOfChar('0', (int)(Digits - n));
+            ArgStr = ArgStr + DecimalSeparator + D.StringOfChar('0', (Digits - n));
           }
           else
           {
-            ArgStr = ArgStr + D.StringOfChar('0', (int)(Digits - n));
+            ArgStr = ArgStr + D.StringOfChar('0', (Digits - n));
           }
         }
 

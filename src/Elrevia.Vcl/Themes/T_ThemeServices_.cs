@@ -42,7 +42,7 @@ namespace Elrevia.Vcl.Themes {
 		
 		internal int GetTheme(TThemedElement Element)
 		{
-			if (FUseThemes && (FThemeData[(int)Element] == ((int)(0))))
+			if (FUseThemes && (FThemeData[(int)Element] == ((0))))
 				FThemeData[(int)Element] = Elrevia.Vcl.UxTheme.Unit.OpenThemeData((uint)(0), Unit.ThemeDataNames(Element));
 			return FThemeData[(int)Element];
 		}
@@ -69,7 +69,7 @@ namespace Elrevia.Vcl.Themes {
 				TThemedElement e = TThemedElement.teButton;
 				do
 				{
-					if (FThemeData[(int)e] != ((int)(0)))
+					if (FThemeData[(int)e] != ((0)))
 					{
 						Elrevia.Vcl.UxTheme.Unit.CloseThemeData(FThemeData[(int)e]);
 						FThemeData[(int)e] = 0;
@@ -122,7 +122,7 @@ namespace Elrevia.Vcl.Themes {
 			if (((int)Color & int.MinValue) == 0)
 				return ((uint)((Color)));
 			else
-				return (uint)(Elrevia.Vcl.UxTheme.Unit.GetThemeSysColor(this[Details.Element], (int)Color & int.MaxValue));
+				return Elrevia.Vcl.UxTheme.Unit.GetThemeSysColor(this[Details.Element], (int)Color & int.MaxValue);
 		}
 		
 		public TRect ContentRect([HDC] uint DC, TThemedElementDetails Details, TRect BoundingRect)
@@ -166,7 +166,7 @@ namespace Elrevia.Vcl.Themes {
 		{
 			bool B;
 			if (OnlyIfTransparent)
-				B = (bool)(Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
+				B = (Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
 			else
 				B = true;
 			if (B)
@@ -182,7 +182,7 @@ namespace Elrevia.Vcl.Themes {
 		{
 			bool B;
 			if (OnlyIfTransparent)
-				B = (bool)(Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
+				B = (Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
 			else
 				B = true;
 			if (B)
@@ -1454,7 +1454,7 @@ namespace Elrevia.Vcl.Themes {
 		
 		public bool HasTransparentParts(TThemedElementDetails Details)
 		{
-			return (bool)(Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
+			return (Elrevia.Vcl.UxTheme.Unit.IsThemeBackgroundPartiallyTransparent(this[Details.Element], Details.Part, Details.State) != ((uint)(0)));
 		}
 		
 		public void PaintBorder(TWinControl Control, bool EraseLRCorner)
@@ -1464,7 +1464,7 @@ namespace Elrevia.Vcl.Themes {
 			TRect R, Rect;
 			uint DC;
 			I = Elrevia.Vcl.Windows.Unit.GetWindowLong(Control.Handle, GWL_EXSTYLE);
-			if ((I & WS_EX_CLIENTEDGE) != ((int)(0)))
+			if ((I & WS_EX_CLIENTEDGE) != ((0)))
 			{
 				Elrevia.Vcl.Windows.Unit.GetWindowRect(Control.Handle, out R);
 				Elrevia.Vcl.Types.Unit.OffsetRect(ref R, -R.Left, -R.Top);
@@ -1475,7 +1475,7 @@ namespace Elrevia.Vcl.Themes {
 					if (EraseLRCorner)
 					{
 						D = Elrevia.Vcl.Windows.Unit.GetWindowLong(Control.Handle, GWL_STYLE);
-						if (((D & WS_VSCROLL) != ((int)(0))) && ((D & WS_HSCROLL) != ((int)(0))))
+						if (((D & WS_VSCROLL) != ((0))) && ((D & WS_HSCROLL) != ((0))))
 						{
 							CX = Elrevia.Vcl.Windows.Unit.GetSystemMetrics(SM_CXVSCROLL);
 							CY = Elrevia.Vcl.Windows.Unit.GetSystemMetrics(SM_CYHSCROLL);
@@ -1491,7 +1491,7 @@ namespace Elrevia.Vcl.Themes {
 						DrawElement(DC, Details, R);
 					}
 				}
-				finally { Elrevia.Vcl.Windows.Unit.ReleaseDC(Control.Handle, (uint)(DC)); };
+				finally { Elrevia.Vcl.Windows.Unit.ReleaseDC(Control.Handle, DC); };
 			}
 		}
 		

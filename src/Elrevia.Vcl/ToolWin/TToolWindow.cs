@@ -78,7 +78,7 @@ namespace Elrevia.Vcl.ToolWin
 			Elrevia.Vcl.Windows.Unit.OffsetRect(ref R1, -R.Left, -R.Top);
 			Elrevia.Vcl.Windows.Unit.ExcludeClipRect(DC, R1.Left, R1.Top, R1.Right, R1.Bottom);
 			Elrevia.Vcl.Windows.Unit.OffsetRect(ref R, -R.Left, -R.Top);
-			DrawFlags = (uint)((uint)Unit.InnerStyles[((int)(System.Byte)FEdgeInner)] | (uint)Unit.OuterStyles[((int)(System.Byte)FEdgeOuter)]);
+			DrawFlags = ((uint)Unit.InnerStyles[((int)(System.Byte)FEdgeInner)] | (uint)Unit.OuterStyles[((int)(System.Byte)FEdgeOuter)]);
 			EdgeFlags = (uint)((byte)FEdgeBorders | Unit.Ctl3DStyles[Ctl3D ? 1 : 0] | 8192);
 			Elrevia.Vcl.Windows.Unit.DrawEdge(DC, ref R, DrawFlags, EdgeFlags);
 			Elrevia.Vcl.Windows.Unit.IntersectClipRect(DC, R.Left, R.Top, R.Right, R.Bottom);

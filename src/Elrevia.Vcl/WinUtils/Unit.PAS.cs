@@ -32,7 +32,7 @@ namespace Elrevia.Vcl.WinUtils {
 
         do {
           {
-            res.SetValue(Marshal.PtrToStructure((IntPtr)((long)(IntPtr)Buffer + i*n), Data.GetType().GetElementType()), i+low);
+            res.SetValue(Marshal.PtrToStructure((IntPtr)((long)Buffer + i*n), Data.GetType().GetElementType()), i+low);
           }
 
           i++;
@@ -49,7 +49,7 @@ namespace Elrevia.Vcl.WinUtils {
       var low = Data.GetLowerBound(0);
       n = Marshal.SizeOf(Data.GetType().GetElementType());
 
-      if (Buffer == (IntPtr)IntPtr.Zero) {
+      if (Buffer == IntPtr.Zero) {
         Result = Marshal.AllocHGlobal(n*Data.Length);
       } else  {
         Result = Buffer;
@@ -64,7 +64,7 @@ namespace Elrevia.Vcl.WinUtils {
 
           do {
             {
-              Marshal.StructureToPtr(Data.GetValue(i+low), (IntPtr)((long)(IntPtr)Result + i*n), false);
+              Marshal.StructureToPtr(Data.GetValue(i+low), (IntPtr)((long)Result + i*n), false);
             }
 
             i++;
@@ -74,7 +74,7 @@ namespace Elrevia.Vcl.WinUtils {
         E = _exception is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)_exception).WrappedException : _exception;
         Elrevia.Delphi.System.Unit.SetLastException(E);
 
-        if (Buffer == (IntPtr)IntPtr.Zero) {
+        if (Buffer == IntPtr.Zero) {
           Marshal.FreeHGlobal(Result);
         }
 
@@ -163,11 +163,11 @@ namespace Elrevia.Vcl.WinUtils {
     }
 
     [return: Elrevia.Vcl.Windows.HINST]
-    public static int HInstance() => ((System.IntPtr)Marshal.GetHINSTANCE(Assembly.GetCallingAssembly().GetModules()[0])).ToInt32();
+    public static int HInstance() => (Marshal.GetHINSTANCE(Assembly.GetCallingAssembly().GetModules()[0])).ToInt32();
 
     [return: Elrevia.Vcl.Windows.HINST]
     public static int MainInstance() {
-      if (!Elrevia.Delphi.System.Unit.IsLibrary()) return ((System.IntPtr)Marshal.GetHINSTANCE(Assembly.GetEntryAssembly().GetModules()[0])).ToInt32(); else return 0;
+      if (!Elrevia.Delphi.System.Unit.IsLibrary()) return (Marshal.GetHINSTANCE(Assembly.GetEntryAssembly().GetModules()[0])).ToInt32(); else return 0;
     }
    
     static Unit() {

@@ -1018,7 +1018,7 @@ namespace Elrevia.Vcl.Windows
       return CreateWindowResult;
     }
 
-    public static int MakeLong(ushort a, ushort b) => (int)(a | b << 16);
+    public static int MakeLong(ushort a, ushort b) => (a | b << 16);
 
     public static ushort HiWord(uint l) => (ushort)(l >> 16);
 
@@ -1042,9 +1042,9 @@ namespace Elrevia.Vcl.Windows
       return result;
     }
 
-    public static int MakeWParam(ushort l, ushort h) => (int)MakeLong(l, h);
+    public static int MakeWParam(ushort l, ushort h) => MakeLong(l, h);
 
-    public static int MakeLParam(ushort l, ushort h) => (int)MakeLong(l, h);
+    public static int MakeLParam(ushort l, ushort h) => MakeLong(l, h);
 
     [return: HWND]
     public static uint HwndMSWheel(ref uint puiMsh_MsgMouseWheel, ref uint puiMsh_Msg3DSupport, ref uint puiMsh_MsgScrollLines, ref LongBool pf3DSupport, ref int piScrollLines)
