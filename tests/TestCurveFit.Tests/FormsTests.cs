@@ -80,6 +80,19 @@ namespace TestCurveFit.Tests
 		}
 
 		[Fact]
+		public void UpDownForgetsAnAssociateFreedBeforeItHasAWindow()
+		{
+			TForm Form = new TForm(null, 0, default(TBorderStyle));
+			TEdit Edit = new TEdit(Form) { Parent = Form };
+			TUpDown UpDown = new TUpDown(Form) { Parent = Form };
+			UpDown.Associate = Edit;
+			Assert.False(UpDown.HandleAllocated());
+			Edit.Free();
+			Assert.Null(UpDown.Associate);
+			Form.Free();
+		}
+
+		[Fact]
 		public void CloseAsksOnCloseQueryThenDoesWhatOnCloseSays()
 		{
 			foreach (TCloseAction Action in new[] { TCloseAction.caHide, TCloseAction.caNone, TCloseAction.caFree })
