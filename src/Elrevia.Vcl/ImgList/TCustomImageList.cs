@@ -1188,13 +1188,8 @@ namespace Elrevia.Vcl.ImgList
     private static bool StreamsEqual(TMemoryStream S1, TMemoryStream S2)
     {
       if(S1.Size != S2.Size) return false;
-      S1.Position = 0;
-      S2.Position = 0;
-      byte b1 = 0, b2 = 0;
-      while(S1.Read(ref b1, 1) == 1)
-      {
-        if(S2.Read(ref b2, 1) != 1  ||  b1 != b2) return false;
-      }
+      for(long i = 0; i < S1.Size; i++)
+        if(S1.Memory[i] != S2.Memory[i]) return false;
       return true;
     }
 
