@@ -1655,9 +1655,7 @@ namespace Elrevia.Vcl.Controls
 			if ((Equals(Zone, Self.FTopZone)) || (Zone.FChildZones != null) || (Zone.FChildControl != null))
 			{
 				A.Stream.Write(Level, 4);
-				byte[] Temp = new byte[1];
-				Temp[0] = (byte)(Zone.FOrientation);
-				A.Stream.Write(Temp, 1);
+				A.Stream.Write((byte)Zone.FOrientation, 1);
 				int OutLimit;
 				if (Self.FRelativeSizes)
 					OutLimit = Self.RelativeSize(Zone.FZoneLimit, Self.ReferenceFromOrient(Zone.FOrientation));
