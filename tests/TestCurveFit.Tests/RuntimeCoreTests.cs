@@ -55,6 +55,14 @@ namespace TestCurveFit.Tests
 		}
 
 		[Fact]
+		public void VariantNotOfASignedByteStaysASignedByte()
+		{
+			object Result = Elrevia.Vcl.Variants.VariantHelper.op_LogicalNot((sbyte)-5);
+			Assert.IsType<sbyte>(Result);
+			Assert.Equal((sbyte)4, (sbyte)Result);
+		}
+
+		[Fact]
 		public void DispatchCallsTheHandlerOfTheMessageNumber()
 		{
 			TLabel Label = new TLabel(null);

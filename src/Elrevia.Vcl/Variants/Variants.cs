@@ -784,7 +784,7 @@ namespace Elrevia.Vcl.Variants
 					}
 					case 16:
 					{
-						result = (object)unchecked((Byte)(~VariantHelper.ToByte(AValue)));
+						result = (object)unchecked((SByte)(~VariantHelper.ToSByte(AValue)));
 						break;
 					}
 					default:
@@ -834,7 +834,7 @@ namespace Elrevia.Vcl.Variants
 				{
 					case 17:
 					{
-						result = (object)unchecked((SByte)(~VariantHelper.ToSByte(AValue)));
+						result = (object)unchecked((Byte)(~VariantHelper.ToByte(AValue)));
 						break;
 					}
 					case 18:
