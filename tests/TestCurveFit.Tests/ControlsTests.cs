@@ -66,6 +66,14 @@ namespace TestCurveFit.Tests
 		}
 
 		[Fact]
+		public void ThemeColourOfASystemColourWithoutDetailsIsItsRGB()
+		{
+			Elrevia.Vcl.Themes.TThemeServices Themes = Elrevia.Vcl.Themes.Unit.ThemeServices();
+			Assert.Equal(Elrevia.Vcl.Windows.Unit.GetSysColor(15), Themes.ColorToRGB(Elrevia.Vcl.Graphics.TColor.clBtnFace));
+			Assert.Equal(0x123456u, Themes.ColorToRGB((Elrevia.Vcl.Graphics.TColor)0x123456));
+		}
+
+		[Fact]
 		public void TextIsMeasuredFromTheFontHeight()
 		{
 			// the stand-in's cell height for a character height of 11 is 13, its average char width 5

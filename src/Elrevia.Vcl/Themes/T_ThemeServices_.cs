@@ -109,12 +109,12 @@ namespace Elrevia.Vcl.Themes {
 		
 		public uint ColorToRGB(TColor Color)
 		{
-			return ((uint)((Color)));
+			return ((uint)(Elrevia.Vcl.Graphics.Unit.ColorToRGB(Color)));
 		}
 		
 		public uint ColorToRGB(TColor Color, nint Details)
 		{
-			return ((uint)((Color)));
+			return ((uint)(Elrevia.Vcl.Graphics.Unit.ColorToRGB(Color)));
 		}
 		
 		public uint ColorToRGB(TColor Color, TThemedElementDetails Details)
@@ -137,7 +137,7 @@ namespace Elrevia.Vcl.Themes {
 			Elrevia.Vcl.UxTheme.Unit.DrawThemeEdge(this[Details.Element], DC, Details.Part, Details.State, R, Edge, Flags, IntPtr.Zero);
 		}
 		
-		public void DrawEdge([HDC] uint DC, TThemedElementDetails Details, [In] TRect R, uint Edge, uint Flags, TRect ContentRect)
+		public void DrawEdge([HDC] uint DC, TThemedElementDetails Details, [In] TRect R, uint Edge, uint Flags, out TRect ContentRect)
 		{
 			Elrevia.Vcl.UxTheme.Unit.DrawThemeEdge(this[Details.Element], DC, Details.Part, Details.State, R, Edge, Flags, out ContentRect);
 		}
